@@ -1,0 +1,29 @@
+using System;
+using GarveNor.CodeContracts;
+using FluentValidation.Validators;
+using GarveNor.Mappers;
+
+namespace GarveNor.FluentValidation.Validators
+{
+    public class EnumAllowedValuesWhenValidator<TObject, TEnum> : EnumAllowedValuesValidator<TEnum> where TEnum : Enum
+    {
+        private readonly Func<TObject, bool> conditionFunc;
+
+        public EnumAllowedValuesWhenValidator(IEnumMapper enumMapper, TEnum[] allowedValues, Func<TObject, bool> conditionFunc)
+            : base(enumMapper, allowedValues)
+        {
+            Guard.IsNotNull(conditionFunc, nameof(conditionFunc));
+
+            this.conditionFunc = conditionFunc;
+        }
+
+        protected override bool IsValid(PropertyValidatorContext context)
+        {
+            // The condition is evaluated before the base check; when it is false the value is not
+            // examined at all.
+            var execute = conditionFunc((TObject) context.Instance);
+            
+            return !execute || base.IsValid(context);
+        }
+    }
+}

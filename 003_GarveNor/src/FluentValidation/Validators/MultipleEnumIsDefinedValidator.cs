@@ -1,0 +1,43 @@
+using System;
+using System.Linq;
+using GarveNor.CodeContracts;
+using FluentValidation.Resources;
+using FluentValidation.Validators;
+using GarveNor.Mappers;
+
+namespace GarveNor.FluentValidation.Validators
+{
+    /// <summary>
+    /// Checks a separator-delimited list such as "A; B" one trimmed token at a time.
+    /// </summary>
+    public class MultipleEnumIsDefinedValidator<TEnum> : EnumIsDefinedValidator<TEnum> where TEnum : struct, IConvertible
+    {
+        private readonly char seperator;
+
+        public MultipleEnumIsDefinedValidator(IEnumMapper enumMapper, char seperator = ';')
+            : base(enumMapper)
+        {
+            this.seperator = seperator;
+
+            Options.ErrorCodeSource = new StaticStringSource(nameof(MultipleEnumIsDefinedValidator<TEnum>));
+        }
+
+        protected override bool IsValid(PropertyValidatorContext context)
+        {
+            if (context.PropertyValue is string stringValues && !string.IsNullOrWhiteSpace(stringValues))
+            {
+                // Empty tokens, for example from "A;;B", are passed to the mapper as empty
+                // strings.
+                var stringValuesArray = stringValues.Split(seperator);
+
+                // Any stops at the first bad token, so the message names only that token.
+                if (stringValuesArray.Any(value => !VerifyEnumIsValid(value.Trim(), context.MessageFormatter)))
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using GarveNor.CodeContracts;
+using FluentValidation.Resources;
+using FluentValidation.Validators;
+using GarveNor.Mappers;
+
+namespace GarveNor.FluentValidation.Validators
+{
+    /// <summary>
+    /// Either of two modes: a mapper-aware condition, or a plain condition with a caller-supplied
+    /// message.
+    /// </summary>
+    public sealed class RequiredWhenGenericValidator<TModel> : PropertyValidator
+    {
+        private readonly IEnumMapper enumMapper;
+        private readonly Func<TModel, IEnumMapper, bool> condition;
+
+        private readonly Func<TModel, bool> conditionWithoutEnumMapper;
+
+        public RequiredWhenGenericValidator(IEnumMapper enumMapper, Func<TModel, bool> condition)
+            : this(enumMapper, (model, mapper) => condition(model))
+        { 
+        }
+
+        public RequiredWhenGenericValidator(IEnumMapper enumMapper, Func<TModel, IEnumMapper, bool> condition)
+            : base("The field '{PropertyName}' is required.")
+        {
+            Guard.IsNotNull(enumMapper, nameof(enumMapper));
+            Guard.IsNotNull(condition, nameof(condition));
+
+            this.enumMapper = enumMapper;
+            this.condition = condition;
+
+            // This error code is shared with RequiredWhenValidator, so clients cannot tell the two
+            // apart by code.
+            Options.ErrorCodeSource = new StaticStringSource("RequiredWhenValidator");
+        }
+
+        public RequiredWhenGenericValidator(Func<TModel, bool> condition, string message)
+            : base(message)
+        {
+            // In this mode the mapper stays null, which is why IsValid checks both fields before
+            // choosing a branch.
+            this.conditionWithoutEnumMapper = Guard.IsNotNull(condition, nameof(condition));
+            this.enumMapper = null;
+            this.condition = null;
+
+            Options.ErrorCodeSource = new StaticStringSource(nameof(RequiredWhenGenericValidator<TModel>));
+        }
+
+        protected override bool IsValid(PropertyValidatorContext context)
+        {
+            var modelInstance = (TModel) context.Instance;
+
+            var conditionResult = false;
+
+            if (this.condition != null && this.enumMapper != null)
+            {
+                conditionResult = this.condition(modelInstance, this.enumMapper);
+            }
+            else if (this.conditionWithoutEnumMapper != null)
+            {
+                conditionResult = this.conditionWithoutEnumMapper(modelInstance);
+            }
+            else
+            {
+                // Every constructor sets one of the two conditions, so this branch only guards
+                // against later changes to the fields.
+                throw new Exception("No valid condition specified to execute");
+            }
+
+            // Only null counts as missing; an empty string satisfies the rule, unlike
+            // RequiredWhenValidator.
+            if (conditionResult && Equals(context.PropertyValue, null))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+    }
+}

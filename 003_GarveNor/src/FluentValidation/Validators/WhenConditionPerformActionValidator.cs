@@ -1,0 +1,69 @@
+using GarveNor.CodeContracts;
+using GarveNor.Mappers;
+using FluentValidation.Validators;
+using System;
+
+namespace GarveNor.FluentValidation.Validators
+{
+	/// <summary>
+	/// A validator that executes the <paramref name="action"/> if the <paramref name="condition"/> is true. This
+	/// validator does not return any error.
+	/// </summary>
+	/// <typeparam name="TModel"></typeparam>
+	public class WhenConditionPerformActionValidator<TModel> : PropertyValidator
+	{
+		private readonly IEnumMapper _enumMapper;
+		/// <summary>
+		/// The one-argument condition is wrapped to ignore the mapper, so both constructors share
+		/// this single field.
+		/// </summary>
+		private readonly Func<TModel, IEnumMapper, bool> _condition;
+		private readonly Action<TModel> _action;
+
+		/// <summary>
+		/// Constructs the validator.
+		/// </summary>
+		/// <param name="enumMapper"></param>
+		/// <param name="condition"></param>
+		/// <param name="action"></param>
+		public WhenConditionPerformActionValidator(IEnumMapper enumMapper, Func<TModel, bool> condition, Action<TModel> action) :
+			this(enumMapper, (model, mapper) => condition(model), action)
+		{
+		}
+
+		/// <summary>
+		/// Constructs the validator.
+		/// </summary>
+		/// <param name="enumMapper"></param>
+		/// <param name="condition"></param>
+		/// <param name="action"></param>
+		public WhenConditionPerformActionValidator(IEnumMapper enumMapper, Func<TModel, IEnumMapper, bool> condition, Action<TModel> action) :
+			base("WhenConditionPerformActionValidator")
+		{
+			// Null arguments are rejected here, at construction, so IsValid can call the condition
+			// and action without checks.
+			Guard.IsNotNull(enumMapper, nameof(enumMapper));
+			Guard.IsNotNull(condition, nameof(condition));
+			Guard.IsNotNull(action, nameof(action));
+
+			_enumMapper = enumMapper;
+			_condition = condition;
+			_action = action;
+		}
+
+		protected override bool IsValid(PropertyValidatorContext context)
+		{
+			// The instance is cast to TModel on each call, so the rule must be attached to a
+			// validator whose model is TModel, or the cast throws.
+			var isMet = _condition((TModel)context.Instance, _enumMapper);
+			if (isMet)
+			{
+				_action((TModel)context.Instance);
+			}
+
+			// Always reporting success means this rule never adds a validation failure; its only
+			// effect is the action run above.
+			return true;
+		}
+	}
+}

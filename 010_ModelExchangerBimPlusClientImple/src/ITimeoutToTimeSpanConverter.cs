@@ -1,0 +1,12 @@
+using System;
+
+namespace ModelExchanger.BimPlus.Client.Implementation
+{
+    /// <summary>
+    /// Maps the symbolic timeout levels to concrete durations in one place.
+    /// </summary>
+    internal interface ITimeoutToTimeSpanConverter
+    {
+        TimeSpan ToTimeSpan(HttpClientTimeout timeout);
+    }
+}

@@ -1,0 +1,24 @@
+using AutoMapper;
+using GarveNor;
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Loads;
+using ModelExchanger.BimPlus.DataAccess.Models.Loads;
+
+namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
+{
+    /// <summary>
+    /// Load is a flexible enum that may hold a value outside the known set. Its known value and its
+    /// other text travel as two separate platform fields.
+    /// </summary>
+    public class BimPlusStructuralLoadGroupMappingProfile : Profile
+    {
+        public BimPlusStructuralLoadGroupMappingProfile()
+        {
+            CreateMap<StructuralLoadGroup, BimPlusStructuralLoadGroup>()
+                .ForMember(x => x.Load, opt => opt.MapFrom(x => x.Load != null ? (Load?)x.Load.Value : null))
+                .ForMember(x => x.LoadOther, opt => opt.MapFrom(x => x.Load.OtherValue))
+                .ReverseMap()
+                .ForMember(x => x.Load, opt => opt.MapFrom(x => x.Load != null ? (FlexibleEnum<Load>?)x.Load : null));
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using AutoMapper;
+using GarveNor.Extensions;
+using GarveNor.ExtensionsClass;
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Subtypes;
+using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
+using AnalysisDataModel = ModelExchanger.AnalysisDataModel;
+
+namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
+{
+    public class BimPlusStructuralPointSupportMappingProfile : Profile
+    {
+        public BimPlusStructuralPointSupportMappingProfile()
+        {
+            CreateMap<AnalysisDataModel.StructuralElements.StructuralPointSupport, BimPlusStructuralPointSupport>()
+                .PreCondition(src => src.BoundaryCondition == StructuralPointSupportType.Standard)
+                .ForMember(destination => destination.Node, opt =>
+                               {
+                                   opt.MapFrom((source, d, m, context) =>
+                                   {
+                                       // Export does not map the node's own data; it looks up the
+                                       // platform connection already registered in the mapping
+                                       // context under the analysis node's name, so connections
+                                       // must be mapped before supports.
+                                       return context.GetReferenceObject<BimPlusStructuralPointConnection>(source.Node.Name);
+                                   });
+                               });
+
+            // Import fills each translation and rotation constraint from its platform minimum,
+            // maximum and definition fields, and sets a fixed boundary condition and the global
+            // coordinate system.
+            CreateMap<BimPlusStructuralPointSupport, AnalysisDataModel.StructuralElements.StructuralPointSupport>()
+                .ForMember(x => x.TranslationX, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationXMinimum, x => x.TranslationXMaximum, x => x.TranslationXDefinition))
+                .ForMember(x => x.TranslationY, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationYMinimum, x => x.TranslationYMaximum, x => x.TranslationYDefinition))
+                .ForMember(x => x.TranslationZ, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationZMinimum, x => x.TranslationZMaximum, x => x.TranslationZDefinition))
+                .ForMember(x => x.RotationX, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationXMinimum, x => x.RotationXMaximum, x => x.RotationXDefinition))
+                .ForMember(x => x.RotationY, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationYMinimum, x => x.RotationYMaximum, x => x.RotationYDefinition))
+                .ForMember(x => x.RotationZ, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationZMinimum, x => x.RotationZMaximum, x => x.RotationZDefinition))
+                .ForMember(destination => destination.Node, opt =>
+                               {
+                                   opt.MapFrom((source, d, m, context) =>
+                                   {
+                                       // The linked node is resolved by name from connections
+                                       // already present in the mapping context, so connections
+                                       // have to be imported first.
+                                       return context.GetReferenceObject<AnalysisDataModel.StructuralElements.StructuralPointConnection>(source.NodeName);
+                                   });
+                               })
+                .ForMember(x => x.BoundaryCondition, opt => opt.MapFrom(x => StructuralPointSupportType.Standard))
+                .ForMember(x => x.CoordinateSystem, opt => opt.MapFrom(x => CoordinateSystem.Gcs))
+                .ForMember(x => x.AbsolutePositionX, opt => opt.Ignore())
+                .ForMember(x => x.RelativePositionX, opt => opt.Ignore())
+                .ForMember(x => x.CoordinateDefinition, opt => opt.Ignore())
+                .ForMember(x => x.Member, opt => opt.Ignore())
+                .ForMember(opt => opt.Origin, opt => opt.Ignore());
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using AutoMapper;
+using ModelExchanger.AnalysisDataModel.Loads;
+using ModelExchanger.BimPlus.DataAccess.Models.Loads;
+
+namespace ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters
+{
+	// ReSharper disable once UnusedType.Global
+	public class StructuralPointActionTypeConverter : ITypeConverter<BimPlusStructuralPointAction,
+		StructuralPointLoadBase<UnitsNet.Force, ModelExchanger.AnalysisDataModel.Enums.ActionDirection>>
+	{
+		public StructuralPointLoadBase<UnitsNet.Force, ModelExchanger.AnalysisDataModel.Enums.ActionDirection>
+			Convert(BimPlusStructuralPointAction source,
+				StructuralPointLoadBase<UnitsNet.Force, ModelExchanger.AnalysisDataModel.Enums.ActionDirection>
+					destination, ResolutionContext context)
+		{
+			// The mapping is inverted: a Point action maps to the on-beam reference and
+			// AlongLength to the on-point reference. Swapping these cases changes which reference
+			// type every point force gets.
+			switch (source.ForceAction)
+			{
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.Point:
+					return context.Mapper
+						.Map<StructuralPointAction<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
+							.PointStructuralReferenceOnBeam>>(source);
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.AlongLength:
+					return context.Mapper
+						.Map<StructuralPointAction<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
+							.PointStructuralReferenceOnPoint>>(source);
+				// Any other ForceAction value yields null instead of throwing, so callers must
+				// tolerate a missing load.
+				default:
+					return null;
+			}
+		}
+	}
+}

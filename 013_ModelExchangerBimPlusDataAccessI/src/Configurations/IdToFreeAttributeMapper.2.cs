@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using GarveNor.Exceptions;
+using ModelExchanger.BimPlus.Client.Models;
+using ModelExchanger.BimPlus.DataAccess.Contracts;
+
+namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
+{
+    public sealed partial class IdToFreeAttributeMapper : IIdToFreeAttributeMapper
+    {
+        /// <summary>
+        /// Keyed by attribute id; each id maps to exactly one free attribute definition.
+        /// </summary>
+        private readonly Dictionary<Guid, BimPlusApiFreeAttribute> dictionary;
+
+        public BimPlusApiFreeAttribute GetFreeAttributeBy(Guid attributeId)
+        {
+            // An id with no entry here is a configuration error, so it throws instead of returning
+            // null.
+            if (!dictionary.TryGetValue(attributeId, out var attribute))
+                throw new ModelExchangerException($"Attribute with id {attributeId} not found defined in the IdToFreeAttributeMapper");
+            return attribute;
+        }
+
+    }
+
+
+}

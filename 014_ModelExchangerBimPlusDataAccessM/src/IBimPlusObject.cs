@@ -1,0 +1,33 @@
+using GarveNor;
+using System;
+using System.Collections.Generic;
+
+namespace ModelExchanger.BimPlus.DataAccess.Models
+{
+    /// <summary>
+    /// [Flags] lets a state such as Changed | Replaced print and parse as a combination.
+    /// </summary>
+    [Flags]
+    public enum BimPlusObjectState
+    {
+        Unchanged = 0,
+        Changed = 1,
+        New = 2,
+        Deleted = 4,
+        Replaced = 8
+    }
+
+    /// <summary>
+    /// Objects form a tree through Children; Id is the local identity, while BimPlusId stays null
+    /// until the service assigns one.
+    /// </summary>
+    public interface IBimPlusObject : IHasIdName
+    {
+        string Name { get; set; }
+        Guid Id { get; set; }
+        Guid? BimPlusId { get; set; }
+        BimPlusObjectState State { get; set; }
+        string TopologyName { get; set; }
+        IReadOnlyList<IBimPlusObject> Children { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ModelExchanger.BimPlus.Integration.Bootstrapper;
+
+public interface IBimPlusModuleConfiguration
+{
+    /// <summary>
+    /// A null value is passed to SetDLLPath unchanged.
+    /// </summary>
+    string NativeGeometryDLLPath { get; }
+}

@@ -1,0 +1,230 @@
+namespace ModelExchanger.Excel.Conversion.Implementation
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using AutoMapper.Execution;
+    using GarveNor;
+    using GarveNor.CodeContracts;
+    using GarveNor.Events;
+    using GarveNor.Exceptions;
+    using GarveNor.FluentValidation;
+    using GarveNor.Mappers;
+    using GarveNor.Validation.Messages;
+    using Contracts;
+    using ModelExchanger.AnalysisDataModel;
+    using ModelExchanger.AnalysisDataModel.Contracts;
+    using ModelExchanger.AnalysisDataModel.Enums;
+    using ModelExchanger.AnalysisDataModel.Interfaces;
+    using ModelExchanger.AnalysisDataModel.Models;
+    using SAF.DataAccess.Models;
+    using SAF.DataAccess.Models.Enums;
+    using SAF.DataAccess.Models.Infrastructure;
+    using SAF.DataAccess.Models.Interfaces;
+    using Analysis = AnalysisDataModel.Models;
+
+    /// <summary>
+    /// Writes analysis models or SAF spreadsheet models to a stream, rejecting unsupported SAF
+    /// versions before anything is exported.
+    /// </summary>
+    public sealed class ExcelWriter : IExcelWriter
+    {
+        private readonly IObjectMapper mapper;
+
+        private readonly IEventService eventService;
+
+        private readonly ISafModuleWrapper safWrapper;
+        private readonly IAnalysisModelResultsConversionService resultConversionService;
+
+        public ExcelWriter(
+            ISafModuleWrapper safWrapper,
+            IObjectMapper mapper,
+            IEventService eventService,
+            IAnalysisModelResultsConversionService resultConversionService)
+        {
+            this.safWrapper = safWrapper.IsNotNull(nameof(safWrapper));
+            this.mapper = mapper.IsNotNull(nameof(mapper));
+            this.eventService = eventService.IsNotNull(nameof(eventService));
+            this.resultConversionService = resultConversionService.IsNotNull(nameof(resultConversionService));
+        }
+
+        public void Write(
+            Stream stream,
+            AnalysisModel model)
+        {
+            this.eventService.Publish(LogEvent.Trace("START IExcelWriter.Write(Stream, AnalysisModel)"));
+
+            // Without an explicit target, the export targets the last entry of the supported
+            // versions, the same version used as the source.
+            this.Write(stream, model, ExcelConstants.SupportedSafVersions.Last());
+
+            this.eventService.Publish(LogEvent.Trace("END IExcelWriter.Write(Stream, AnalysisModel)"));
+        }
+
+        public void Write(
+            Stream stream,
+            AnalysisModel model,
+            Version targetVersion)
+        {
+            model.IsNotNull(nameof(model));
+
+            // As this is an external interface, the source is always the latest supported version.
+            Version sourceVersion = ExcelConstants.SupportedSafVersions.Last();
+
+            this.GuardWriteArguments(stream, sourceVersion, targetVersion);
+            this.eventService.Publish(LogEvent.Trace($"START IExcelWriter.Write(Stream, AnalysisModel, {targetVersion})"));
+
+            // An empty model returns before validation and result conversion, so nothing is
+            // written to the stream and no exception is raised.
+            if (model.Any() == false)
+            {
+                this.eventService.Publish(LogEvent.Info("Model contained no objects to export."));
+                return;
+            }
+
+            // Validity is enforced and results are converted before mapping, so the mapper only
+            // sees the converted model.
+            model.EnforceModelValidity();
+            this.resultConversionService.Convert(model);
+            // A model without model information, or with null units, is exported in British units,
+            // which map to the Imperial spreadsheet system.
+            SystemOfUnits unitSystem = model.ModelInformation?.SystemOfUnits ?? SystemOfUnits.BritishUnits;
+
+            IEnumerable<IExcelModuleObject> objectsToMap = this.MapObjects(model, unitSystem);
+
+            ExcelSystemOfUnits excelUnitsSystem = this.MapSystemOfUnits(unitSystem);
+
+            this.Write(
+                stream,
+                new ExcelModel(objectsToMap.ToList(), new List<ExcelValidationResult>(), excelUnitsSystem),
+                sourceVersion,
+                targetVersion);
+
+            this.eventService.Publish(LogEvent.Trace($"END IExcelWriter.Write(Stream, AnalysisModel, {targetVersion})"));
+        }
+
+        public void Write(
+            Stream stream,
+            ExcelModel model,
+            Version sourceVersion,
+            Version targetVersion)
+        {
+            model.IsNotNull(nameof(model));
+            this.GuardWriteArguments(stream, sourceVersion, targetVersion);
+            this.eventService.Publish(LogEvent.Trace($"START IExcelWriter.Write(Stream, ExcelModel, {sourceVersion}, {targetVersion})"));
+
+            // This check is repeated here because callers can pass an ExcelModel directly without
+            // going through the analysis-model overload.
+            if (model.Objects.Any() == false)
+            {
+                this.eventService.Publish(LogEvent.Info("Model contained no objects to export."));
+                return;
+            }
+
+            ExcelExportResult result = null;
+            // The export runs under the invariant culture so numbers and dates are written the
+            // same way whatever the host's culture is; the culture is restored when the block
+            // ends, even on an exception.
+            using (new CultureInfoUse(CultureInfo.InvariantCulture))
+            {
+                result = this.safWrapper.Export(stream, model, targetVersion, sourceVersion);
+            }
+
+            // A failed export always ends in an exception, so the END trace is only published on
+            // success.
+            if (!result.IsSuccess)
+            {
+                this.FailExport(result);
+            }
+
+            this.eventService.Publish(LogEvent.Trace($"END IExcelWriter.Write(Stream, ExcelModel, {sourceVersion}, {targetVersion})"));
+        }
+
+        /// <summary>
+        /// Throws a wrapped ValidationException when at least one validation result has Error
+        /// severity, otherwise a general failure; warnings and information alone never produce the
+        /// validation variant.
+        /// </summary>
+        private void FailExport(ExcelExportResult result)
+        {
+            if(result.ValidationResults.Any(validationResult => validationResult.Severity == ExcelValidationMessageSeverity.Error))
+            {
+                throw new ModelExchangerException(
+                  "The SAF model contains validation errors which must be resolved before you can continue. See the inner exception for more details.",
+                  new ValidationException(
+                      ExcelValidationResult.Format(result.ValidationResults),
+                      result.ValidationResults.Select(this.safWrapper.ConvertSafValidationResult).ToArray()));
+            }
+
+            throw new ModelExchangerException("The export to SAF has failed. Please check the logs for additional information.");
+        }
+
+        /// <summary>
+        /// Both versions must appear in the supported list; a null version or a non-writable stream
+        /// fails before any logging or export.
+        /// </summary>
+        private void GuardWriteArguments(Stream stream, Version sourceVersion, Version targetVersion)
+        {
+            stream.IsNotNull(nameof(stream));
+            stream.IsWritable(nameof(stream));
+
+            sourceVersion.IsNotNull(nameof(sourceVersion));
+            targetVersion.IsNotNull(nameof(targetVersion));
+
+            if (!ExcelConstants.SupportedSafVersions.Contains(sourceVersion))
+            {
+                throw new ArgumentException($"Source version '{sourceVersion}' is not supported by this module for export.", nameof(sourceVersion));
+            }
+
+            if (!ExcelConstants.SupportedSafVersions.Contains(targetVersion))
+            {
+                throw new ArgumentException($"Target version '{targetVersion}' is not supported by this module for export.", nameof(targetVersion));
+            }
+        }
+
+        /// <summary>
+        /// Maps the objects of a given <see cref="AnalysisModel"/> into the corresponding Excel objects.
+        /// </summary>
+        /// <param name="objectsToMap"> The model we want to convert.</param>
+        /// <param name="unitSystem"> The corresponding <see cref="SystemOfUnits"/>.</param>
+        /// <returns> The Excel objects mapped from the <see cref="AnalysisModel"/>.</returns>
+        private IReadOnlyList<IExcelModuleObject> MapObjects(AnalysisModel objectsToMap, SystemOfUnits unitSystem)
+        {
+            this.eventService.Publish(LogEvent.Debug("Mapping ADM objects to excel objects"));
+            // The reference map is cleared first so references cached by an earlier export cannot
+            // leak into this one.
+            this.mapper.ClearReferencesMap();
+            IExcelObject excelProjectInfo = this.mapper.Map<IExcelObject>(objectsToMap.ProjectInformation);
+            IExcelObject excelModelInfo = this.mapper.Map<IExcelObject>(objectsToMap.ModelInformation);
+
+            IEnumerable<IExcelObject> mappedStructAnalysisObj = objectsToMap.StructuralAnalysisModel
+                .Select(this.mapper.Map<IExcelObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
+            IEnumerable<IExcelModuleObject> mappedResultsObj = objectsToMap.ResultsAnalysisModel
+                .Select(this.mapper.Map<IExcelModuleObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
+
+            // Project and model information always come first, then structural objects, then
+            // results; this order is kept in the output.
+            return new IExcelModuleObject[] { excelProjectInfo, excelModelInfo }
+                .Concat(mappedStructAnalysisObj)
+                .Concat(mappedResultsObj)
+                .ToArray();
+        }
+
+        private ExcelSystemOfUnits MapSystemOfUnits(SystemOfUnits value)
+        {
+            switch (value)
+            {
+                case SystemOfUnits.BritishUnits:
+                    return ExcelSystemOfUnits.Imperial;
+                case SystemOfUnits.SIUnits:
+                    return ExcelSystemOfUnits.SI;
+                default:
+                    // Any units value other than the two known systems is rejected rather than
+                    // given a default.
+                    throw new ArgumentOutOfRangeException(nameof(value), value, null);
+            }
+        }
+    }
+}

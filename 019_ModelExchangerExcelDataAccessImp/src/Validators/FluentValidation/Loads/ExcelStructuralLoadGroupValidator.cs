@@ -1,0 +1,42 @@
+using GarveNor.Mappers;
+
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
+
+namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Loads
+{
+	public sealed class ExcelStructuralLoadGroupValidator : ExcelBaseValidator<ExcelStructuralLoadGroup>
+	{
+		public ExcelStructuralLoadGroupValidator(IEnumMapper enumMapper) : base(enumMapper)
+		{
+			RuleFor(m => m.LoadGroupType)
+				.NotEmpty()
+				.SetValidator(CreateEnumIsDefinedValidator<LoadGroupType>());
+
+			// A Permanent group has its Load reset to Undefined; the three prestressed types have
+			// Load cleared to null.
+			RuleFor(m => m.Load)
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = Load.Undefined.ToString(); },
+					m => m.LoadGroupType, LoadGroupType.Permanent, false))
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
+					LoadGroupType.PrestressedPwc, true))
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
+					LoadGroupType.PrestressedPwr, true))
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
+					LoadGroupType.PrestressedPwrig, true));
+
+			// Permanent and PrestressedPwrig groups get Relation forced to Equals, PrestressedPwc
+			// clears it, and PrestressedPwr rejects Equals as a value.
+			RuleFor(m => m.Relation)
+				.SetValidator(CreateEnumIsDefinedValidator<Relation>())
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = Relation.Equals.ToString(); },
+					m => m.LoadGroupType, LoadGroupType.PrestressedPwrig, false))
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = Relation.Equals.ToString(); },
+					m => m.LoadGroupType, LoadGroupType.Permanent, false))
+				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = null; }, m => m.LoadGroupType,
+					LoadGroupType.PrestressedPwc, true))
+				.SetValidator(CreateEnumValueAllowedNotWhenValidator(Relation.Equals,
+					m => m.LoadGroupType, nameof(ExcelStructuralLoadGroup.LoadGroupType), LoadGroupType.PrestressedPwr, true));
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using GarveNor.CodeContracts;
+using FluentValidation.Resources;
+using FluentValidation.Validators;
+
+namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators
+{
+    /// <summary>
+    /// <see cref="FluentValidation"/> (https://fluentvalidation.net/) Validator for edge shapes.
+    /// </summary>
+    public sealed class EdgeShapesValidator : PropertyValidator
+    {
+        private readonly IEdgeShapesValidatorService validatorService;
+
+        /// <summary>
+        /// Default constructor.
+        /// </summary>
+        public EdgeShapesValidator(IEdgeShapesValidatorService validatorService) : base(
+            "Error parsing the field '{PropertyName}'. The value '{WrongValue}' is not recognized as a correct value.")
+        {
+            // Null is rejected at construction so IsValid never has to check the service.
+            validatorService.IsNotNull(nameof(validatorService));
+
+            this.validatorService = validatorService;
+
+            Options.ErrorCodeSource = new StaticStringSource(nameof(EdgeShapesValidator));
+        }
+
+        /// <summary>
+        /// Determines whether the specified context is valid.
+        /// </summary>
+        /// <param name="context">The context.</param>
+        /// <returns></returns>
+        protected override bool IsValid(PropertyValidatorContext context)
+        {
+            // A non-string property is validated through its ToString text; a null value becomes a
+            // null string, which the service treats as valid.
+            var result = validatorService.IsValid(context.PropertyValue?.ToString());
+            if (result.IsValid)
+            {
+                return true;
+            }
+
+            // Supplies the {WrongValue} placeholder in the base message with the offending segment
+            // as typed.
+            context.MessageFormatter.AppendArgument(nameof(result.WrongValue), result.WrongValue);
+            return false;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace ModelExchanger.Excel.DataAccess.Models.Attributes
+{
+    /// <summary>
+    /// Whether a reference column holds one referenced object or several.
+    /// </summary>
+    public enum ReferencesMode {
+        Single,
+        Multiple,
+    }
+}

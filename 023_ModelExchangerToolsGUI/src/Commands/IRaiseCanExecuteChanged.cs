@@ -1,0 +1,7 @@
+namespace ModelExchanger.Tools.GUI.Commands
+{
+    public interface IRaiseCanExecuteChanged
+    {
+        void RaiseCanExecuteChanged();
+    }
+}

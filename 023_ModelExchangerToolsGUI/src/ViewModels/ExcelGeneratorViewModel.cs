@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows.Input;
+using GarveNor.CodeContracts;
+using GarveNor.IOC;
+using ModelExchanger.Excel.Integration.Bootstrapper;
+using ModelExchanger.Tools.GUI.Events;
+using ModelExchanger.Tools.GUI.Extensions;
+using ModelExchanger.Tools.GUI.Services.Implementation;
+using ModelExchanger.Tools.GUI.Services.Interfaces;
+using MvvmCross.Commands;
+using MvvmCross.ViewModels;
+
+namespace ModelExchanger.Tools.GUI.ViewModels
+{
+  /// <summary>
+  /// View model for preparing a spreadsheet template. The user picks a target file, chooses which
+  /// item types to include and picks the unit system.
+  /// </summary>
+  public class ExcelGeneratorViewModel : MvxViewModel
+  {
+    private readonly IEventService eventService;
+    private readonly ISelectFileService selectFileService;
+    private readonly IBootstrapper bootstrapper;
+    private System.IO.FileInfo file;
+    private ObservableCollection<ExcelItemType> availableTypes = new ObservableCollection<ExcelItemType>();
+    private bool useMetricUnits = true;
+
+    public ExcelGeneratorViewModel(
+      IBootstrapperOrchestrator orchestrator,
+      ISelectFileService selectFileService,
+      IEventService eventService)
+    {
+      Guard.IsNotNull(orchestrator, nameof (orchestrator));
+      this.selectFileService = Guard.IsNotNull(selectFileService, nameof (selectFileService));
+      this.eventService = Guard.IsNotNull(eventService, nameof (eventService));
+      // Only the bootstrapper of the assembly containing ExcelModuleBootstrapper is needed, so the
+      // orchestrator itself is not kept.
+      this.bootstrapper =
+        orchestrator.GetBootstrapper(typeof (ExcelModuleBootstrapper).Assembly);
+    }
+
+    public override System.Threading.Tasks.Task Initialize()
+    {
+      return base.Initialize();
+    }
+
+    public string FileName
+    {
+      get
+      {
+        System.IO.FileInfo fileInfo = this.file;
+        // Shows "..." until a file is chosen, so the bound label is never empty.
+        return (fileInfo != null ? fileInfo.FullName : null) ?? "...";
+      }
+    }
+
+    public ObservableCollection<ExcelItemType> AvailableTypes
+    {
+      get => this.availableTypes;
+      set
+      {
+        this.availableTypes = value;
+        this.RaisePropertyChanged(nameof (AvailableTypes));
+      }
+    }
+
+    public ICommand SelectAllTypesCommand
+    {
+      // Each read returns a new command with no CanExecute, so the command is always enabled.
+      get => (ICommand) new MvxCommand(new Action(this.SelectAllTypesCommand_Execute));
+    }
+
+    private void SelectAllTypesCommand_Execute()
+    {
+      // Include raises its own PropertyChanged, so each checkbox updates without the collection
+      // being replaced.
+      foreach (ExcelItemType availableType in (Collection<ExcelItemType>) this.availableTypes)
+        availableType.Include = true;
+    }
+
+    public ICommand DeselectAllTypesCommand
+    {
+      get => (ICommand) new MvxCommand(new Action(this.DeselectAllTypesCommand_Execute));
+    }
+
+    private void DeselectAllTypesCommand_Execute()
+    {
+      foreach (ExcelItemType availableType in (Collection<ExcelItemType>) this.availableTypes)
+        availableType.Include = false;
+    }
+
+    public ICommand SelectFileCommand
+    {
+      get => (ICommand) new MvxCommand(new Action(this.SelectFileCommand_Execute));
+    }
+
+    private void SelectFileCommand_Execute()
+    {
+      // Whatever the service returns, including null, replaces the previous choice. With null,
+      // FileName falls back to "...".
+      this.file = this.selectFileService.SaveFile(SelectFileServiceFileFilter.Excel);
+      this.RaisePropertyChanged(nameof (FileName));
+    }
+
+    public ICommand GenerateExcelCommand
+    {
+      get => (ICommand) new MvxCommand(new Action(this.GenerateExcelCommand_Execute));
+    }
+
+    private void GenerateExcelCommand_Execute()
+    {
+      // The checks run in order, file first and then at least one included type, so each click
+      // publishes at most one message.
+      if (this.file == null)
+      {
+        this.eventService.Publish<MessageEvent>(new MessageEvent("Please choose a file to save the generated excel to first."));
+      }
+      else if (!((IEnumerable<ExcelItemType>) this.AvailableTypes).Any<ExcelItemType>((Func<ExcelItemType, bool>) (x => x.Include)))
+      {
+        this.eventService.Publish<MessageEvent>(new MessageEvent("Please select some types first."));
+      }
+      else
+      {
+        try
+        {
+        }
+        catch (Exception ex)
+        {
+          // Failures go to the message log as a MessageEvent instead of escaping the command.
+          this.eventService.Publish<MessageEvent>(new MessageEvent(ex.GetMessages()));
+        }
+      }
+    }
+
+    public bool UseMetricUnits
+    {
+      get => this.useMetricUnits;
+      set
+      {
+        this.useMetricUnits = value;
+        this.RaisePropertyChanged(nameof (UseMetricUnits));
+      }
+    }
+  }
+}

@@ -1,0 +1,6 @@
+namespace ModelExchanger.AdvanceDesign.DataAccess.Models.Subtypes.StructuralCurveMember
+{
+  public sealed class AdvanceDesignHaunch : AdvanceDesignModuleObject
+  { 
+  }
+}
