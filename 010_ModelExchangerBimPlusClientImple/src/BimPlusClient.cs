@@ -827,6 +827,7 @@ namespace ModelExchanger.BimPlus.Client.Implementation
           // The filter is appended to the URL as-is, without escaping.
           urlExtension.Append("&layer=" + filter);
           break;
+        case GetObjectsFilterType.OfType:
         case GetObjectsFilterType.ElementType:
           urlExtension.Append("&type=" + filter);
           break;

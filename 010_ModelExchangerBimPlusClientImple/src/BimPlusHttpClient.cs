@@ -11,6 +11,7 @@ using System.Threading.Tasks;
 using GarveNor.CodeContracts;
 using GarveNor.Events;
 using GarveNor.Exceptions;
+using ModelExchanger.BimPlus.Client.Contracts;
 using ModelExchanger.BimPlus.Client.Implementation.FromSDK;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;

@@ -3,6 +3,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading;
 using System.Threading.Tasks;
+using ModelExchanger.BimPlus.Client.Contracts;
 
 namespace ModelExchanger.BimPlus.Client.Implementation
 {

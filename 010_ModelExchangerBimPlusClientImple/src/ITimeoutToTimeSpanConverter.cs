@@ -1,4 +1,5 @@
 using System;
+using ModelExchanger.BimPlus.Client.Contracts;
 
 namespace ModelExchanger.BimPlus.Client.Implementation
 {

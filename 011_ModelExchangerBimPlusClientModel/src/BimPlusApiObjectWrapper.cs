@@ -1,5 +1,3 @@
-using GarveNor.EntityRepositories;
-
 namespace ModelExchanger.BimPlus.Client.Models
 {
     /// <summary>

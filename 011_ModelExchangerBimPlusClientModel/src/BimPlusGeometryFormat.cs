@@ -13,6 +13,11 @@ namespace ModelExchanger.BimPlus.Client.Models
         /// <summary>
         /// Format optimized for size
         /// </summary>
-        MeshBlob
+        MeshBlob,
+
+        /// <summary>
+        /// One byte polyeder per object
+        /// </summary>
+        Polyeder
     }
 }

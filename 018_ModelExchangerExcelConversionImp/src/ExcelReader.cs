@@ -207,9 +207,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             // collected while items were added.
             ImportResult importResult = new ImportResult(analysisModel, excelValidationResults.Concat(analysisModel.ValidationResults).ToArray());
 
-            // With NotValid, any error makes the import throw; with other Validity values the
+            // With ThrowExceptionForInvalidModel, any error makes the import throw; with other Validity values the
             // result is returned and the errors travel inside it.
-            if (options.Validity == AnalysisModelImportValidity.NotValid && importResult.Errors.Count > 0)
+            if (options.Validity == AnalysisModelImportValidity.ThrowExceptionForInvalidModel && importResult.Errors.Count > 0)
             {
                 throw new ModelExchangerException("The excel file contains errors which must be resolved before you can continue. See the inner exception for more details.", new ValidationException(GarveNor.FluentValidation.ValidationResult.Format(importResult.ValidationResults), importResult.ValidationResults.ToArray()));
             }

@@ -101,7 +101,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation
          // Model-level validation results are appended after reader and mapping results.
          var result = new ImportResult(analysisModel, warnings.Concat(analysisModel.ValidationResults).ToArray());
          // With any other validity setting, errors are returned in the result instead of thrown.
-         if (validity == AnalysisModelImportValidity.ThrowIfInvalid && result.Errors.Count > 0)
+         if (validity == AnalysisModelImportValidity.ThrowExceptionForInvalidModel && result.Errors.Count > 0)
          {
             throw new ModelExchangerException(
                "The AdvanceDesign file contains errors, which must be resolved before you can continue with conversion. See the inner exception for more details.",

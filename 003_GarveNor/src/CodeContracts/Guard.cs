@@ -12,7 +12,7 @@ namespace GarveNor.CodeContracts
     /// </summary>
     public static class Guard
     {
-        public static bool IsTrue<Tex>(bool test, string error) where Tex : Exception, new()
+        public static bool IsTrue<Tex>(this bool test, string error) where Tex : Exception, new()
         {
             if (!test)
             {
@@ -25,7 +25,7 @@ namespace GarveNor.CodeContracts
             return test;
         }
 
-        public static T IsNotNull<T>(T param, string paramName)
+        public static T IsNotNull<T>(this T param, string paramName = null)
         {
             // For value types this is never true, so non-nullable structs always pass.
             if (param == null)
@@ -36,7 +36,7 @@ namespace GarveNor.CodeContracts
             return param;
         }
 
-        public static Type IsEnum(Type param, string paramName)
+        public static Type IsEnum(this Type param, string paramName)
         {
             if (!param.IsEnum)
             {
@@ -46,7 +46,7 @@ namespace GarveNor.CodeContracts
             return param;
         }
 
-        public static T IsInRange<T>(T value, T min, T max, string paramName) where T : IComparable<T>
+        public static T IsInRange<T>(this T value, T min, T max, string paramName) where T : IComparable<T>
         {
             // Both bounds are inclusive; a value equal to min or max passes.
             if (value.CompareTo(min) < 0 || value.CompareTo(max) > 0)
@@ -58,7 +58,7 @@ namespace GarveNor.CodeContracts
             return value;
         }
    
-        public static IEnumerable<T> HasNElementsInRange<T>(IEnumerable<T> items, int minimum, int maximum, string paramName, string message = null)
+        public static IEnumerable<T> HasNElementsInRange<T>(this IEnumerable<T> items, int minimum, int maximum, string paramName, string message = null)
         {
             // Count() enumerates the whole sequence, and a lazy sequence will be enumerated again
             // by the caller.
@@ -73,7 +73,7 @@ namespace GarveNor.CodeContracts
             return items;
         }
 
-        public static IReadOnlyList<T> HasAtLeastNElements<T>(IReadOnlyList<T> items, int count, string paramName,
+        public static IReadOnlyList<T> HasAtLeastNElements<T>(this IReadOnlyList<T> items, int count, string paramName,
             string message = null)
         {
             if (items.Count() < count)
@@ -85,7 +85,7 @@ namespace GarveNor.CodeContracts
             return items;
         }
         
-        public static IEnumerable<T> HasAtLeastNElements<T>(IEnumerable<T> items, int count, string paramName, string message = null)
+        public static IEnumerable<T> HasAtLeastNElements<T>(this IEnumerable<T> items, int count, string paramName, string message = null)
         {
             if (items.Count() < count)
             {
@@ -96,7 +96,7 @@ namespace GarveNor.CodeContracts
         }
         
           
-        public static IEnumerable<T> HasExactlyNElements<T>(IEnumerable<T> items, int count, string paramName, string message = null)
+        public static IEnumerable<T> HasExactlyNElements<T>(this IEnumerable<T> items, int count, string paramName, string message = null)
         {
             if (items.Count() != count)
             {
@@ -109,17 +109,17 @@ namespace GarveNor.CodeContracts
         /// <summary>
         /// Zero is accepted; only negatives throw.
         /// </summary>
-        public static int IsNaturalNumber(int value, string paramName)
+        public static int IsNaturalNumber(this int value, string paramName)
         {
             return IsInRange(value, 0, int.MaxValue, paramName);
         }
 
-        public static long IsNaturalNumber(long value, string paramName)
+        public static long IsNaturalNumber(this long value, string paramName)
         {
             return IsInRange(value, 0, long.MaxValue, paramName);
         }
 
-        public static Guid IsNotEmpty(Guid guid, string paramName)
+        public static Guid IsNotEmpty(this Guid guid, string paramName)
         {
             if (guid == Guid.Empty)
             {
@@ -129,7 +129,7 @@ namespace GarveNor.CodeContracts
             return guid;
         }
 
-        public static string IsExistingDirectory(string folder, string paramName)
+        public static string IsExistingDirectory(this string folder, string paramName)
         {
             IsNotNullOrWhiteSpace(folder, paramName);
 
@@ -142,7 +142,7 @@ namespace GarveNor.CodeContracts
             return folder;
         }
 
-        public static string IsExistingFile(string fileFullPath, string paramName)
+        public static string IsExistingFile(this string fileFullPath, string paramName)
         {
             IsNotNullOrWhiteSpace(fileFullPath, paramName);
 
@@ -154,7 +154,7 @@ namespace GarveNor.CodeContracts
             return fileFullPath;
         }
 
-        public static string IsNotNullOrWhiteSpace(string stringValue, string paramName)
+        public static string IsNotNullOrWhiteSpace(this string stringValue, string paramName)
         {
             if (string.IsNullOrWhiteSpace(stringValue))
             {
@@ -170,7 +170,7 @@ namespace GarveNor.CodeContracts
             return stringValue;
         }
 
-        public static T IsDefined<T>(T enumValue, string paramName) where T : Enum
+        public static T IsDefined<T>(this T enumValue, string paramName) where T : Enum
         {
             var enumType = typeof(T);
 
@@ -185,7 +185,7 @@ namespace GarveNor.CodeContracts
             return enumValue;
         }
 
-        public static T IsDefined<T>(T enumValue, string paramName, T[] allowedValues) where T : Enum
+        public static T IsDefined<T>(this T enumValue, string paramName, params T[] allowedValues) where T : Enum
         {
             // Definedness is checked first, so an undefined value reports that rather than not
             // being allowed.
@@ -202,7 +202,7 @@ namespace GarveNor.CodeContracts
             return enumValue;
         }
 
-        public static T IsOfType<T>(object item, string paramName) where T : class
+        public static T IsOfType<T>(this object item, string paramName) where T : class
         {
             var o = item as T;
             // Null input fails too, since "as" yields null.
@@ -214,7 +214,7 @@ namespace GarveNor.CodeContracts
             return o;
         }
 
-        public static void IsOfType(Type t, object item, string paramName)
+        public static void IsOfType(this Type t, object item, string paramName)
         {
             if (item == null || !t.IsInstanceOfType(item))
             {
@@ -222,7 +222,7 @@ namespace GarveNor.CodeContracts
             }
         }
 
-        public static void IsLargerThanOtherArgument(int original, int other, string originalArgumentName,
+        public static void IsLargerThanOtherArgument(this int original, int other, string originalArgumentName,
             string otherArgumentName)
         {
             // Equal values fail; original must be strictly greater.
@@ -235,7 +235,7 @@ namespace GarveNor.CodeContracts
             }
         }
 
-        public static UIntPtr IsValidPointer(UIntPtr pointer, string paramName)
+        public static UIntPtr IsValidPointer(this UIntPtr pointer, string paramName)
         {
             if (pointer.Equals(UIntPtr.Zero))
             {
@@ -245,7 +245,7 @@ namespace GarveNor.CodeContracts
             return pointer;
         }
 
-        public static Type IsAssignableTo<TAssigner>(Type type, string paramName)
+        public static Type IsAssignableTo<TAssigner>(this Type type, string paramName)
         {
             if (!typeof(TAssigner).IsAssignableFrom(type))
             {
@@ -256,7 +256,7 @@ namespace GarveNor.CodeContracts
             return type;
         }
 
-        public static Type IsCollectionType(Type t, string paramName)
+        public static Type IsCollectionType(this Type t, string paramName)
         {
             // String implements IEnumerable of char but is rejected as a collection.
             if (t == typeof(string))
@@ -274,7 +274,7 @@ namespace GarveNor.CodeContracts
             throw new ArgumentException("Type '" + t.Name + "' does not implement or inherit from IEnumerable");
         }
 
-        public static string StringStartsWith(string value, string startsWith, string paramName)
+        public static string StringStartsWith(this string value, string startsWith, string paramName)
         {
             if (!value.StartsWith(startsWith))
             {
@@ -283,7 +283,7 @@ namespace GarveNor.CodeContracts
             return value;
         }
 
-        public static Stream IsWritable(Stream stream, string paramName)
+        public static Stream IsWritable(this Stream stream, string paramName)
         {
             IsNotNull(stream, paramName);
 
@@ -295,7 +295,7 @@ namespace GarveNor.CodeContracts
             return stream;
         }
 
-        public static Stream IsReadable(Stream stream, string paramName)
+        public static Stream IsReadable(this Stream stream, string paramName)
         {
             IsNotNull(stream, paramName);
 
@@ -307,7 +307,7 @@ namespace GarveNor.CodeContracts
             return stream;
         }
 
-        public static void AreNotSame<T>(T object1, T object2, string paramName1, string paramName2)
+        public static void AreNotSame<T>(this T object1, T object2, string paramName1, string paramName2)
         {
             // Two nulls count as distinct and pass, while AreSame also passes them.
             if (object1 == null && object2 == null)
@@ -323,7 +323,7 @@ namespace GarveNor.CodeContracts
             }
         }
 
-        public static void AreSame<T>(T object1, T object2, string paramName1, string paramName2)
+        public static void AreSame<T>(this T object1, T object2, string paramName1, string paramName2)
         {
             if (object1 == null && object2 == null)
             {
@@ -337,7 +337,7 @@ namespace GarveNor.CodeContracts
             }
         }
 
-        public static double IsGreaterThan(double value, double minimum, string paramName)
+        public static double IsGreaterThan(this double value, double minimum, string paramName)
         {
             // Equal to minimum fails; NaN never compares as less or equal, so it passes.
             if (value <= minimum)
@@ -345,6 +345,12 @@ namespace GarveNor.CodeContracts
                 throw new ArgumentException($"{paramName} needs to be greater than {minimum}", paramName);
             }
             
+            return value;
+        }
+
+        public static int IsGreaterThan(this int value, int minimum, string paramName)
+        {
+            IsGreaterThan((double)value, minimum, paramName);
             return value;
         }
     }

@@ -306,5 +306,19 @@ namespace GarveNor.Extensions
 
       return valid;
     }
+
+    /// <summary>
+    /// Reads "#AARRGGBB" or "#RRGGBB" (alpha FF) hex text as a 0xAARRGGBB value, the form the color validator accepts.
+    /// </summary>
+    public static uint ToColorUint(this string color)
+    {
+      var hex = color.Trim().TrimStart('#');
+      if (hex.Length == 6)
+      {
+        hex = "FF" + hex;
+      }
+
+      return uint.Parse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+    }
   }
 }

@@ -1,5 +1,7 @@
 using GarveNor.CodeContracts;
+using GarveNor.FluentValidation.Validators;
 using FluentValidation;
+using FluentValidation.Validators;
 
 namespace GarveNor.FluentValidation
 {
@@ -26,6 +28,30 @@ namespace GarveNor.FluentValidation
 		{
 			Guard.IsNotNull(rule, nameof(rule));
 			return rule.WithMessage("'{PropertyName}' can not have value '{PropertyValue}' when " + condition);
+		}
+
+		/// <summary>
+		/// Adds a validator that names no model type (see <see cref="AnyModelPropertyValidator"/>) to a rule of any model and
+		/// property type; its name is the error code and its default message the message.
+		/// </summary>
+		public static IRuleBuilderOptions<T, TProperty> SetValidator<T, TProperty>(this IRuleBuilder<T, TProperty> rule, AnyModelPropertyValidator validator)
+		{
+			Guard.IsNotNull(validator, nameof(validator));
+			return rule.Must((model, value, context) => validator.IsValid(context, value))
+					   .WithErrorCode(validator.Name)
+					   .WithMessage(((IPropertyValidator) validator).GetDefaultMessageTemplate(validator.Name));
+		}
+
+		/// <summary>
+		/// Adds a validator written for any property value (object) to a rule whose property is a value type, such as a
+		/// nullable quantity, which FluentValidation only takes with a validator of that exact type.
+		/// </summary>
+		public static IRuleBuilderOptions<T, TProperty> SetValidator<T, TProperty>(this IRuleBuilder<T, TProperty> rule, IPropertyValidator<T, object> validator)
+		{
+			Guard.IsNotNull(validator, nameof(validator));
+			return rule.Must((model, value, context) => validator.IsValid(context, value))
+					   .WithErrorCode(validator.Name)
+					   .WithMessage(validator.GetDefaultMessageTemplate(validator.Name));
 		}
 	}
 }

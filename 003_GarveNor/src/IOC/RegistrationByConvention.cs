@@ -14,7 +14,9 @@ namespace GarveNor.IOC
 		public IReadOnlyList<RegistrationDTO> GetAllRegistrationsByConvention(IReadOnlyCollection<Assembly> assembliesToScan,
 																			  ISet<Type> implementationTypesToExclude = null,
 																			  ISet<Type> interfaceTypesToExclude = null,
-																			  bool debug = false)
+																			  bool debug = false,
+																			  ISet<Type> interfaceTypesToInclude = null,
+																			  ISet<Type> blackList = null)
 		{
 			List<RegistrationDTO> registrations = new List<RegistrationDTO>();
 
@@ -23,6 +25,10 @@ namespace GarveNor.IOC
 
 			if (interfaceTypesToExclude == null)
 				interfaceTypesToExclude = new HashSet<Type>();
+
+			// The black list leaves out more interfaces, like the exclude set.
+			if (blackList != null)
+				interfaceTypesToExclude = new HashSet<Type>(interfaceTypesToExclude.Union(blackList));
 
 			foreach (Assembly assemblyToScan in assembliesToScan)
 			{
@@ -50,6 +56,10 @@ namespace GarveNor.IOC
 					// Only the first interface returned by reflection is used, so any others the
 					// class implements get no registration.
 					validRegistrations.Add(new RegistrationDTO(interfaces[0], type));
+
+					// An interface in the include set is registered for the class too, even when it is not the first.
+					foreach (Type includedInterface in interfaces.Skip(1).Where(i => interfaceTypesToInclude?.Contains(i) == true))
+						validRegistrations.Add(new RegistrationDTO(includedInterface, type));
 				}
 
 				registrations.AddRange(validRegistrations);

@@ -1,5 +1,4 @@
 using UnitsNet;
-using ModelExchanger.AnalysisDataModel.Common;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;

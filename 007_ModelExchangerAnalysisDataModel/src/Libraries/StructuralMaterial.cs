@@ -1,6 +1,7 @@
 using System;
 using GarveNor;
 using GarveNor.CodeContracts;
+using ModelExchanger.AnalysisDataModel.Attributes;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Interfaces;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using GarveNor.CodeContracts;
+using ModelExchanger.AnalysisDataModel.Attributes;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 using ModelExchanger.Shared.Models.Infrastructure;

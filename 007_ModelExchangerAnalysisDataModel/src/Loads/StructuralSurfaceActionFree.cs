@@ -294,10 +294,10 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         {
             var loadLocation = load.Distribution;
 
-            // OneDirection and TwoDirectionPyramid both need a
+            // DirectionX and DirectionY both need a
             // StructuralSurfaceActionFreeLoadOneDirection, with two reference points.
-            if (loadLocation != SurfaceDistribution.OneDirection
-                && loadLocation != SurfaceDistribution.TwoDirectionPyramid)
+            if (loadLocation != SurfaceDistribution.DirectionX
+                && loadLocation != SurfaceDistribution.DirectionY)
                 return;
 
             var LoadSpecific = Guard.IsNotNull(load as StructuralSurfaceActionFreeLoadOneDirection, nameof(load));
@@ -311,9 +311,9 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         {
             var loadLocation = load.Distribution;
 
-            // Only TwoDirection needs the three-point load type; the other distributions return
+            // Only DirectionXY needs the three-point load type; the other distributions return
             // here without checks.
-            if (loadLocation != SurfaceDistribution.TwoDirection)
+            if (loadLocation != SurfaceDistribution.DirectionXY)
                 return;
 
             // The cast has to succeed, and all three reference points must then be found among the

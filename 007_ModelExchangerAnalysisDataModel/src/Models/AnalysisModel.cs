@@ -100,6 +100,20 @@ namespace ModelExchanger.AnalysisDataModel.Models
         /// The count of analysis objects.
         /// </value>
         public int Count => StructuralAnalysisModel.Count + ResultsAnalysisModel.Count + (ProjectInformation != null ? 1 : 0) + (ModelInformation != null ? 1 : 0);
+
+        /// <summary>
+        /// Gets the analysis objects of the model that are instances of the given type (the type itself, a
+        /// derived type or an implemented interface). The result is a copy, so the model may change while it is
+        /// walked.
+        /// </summary>
+        /// <param name="analysisObjectType">The type to filter by.</param>
+        /// <returns>The matching analysis objects, in enumeration order.</returns>
+        public IReadOnlyList<IAnalysisObject> OfType(Type analysisObjectType)
+        {
+            Guard.IsNotNull(analysisObjectType, nameof(analysisObjectType));
+
+            return this.Where(analysisObjectType.IsInstanceOfType).ToArray();
+        }
         #endregion
 
         #region Validation

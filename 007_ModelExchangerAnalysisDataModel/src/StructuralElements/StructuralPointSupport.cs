@@ -1,6 +1,5 @@
 using System;
 using GarveNor.CodeContracts;
-using GarveNor.HasIdName;
 using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Extensions;
@@ -25,7 +24,7 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements {
     /// Starts in the global system, so a support that never sets a system still compares equal to
     /// another default one; neither constructor resets it.
     /// </summary>
-    private CoordinateSystem? _coordinateSystem = CoordinateSystem.Global;
+    private CoordinateSystem? _coordinateSystem = Enums.CoordinateSystem.Global;
     private Origin? _origin;
     private CoordinateDefinition? _coordinateDefinition;
     private double? _relativePositionX;
@@ -76,8 +75,8 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements {
       BoundaryCondition = StructuralPointSupportType.OnBeam;
       // The member is checked before it is stored; the node stays null for this kind of support.
       Member = member.IsNotNull(nameof(member));
-      Origin = Origin.FromStart;
-      CoordinateDefinition = CoordinateDefinition.Relative;
+      Origin = Enums.Origin.FromStart;
+      CoordinateDefinition = Enums.CoordinateDefinition.Relative;
       // Only the relative position is set; the absolute one stays null to match the relative
       // coordinate definition.
       RelativePositionX = 0.0;

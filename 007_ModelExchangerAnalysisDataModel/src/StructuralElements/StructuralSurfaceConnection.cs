@@ -1,6 +1,5 @@
 using System;
 using GarveNor.CodeContracts;
-using GarveNor.HasIdName;
 using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 using ModelExchanger.AnalysisDataModel.Subtypes;

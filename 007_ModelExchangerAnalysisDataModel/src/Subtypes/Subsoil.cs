@@ -72,7 +72,7 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
 
         public override bool Equals(object obj)
         {
-            return EquatableHelp.EqualsHelp(this, obj, other => Equals(other, false));
+            return EquatableHelp.EqualsHelp<Subsoil>(this, obj, other => Equals(other, false));
         }
 
         private bool Equals(Subsoil other, bool checkObjectReference)

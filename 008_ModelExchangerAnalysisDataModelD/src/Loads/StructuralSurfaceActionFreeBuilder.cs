@@ -164,9 +164,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
             Guard.HasAtLeastNElements(allEdgePoints, 2, "allPoints");
 
-            // A triangular load needs a third point and q3. A null q3 throws
+            // A DirectionXY load needs a third point and q3. A null q3 throws
             // InvalidOperationException when its Value is read.
-            if (distribution == SurfaceDistribution.Triangular)
+            if (distribution == SurfaceDistribution.DirectionXY)
             {
                 Guard.HasAtLeastNElements(allEdgePoints, 3, "allPoints");
 
@@ -175,7 +175,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
                                                  new LoadInPoint(allEdgePoints.ElementAt(1), q2),
                                                  new LoadInPoint(allEdgePoints.ElementAt(2), q3.Value));
             }
-            else if (distribution == SurfaceDistribution.OneWay1a || distribution == SurfaceDistribution.OneWay1p)
+            else if (distribution == SurfaceDistribution.DirectionX || distribution == SurfaceDistribution.DirectionY)
             {
                 load = new StructuralSurfaceActionFreeLoadOneDirection(
                     distribution,

@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 namespace ModelExchanger.BimPlus.Client.Models.DataTable
 {
     /// <summary>
-    /// Column definition. Type is serialised as the enum name, such as "Double".
+    /// Column definition. Type is serialised as the enum name, such as "Real".
     /// </summary>
     public class BimPlusDataTableColumn
     {
@@ -32,11 +32,11 @@ namespace ModelExchanger.BimPlus.Client.Models.DataTable
 
     public enum BimPlusDataTableType
     {
-        Int32,
-        DateTime,
+        Integer,
+        Time,
         String,
-        Double,
-        Guid,
-        Boolean
+        Real,
+        BimObject,
+        Bool
     }
 }

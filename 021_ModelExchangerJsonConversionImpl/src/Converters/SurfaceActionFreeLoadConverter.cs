@@ -50,20 +50,20 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters
                 case SurfaceDistribution.Uniform:
                     return CreateDefaultItem();
 
-                case SurfaceDistribution.OneDirection:
-                    // OneDirection and VaryingInOneDirection build the same class with two points,
+                case SurfaceDistribution.DirectionX:
+                    // DirectionX and DirectionY build the same class with two points,
                     // told apart only by the distribution value passed in.
-                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.OneDirection,
+                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.DirectionX,
                         new LoadInPoint(new Coordinate("1", lengthHelp, lengthHelp, lengthHelp),0),
                         new LoadInPoint(new Coordinate("2", lengthHelp, lengthHelp, lengthHelp),0));
 
-                case SurfaceDistribution.VaryingInOneDirection:
-                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.VaryingInOneDirection,
+                case SurfaceDistribution.DirectionY:
+                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.DirectionY,
                         new LoadInPoint(new Coordinate("1", lengthHelp, lengthHelp, lengthHelp),0),
                         new LoadInPoint(new Coordinate("2", lengthHelp, lengthHelp, lengthHelp),0));
 
-                case SurfaceDistribution.Varying:
-                    // Varying needs three points, one more than a load varying in one direction.
+                case SurfaceDistribution.DirectionXY:
+                    // DirectionXY needs three points, one more than a load varying in one direction.
                     return new StructuralSurfaceActionFreeLoadTwoDirections(new LoadInPoint(new Coordinate("1", lengthHelp, lengthHelp, lengthHelp),0),
                         new LoadInPoint(new Coordinate("2", lengthHelp, lengthHelp, lengthHelp),0),
                         new LoadInPoint(new Coordinate("3", lengthHelp, lengthHelp, lengthHelp), 0));

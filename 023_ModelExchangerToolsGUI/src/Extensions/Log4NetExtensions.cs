@@ -23,7 +23,7 @@ namespace ModelExchanger.Tools.GUI.Extensions
                 case LogEvent.Level.Info:
                     return Level.Info;
 
-                case LogEvent.Level.Warning:
+                case LogEvent.Level.Warn:
                     return Level.Warn;
 
                 case LogEvent.Level.Error:

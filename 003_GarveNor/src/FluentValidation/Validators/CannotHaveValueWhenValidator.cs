@@ -1,7 +1,7 @@
 using System;
 using GarveNor.CodeContracts;
 using GarveNor.Mappers;
-using FluentValidation.Resources;
+using FluentValidation;
 using FluentValidation.Validators;
 
 namespace GarveNor.FluentValidation.Validators
@@ -9,7 +9,7 @@ namespace GarveNor.FluentValidation.Validators
     /// <summary>
     /// Fails when the property has a value and the condition holds; null values always pass.
     /// </summary>
-    public class CannotHaveValueWhenValidator<TModel> : PropertyValidator
+    public class CannotHaveValueWhenValidator<TModel> : PropertyValidator<TModel, object>
     {
         private readonly IEnumMapper _enumMapper;
         private readonly Func<TModel, IEnumMapper, bool> _condition;
@@ -25,7 +25,6 @@ namespace GarveNor.FluentValidation.Validators
         }
         
         public CannotHaveValueWhenValidator(IEnumMapper enumMapper, Func<TModel, IEnumMapper, bool> condition, string reason = null)
-            : base("The field '{PropertyName}' cannot have a value at this time.{Reason}")
         {
             Guard.IsNotNull(enumMapper, nameof(enumMapper));
             Guard.IsNotNull(condition, nameof(condition));
@@ -33,17 +32,18 @@ namespace GarveNor.FluentValidation.Validators
             _enumMapper = enumMapper;
             this._condition = condition;
             _reason = reason;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(CannotHaveValueWhenValidator<TModel>));
         }
 
+        public override string Name => nameof(CannotHaveValueWhenValidator<TModel>);
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        protected override string GetDefaultMessageTemplate(string errorCode) => "The field '{PropertyName}' cannot have a value at this time.{Reason}";
+
+        public override bool IsValid(ValidationContext<TModel> context, object value)
         {
             // Only null counts as no value here, so an empty string still triggers the check.
-            if (!Equals(context.PropertyValue, null))
+            if (!Equals(value, null))
             {
-                var result = _condition((TModel) context.Instance, _enumMapper);
+                var result = _condition(context.InstanceToValidate, _enumMapper);
 
                 if (result)
                 {

@@ -1,24 +1,27 @@
 using System;
 using System.Globalization;
-using FluentValidation.Validators;
+using FluentValidation;
 
 namespace GarveNor.FluentValidation.Validators
 {
     /// <summary>
     /// Accepts "#RRGGBB" or "#AARRGGBB" hex codes; blank values pass.
     /// </summary>
-    public class ColorFormatValidator : PropertyValidator
+    public class ColorFormatValidator : AnyModelPropertyValidator
     {
         public ColorFormatValidator()
-            : base("The field '{PropertyName}' has invalid color format '{PropertyValue}'.")
         {
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override string Name => nameof(ColorFormatValidator);
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "The field '{PropertyName}' has invalid color format '{PropertyValue}'.";
+
+        public override bool IsValid<T>(ValidationContext<T> context, object propertyValue)
         {
-            if (!string.IsNullOrWhiteSpace(context.PropertyValue?.ToString()))
+            if (!string.IsNullOrWhiteSpace(propertyValue?.ToString()))
             {
-                var value = context.PropertyValue.ToString();
+                var value = propertyValue.ToString();
 
                 if (!value.StartsWith("#"))
                 {
@@ -47,9 +50,9 @@ namespace GarveNor.FluentValidation.Validators
             {
                 // Writes null back through reflection to normalise whitespace to null; this throws
                 // if PropertyName does not match a public property of the instance.
-                var property = context.Instance.GetType().GetProperty(context.PropertyName);
+                var property = context.InstanceToValidate.GetType().GetProperty(context.PropertyPath);
 
-                property.SetValue(context.Instance, null);
+                property.SetValue(context.InstanceToValidate, null);
             }
 
             return true;

@@ -1,20 +1,18 @@
 using System;
 using System.Linq;
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
-using FluentValidation.Validators;
+using FluentValidation;
 using GarveNor.Mappers;
 
 namespace GarveNor.FluentValidation.Validators
 {
-    public class EnumAllowedValuesValidator<TEnum> : PropertyValidator where TEnum : Enum
+    public class EnumAllowedValuesValidator<TEnum> : AnyModelPropertyValidator where TEnum : Enum
     {
         private readonly TEnum[] allowedValues;
         private string allowedValuesString;
         private readonly IEnumMapper enumMapper;
 
         public EnumAllowedValuesValidator(IEnumMapper enumMapper, TEnum[] allowedValues)
-            : base("The field '{PropertyName}' has as value '{PropertyValue}' which is not allowed. Allowed values are: '{AllowedValues}'")
         {
             this.enumMapper = Guard.IsNotNull(enumMapper, nameof(enumMapper));
             // At least two allowed values are required.
@@ -24,14 +22,16 @@ namespace GarveNor.FluentValidation.Validators
             // Built once from the mapper's string forms so the error lists values as clients spell
             // them.
             this.allowedValuesString = string.Join(", ", allowedValues.Select(x => enumMapper.EnumToString(typeof(TEnum), x)).ToArray());
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(EnumAllowedValuesValidator<TEnum>));
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override string Name => nameof(EnumAllowedValuesValidator<TEnum>);
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "The field '{PropertyName}' has as value '{PropertyValue}' which is not allowed. Allowed values are: '{AllowedValues}'";
+
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
             // Non-string property values become null and always pass.
-            var stringValue = context.PropertyValue as string;
+            var stringValue = value as string;
 
             if (!string.IsNullOrWhiteSpace(stringValue))
             {

@@ -1,6 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
-using FluentValidation.Validators;
+using FluentValidation;
 using GarveNor.Mappers;
 
 namespace GarveNor.FluentValidation.Validators
@@ -17,13 +17,13 @@ namespace GarveNor.FluentValidation.Validators
             this.conditionFunc = conditionFunc;
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
             // The condition is evaluated before the base check; when it is false the value is not
             // examined at all.
-            var execute = conditionFunc((TObject) context.Instance);
+            var execute = conditionFunc((TObject) (object) context.InstanceToValidate);
             
-            return !execute || base.IsValid(context);
+            return !execute || base.IsValid(context, value);
         }
     }
 }

@@ -1,8 +1,7 @@
 using GarveNor.CodeContracts;
 using GarveNor.Extensions;
 using FluentValidation.Internal;
-using FluentValidation.Resources;
-using FluentValidation.Validators;
+using FluentValidation;
 using Newtonsoft.Json.Linq;
 using GarveNor.Mappers;
 
@@ -12,24 +11,25 @@ namespace GarveNor.FluentValidation.Validators
     /// Fails when a non-blank value cannot be converted to TEnum by the mapper; null and blank
     /// pass.
     /// </summary>
-    public class EnumIsDefinedValidator<TEnum> : PropertyValidator
+    public class EnumIsDefinedValidator<TEnum> : AnyModelPropertyValidator
     {
         private readonly IEnumMapper enumMapper;
 
         public EnumIsDefinedValidator(IEnumMapper enumMapper)
-            : base("The field '{PropertyName}' has invalid value '{PropertyValue}'. It must be of type '{ExpectedTypeName}'.")
         {
             Guard.IsNotNull(enumMapper, nameof(enumMapper));
             this.enumMapper = enumMapper;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(EnumIsDefinedValidator<TEnum>));
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
-        {
-            var valueToCheck = context.PropertyValue?.ToString();
+        public override string Name => nameof(EnumIsDefinedValidator<TEnum>);
 
-            return string.IsNullOrWhiteSpace(valueToCheck) || VerifyEnumIsValid(context.PropertyValue.ToString(), context.MessageFormatter);
+        protected override string GetDefaultMessageTemplate(string errorCode) => "The field '{PropertyName}' has invalid value '{PropertyValue}'. It must be of type '{ExpectedTypeName}'.";
+
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
+        {
+            var valueToCheck = value?.ToString();
+
+            return string.IsNullOrWhiteSpace(valueToCheck) || VerifyEnumIsValid(value.ToString(), context.MessageFormatter);
         }
 
         /// <summary>

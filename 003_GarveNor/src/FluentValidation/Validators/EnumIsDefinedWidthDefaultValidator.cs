@@ -1,6 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
-using FluentValidation.Validators;
+using FluentValidation;
 using GarveNor.Mappers;
 
 namespace GarveNor.FluentValidation.Validators
@@ -21,21 +21,21 @@ namespace GarveNor.FluentValidation.Validators
             this.setterFunc = setterFunc;
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
-            var valueAsString = context.PropertyValue?.ToString();
+            var valueAsString = value?.ToString();
 
             // Only null or empty triggers the default; whitespace-only text goes to the base
             // check, which accepts it as blank without setting a default.
             if (string.IsNullOrEmpty(valueAsString))
             {
-                this.setterFunc((TModel) context.Instance);
+                this.setterFunc((TModel) (object) context.InstanceToValidate);
 
                 return true;
             }
             else
             {
-                return base.IsValid(context);
+                return base.IsValid(context, value);
             }
         }
     }

@@ -1,8 +1,7 @@
 using System;
 using System.Linq;
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
-using FluentValidation.Validators;
+using FluentValidation;
 using GarveNor.Mappers;
 
 namespace GarveNor.FluentValidation.Validators
@@ -18,13 +17,13 @@ namespace GarveNor.FluentValidation.Validators
             : base(enumMapper)
         {
             this.seperator = seperator;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(MultipleEnumIsDefinedValidator<TEnum>));
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override string Name => nameof(MultipleEnumIsDefinedValidator<TEnum>);
+
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
-            if (context.PropertyValue is string stringValues && !string.IsNullOrWhiteSpace(stringValues))
+            if (value is string stringValues && !string.IsNullOrWhiteSpace(stringValues))
             {
                 // Empty tokens, for example from "A;;B", are passed to the mapper as empty
                 // strings.

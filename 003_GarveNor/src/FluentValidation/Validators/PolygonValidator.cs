@@ -22,7 +22,7 @@ namespace GarveNor.FluentValidation.Validators
 		/// <returns>
 		/// TRUE if clockwise, FALSE otherwise
 		/// </returns>
-		public bool IsClockwise(IReadOnlyList<(double X, double Y)> points)
+		public bool IsClockwise(IReadOnlyList<(double x, double y)> points)
 		{
 			Guard.IsNotNull(points, nameof(points));
 			// Fewer than three points do not form a polygon, so they are rejected.

@@ -1,6 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
+using FluentValidation;
 using FluentValidation.Validators;
 using GarveNor.Mappers;
 
@@ -10,7 +10,7 @@ namespace GarveNor.FluentValidation.Validators
     /// Requires a value only when both condition properties convert and equal their configured enum
     /// values.
     /// </summary>
-    public class RequiredWhenDoubleValidator<TModel, TEnum, TEnum2> : PropertyValidator where TEnum : struct, Enum where TEnum2 : struct, Enum
+    public class RequiredWhenDoubleValidator<TModel, TEnum, TEnum2> : PropertyValidator<TModel, object> where TEnum : struct, Enum where TEnum2 : struct, Enum
     {
         private readonly Func<TModel, string> conditionPropertyFunc;
         private readonly TEnum conditionValue;
@@ -22,7 +22,6 @@ namespace GarveNor.FluentValidation.Validators
         private readonly string conditionPropertyName;
 
         public RequiredWhenDoubleValidator(IEnumMapper mapper, Func<TModel, string> conditionPropertyFunc, string conditionPropertyName, TEnum conditionValue, Func<TModel, string> conditionPropertyFunc2, string conditionPropertyName2, TEnum2 conditionValue2)
-            : base("The field '{PropertyName}' is required when the field '{ConditionPropertyName}' has value '{ConditionPropertyValue}' and the field '{ConditionPropertyName2}' has value '{ConditionPropertyValue2}'.")
         {
             Guard.IsNotNull(mapper, nameof(mapper));
             Guard.IsNotNull(conditionPropertyFunc, nameof(conditionPropertyFunc));
@@ -40,16 +39,18 @@ namespace GarveNor.FluentValidation.Validators
             this.conditionPropertyFunc2 = conditionPropertyFunc2;
             this.conditionPropertyName2 = conditionPropertyName2;
             this.conditionValue2 = conditionValue2;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(RequiredWhenDoubleValidator<TModel, TEnum, TEnum2>));
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override string Name => nameof(RequiredWhenDoubleValidator<TModel, TEnum, TEnum2>);
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "The field '{PropertyName}' is required when the field '{ConditionPropertyName}' has value '{ConditionPropertyValue}' and the field '{ConditionPropertyName2}' has value '{ConditionPropertyValue2}'.";
+
+        public override bool IsValid(ValidationContext<TModel> context, object value)
         {
-            var conditionProperty = conditionPropertyFunc((TModel)context.Instance);
+            var conditionProperty = conditionPropertyFunc(context.InstanceToValidate);
 
             // The second getter runs even when the first property is null.
-            var conditionProperty2 = conditionPropertyFunc2((TModel)context.Instance);
+            var conditionProperty2 = conditionPropertyFunc2(context.InstanceToValidate);
             // A null first condition property means no requirement; the second property is not
             // checked on its own.
             if (conditionProperty != null)
@@ -63,7 +64,7 @@ namespace GarveNor.FluentValidation.Validators
                 if (enumValue != null && enumValue2 != null && Equals((TEnum)enumValue, conditionValue) && Equals((TEnum2)enumValue2, conditionValue2))
                 {
                     // Null, empty and whitespace-only values all count as missing.
-                    if (string.IsNullOrWhiteSpace(context.PropertyValue?.ToString()))
+                    if (string.IsNullOrWhiteSpace(value?.ToString()))
                     {
                         context.MessageFormatter.AppendArgument("ConditionPropertyName", conditionPropertyName);
                         // The enum values themselves are passed, so the message shows their C#

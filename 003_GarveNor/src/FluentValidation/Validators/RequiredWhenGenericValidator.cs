@@ -1,6 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
+using FluentValidation;
 using FluentValidation.Validators;
 using GarveNor.Mappers;
 
@@ -10,12 +10,15 @@ namespace GarveNor.FluentValidation.Validators
     /// Either of two modes: a mapper-aware condition, or a plain condition with a caller-supplied
     /// message.
     /// </summary>
-    public sealed class RequiredWhenGenericValidator<TModel> : PropertyValidator
+    public sealed class RequiredWhenGenericValidator<TModel> : PropertyValidator<TModel, object>
     {
         private readonly IEnumMapper enumMapper;
         private readonly Func<TModel, IEnumMapper, bool> condition;
 
         private readonly Func<TModel, bool> conditionWithoutEnumMapper;
+
+        private readonly string name;
+        private readonly string messageTemplate;
 
         public RequiredWhenGenericValidator(IEnumMapper enumMapper, Func<TModel, bool> condition)
             : this(enumMapper, (model, mapper) => condition(model))
@@ -23,7 +26,6 @@ namespace GarveNor.FluentValidation.Validators
         }
 
         public RequiredWhenGenericValidator(IEnumMapper enumMapper, Func<TModel, IEnumMapper, bool> condition)
-            : base("The field '{PropertyName}' is required.")
         {
             Guard.IsNotNull(enumMapper, nameof(enumMapper));
             Guard.IsNotNull(condition, nameof(condition));
@@ -33,11 +35,11 @@ namespace GarveNor.FluentValidation.Validators
 
             // This error code is shared with RequiredWhenValidator, so clients cannot tell the two
             // apart by code.
-            Options.ErrorCodeSource = new StaticStringSource("RequiredWhenValidator");
+            this.name = "RequiredWhenValidator";
+            this.messageTemplate = "The field '{PropertyName}' is required.";
         }
 
         public RequiredWhenGenericValidator(Func<TModel, bool> condition, string message)
-            : base(message)
         {
             // In this mode the mapper stays null, which is why IsValid checks both fields before
             // choosing a branch.
@@ -45,12 +47,17 @@ namespace GarveNor.FluentValidation.Validators
             this.enumMapper = null;
             this.condition = null;
 
-            Options.ErrorCodeSource = new StaticStringSource(nameof(RequiredWhenGenericValidator<TModel>));
+            this.name = nameof(RequiredWhenGenericValidator<TModel>);
+            this.messageTemplate = message;
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override string Name => name;
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => messageTemplate;
+
+        public override bool IsValid(ValidationContext<TModel> context, object value)
         {
-            var modelInstance = (TModel) context.Instance;
+            var modelInstance = context.InstanceToValidate;
 
             var conditionResult = false;
 
@@ -71,7 +78,7 @@ namespace GarveNor.FluentValidation.Validators
 
             // Only null counts as missing; an empty string satisfies the rule, unlike
             // RequiredWhenValidator.
-            if (conditionResult && Equals(context.PropertyValue, null))
+            if (conditionResult && Equals(value, null))
             {
                 return false;
             }

@@ -1,6 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
+using FluentValidation;
 using FluentValidation.Validators;
 using GarveNor.Mappers;
 
@@ -10,7 +10,7 @@ namespace GarveNor.FluentValidation.Validators
     /// Requires a value when the condition property equals the enum value, or differs from it when
     /// negateCondition is set; otherwise resetAction may clear the field.
     /// </summary>
-    public class RequiredWhenValidator<TModel, TEnum> : PropertyValidator where TEnum : struct, Enum
+    public class RequiredWhenValidator<TModel, TEnum> : PropertyValidator<TModel, object> where TEnum : struct, Enum
     {
         private readonly Func<TModel, string> conditionPropertyFunc;
         private readonly TEnum conditionValue;
@@ -20,7 +20,6 @@ namespace GarveNor.FluentValidation.Validators
         private readonly Action<TModel> resetAction;
 
         public RequiredWhenValidator(IEnumMapper mapper, Func<TModel, string> conditionPropertyExpression, string conditionPropertyName, TEnum conditionValue, bool negateCondition = false, Action<TModel> resetAction = null)
-            : base("The field '{PropertyName}' is required when field '{ConditionPropertyName}' has {NotWhenNegationConditionIsTrue}value '{ConditionPropertyValue}'.")
         {
             Guard.IsNotNull(mapper, nameof(mapper));
             Guard.IsNotNull(conditionPropertyExpression, nameof(conditionPropertyExpression));
@@ -33,13 +32,15 @@ namespace GarveNor.FluentValidation.Validators
             this.negateCondition = negateCondition;
             this.resetAction = resetAction;
             this.mapper = mapper;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(RequiredWhenValidator<TModel, TEnum>));
         }
 
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override string Name => nameof(RequiredWhenValidator<TModel, TEnum>);
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "The field '{PropertyName}' is required when field '{ConditionPropertyName}' has {NotWhenNegationConditionIsTrue}value '{ConditionPropertyValue}'.";
+
+        public override bool IsValid(ValidationContext<TModel> context, object propertyValue)
         {
-            var conditionProperty = conditionPropertyFunc((TModel)context.Instance);
+            var conditionProperty = conditionPropertyFunc(context.InstanceToValidate);
             // A null condition property skips both the requirement and the reset.
             if (conditionProperty != null)
             {
@@ -48,7 +49,7 @@ namespace GarveNor.FluentValidation.Validators
                 // branch.
                 if (value != null && (negateCondition && !Equals((TEnum)value, conditionValue) || !negateCondition && Equals((TEnum)value, conditionValue)))
                 {
-                    if (string.IsNullOrWhiteSpace(context.PropertyValue?.ToString()))
+                    if (string.IsNullOrWhiteSpace(propertyValue?.ToString()))
                     {
                         context.MessageFormatter.AppendArgument("ConditionPropertyName", conditionPropertyName);
                         context.MessageFormatter.AppendArgument("ConditionPropertyValue", conditionValue);
@@ -62,9 +63,9 @@ namespace GarveNor.FluentValidation.Validators
                 {
                     // The reset runs only when the condition is not met and the field has a value,
                     // so a stale value is cleared instead of rejected.
-                    if (resetAction != null && context.PropertyValue != null)
+                    if (resetAction != null && propertyValue != null)
                     {
-                        resetAction((TModel)context.Instance);
+                        resetAction(context.InstanceToValidate);
                     }
                 }
             }

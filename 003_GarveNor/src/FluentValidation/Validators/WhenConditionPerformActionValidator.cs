@@ -1,5 +1,6 @@
 using GarveNor.CodeContracts;
 using GarveNor.Mappers;
+using FluentValidation;
 using FluentValidation.Validators;
 using System;
 
@@ -10,7 +11,7 @@ namespace GarveNor.FluentValidation.Validators
 	/// validator does not return any error.
 	/// </summary>
 	/// <typeparam name="TModel"></typeparam>
-	public class WhenConditionPerformActionValidator<TModel> : PropertyValidator
+	public class WhenConditionPerformActionValidator<TModel> : PropertyValidator<TModel, object>
 	{
 		private readonly IEnumMapper _enumMapper;
 		/// <summary>
@@ -37,8 +38,7 @@ namespace GarveNor.FluentValidation.Validators
 		/// <param name="enumMapper"></param>
 		/// <param name="condition"></param>
 		/// <param name="action"></param>
-		public WhenConditionPerformActionValidator(IEnumMapper enumMapper, Func<TModel, IEnumMapper, bool> condition, Action<TModel> action) :
-			base("WhenConditionPerformActionValidator")
+		public WhenConditionPerformActionValidator(IEnumMapper enumMapper, Func<TModel, IEnumMapper, bool> condition, Action<TModel> action)
 		{
 			// Null arguments are rejected here, at construction, so IsValid can call the condition
 			// and action without checks.
@@ -51,14 +51,18 @@ namespace GarveNor.FluentValidation.Validators
 			_action = action;
 		}
 
-		protected override bool IsValid(PropertyValidatorContext context)
+		public override string Name => nameof(WhenConditionPerformActionValidator<TModel>);
+
+		protected override string GetDefaultMessageTemplate(string errorCode) => "WhenConditionPerformActionValidator";
+
+		public override bool IsValid(ValidationContext<TModel> context, object value)
 		{
 			// The instance is cast to TModel on each call, so the rule must be attached to a
 			// validator whose model is TModel, or the cast throws.
-			var isMet = _condition((TModel)context.Instance, _enumMapper);
+			var isMet = _condition(context.InstanceToValidate, _enumMapper);
 			if (isMet)
 			{
-				_action((TModel)context.Instance);
+				_action(context.InstanceToValidate);
 			}
 
 			// Always reporting success means this rule never adds a validation failure; its only

@@ -15,6 +15,7 @@ namespace GarveNor.Validation.Messages
         ReferenceError,
         UniqueValue,
         InvalidFormatError,
-        UniqueId
+        UniqueId,
+        LoadCaseIsBeingReferencedMoreThanOnceInTheSameCombination
     }
 }

@@ -57,11 +57,11 @@ namespace ModelExchanger.Shared.Implementation.Resolvers.Load
 
             switch (distribution)
             {
-                case SurfaceDistribution.TwoDirectionalFromLeftToRigtAndUpToDown:
-                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.TwoDirectionalFromLeftToRigtAndUpToDown, loadsInPoints[0], loadsInPoints[1]);
-                case SurfaceDistribution.TwoDirectionalFromUpToDownAndLeftToRight:
-                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.TwoDirectionalFromUpToDownAndLeftToRight, loadsInPoints[0], loadsInPoints[1]);
-                case SurfaceDistribution.FourDirectional:
+                case SurfaceDistribution.DirectionX:
+                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.DirectionX, loadsInPoints[0], loadsInPoints[1]);
+                case SurfaceDistribution.DirectionY:
+                    return new StructuralSurfaceActionFreeLoadOneDirection(SurfaceDistribution.DirectionY, loadsInPoints[0], loadsInPoints[1]);
+                case SurfaceDistribution.DirectionXY:
                     return new StructuralSurfaceActionFreeLoadTwoDirections(loadsInPoints[0], loadsInPoints[1], loadsInPoints[2]);
                 // Any other distribution value throws NotImplementedException.
                 default:

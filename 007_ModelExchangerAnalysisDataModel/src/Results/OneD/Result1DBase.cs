@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarveNor.CodeContracts;
-using GarveNor.Objects;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Shared.Models.Infrastructure;
 using ModelExchanger.Shared.Models.Results;

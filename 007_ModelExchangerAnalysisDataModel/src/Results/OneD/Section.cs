@@ -1,6 +1,6 @@
 using System;
 using GarveNor.CodeContracts;
-using GarveNor.Objects;
+using ModelExchanger.Shared.Models.Results;
 using ModelExchanger.Shared.Models.Infrastructure;
 using UnitsNet;
 

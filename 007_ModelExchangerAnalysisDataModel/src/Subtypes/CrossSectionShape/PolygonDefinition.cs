@@ -12,7 +12,7 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape
     /// Definition of a polygon with a link to a material
     /// </summary>
     /// <typeparam name="TMaterialReference">The type of the material reference.</typeparam>
-    public sealed class PolygonDefinition<TMaterialReference>
+    public class PolygonDefinition<TMaterialReference>
         : IEquatable<PolygonDefinition<TMaterialReference>>
         where TMaterialReference : class, IHasName, IHasId
     {

@@ -46,10 +46,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Resolvers.Load
 			{
 				case SurfaceDistribution.Uniform:
 					return new StructuralSurfaceActionFreeLoadUniform(source.Q.ValueFirst.Value);
-				case SurfaceDistribution.ConstantAlongFirstDirection:
-				case SurfaceDistribution.ConstantAlongSecondDirection:
+				case SurfaceDistribution.DirectionX:
+				case SurfaceDistribution.DirectionY:
 					return ProcessOneDirection(source, distribution, coordinates);
-				case SurfaceDistribution.NonUniform:
+				case SurfaceDistribution.DirectionXY:
 					return ProcessTwoDirections(source, coordinates);
 				default:
 					// Any distribution not handled here is rejected rather than mapped to a

@@ -50,9 +50,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
             }
 
             string value1 = $"C{freeLoad.IndexFirst}:{this.GetValue(freeLoad.ValueFirst, unitSystem).ToInvariantCultureString()};C{freeLoad.IndexSecond}:{this.GetValue(freeLoad.ValueSecond, unitSystem).ToInvariantCultureString()}";
-            // Linear adds a third pair, e.g. "C1:5;C2:7;C3:6"; every other non-uniform
+            // DirectionXY adds a third pair, e.g. "C1:5;C2:7;C3:6"; every other non-uniform
             // distribution writes two pairs.
-            return distribution == SurfaceDistribution.Linear ? $"{value1};C{freeLoad.IndexThird}:{this.GetValue(freeLoad.ValueThird, unitSystem).ToInvariantCultureString()}" : value1;
+            return distribution == SurfaceDistribution.DirectionXY ? $"{value1};C{freeLoad.IndexThird}:{this.GetValue(freeLoad.ValueThird, unitSystem).ToInvariantCultureString()}" : value1;
         }
 
         /// <summary>

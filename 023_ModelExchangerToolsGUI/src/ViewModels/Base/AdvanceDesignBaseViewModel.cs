@@ -119,9 +119,9 @@ namespace ModelExchanger.Tools.GUI.ViewModels.Base
         /// <param name="e">The <see cref="LogEvent" /> instance containing the event data.</param>
         protected void OnLogEvent(LogEvent e)
         {
-            // Events with severity None are only written to the application log, never shown as
+            // Events with severity Debug are only written to the application log, never shown as
             // status messages.
-            if (e.Severity != LogEvent.EventSeverity.None)
+            if (e.Severity != LogEvent.Level.Debug)
                 this.EventService.Publish(MessageEvent.AdvanceDesign(e));
             // Every module log event reaches log4net, attributed to the concrete view model type.
             this.Logger.Logger.Log(this.GetType(), e.ToLog4NetLevel(), e.Message, null);

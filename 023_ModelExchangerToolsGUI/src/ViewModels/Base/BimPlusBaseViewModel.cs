@@ -112,7 +112,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels.Base
         {
             // Debug messages only go to log4net; every other severity is also shown in the
             // interface.
-            if (e.Severity != LogSeverity.Debug)
+            if (e.Severity != LogEvent.Level.Debug)
                 this.EventService.Publish(MessageEvent.BimPlus(e));
             Logger.Logger.Log(GetType(), e.ToLog4NetLevel(), e.Message, null);
         }

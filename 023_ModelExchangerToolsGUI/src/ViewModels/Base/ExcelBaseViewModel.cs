@@ -49,7 +49,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels.Base
         {
             // Debug entries go only to log4net. Entries of every other severity are also shown to
             // the user.
-            if (e.Severity != LogSeverity.Debug)
+            if (e.Severity != LogEvent.Level.Debug)
                 this.EventService.Publish(MessageEvent.Excel(e));
             Logger.Logger.Log(GetType(), e.ToLog4NetLevel(), e.Message, null);
         }

@@ -130,7 +130,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ImportViewModels
                     // FileShare.ReadWrite lets the file be read while another program still has it
                     // open for writing.
                     using (var stream = this.File!.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                        this.importedData = reader.Read(stream, AnalysisModelImportValidity.Import);
+                        this.importedData = reader.Read(stream, AnalysisModelImportValidity.AllowInvalidModel);
 
                     // Validation results are reported as messages but do not fail validation; only
                     // a thrown exception does.

@@ -115,7 +115,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ImportViewModels
                     // file is selected.
                     importedData = reader.Read(stream,new ()
                     {
-                        Validity = AllowInvalidModels ? AnalysisModelImportValidity.AllowInvalidModel : AnalysisModelImportValidity.MustBeValidModel,
+                        Validity = AllowInvalidModels ? AnalysisModelImportValidity.AllowInvalidModel : AnalysisModelImportValidity.ThrowExceptionForInvalidModel,
                          AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased = RelConnectsSurfaceEdgeIndexesAre0Based
                     });
                 }

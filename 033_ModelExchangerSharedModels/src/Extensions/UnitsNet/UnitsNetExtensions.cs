@@ -23,7 +23,7 @@ namespace ModelExchanger.Shared.Models.Extensions.UnitsNet
                     {
                         // Converts other into this quantity's unit before comparing, so 1 m and
                         // 100 cm match.
-                        return Comparison.Equals(quantity.Value, otherQuantity.As(quantity.Unit), 1e-05, ComparisonType.Absolute);
+                        return Comparison.Equals((double)quantity.Value, otherQuantity.As(quantity.Unit), 1e-05, ComparisonType.Absolute);
                     }
                     catch (ArgumentException)
                     {

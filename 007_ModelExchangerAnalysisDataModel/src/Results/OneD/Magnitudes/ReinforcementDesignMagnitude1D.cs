@@ -1,6 +1,4 @@
 using System;
-using GarveNor.Objects;
-using GarveNor.Units;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Shared.Models.Infrastructure;
 using UnitsNet;

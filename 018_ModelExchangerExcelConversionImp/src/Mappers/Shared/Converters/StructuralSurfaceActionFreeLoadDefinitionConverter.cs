@@ -45,13 +45,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
                 case SurfaceDistribution.Uniform:
                     // A uniform load reads only the first value; the index columns are ignored.
                     return new StructuralSurfaceActionFreeLoadUniform(source.Q.ValueFirst.Value);
-                case SurfaceDistribution.OneWay:
-                // OneWay and Linear both use two points, and the distribution is passed on to tell
+                case SurfaceDistribution.DirectionX:
+                // DirectionX and DirectionY both use two points, and the distribution is passed on to tell
                 // them apart.
-                case SurfaceDistribution.Linear:
+                case SurfaceDistribution.DirectionY:
                     return this.ProcessOneDirection(source, distribution, coordinates);
-                // Only the clamped polynomial distribution needs three points.
-                case SurfaceDistribution.PolynomialClamped:
+                // Only DirectionXY needs three points.
+                case SurfaceDistribution.DirectionXY:
                     return this.ProcessTwoDirections(source, coordinates);
                 // Any distribution without a mapping is rejected instead of being guessed.
                 default:
