@@ -49,7 +49,7 @@ namespace
 
             // Start and end are required only for loads restricted by dates or stages. For any
             // other Validity they may be null.
-            this.When(instance => instance.Validity == Enums.Validity.RestrictedInTimeByDatesOrStages, () =>
+            this.When(instance => instance.Validity == Enums.Validity.FromTo, () =>
             {
                 this.RuleFor(instance => instance.ValidityFrom)
                     .NotNull();

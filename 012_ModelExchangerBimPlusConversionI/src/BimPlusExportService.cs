@@ -67,10 +67,10 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
             {
                 // BIM+ expects the Left (ZYX) system; any other system is transformed in place and
                 // then revalidated, because the transformation changes the model's nodes.
-                if (model.ModelInformation.LocalCoordinateSystem != LocalCoordinateSystem.Left)
+                if (model.ModelInformation.LocalCoordinateSystem != LocalCoordinateSystem.Default)
                 {
                     eventService.Publish(LogEvent.Trace($"Transforming model LCS '{model.ModelInformation.LocalCoordinateSystem}' to ZYX"));
-                    lcsTransformationService.Transform(model, LocalCoordinateSystem.Left);
+                    lcsTransformationService.Transform(model, LocalCoordinateSystem.Default);
                     analysisModelService.ValidateModel(model);
                 }
             }

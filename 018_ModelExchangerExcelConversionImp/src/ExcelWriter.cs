@@ -90,7 +90,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             this.resultConversionService.Convert(model);
             // A model without model information, or with null units, is exported in British units,
             // which map to the Imperial spreadsheet system.
-            SystemOfUnits unitSystem = model.ModelInformation?.SystemOfUnits ?? SystemOfUnits.BritishUnits;
+            SystemOfUnits unitSystem = model.ModelInformation?.SystemOfUnits ?? SystemOfUnits.Imperial;
 
             IEnumerable<IExcelModuleObject> objectsToMap = this.MapObjects(model, unitSystem);
 
@@ -216,9 +216,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         {
             switch (value)
             {
-                case SystemOfUnits.BritishUnits:
+                case SystemOfUnits.Imperial:
                     return ExcelSystemOfUnits.Imperial;
-                case SystemOfUnits.SIUnits:
+                case SystemOfUnits.Metric:
                     return ExcelSystemOfUnits.SI;
                 default:
                     // Any units value other than the two known systems is rejected rather than

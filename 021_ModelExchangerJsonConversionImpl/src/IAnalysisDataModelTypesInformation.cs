@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Schema;
 using System;
 using System.Reflection;
 

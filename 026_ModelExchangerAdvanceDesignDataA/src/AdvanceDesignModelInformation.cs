@@ -23,9 +23,9 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models
     public string Workspace { get; set; }
     public string Rigidity { get; set; }
     public int? VerticalAxis { get; set; }
-    public LocalCoordinateSystem LocalCoordinateSystem => LocalCoordinateSystem.DEFAULT;
-    public GlobalCoordinateSystem GlobalCoordinateSystem => GlobalCoordinateSystem.DEFAULT;
+    public LocalCoordinateSystem LocalCoordinateSystem => LocalCoordinateSystem.Default;
+    public GlobalCoordinateSystem GlobalCoordinateSystem => GlobalCoordinateSystem.ZVertical;
     public string SourceApplication => "Advance Design";
-    public SystemOfUnits SystemOfUnits => SystemOfUnits.DEFAULT;
+    public SystemOfUnits SystemOfUnits => SystemOfUnits.Metric;
   }
 }

@@ -272,7 +272,7 @@ namespace ModelExchanger.Tools.Excel.Wrappers
             {
                 range.AutoFitColumns();
             }
-            catch (PlatformNotSupportedException exception)
+            catch (Exception exception) when (exception is PlatformNotSupportedException || exception is TypeInitializationException)
             {
                 // Auto-fit measures text with platform graphics. Where that is unavailable, the
                 // column widths are left unchanged instead of failing the export.

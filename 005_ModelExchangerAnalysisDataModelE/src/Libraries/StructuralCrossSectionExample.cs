@@ -65,152 +65,152 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
                     Guid.NewGuid(), 
                     "CS1", 
                     mat1, 
-                    ProfileLibraryId.P_CH_CHO, 
+                    ProfileLibraryId.Rectangle, 
                     new [] { Length.FromMillimeters(250), Length.FromMillimeters(200) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(), 
                     "CS2", 
                     mat2, 
-                    ProfileLibraryId.P_I_SIMPLE_V, 
+                    ProfileLibraryId.Box, 
                     new [] { Length.FromMillimeters(1000), Length.FromMillimeters(350), Length.FromMillimeters(250), Length.FromMillimeters(150), Length.FromMillimeters(150), Length.FromMillimeters(100) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(), 
                     "CS3", 
                     mat3, 
-                    ProfileLibraryId.P_I_SIMPLE_S, 
+                    ProfileLibraryId.Box, 
                     new [] { Length.FromMillimeters(550), Length.FromMillimeters(350), Length.FromMillimeters(100), Length.FromMillimeters(120) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(), 
                     "CS4", 
                     mat1,
-                    ProfileLibraryId.P_I_SIMPLE_T, 
+                    ProfileLibraryId.USection, 
                     new [] { Length.FromMillimeters(450), Length.FromMillimeters(250), Length.FromMillimeters(80), Length.FromMillimeters(85) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(), 
                     "CS5", 
                     mat2,
-                    ProfileLibraryId.P_CH_CIRCLE, 
+                    ProfileLibraryId.Circle, 
                     new [] { Length.FromMillimeters(350) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS6",
                     mat3,
-                    ProfileLibraryId.P_UNP_UKE,
+                    ProfileLibraryId.Tube,
                     new[] { Length.FromMillimeters(600), Length.FromMillimeters(300) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS7",
                     mat4,
-                    ProfileLibraryId.P_I_SIMPLE_V,
+                    ProfileLibraryId.Box,
                     new[] { Length.FromMillimeters(500), Length.FromMillimeters(200), Length.FromMillimeters(25), Length.FromMillimeters(25), Length.FromMillimeters(15) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS8",
                     mat5,
-                    ProfileLibraryId.P_I_SIMPLE_GRUENDERG,
+                    ProfileLibraryId.Rectangle,
                     new[] { Length.FromMillimeters(550), Length.FromMillimeters(275), Length.FromMillimeters(25), Length.FromMillimeters(20), Length.FromMillimeters(15), Length.FromMillimeters(15) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS9",
                     mat4,
-                    ProfileLibraryId.P_CH_CHO,
+                    ProfileLibraryId.Rectangle,
                     new[] { Length.FromMillimeters(450), Length.FromMillimeters(300) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS10",
                     mat5,
-                    ProfileLibraryId.P_CH_CIRCLE,
+                    ProfileLibraryId.Circle,
                     new[] { Length.FromMillimeters(25) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS11",
                     mat4,
-                    ProfileLibraryId.P_UNP_UKE,
+                    ProfileLibraryId.Tube,
                     new[] { Length.FromMillimeters(150), Length.FromMillimeters(50) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS12",
                     mat5,
-                    ProfileLibraryId.P_I_SIMPLE_S,
+                    ProfileLibraryId.Box,
                     new[] { Length.FromMillimeters(625), Length.FromMillimeters(185), Length.FromMillimeters(45), Length.FromMillimeters(40) }),
 
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS13",
                     mat8,
-                    ProfileLibraryId.P_CH_COO,
+                    ProfileLibraryId.Pipe,
                     new[] { Length.FromMillimeters(250), Length.FromMillimeters(120), Length.FromMillimeters(10) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS14",
                     mat9,
-                    ProfileLibraryId.P_CH_FLO,
+                    ProfileLibraryId.ISection,
                     new[] { Length.FromMillimeters(280), Length.FromMillimeters(100), Length.FromMillimeters(5) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS15",
                     mat8,
-                    ProfileLibraryId.P_I_SIMPLE_S,
+                    ProfileLibraryId.Box,
                     new[] { Length.FromMillimeters(150), Length.FromMillimeters(45), Length.FromMillimeters(165), Length.FromMillimeters(40) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS16",
                     mat9,
-                    ProfileLibraryId.P_I_SIMPLE_V,
+                    ProfileLibraryId.Box,
                     new[] { Length.FromMillimeters(200), Length.FromMillimeters(40), Length.FromMillimeters(250), Length.FromMillimeters(50), Length.FromMillimeters(180), Length.FromMillimeters(60) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS17",
                     mat8,
-                    ProfileLibraryId.P_I_SIMPLE_V,
+                    ProfileLibraryId.Box,
                     new[] { Length.FromMillimeters(80), Length.FromMillimeters(150), Length.FromMillimeters(150), Length.FromMillimeters(80) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS18",
                     mat9,
-                    ProfileLibraryId.P_CH_COO,
+                    ProfileLibraryId.Pipe,
                     new[] { Length.FromMillimeters(220), Length.FromMillimeters(280)  }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS19",
                     mat6,
-                    ProfileLibraryId.P_I_NORM_T,
+                    ProfileLibraryId.TSection,
                     new[] { Length.FromMillimeters(200), Length.FromMillimeters(100), Length.FromMillimeters(9), Length.FromMillimeters(6), Length.FromMillimeters(12) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS20",
                     mat7,
-                    ProfileLibraryId.P_L_SIMPLE_V_SCHW,
+                    ProfileLibraryId.Rectangle,
                     new[] { Length.FromMillimeters(150), Length.FromMillimeters(8) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS21",
                     mat6,
-                    ProfileLibraryId.P_U_SPEC_V,
+                    ProfileLibraryId.ZSection,
                     new[] { Length.FromMillimeters(500), Length.FromMillimeters(300), Length.FromMillimeters(25), Length.FromMillimeters(25), Length.FromMillimeters(15) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS22",
                     mat7,
-                    ProfileLibraryId.P_Z_SIMPLE_VARIABLE,
+                    ProfileLibraryId.ColdFormedZee,
                     new[] { Length.FromMillimeters(50), Length.FromMillimeters(25), Length.FromMillimeters(4), Length.FromMillimeters(6), Length.FromMillimeters(3) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS23",
                     mat6,
-                    ProfileLibraryId.P_ROHRNORM,
+                    ProfileLibraryId.Channel,
                     new[] { Length.FromMillimeters(120), Length.FromMillimeters(80), Length.FromMillimeters(6), Length.FromMillimeters(6), Length.FromMillimeters(3) }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS24",
                     mat7,
-                    ProfileLibraryId.P_CH_CHO,
+                    ProfileLibraryId.Rectangle,
                     new[] { Length.FromMillimeters(30), Length.FromMillimeters(30)  }),
                 new StructuralParametricCrossSection(
                     Guid.NewGuid(),
                     "CS25",
                     mat11,
-                    ProfileLibraryId.P_CH_CHO,
+                    ProfileLibraryId.Rectangle,
                     new[] { Length.FromMillimeters(450), Length.FromMillimeters(300)  })
             };
         }
@@ -224,10 +224,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
 
             return new StructuralCrossSection[]
             {
-                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS26", mat4, "IPE180", FormCode.Hot_rolled, DescriptionId.I_section),
-                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS27", mat4, "IPE180", FormCode.Hot_rolled, DescriptionId.I_section),
-                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS28", mat4, "IPE180", FormCode.Hot_rolled, DescriptionId.I_section),
-                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS282", mat4, "IPE180", FormCode.Hot_rolled, DescriptionId.I_section)
+                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS26", mat4, "IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam),
+                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS27", mat4, "IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam),
+                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS28", mat4, "IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam),
+                new StructuralManufacturedCrossSection(Guid.NewGuid(), "CS282", mat4, "IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam)
                 {
                     Definition = new CompositeProfileDefinition(
                         "IPE180Custom", 
@@ -281,7 +281,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
 
             return new StructuralCrossSection[]
             {
-                new StructuralCompoundCrossSection(Guid.NewGuid(), "CS30", mat1, ProfileLibraryId.P_I_NORM_S, new Length[] { Length.FromMillimeters(190), Length.FromMillimeters(200), Length.FromMillimeters(200), Length.FromMillimeters(10), Length.FromMillimeters(10), Length.FromMillimeters(6.5)}, "HEA200")
+                new StructuralCompoundCrossSection(Guid.NewGuid(), "CS30", mat1, ProfileLibraryId.DoubleISection, new Length[] { Length.FromMillimeters(190), Length.FromMillimeters(200), Length.FromMillimeters(200), Length.FromMillimeters(10), Length.FromMillimeters(10), Length.FromMillimeters(6.5)}, "HEA200")
             };
         }
 
@@ -294,7 +294,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
 
             return new StructuralCrossSection[]
             {
-                new StructuralCombinationCrossSection(Guid.NewGuid(), "CS31", mat2, "HEA200", FormCode.Hot_rolled, DescriptionId.H_section, new Length[] { Length.FromMillimeters(190), Length.FromMillimeters(200), Length.FromMillimeters(200), Length.FromMillimeters(10), Length.FromMillimeters(10), Length.FromMillimeters(6.5)})
+                new StructuralCombinationCrossSection(Guid.NewGuid(), "CS31", mat2, "HEA200", FormCode.ISection, DescriptionId.EuropeanWideFlangeBeam, new Length[] { Length.FromMillimeters(190), Length.FromMillimeters(200), Length.FromMillimeters(200), Length.FromMillimeters(10), Length.FromMillimeters(10), Length.FromMillimeters(6.5)})
             };
         }
     }

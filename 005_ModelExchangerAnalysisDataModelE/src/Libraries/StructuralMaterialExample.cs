@@ -106,7 +106,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
         {
             return new[]
             {
-                new StructuralMaterial(Guid.NewGuid(), "MAT6", MaterialType.Aluminum, "EN-AW 5083")
+                new StructuralMaterial(Guid.NewGuid(), "MAT6", MaterialType.Aluminium, "EN-AW 5083")
                 {
                     UnitMass           = Density.FromKilogramsPerCubicMeter(2700),
                     EModulus           = Pressure.FromMegapascals(70000),
@@ -114,7 +114,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
                     PoissonCoefficient = 0.3,
                     ThermalExpansion   = CoefficientOfThermalExpansion.Zero
                 },
-                new StructuralMaterial(Guid.NewGuid(), "MAT7", MaterialType.Aluminum, "EN-AW 8011A")
+                new StructuralMaterial(Guid.NewGuid(), "MAT7", MaterialType.Aluminium, "EN-AW 8011A")
                 {
                     UnitMass           = Density.FromKilogramsPerCubicMeter(2700),
                     EModulus           = Pressure.FromMegapascals(70000),
@@ -188,7 +188,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
         {
             return new[]
             {
-                new StructuralMaterial(Guid.NewGuid(), "MAT12", MaterialType.GenericMaterial, "General material")
+                new StructuralMaterial(Guid.NewGuid(), "MAT12", MaterialType.Other, "General material")
                 {
                     UnitMass           = Density.FromKilogramsPerCubicMeter(1000),
                     EModulus           = Pressure.FromMegapascals(10000),

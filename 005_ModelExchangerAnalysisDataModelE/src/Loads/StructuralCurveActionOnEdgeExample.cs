@@ -28,7 +28,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
         CreateStructuralCurveActionOnEdge("LFS1", loadCase, surface, 3, CoordinateDefinition.Relative, 0d, 1d),
         CreateStructuralCurveActionOnEdge("LFS2", loadCase, surface, 1, CoordinateDefinition.Relative, 0, 1),
         CreateStructuralCurveActionOnEdge("LFS3", loadCase, surface, 2, CoordinateDefinition.Absolute, 0 , 2.5),
-        new StructuralCurveAction<CurveStructuralReferenceOnEdge>(System.Guid.NewGuid(), "LFS4",CurveForceAction.ConcentratedForce,
+        new StructuralCurveAction<CurveStructuralReferenceOnEdge>(System.Guid.NewGuid(), "LFS4",CurveForceAction.Edge,
           UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-3), loadCase, new CurveStructuralReferenceOnEdge(surface, edge1))
           {
             Direction = ActionDirection.Y,
@@ -39,9 +39,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
             StartPointAbsolute = UnitsNet.Length.Zero,
             EndPointAbsolute = UnitsNet.Length.FromMeters(2.5),
             Value2 = UnitsNet.ForcePerLength.Zero,
-            Distribution = CurveDistribution.NonTrapezoidal,
+            Distribution = CurveDistribution.Trapezoidal,
           },
-        new StructuralCurveAction<CurveStructuralReferenceOnEdge>(System.Guid.NewGuid(), "LFS5",CurveForceAction.ConcentratedForce,
+        new StructuralCurveAction<CurveStructuralReferenceOnEdge>(System.Guid.NewGuid(), "LFS5",CurveForceAction.Edge,
           UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-3), loadCase, new CurveStructuralReferenceOnEdge(surface, edge2))
           {
             Direction = ActionDirection.Y,
@@ -52,7 +52,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
             StartPointAbsolute = UnitsNet.Length.Zero,
             EndPointAbsolute = UnitsNet.Length.FromMeters(2.5),
             Value2 = UnitsNet.ForcePerLength.Zero,
-            Distribution = CurveDistribution.NonTrapezoidal,
+            Distribution = CurveDistribution.Trapezoidal,
           }
       };
     }
@@ -64,7 +64,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
     private StructuralCurveAction<CurveStructuralReferenceOnEdge> CreateStructuralCurveActionOnEdge(string name, StructuralLoadCase loadCase, StructuralSurfaceMember surface, int edgeIndex, CoordinateDefinition coordinateDefinition, double from, double to)
     {
       var action =
-        new StructuralCurveAction<CurveStructuralReferenceOnEdge>(System.Guid.NewGuid(), name, CurveForceAction.ConcentratedForce,
+        new StructuralCurveAction<CurveStructuralReferenceOnEdge>(System.Guid.NewGuid(), name, CurveForceAction.Edge,
         UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-3), loadCase, new CurveStructuralReferenceOnEdge(surface, edgeIndex))
       {
         Direction = ActionDirection.Y,

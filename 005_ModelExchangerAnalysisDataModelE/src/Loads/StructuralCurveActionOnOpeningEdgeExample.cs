@@ -20,16 +20,16 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
       // Relative coordinates with a start of 0.5 and an end of 1 load the second half of the edge.
       // The absolute points stay null to match that definition.
       var action1 = new StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>(System.Guid.NewGuid(),
-        "LFS9", CurveForceAction.ConcentratedMasic, UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(2), loadCase, new CurveStructuralReferenceOnOpeningEdge(opening, 3))
+        "LFS9", CurveForceAction.OpeningEdge, UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(2), loadCase, new CurveStructuralReferenceOnOpeningEdge(opening, 3))
       {
-        Type = ActionLoadType.PushPull,
+        Type = ActionLoadType.Standard,
         Distribution = CurveDistribution.Trapezoidal,
         Direction = ActionDirection.Y,
         CoordinateSystem = CoordinateSystem.Global,
-        Location = Location.Edge,
+        Location = Location.Length,
         CoordinateDefinition = CoordinateDefinition.Relative,
-        Origin = Origin.Start,
-        Extent = ExtentOfForceOnBeam.UntilLoadedEnd,
+        Origin = Origin.FromStart,
+        Extent = ExtentOfForceOnBeam.UntilTheEnd,
         StartPointRelative = 0.5,
         EndPointRelative = 1,
         StartPointAbsolute = null,
@@ -41,16 +41,16 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
       // Both actions load the same opening edge, index 3, in the same load case. They differ in
       // distribution, coordinate system and units.
       var action2 = new StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>(System.Guid.NewGuid(),
-       "LFS10", CurveForceAction.ConcentratedMasic, UnitsNet.ForcePerLength.FromKilogramsForcePerMeter(-4), loadCase, new CurveStructuralReferenceOnOpeningEdge(opening, 3))
+       "LFS10", CurveForceAction.OpeningEdge, UnitsNet.ForcePerLength.FromKilogramsForcePerMeter(-4), loadCase, new CurveStructuralReferenceOnOpeningEdge(opening, 3))
       {
-        Type = ActionLoadType.PushPull,
-        Distribution = CurveDistribution.NonTrapezoidal,
+        Type = ActionLoadType.Standard,
+        Distribution = CurveDistribution.Trapezoidal,
         Direction = ActionDirection.Y,
         CoordinateSystem = CoordinateSystem.Local,
-        Location = Location.Edge,
+        Location = Location.Length,
         CoordinateDefinition = CoordinateDefinition.Relative,
-        Origin = Origin.Start,
-        Extent = ExtentOfForceOnBeam.UntilLoadedEnd,
+        Origin = Origin.FromStart,
+        Extent = ExtentOfForceOnBeam.UntilTheEnd,
         StartPointRelative = 0,
         EndPointRelative = 1,
         StartPointAbsolute = null,

@@ -35,16 +35,16 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 				       new StructuralCurveAction<CurveStructuralReferenceOnRib>(
 					       Guid.NewGuid(),
 					       "LFS6",
-					       CurveForceAction.OnRib,
+					       CurveForceAction.Rib,
 					       UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-3),
 					       loadCase,
 					       new CurveStructuralReferenceOnRib(structuralCurveMemberRib))
 					       {
 						       // With IndependentSizes the load spans 0.2 to 0.8 of the rib
 						       // length, so on a 10 m rib it acts from 2 m to 8 m.
-						       Direction = ActionDirection.NegativeZ,
+						       Direction = ActionDirection.Z,
 						       CoordinateSystem = CoordinateSystem.Global,
-						       CoordinateDefinition = CoordinateDefinition.IndependentSizes,
+						       CoordinateDefinition = CoordinateDefinition.Relative,
 						       StartPointRelative = 0.2,
 						       EndPointRelative = 0.8
 					       }

@@ -37,7 +37,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 				       new StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>(
 					       Guid.NewGuid(),
 					       "LFS7",
-					       CurveForceAction.OnSubregionEdge,
+					       CurveForceAction.SubregionEdge,
 					       UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-3),
 					       loadCase,
 					       new CurveStructuralReferenceOnSubregionEdge(surfaceMemberRegion, 1))
@@ -45,14 +45,14 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 						       // Uniform distribution uses only the main value; the trapezoidal
 						       // action below also sets Value2 for the far end. With the relative
 						       // span 0 to 0.75, a 4 m edge is loaded from 0 m to 3 m.
-						       Type = ActionLoadType.Aerodynamic,
+						       Type = ActionLoadType.Standard,
 						       Distribution = CurveDistribution.Uniform,
-						       Direction = ActionDirection.NegativeZ,
+						       Direction = ActionDirection.Z,
 						       CoordinateSystem = CoordinateSystem.Local,
-						       Location = Location.OnMainStructure,
-						       CoordinateDefinition = CoordinateDefinition.IndependentSizes,
-						       Origin = Origin.LeftOrUpperEnd,
-						       Extent = ExtentOfForceOnBeam.Section,
+						       Location = Location.Length,
+						       CoordinateDefinition = CoordinateDefinition.Relative,
+						       Origin = Origin.FromStart,
+						       Extent = ExtentOfForceOnBeam.Full,
 						       StartPointRelative = 0,
 						       EndPointRelative = 0.75,
 						       StartPointAbsolute = null,
@@ -63,19 +63,19 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 				       new StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>(
 					       Guid.NewGuid(),
 					       "LFS8",
-					       CurveForceAction.OnSubregionEdge,
+					       CurveForceAction.SubregionEdge,
 					       UnitsNet.ForcePerLength.FromKilogramsForcePerMeter(-3),
 					       loadCase,
 					       new CurveStructuralReferenceOnSubregionEdge(surfaceMemberRegion, 2))
 					       {
-						       Type = ActionLoadType.Aerodynamic,
+						       Type = ActionLoadType.Standard,
 						       Distribution = CurveDistribution.Trapezoidal,
-						       Direction = ActionDirection.NegativeZ,
+						       Direction = ActionDirection.Z,
 						       CoordinateSystem = CoordinateSystem.Global,
-						       Location = Location.OnMainStructure,
-						       CoordinateDefinition = CoordinateDefinition.IndependentEquidistantSizes,
-						       Origin = Origin.LeftOrUpperEnd,
-						       Extent = ExtentOfForceOnBeam.Section,
+						       Location = Location.Length,
+						       CoordinateDefinition = CoordinateDefinition.Absolute,
+						       Origin = Origin.FromStart,
+						       Extent = ExtentOfForceOnBeam.Full,
 						       StartPointRelative = null,
 						       EndPointRelative = null,
 						       StartPointAbsolute = UnitsNet.Length.Zero,

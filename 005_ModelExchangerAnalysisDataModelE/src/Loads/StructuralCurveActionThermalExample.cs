@@ -50,10 +50,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 						       // With IndependentSizes the span is given by the relative points,
 						       // here 0 to 1, the whole member length, while the absolute points
 						       // stay null. The equidistant actions below do the reverse.
-						       CoordinateDefinition = CoordinateDefinition.IndependentSizes,
+						       CoordinateDefinition = CoordinateDefinition.Relative,
 						       StartPointRelative = 0,
 						       EndPointRelative = 1,
-						       Origin = Origin.LeftOrUpperEnd,
+						       Origin = Origin.FromStart,
 						       StartPointAbsolute = null,
 						       EndPointAbsolute = null
 					       },
@@ -64,10 +64,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 					       loadCase,
 					       UnitsNet.Temperature.FromDegreesCelsius(-25))
 					       {
-						       CoordinateDefinition = CoordinateDefinition.IndependentEquidistantSizes,
+						       CoordinateDefinition = CoordinateDefinition.Absolute,
 						       StartPointRelative = null,
 						       EndPointRelative = null,
-						       Origin = Origin.RightOrLowerEnd,
+						       Origin = Origin.FromEnd,
 						       StartPointAbsolute = UnitsNet.Length.FromMeters(0),
 						       EndPointAbsolute = UnitsNet.Length.FromMeters(1.5)
 					       },
@@ -81,10 +81,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 					       UnitsNet.Temperature.FromDegreesCelsius(10),
 					       UnitsNet.Temperature.FromDegreesCelsius(-10))
 					       {
-						       CoordinateDefinition = CoordinateDefinition.IndependentSizes,
+						       CoordinateDefinition = CoordinateDefinition.Relative,
 						       StartPointRelative = 0,
 						       EndPointRelative = 1,
-						       Origin = Origin.RightOrLowerEnd,
+						       Origin = Origin.FromEnd,
 						       StartPointAbsolute = null,
 						       EndPointAbsolute = null
 					       },
@@ -98,10 +98,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 					       UnitsNet.Temperature.FromDegreesCelsius(0),
 					       UnitsNet.Temperature.FromDegreesCelsius(40))
 					       {
-						       CoordinateDefinition = CoordinateDefinition.IndependentEquidistantSizes,
+						       CoordinateDefinition = CoordinateDefinition.Absolute,
 						       StartPointRelative = null,
 						       EndPointRelative = null,
-						       Origin = Origin.LeftOrUpperEnd,
+						       Origin = Origin.FromStart,
 						       StartPointAbsolute = UnitsNet.Length.FromMeters(0.25),
 						       EndPointAbsolute = UnitsNet.Length.FromMeters(2.25)
 					       }

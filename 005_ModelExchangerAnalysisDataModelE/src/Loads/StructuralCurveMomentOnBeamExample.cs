@@ -33,14 +33,14 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
 				       new StructuralCurveMoment<CurveStructuralReferenceOnBeam>(
 					       Guid.NewGuid(),
 					       "LF1",
-					       CurveForceAction.OnBeam,
+					       CurveForceAction.Beam,
 					       UnitsNet.TorquePerLength.FromKilonewtonMetersPerMeter(-2),
 					       loadCase,
 					       new CurveStructuralReferenceOnBeam(structuralCurveMember))
 					       {
 						       // The direction sets the sense of rotation for the -2 kNm/m moment,
 						       // so its sign and this setting together decide the turn.
-						       Direction = MomentDirection.CounterClockwise
+						       Direction = MomentDirection.Z
 					       }
 			       };
 		}

@@ -36,14 +36,14 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralCurveMoment<CurveStructuralReferenceOnEdge>(
                     Guid.NewGuid(),
                     "LF3",
-                    CurveForceAction.Torsion,
+                    CurveForceAction.Edge,
                     UnitsNet.TorquePerLength.FromKilonewtonMetersPerMeter(-2),
                     loadCase,
                     new CurveStructuralReferenceOnEdge(structuralSurfaceMember, 1))
                 {
                     // Only direction and coordinate system are set here; every other property
                     // keeps whatever default the load type gives it.
-                    Direction = MomentDirection.ZPositive,
+                    Direction = MomentDirection.Z,
                     CoordinateSystem = CoordinateSystem.Global
                 }
             };

@@ -38,7 +38,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralCurveMoment<CurveStructuralReferenceOnOpeningEdge>(
                     Guid.NewGuid(),
                     "LF6",
-                    CurveForceAction.GeneralOrSurfaceCrackControl,
+                    CurveForceAction.OpeningEdge,
                     TorquePerLength.FromKilonewtonMetersPerMeter(6),
                     loadCase,
                     new CurveStructuralReferenceOnOpeningEdge(structuralSurfaceMemberOpening, 3))
@@ -46,14 +46,14 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     // Varying distribution runs from the 6 kNm/m main value to Value2 of 3 kNm/m.
                     // The absolute start and end points, 0.5 m and 0.75 m, give a 0.25 m span, and
                     // the relative points stay null to match the absolute coordinate definition.
-                    Type = ActionLoadType.Variable,
-                    Distribution = CurveDistribution.Varying,
-                    Direction = MomentDirection.XPositive,
+                    Type = ActionLoadType.Standard,
+                    Distribution = CurveDistribution.Trapezoidal,
+                    Direction = MomentDirection.X,
                     CoordinateSystem = CoordinateSystem.Global,
-                    Location = Location.Top,
+                    Location = Location.Length,
                     CoordinateDefinition = CoordinateDefinition.Absolute,
-                    Origin = Origin.MemberLocalOrigin,
-                    Extent = ExtentOfForceOnBeam.FromStartPointMemberToEndPointMember,
+                    Origin = Origin.FromStart,
+                    Extent = ExtentOfForceOnBeam.Full,
                     StartPointAbsolute = Length.FromMeters(0.5),
                     EndPointAbsolute = Length.FromMeters(0.75),
                     StartPointRelative = null,
@@ -64,21 +64,21 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralCurveMoment<CurveStructuralReferenceOnOpeningEdge>(
                     Guid.NewGuid(),
                     "LF7",
-                    CurveForceAction.GeneralOrSurfaceCrackControl,
+                    CurveForceAction.OpeningEdge,
                     TorquePerLength.FromKilonewtonMetersPerMeter(5),
                     loadCase,
                     new CurveStructuralReferenceOnOpeningEdge(structuralSurfaceMemberOpening, 0))
                 {
-                    Type = ActionLoadType.Variable,
-                    Distribution = CurveDistribution.Uniformly,
-                    Direction = MomentDirection.YPositive,
+                    Type = ActionLoadType.Standard,
+                    Distribution = CurveDistribution.Uniform,
+                    Direction = MomentDirection.Y,
                     Value2 = null,
                     LoadCase = loadCase,
                     CoordinateSystem = CoordinateSystem.Global,
-                    Location = Location.Top,
+                    Location = Location.Length,
                     CoordinateDefinition = CoordinateDefinition.Relative,
-                    Origin = Origin.MemberLocalOrigin,
-                    Extent = ExtentOfForceOnBeam.FromStartPointMemberToEndPointMember,
+                    Origin = Origin.FromStart,
+                    Extent = ExtentOfForceOnBeam.Full,
                     StartPointRelative = 0,
                     EndPointRelative = 1,
                     StartPointAbsolute = null,

@@ -35,14 +35,14 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralCurveMoment<CurveStructuralReferenceOnRib>(
                     Guid.NewGuid(),
                     "LF2",
-                    CurveForceAction.Misc,
+                    CurveForceAction.Rib,
                     TorquePerLength.FromKilonewtonMetersPerMeter(-2),
                     @case,
                     new CurveStructuralReferenceOnRib(rib))
                 {
                     // A negative value of -2 kNm/m with XPositive direction acts opposite to the
                     // positive x axis of the global system.
-                    Direction = MomentDirection.XPositive,
+                    Direction = MomentDirection.X,
                     CoordinateSystem = CoordinateSystem.Global
                 }
             };

@@ -26,7 +26,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     name: "LC1",
                     actionType: ActionType.Permanent,
                     loadGroup: analysisLoadGroupDictionary["LG1"],
-                    category: LoadCaseType.Imposed),
+                    category: LoadCaseType.Live),
 
                 new StructuralLoadCase(
                     id: System.Guid.NewGuid(),

@@ -25,7 +25,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadCombination(
                     id: Guid.NewGuid(),
                     name: "CO1",
-                    category: LoadCaseCombinationCategory.ULS,
+                    category: LoadCaseCombinationCategory.UltimateLimitState,
                     items:
                         new StructuralLoadCombinationData[]
                         {
@@ -42,7 +42,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadCombination(
                     id: Guid.NewGuid(),
                     name: "CO2",
-                    category: LoadCaseCombinationCategory.SLS,
+                    category: LoadCaseCombinationCategory.ServiceabilityLimitState,
                     items:
                         new StructuralLoadCombinationData[]
                         {

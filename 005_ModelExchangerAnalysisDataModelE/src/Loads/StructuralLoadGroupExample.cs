@@ -27,7 +27,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG2",
-                    groupType: LoadGroupType.Imposed)
+                    groupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryA)
@@ -36,7 +36,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG3",
-                    groupType: LoadGroupType.Imposed)
+                    groupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryG)
@@ -45,7 +45,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG4",
-                    groupType: LoadGroupType.Imposed)
+                    groupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryH)
@@ -54,7 +54,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG5",
-                    groupType: LoadGroupType.Imposed)
+                    groupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryI)
@@ -63,7 +63,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG6",
-                    groupType: LoadGroupType.Wind)
+                    groupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Exclusive
                 },
@@ -71,15 +71,15 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG7",
-                    groupType: LoadGroupType.Snow)
+                    groupType: LoadGroupType.Variable)
                 {
-                    Relation = Relation.Special
+                    Relation = Relation.Equals
                 },
 
                 new StructuralLoadGroup(
                     guid: Guid.NewGuid(),
                     name: "LG8",
-                    groupType: LoadGroupType.Imposed)
+                    groupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = Load.ImposedCategoryJ

@@ -30,24 +30,24 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     name: "F7",
                     value: Force.FromKilonewtons(-3),
                     loadCase: analysisLoadCaseDictionary["LC2"],
-                    type: PointForceAction.Concentrated,
+                    type: PointForceAction.OnBeam,
                     pointReference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B3"]))
                 {
                     // Direction and coordinate system are set after construction; both forces act
                     // along global Z, and the negative kilonewton value gives the sign.
                     Direction = ActionDirection.Z,
-                    CoordinateSystem = CoordinateSystem.GCS,
+                    CoordinateSystem = CoordinateSystem.Global,
                 },
                 new StructuralPointAction<PointStructuralReferenceOnBeam>(
                     id: System.Guid.NewGuid(),
                     name: "F8",
                     value: Force.FromKilonewtons(-3),
                     loadCase: analysisLoadCaseDictionary["LC2"],
-                    type: PointForceAction.Concentrated,
+                    type: PointForceAction.OnBeam,
                     pointReference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B4"]))
                 {
                     Direction = ActionDirection.Z,
-                    CoordinateSystem = CoordinateSystem.GCS,
+                    CoordinateSystem = CoordinateSystem.Global,
                 }
             };
         }

@@ -45,7 +45,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCaseDictionary["LC2"],
                            structuralPointConnectionDictionary["N12"],
                            Force.FromKilonewtons(-3),
-                           ActionDirection.GlobalZMinus
+                           ActionDirection.Z
                        ),
 
                        CreateStructuralPointActionInNode(
@@ -53,7 +53,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCaseDictionary["LC2"],
                            structuralPointConnectionDictionary["N14"],
                            Force.FromKilonewtons(-3),
-                           ActionDirection.GlobalZMinus
+                           ActionDirection.Z
                        ),
 
                        CreateStructuralPointActionInNode(
@@ -61,7 +61,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCaseDictionary["LC2"],
                            structuralPointConnectionDictionary["N19"],
                            Force.FromKilonewtons(-3),
-                           ActionDirection.GlobalZMinus
+                           ActionDirection.Z
                        ),
 
                        CreateStructuralPointActionInNode(
@@ -69,7 +69,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCaseDictionary["LC2"],
                            structuralPointConnectionDictionary["N10"],
                            Force.FromKilonewtons(-3),
-                           ActionDirection.GlobalZMinus
+                           ActionDirection.Z
                        ),
 
                        CreateStructuralPointActionInNode(
@@ -77,7 +77,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCaseDictionary["LC2"],
                            structuralPointConnectionDictionary["N9"],
                            Force.FromKilonewtons(-3),
-                           ActionDirection.GlobalYMinus
+                           ActionDirection.Y
                        ),
 
                        CreateStructuralPointActionInNode(
@@ -85,7 +85,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCaseDictionary["LC2"],
                            structuralPointConnectionDictionary["N10"],
                            Force.FromKilonewtons(-3),
-                           ActionDirection.GlobalYMinus
+                           ActionDirection.Y
                        )
                    };
         }
@@ -110,7 +110,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                        name,
                        value,
                        loadCase,
-                       PointForceAction.InNode,
+                       PointForceAction.OnNode,
                        new PointStructuralReferenceOnPoint(node))
                    {
                        Direction = direction,

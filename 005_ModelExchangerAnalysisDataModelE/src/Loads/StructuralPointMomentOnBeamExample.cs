@@ -41,16 +41,16 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            structuralLoadCase,
                            new PointStructuralReferenceOnBeam(structuralCurveMember)
                            {
-                               Origin = Origin.AtStart,
+                               Origin = Origin.FromStart,
                                CoordinateDefinition = CoordinateDefinition.Relative,
-                               Extent = ExtentOfForceOnBeam.SingleBeam,
+                               Extent = ExtentOfForceOnBeam.Full,
                                RelativePositionX = 0.3
                            }
                        )
                        {
                            // The direction is taken in the beam's local axes because
                            // CoordinateSystem is set to Local.
-                           Direction = MomentDirection.XMinus,
+                           Direction = MomentDirection.X,
                            CoordinateSystem = CoordinateSystem.Local
                        },
 
@@ -63,9 +63,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            new PointStructuralReferenceOnBeam(structuralCurveMember)
                            {
                                CoordinateDefinition = CoordinateDefinition.Relative,
-                               Origin = Origin.AtStart,
+                               Origin = Origin.FromStart,
                                RelativePositionX = 0.3,
-                               Extent = ExtentOfForceOnBeam.SingleBeam,
+                               Extent = ExtentOfForceOnBeam.Full,
                                Repeat = 3,
                                RelativeDeltaX = 0.1
                            }
@@ -73,7 +73,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                        {
                            // M4 repeats 3 times with a relative step of 0.1; if the count includes
                            // the first one, the moments sit at 0.3, 0.4 and 0.5 of the length.
-                           Direction = MomentDirection.XMinus,
+                           Direction = MomentDirection.X,
                            CoordinateSystem = CoordinateSystem.Local
                        }
                    };

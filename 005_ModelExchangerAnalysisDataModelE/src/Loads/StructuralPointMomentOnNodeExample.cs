@@ -40,25 +40,25 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            new StructuralPointMoment<PointStructuralReferenceOnPoint>(
                                Guid.NewGuid(),
                                "M1",
-                               PointForceAction.InNode,
+                               PointForceAction.OnNode,
                                Torque.FromKilonewtonMeters(-5),
                                structuralLoadCase,
                                new PointStructuralReferenceOnPoint(structuralPointConnection16))
                                {
                                    // CoordinateSystem is not set here, unlike the beam moments, so
                                    // it keeps whatever the constructor assigns.
-                                   Direction = MomentDirection.YMinus
+                                   Direction = MomentDirection.Y
                                },
 
                            new StructuralPointMoment<PointStructuralReferenceOnPoint>(
                                Guid.NewGuid(),
                                "M2",
-                               PointForceAction.InNode,
+                               PointForceAction.OnNode,
                                Torque.FromKilonewtonMeters(-5),
                                structuralLoadCase,
                                new PointStructuralReferenceOnPoint(structuralPointConnection15))
                                {
-                                   Direction = MomentDirection.YMinus
+                                   Direction = MomentDirection.Y
                                }
                        };
         }

@@ -35,7 +35,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            "RS1",
                            structuralLoadCaseDictionary["LC1"],
                            structuralPointSupportDictionary["Sn1"],
-                           DeformationDirection.GlobalYNegative,
+                           DeformationDirection.Y,
                            Length.FromMillimeters(-10)
                        ),
 
@@ -44,7 +44,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            "RS2",
                            structuralLoadCaseDictionary["LC1"],
                            structuralPointSupportDictionary["Sn1"],
-                           DeformationDirection.RzNegative,
+                           DeformationDirection.Rz,
                            Angle.FromMilliradians(-20)
                        )
                    };

@@ -64,7 +64,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                            CreateLineCurve(nodeDictionary, "N115", "N116"),
                            CreateLineCurve(nodeDictionary, "N116", "N117"),
                            new Curve<StructuralPointConnection>(
-                               CurveGeometricalShape.Arc,
+                               CurveGeometricalShape.Arc3P,
                                new[]
                                {
                                    nodeDictionary["N117"], nodeDictionary["N118"], nodeDictionary["N119"]
@@ -76,7 +76,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                        // This layer name differs in case from FL1's "Load Panel", so whether they
                        // match depends on how layers are compared.
                        Layer = "Load panel",
-                       LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.AsReferenced)
+                       LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.SameAsMembers1D)
                                        {
                                            X = Length.FromMeters(10),
                                            Y = Length.FromMeters(10),
@@ -113,7 +113,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                    {
                        // Rotate with a 45 degree angle turns the panel's local axes; X, Y and Z
                        // set the point the adjustment works from.
-                       LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.Rotate)
+                       LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.XByVector)
                                        {
                                            Rotation = Angle.FromDegrees(45),
                                            X = Length.FromMeters(1),

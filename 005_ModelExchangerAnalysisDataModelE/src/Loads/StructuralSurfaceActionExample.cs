@@ -38,24 +38,24 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads {
                     // Negative pressures along the chosen axis in the loading coordinate system;
                     // each action carries a single direction.
                     Direction = ActionDirection.Z,
-                    CoordinateSystem = CoordinateSystem.LoadingCoordinateSystem
+                    CoordinateSystem = CoordinateSystem.Local
                 },
                 new StructuralSurfaceAction(Guid.NewGuid(),"SF2",Pressure.FromKilonewtonsPerSquareMeter(-2),objects["S5"],loadCase){
                     Direction = ActionDirection.Y,
-                    CoordinateSystem = CoordinateSystem.LoadingCoordinateSystem
+                    CoordinateSystem = CoordinateSystem.Local
                 },
                 new StructuralSurfaceAction(Guid.NewGuid(),"SF3",Pressure.FromKilonewtonsPerSquareMeter(-3),objects["S6"],loadCase){
                     Direction = ActionDirection.X,
-                    Type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Snow),
-                    CoordinateSystem = CoordinateSystem.LoadingCoordinateSystem
+                    Type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard),
+                    CoordinateSystem = CoordinateSystem.Local
                 },
                 new StructuralSurfaceAction(Guid.NewGuid(),"SF4",Pressure.FromKilonewtonsPerSquareMeter(-3),location,loadCase){
                     Direction = ActionDirection.Z,
-                    CoordinateSystem = CoordinateSystem.LoadingCoordinateSystem
+                    CoordinateSystem = CoordinateSystem.Local
                 },
                 new StructuralSurfaceAction(Guid.NewGuid(),"SF5",Pressure.FromKilonewtonsPerSquareMeter(-5),load,loadCase){
                     Direction = ActionDirection.Z,
-                    CoordinateSystem = CoordinateSystem.LoadingCoordinateSystem,
+                    CoordinateSystem = CoordinateSystem.Local,
                     Location = Location.Length
                 }
             };

@@ -36,9 +36,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads {
                     CreateLineCurve(4,(8,17,0), (2,17,5)),
                 }, new StructuralSurfaceActionFreeLoadUniform(Pressure.FromKilonewtonsPerSquareMeter(-1))) {
                     Direction = ActionDirection.Z,
-                    Validity = Validity.CompleteArea,
-                    LocalZDirection = LocalZDirection.InsideTheStructure,
-                    Location = Location.MapBack
+                    Validity = Validity.Both,
+                    LocalZDirection = LocalZDirection.Down,
+                    Location = Location.Length
                 },
                 new StructuralSurfaceActionFree(Guid.NewGuid(),"SFF2", loadCase2, new []{
                     CreateLineCurve(1,(2,17,5), (2,14,5)),
@@ -49,12 +49,12 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads {
                     // With PartOfArea, the load applies only between ValidityFrom and ValidityTo,
                     // here from -3.4 m to 2.1 m, a 5.5 m band; the from value may be negative.
                     Direction = ActionDirection.Z,
-                    Validity = Validity.PartOfArea,
+                    Validity = Validity.FromTo,
                     ValidityFrom = Length.FromMeters(-3.4),
                     ValidityTo = Length.FromMeters(2.1),
-                    LocalZDirection = LocalZDirection.InsideTheStructure,
-                    CoordinateSystem = FreeLoadCoordinateSystem.XYZPlanelXZ,
-                    Location = Location.MapBack
+                    LocalZDirection = LocalZDirection.Down,
+                    CoordinateSystem = FreeLoadCoordinateSystem.Global,
+                    Location = Location.Length
                 }
             };
         }

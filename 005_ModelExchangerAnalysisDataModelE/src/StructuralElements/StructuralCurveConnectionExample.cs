@@ -42,7 +42,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
 					RotationX = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free, RotationalStiffnessPerLength.Zero),
 					RotationY = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free, RotationalStiffnessPerLength.Zero),
 					RotationZ = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free, RotationalStiffnessPerLength.Zero),
-					Origin = Origin.Global,
+					Origin = Origin.FromStart,
 					CoordinateDefinition = CoordinateDefinition.Absolute,
 					StartPointRelative = null,
 					StartPointAbsolute = Length.FromCentimeters(20.0),
@@ -56,9 +56,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     structuralCurveMemberStart: curveMemberRibs["B37"]
                 )
                 {
-                    RotationX = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Released),
-                    RotationY = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Released),
-                    RotationZ = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Released),
+                    RotationX = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free),
+                    RotationY = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free),
+                    RotationZ = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free),
                 },
             };
 		}

@@ -34,7 +34,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     structuralSurfaceMembers: surfaceMembers["S8"],
                     curves: new Curve<StructuralPointConnection>[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Polygonal, new StructuralPointConnection[]{ pointConnections["N87"], pointConnections["N88"] })
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new StructuralPointConnection[]{ pointConnections["N87"], pointConnections["N88"] })
                     }
                 ),
 				new StructuralCurveEdge
@@ -44,7 +44,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     structuralSurfaceMembers: surfaceMembers["S8"],
                     curves: new Curve<StructuralPointConnection>[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Polygonal, new StructuralPointConnection[]{ pointConnections["N89"], pointConnections["N90"] })
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new StructuralPointConnection[]{ pointConnections["N89"], pointConnections["N90"] })
                     }
                 ),
 				new StructuralCurveEdge
@@ -54,7 +54,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     structuralSurfaceMembers: surfaceMembers["S8"],
                     curves: new Curve<StructuralPointConnection>[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc, new StructuralPointConnection[]{ pointConnections["N87"], pointConnections["N90"], pointConnections["N94"] })
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new StructuralPointConnection[]{ pointConnections["N87"], pointConnections["N90"], pointConnections["N94"] })
                     }
                 ),
             };

@@ -63,7 +63,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // point. The axis reference point is 1 m along Y from the origin, and the
                         // axes are then turned by 45 degrees.
                         Color = "#FF00E400".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             X = Length.Zero,
                             Y = new Length(1, LengthUnit.Meter),
@@ -93,7 +93,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // keeps whatever default LCSAdjustment provides. Comparing B2 with B4
                         // isolates the effect of the 45-degree turn.
                         Color = "#FF808080".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             X = Length.Zero,
                             Y = new Length(1, LengthUnit.Meter),
@@ -129,7 +129,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // and cross-section, so they show how the angle alone changes member
                         // orientation.
                         Color = "#FFFF00FF".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             Rotation = Angle.FromDegrees(45),
                             X = Length.Zero,
@@ -147,7 +147,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // orientation outside the first quadrant, unlike the 33 and 45 degree
                         // cases.
                         Color = "#FFFF00FF".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             Rotation = Angle.FromDegrees(125),
                             X = Length.Zero,
@@ -165,7 +165,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // UnitsNet keeps the value as 360 and does not wrap it, so code that reads
                         // Rotation back sees 360 unless it normalises the angle itself.
                         Color = "#FFFF00FF".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             Rotation = Angle.FromDegrees(360),
                             X = Length.Zero,
@@ -183,7 +183,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // and 45 degrees instead of 360. Two members meeting at one node can
                         // therefore carry different orientations.
                         Color = "#FFFF00FF".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             Rotation = Angle.FromDegrees(45),
                             X = Length.Zero,
@@ -200,7 +200,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                         // B14 starts at N23 like B11. The 33-degree value is not a multiple of 45,
                         // so the angle is not limited to quarter or eighth turns.
                         Color = "#FFFF00FF".ToColorUint(),
-                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.LocalLCSOnPoint)
+                        LCSAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.PointY)
                         {
                             Rotation = Angle.FromDegrees(33),
                             X = Length.Zero,
@@ -318,7 +318,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     {Color = "#FFFF00FF".ToColorUint()},
                 new StructuralCurveMember(Guid.NewGuid(), "B36", new Curve<StructuralPointConnection>[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P,
                             new[] {pointConnections["N10"], pointConnections["N92"], pointConnections["N91"]})
                     }, crossSections["CS26"])
                     {Color = "#FFFFFF00".ToColorUint()},

@@ -25,7 +25,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
             {
                 new Structural.StructuralCurveMemberRib(Guid.NewGuid(), "B37", new []
                 {
-                    new Curve<Structural.StructuralPointConnection>(CurveGeometricalShape.Lines,  new []
+                    new Curve<Structural.StructuralPointConnection>(CurveGeometricalShape.Line,  new []
                     {
                         pointsDict["N76"],
                         pointsDict["N79"],
@@ -34,7 +34,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 {
                     // The left and right widths differ (2 against 1.5), so the rib is asymmetric
                     // about its axis; the length variants stay null while EffectiveWidth is Fixed.
-                    Position = RibShape.Left,
+                    Position = RibShape.LLeft,
                     WidthLeftForCheck = 2,
                     WidthLeftForCheckLength = null,
                     WidthLeftForForces = 2,
@@ -43,7 +43,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     WidthRightForCheckLength = null,
                     WidthRightForForces = 1.5,
                     WidthRightForForcesLength = null,
-                    EffectiveWidth = RibWidth.Fixed,
+                    EffectiveWidth = RibWidth.Width,
                 }
             };
         }
@@ -133,7 +133,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 {
                     CoordinateSystem = CoordinateSystem.Local,
                     CoordinateDefinition = CoordinateDefinition.Relative,
-                    Origin = Origin.End,
+                    Origin = Origin.FromEnd,
                     StartPointRelative = 0.0,
                     EndPointRelative = 1.0,
                     StartPointAbsolute = null,
@@ -141,10 +141,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 },
                 new Structural.StructuralEdgeConnection(Guid.NewGuid(), "Sle4", regionsDict["R1"], 1)
                 {
-                    TranslationZ = new Constraint<Pressure?>(ConstraintType.SlipInPlaneGiven, pressure10),
+                    TranslationZ = new Constraint<Pressure?>(ConstraintType.Flexible, pressure10),
                     CoordinateSystem = CoordinateSystem.Global,
                     CoordinateDefinition = CoordinateDefinition.Absolute,
-                    Origin = Origin.Start,
+                    Origin = Origin.FromStart,
                     StartPointAbsolute = Length.Zero,
                     EndPointAbsolute = length075,
                     EndPointRelative = null,
@@ -158,7 +158,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     RotationZ = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free),
                     CoordinateSystem = CoordinateSystem.Local,
                     CoordinateDefinition = CoordinateDefinition.Absolute,
-                    Origin = Origin.Start,
+                    Origin = Origin.FromStart,
                     StartPointAbsolute = length01,
                     EndPointAbsolute = length025,
                     EndPointRelative = null,
@@ -173,7 +173,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     RotationZ = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free),
                     CoordinateSystem = CoordinateSystem.Global,
                     CoordinateDefinition = CoordinateDefinition.Absolute,
-                    Origin = Origin.End,
+                    Origin = Origin.FromEnd,
                     StartPointAbsolute = length015,
                     EndPointAbsolute = length03,
                     EndPointRelative = null,

@@ -32,7 +32,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                            // RelativePositionX to 0 and leaves the absolute one null, while Sn3
                            // does the reverse, so each support fills only the position that
                            // matches its Origin.
-                           BoundaryCondition = Enums.StructuralPointSupportType.Fixed,
+                           BoundaryCondition = Enums.StructuralPointSupportType.InNode,
                            CoordinateSystem = Enums.CoordinateSystem.Global,
                            Origin = null,
                            CoordinateDefinition = null,
@@ -56,10 +56,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                                                   model.OfType<StructuralCurveMember>()
                                                        .Single(x => x.Name == "B2"))
                        {
-                           BoundaryCondition = Enums.StructuralPointSupportType.Floating,
+                           BoundaryCondition = Enums.StructuralPointSupportType.OnBeam,
                            CoordinateSystem = Enums.CoordinateSystem.Global,
-                           Origin = Enums.Origin.Relative,
-                           CoordinateDefinition = Enums.CoordinateDefinition.Global,
+                           Origin = Enums.Origin.FromStart,
+                           CoordinateDefinition = Enums.CoordinateDefinition.Relative,
                            AbsolutePositionX = null,
                            RelativePositionX = 0,
                            TranslationX =
@@ -80,20 +80,20 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                                                   model.OfType<StructuralCurveMember>()
                                                        .Single(x => x.Name == "B3"))
                        {
-                           BoundaryCondition = Enums.StructuralPointSupportType.Floating,
-                           CoordinateSystem = Enums.CoordinateSystem.Redefined,
-                           Origin = Enums.Origin.Absolute,
-                           CoordinateDefinition = Enums.CoordinateDefinition.Local,
+                           BoundaryCondition = Enums.StructuralPointSupportType.OnBeam,
+                           CoordinateSystem = Enums.CoordinateSystem.Local,
+                           Origin = Enums.Origin.FromStart,
+                           CoordinateDefinition = Enums.CoordinateDefinition.Absolute,
                            AbsolutePositionX = UnitsNet.Length.FromMeters(1.25),
                            RelativePositionX = null,
                            TranslationX =
-                               new Subtypes.Constraint<UnitsNet.ForcePerLength?>(Enums.ConstraintType.Elastic,
+                               new Subtypes.Constraint<UnitsNet.ForcePerLength?>(Enums.ConstraintType.Flexible,
                                                                                  UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-2)),
                            TranslationY =
-                               new Subtypes.Constraint<UnitsNet.ForcePerLength?>(Enums.ConstraintType.Elastic,
+                               new Subtypes.Constraint<UnitsNet.ForcePerLength?>(Enums.ConstraintType.Flexible,
                                                                                  UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-1)),
                            TranslationZ =
-                               new Subtypes.Constraint<UnitsNet.ForcePerLength?>(Enums.ConstraintType.Elastic,
+                               new Subtypes.Constraint<UnitsNet.ForcePerLength?>(Enums.ConstraintType.Flexible,
                                                                                  UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-1.5)),
                            RotationX =
                                new Subtypes.Constraint<UnitsNet.RotationalStiffness?>(Enums.ConstraintType.Rigid),

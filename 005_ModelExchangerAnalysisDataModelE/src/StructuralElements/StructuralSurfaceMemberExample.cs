@@ -57,102 +57,102 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 new StructuralSurfaceMember(Guid.NewGuid(), "S1",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N1"],nodes["N2"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N2"],nodes["N3"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N3"],nodes["N4"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N4"],nodes["N1"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N1"],nodes["N2"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N2"],nodes["N3"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N3"],nodes["N4"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N4"],nodes["N1"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S2",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N6"],nodes["N7"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N7"],nodes["N5"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N5"],nodes["N8"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N8"],nodes["N6"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N6"],nodes["N7"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N7"],nodes["N5"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N5"],nodes["N8"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N8"],nodes["N6"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S3",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N4"],nodes["N3"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N3"],nodes["N9"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N9"],nodes["N4"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N4"],nodes["N3"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N3"],nodes["N9"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N9"],nodes["N4"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S4",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N8"],nodes["N5"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N5"],nodes["N10"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N10"],nodes["N8"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N8"],nodes["N5"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N5"],nodes["N10"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N10"],nodes["N8"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S5",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N4"],nodes["N3"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N3"],nodes["N5"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Parabolic,new[]{nodes["N5"],nodes["N91"],nodes["N8"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N8"],nodes["N4"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N4"],nodes["N3"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N3"],nodes["N5"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.ParaArc,new[]{nodes["N5"],nodes["N91"],nodes["N8"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N8"],nodes["N4"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S6",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N1"],nodes["N2"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N2"],nodes["N7"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N7"],nodes["N6"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N6"],nodes["N1"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N1"],nodes["N2"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N2"],nodes["N7"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N7"],nodes["N6"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N6"],nodes["N1"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(250)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S7",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N6"],nodes["N1"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N1"],nodes["N4"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N4"],nodes["N8"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N8"],nodes["N6"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N6"],nodes["N1"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N1"],nodes["N4"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N4"],nodes["N8"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N8"],nodes["N6"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S8",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N60"],nodes["N61"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N61"],nodes["N3"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N3"],nodes["N4"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N4"],nodes["N60"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N60"],nodes["N61"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N61"],nodes["N3"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N3"],nodes["N4"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N4"],nodes["N60"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18))
-                { Color = "#FFFFFF00".ToColorUint() , LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.NodeTwoNodeThree) { X = Length.FromMeters(-4), Y = Length.FromMeters(1), Z = Length.Zero } },
+                { Color = "#FFFFFF00".ToColorUint() , LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.XByVector) { X = Length.FromMeters(-4), Y = Length.FromMeters(1), Z = Length.Zero } },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S9",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N1"],nodes["N62"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N62"],nodes["N60"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N60"],nodes["N4"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N4"],nodes["N1"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N1"],nodes["N62"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N62"],nodes["N60"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N60"],nodes["N4"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N4"],nodes["N1"]})
                     },
                     materials["MAT1"],
                     Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() },
                 new StructuralSurfaceMember(Guid.NewGuid(), "S10",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N62"],nodes["N63"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N63"],nodes["N64"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N64"],nodes["N60"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N60"],nodes["N62"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N62"],nodes["N63"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N63"],nodes["N64"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N64"],nodes["N60"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N60"],nodes["N62"]})
                     },
                     materials["MAT1"],
-                    Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() , LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.ParallelToX)
+                    Length.FromMillimeters(18)) { Color = "#FFFFFF00".ToColorUint() , LCSAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.XByVector)
                         {X=  Length.FromMeters(1), Y = Length.Zero,Z=Length.Zero,Rotation = Angle.FromDegrees(45)}}
             };
             // Returned as an array typed as IReadOnlyCollection, so its length is fixed at ten.
@@ -175,10 +175,10 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 new StructuralSurfaceMember(Guid.NewGuid(), "S1v",
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N3"],nodes["N95"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N95"],nodes["N96"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N96"],nodes["N5"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Linear,new[]{nodes["N5"],nodes["N3"]})
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N3"],nodes["N95"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N95"],nodes["N96"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N96"],nodes["N5"]}),
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,new[]{nodes["N5"],nodes["N3"]})
                     },
                     materials["MAT1"],
                     new MemberThickness<StructuralPointConnection>(

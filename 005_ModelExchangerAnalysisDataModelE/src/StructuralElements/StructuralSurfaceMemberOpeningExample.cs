@@ -83,7 +83,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     new Curve<StructuralPointConnection>[]
                     {
                         new Curve<StructuralPointConnection>(
-                            CurveGeometricalShape.CircularArc,
+                            CurveGeometricalShape.Arc3P,
                             new[]
                             {
                                 pointConnections["N52"],

@@ -42,49 +42,49 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 new StructuralSurfaceMemberRegion(Guid.NewGuid(), "R1", allSurfaceMembersByName["S6"],
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N74"], allConnectionsByName["N75"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N75"], allConnectionsByName["N76"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N76"], allConnectionsByName["N77"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N77"], allConnectionsByName["N74"]})
                     }, allMaterialsByName["MAT1"]),
                 new StructuralSurfaceMemberRegion(Guid.NewGuid(), "R2", allSurfaceMembersByName["S6"],
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N78"], allConnectionsByName["N79"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N79"], allConnectionsByName["N80"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N80"], allConnectionsByName["N81"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N81"], allConnectionsByName["N78"]})
                     }, allMaterialsByName["MAT1"]),
                 new StructuralSurfaceMemberRegion(Guid.NewGuid(), "R3", allSurfaceMembersByName["S6"],
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N6"], allConnectionsByName["N7"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N7"], allConnectionsByName["N82"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N82"], allConnectionsByName["N83"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N83"], allConnectionsByName["N6"]})
                     }, allMaterialsByName["MAT1"]),
                 new StructuralSurfaceMemberRegion(Guid.NewGuid(), "R4", allSurfaceMembersByName["S6"],
                     new[]
                     {
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N1"], allConnectionsByName["N2"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N2"], allConnectionsByName["N86"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N86"], allConnectionsByName["N85"]}),
-                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Straight,
+                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line,
                             new[] {allConnectionsByName["N85"], allConnectionsByName["N1"]})
                     }, allMaterialsByName["MAT1"])
             };

@@ -59,7 +59,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         /// <param name="member"></param>
         /// <param name="loadCase"></param>
         /// <param name="deltaT">Temperature variation</param>
-        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMember member, StructuralLoadCase loadCase, Temperature deltaT) : this(id, name, loadCase, CurveForceAction.OnBeam, TemperatureVariation.Constant)
+        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMember member, StructuralLoadCase loadCase, Temperature deltaT) : this(id, name, loadCase, CurveForceAction.Beam, TemperatureVariation.Constant)
         {
             // Only DeltaT is set for constant variation; TempL, TempR, TempT and TempB stay null
             // and still take part in equality.
@@ -79,7 +79,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         /// <param name="tempR">Temperature R</param>
         /// <param name="tempT">Temperature T</param>
         /// <param name="tempB">Temperature B</param>
-        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMember member, StructuralLoadCase loadCase, Temperature tempL, Temperature tempR, Temperature tempT, Temperature tempB) : this(id, name, loadCase, CurveForceAction.OnBeam, TemperatureVariation.Linear)
+        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMember member, StructuralLoadCase loadCase, Temperature tempL, Temperature tempR, Temperature tempT, Temperature tempB) : this(id, name, loadCase, CurveForceAction.Beam, TemperatureVariation.Linear)
         {
             // Linear variation sets the four edge temperatures and leaves DeltaT null, so the two
             // variation kinds fill disjoint sets of temperature fields.
@@ -98,7 +98,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         /// <param name="memberRib"></param>
         /// <param name="loadCase"></param>
         /// <param name="deltaT">Temperature variation</param>
-        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMemberRib memberRib, StructuralLoadCase loadCase, Temperature deltaT) : this(id, name, loadCase, CurveForceAction.OnRib, TemperatureVariation.Constant)
+        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMemberRib memberRib, StructuralLoadCase loadCase, Temperature deltaT) : this(id, name, loadCase, CurveForceAction.Rib, TemperatureVariation.Constant)
         {
             // Rib overloads set MemberRib and leave Member null, matching ForceAction OnRib;
             // changing either later through the setters does not update ForceAction.
@@ -117,7 +117,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         /// <param name="tempR">Temperature R</param>
         /// <param name="tempT">Temperature T</param>
         /// <param name="tempB">Temperature B</param>
-        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMemberRib memberRib, StructuralLoadCase loadCase, Temperature tempL, Temperature tempR, Temperature tempT, Temperature tempB) : this(id, name, loadCase, CurveForceAction.OnRib, TemperatureVariation.Linear)
+        public StructuralCurveActionThermal(Guid id, string name, StructuralCurveMemberRib memberRib, StructuralLoadCase loadCase, Temperature tempL, Temperature tempR, Temperature tempT, Temperature tempB) : this(id, name, loadCase, CurveForceAction.Rib, TemperatureVariation.Linear)
         {
             // Same layout as the beam linear overload, but anchored to a rib.
             MemberRib = Guard.IsNotNull(memberRib, nameof(memberRib));

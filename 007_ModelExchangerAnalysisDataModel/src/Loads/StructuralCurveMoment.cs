@@ -23,7 +23,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
             Guard.IsNotNull(structuralReference, nameof(structuralReference));
             StructuralReference = structuralReference;
             // Direction defaults to Mz; the inherited Direction property can change it later.
-            Direction = MomentDirection.Mz;
+            Direction = MomentDirection.Z;
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
 
             this.StructuralReference = structuralReference;
             // A point moment always starts about Mz; set Direction afterwards to change the axis.
-            this.Direction = MomentDirection.Mz;
+            this.Direction = MomentDirection.Z;
         }
 
         /// <summary>Gets or sets the structural reference where the force is acting on.</summary>

@@ -28,14 +28,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS1")
                 .WithMaterial(model.GetMaterial("MAT1"))
-                .AsParametric(ProfileLibraryId.RectangularSolidFormSection, Length.FromMillimeters(250), Length.FromMillimeters(200))
+                .AsParametric(ProfileLibraryId.Rectangle, Length.FromMillimeters(250), Length.FromMillimeters(200))
                 .Build());
 
             // The same profile id is used again by CS7, CS16 and CS17 with other values.
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS2")
                 .WithMaterial(model.GetMaterial("MAT2"))
-                .AsParametric(ProfileLibraryId.RectangularHollowShape, Length.FromMillimeters(1000), Length.FromMillimeters(350),
+                .AsParametric(ProfileLibraryId.Box, Length.FromMillimeters(1000), Length.FromMillimeters(350),
                 Length.FromMillimeters(250), Length.FromMillimeters(150), Length.FromMillimeters(150), Length.FromMillimeters(100))
                 .Build());
 
@@ -43,45 +43,45 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS3")
                 .WithMaterial(model.GetMaterial("MAT3"))
-                .AsParametric(ProfileLibraryId.RectangularHollowSectionWithFilletRadius, Length.FromMillimeters(550), Length.FromMillimeters(350), Length.FromMillimeters(100), Length.FromMillimeters(120))
+                .AsParametric(ProfileLibraryId.Box, Length.FromMillimeters(550), Length.FromMillimeters(350), Length.FromMillimeters(100), Length.FromMillimeters(120))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS4")
                 .WithMaterial(model.GetMaterial("MAT1"))
-                .AsParametric(ProfileLibraryId.RectangularSectionBoxOpen, Length.FromMillimeters(450), Length.FromMillimeters(250), Length.FromMillimeters(80), Length.FromMillimeters(85))
+                .AsParametric(ProfileLibraryId.USection, Length.FromMillimeters(450), Length.FromMillimeters(250), Length.FromMillimeters(80), Length.FromMillimeters(85))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS5")
                 .WithMaterial(model.GetMaterial("MAT2"))
-                .AsParametric(ProfileLibraryId.CircularSolidBarSection, Length.FromMillimeters(350))
+                .AsParametric(ProfileLibraryId.Circle, Length.FromMillimeters(350))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS6")
                 .WithMaterial(model.GetMaterial("MAT3"))
-                .AsParametric(ProfileLibraryId.CircularHollow, Length.FromMillimeters(600), Length.FromMillimeters(300))
+                .AsParametric(ProfileLibraryId.Tube, Length.FromMillimeters(600), Length.FromMillimeters(300))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS7")
                 .WithMaterial(model.GetMaterial("MAT4"))
-                .AsParametric(ProfileLibraryId.RectangularHollowShape, Length.FromMillimeters(500), Length.FromMillimeters(200), Length.FromMillimeters(200),
+                .AsParametric(ProfileLibraryId.Box, Length.FromMillimeters(500), Length.FromMillimeters(200), Length.FromMillimeters(200),
                 Length.FromMillimeters(25), Length.FromMillimeters(25), Length.FromMillimeters(15))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS8")
                 .WithMaterial(model.GetMaterial("MAT5"))
-                .AsParametric(ProfileLibraryId.RectangularSectionWithSymmetricalFillet, Length.FromMillimeters(550), Length.FromMillimeters(275), Length.FromMillimeters(25),
+                .AsParametric(ProfileLibraryId.Rectangle, Length.FromMillimeters(550), Length.FromMillimeters(275), Length.FromMillimeters(25),
                 Length.FromMillimeters(20), Length.FromMillimeters(15), Length.FromMillimeters(15))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS9")
                 .WithMaterial(model.GetMaterial("MAT4"))
-                .AsParametric(ProfileLibraryId.RectangularSolidFormSection, Length.FromMillimeters(450), Length.FromMillimeters(300))
+                .AsParametric(ProfileLibraryId.Rectangle, Length.FromMillimeters(450), Length.FromMillimeters(300))
                 .Build());
 
             // The single value applies to a solid circular bar, the same profile id as CS5 (350)
@@ -89,19 +89,19 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS10")
                 .WithMaterial(model.GetMaterial("MAT5"))
-                .AsParametric(ProfileLibraryId.CircularSolidBarSection, Length.FromMillimeters(25))
+                .AsParametric(ProfileLibraryId.Circle, Length.FromMillimeters(25))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS11")
                 .WithMaterial(model.GetMaterial("MAT4"))
-                .AsParametric(ProfileLibraryId.CircularHollow, Length.FromMillimeters(150), Length.FromMillimeters(50))
+                .AsParametric(ProfileLibraryId.Tube, Length.FromMillimeters(150), Length.FromMillimeters(50))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS12")
                 .WithMaterial(model.GetMaterial("MAT5"))
-                .AsParametric(ProfileLibraryId.RectangularHollowSectionWithFilletRadius, Length.FromMillimeters(625), Length.FromMillimeters(185), Length.FromMillimeters(45),
+                .AsParametric(ProfileLibraryId.Box, Length.FromMillimeters(625), Length.FromMillimeters(185), Length.FromMillimeters(45),
                 Length.FromMillimeters(40))
                 .Build());
 
@@ -110,13 +110,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS13")
                 .WithMaterial(model.GetMaterial("MAT8"))
-                .AsParametric(ProfileLibraryId.CircularShellOrPipeSection, Length.FromMillimeters(250), Length.FromMillimeters(120), Length.FromMillimeters(10))
+                .AsParametric(ProfileLibraryId.Pipe, Length.FromMillimeters(250), Length.FromMillimeters(120), Length.FromMillimeters(10))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS14")
                 .WithMaterial(model.GetMaterial("MAT9"))
-                .AsParametric(ProfileLibraryId.IProfileSimpleSection,
+                .AsParametric(ProfileLibraryId.ISection,
                 Length.FromMillimeters(280), Length.FromMillimeters(100), Length.FromMillimeters(5))
                 .Build());
 
@@ -126,7 +126,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS15")
                 .WithMaterial(model.GetMaterial("MAT8"))
-                .AsParametric(ProfileLibraryId.RectangularHollowSectionWithFilletRadius,
+                .AsParametric(ProfileLibraryId.Box,
                 Length.FromMillimeters(150), Length.FromMillimeters(45), Length.FromMillimeters(165), Length.FromMillimeters(40))
                 .Build());
 
@@ -136,7 +136,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS16")
                 .WithMaterial(model.GetMaterial("MAT9"))
-                .AsParametric(ProfileLibraryId.RectangularHollowShape, Length.FromMillimeters(200), Length.FromMillimeters(40),
+                .AsParametric(ProfileLibraryId.Box, Length.FromMillimeters(200), Length.FromMillimeters(40),
                 Length.FromMillimeters(250), Length.FromMillimeters(50), Length.FromMillimeters(180), Length.FromMillimeters(60))
                 .Build());
 
@@ -145,14 +145,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS17")
                 .WithMaterial(model.GetMaterial("MAT8"))
-                .AsParametric(ProfileLibraryId.RectangularHollowShape, Length.FromMillimeters(80), Length.FromMillimeters(150),
+                .AsParametric(ProfileLibraryId.Box, Length.FromMillimeters(80), Length.FromMillimeters(150),
                 Length.FromMillimeters(150), Length.FromMillimeters(80))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS18")
                 .WithMaterial(model.GetMaterial("MAT9"))
-                .AsParametric(ProfileLibraryId.CircularShellOrPipeSection, Length.FromMillimeters(220), Length.FromMillimeters(280))
+                .AsParametric(ProfileLibraryId.Pipe, Length.FromMillimeters(220), Length.FromMillimeters(280))
                 .Build());
 
             // CS19, CS21 and CS23 share MAT6, and CS20, CS22 and CS24 share MAT7. Renaming either
@@ -160,7 +160,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS19")
                 .WithMaterial(model.GetMaterial("MAT6"))
-                .AsParametric(ProfileLibraryId.RectangularBalkon, Length.FromMillimeters(200), Length.FromMillimeters(100),
+                .AsParametric(ProfileLibraryId.TSection, Length.FromMillimeters(200), Length.FromMillimeters(100),
                 Length.FromMillimeters(9), Length.FromMillimeters(6), Length.FromMillimeters(12))
                 .Build());
 
@@ -168,34 +168,34 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS20")
                 .WithMaterial(model.GetMaterial("MAT7"))
-                .AsParametric(ProfileLibraryId.RectangularBarDimensionsStandardSection, Length.FromMillimeters(150), Length.FromMillimeters(8))
+                .AsParametric(ProfileLibraryId.Rectangle, Length.FromMillimeters(150), Length.FromMillimeters(8))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS21")
                 .WithMaterial(model.GetMaterial("MAT6"))
-                .AsParametric(ProfileLibraryId.ZProfileSimpleSection, Length.FromMillimeters(500), Length.FromMillimeters(300),
+                .AsParametric(ProfileLibraryId.ZSection, Length.FromMillimeters(500), Length.FromMillimeters(300),
                 Length.FromMillimeters(25), Length.FromMillimeters(25), Length.FromMillimeters(15))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS22")
                 .WithMaterial(model.GetMaterial("MAT7"))
-                .AsParametric(ProfileLibraryId.ZProfileOpeningSection, Length.FromMillimeters(50), Length.FromMillimeters(25), Length.FromMillimeters(4),
+                .AsParametric(ProfileLibraryId.ColdFormedZee, Length.FromMillimeters(50), Length.FromMillimeters(25), Length.FromMillimeters(4),
                 Length.FromMillimeters(6), Length.FromMillimeters(3))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS23")
                 .WithMaterial(model.GetMaterial("MAT6"))
-                .AsParametric(ProfileLibraryId.UChannelsSectionWithOpening, Length.FromMillimeters(120), Length.FromMillimeters(80),
+                .AsParametric(ProfileLibraryId.Channel, Length.FromMillimeters(120), Length.FromMillimeters(80),
                 Length.FromMillimeters(6), Length.FromMillimeters(6), Length.FromMillimeters(3))
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS24")
                 .WithMaterial(model.GetMaterial("MAT7"))
-                .AsParametric(ProfileLibraryId.RectangularSolidFormSection, Length.FromMillimeters(30), Length.FromMillimeters(30))
+                .AsParametric(ProfileLibraryId.Rectangle, Length.FromMillimeters(30), Length.FromMillimeters(30))
                 .Build());
 
             // This has the same shape and dimensions as CS9 (450 by 300) but a different material,
@@ -203,7 +203,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS25")
                 .WithMaterial(model.GetMaterial("MAT11"))
-                .AsParametric(ProfileLibraryId.RectangularSolidFormSection, Length.FromMillimeters(450), Length.FromMillimeters(300))
+                .AsParametric(ProfileLibraryId.Rectangle, Length.FromMillimeters(450), Length.FromMillimeters(300))
                 .Build());
 
             // CS26, CS27 and CS28 are built from the same rolled profile, form code and
@@ -212,19 +212,19 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS26")
                 .WithMaterial(model.GetMaterial("MAT4"))
-                .AsManufactured("IPE180", FormCode.ISection, DescriptionId.ColdFormed)
+                .AsManufactured("IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam)
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS27")
                 .WithMaterial(model.GetMaterial("MAT4"))
-                .AsManufactured("IPE180", FormCode.ISection, DescriptionId.ColdFormed)
+                .AsManufactured("IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam)
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralCrossSection, StructuralCrossSectionBuilder>.Setup()
                 .WithName("CS28")
                 .WithMaterial(model.GetMaterial("MAT4"))
-                .AsManufactured("IPE180", FormCode.ISection, DescriptionId.ColdFormed)
+                .AsManufactured("IPE180", FormCode.ISection, DescriptionId.EuropeanIBeam)
                 .Build());
 
             // The outline is given in centimetres while the other sections use millimetres; Length

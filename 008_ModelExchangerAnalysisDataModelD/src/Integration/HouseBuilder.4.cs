@@ -27,7 +27,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                  .WithName("B1")
                  .WithCrossSection(model.GetCrossSection("CS1"))
                  .WithNodes(model.GetNodes(new string[] { "N11", "N12" }))
-                 .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Vector) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0) })
+                 .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.VectorY) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0) })
                  .WithColor("#FF00E400")
                  .WithArbitraryDefinition(model.GetArbitraryDefinition("AD1"))
                  .Build();
@@ -43,7 +43,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                  .WithName("B2")
                  .WithCrossSection(model.GetCrossSection("CS12"))
                  .WithNodes(model.GetNodes(new string[] { "N13", "N14" }))
-                 .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Vector) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0), Rotation = Angle.FromDegrees(45) })
+                 .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.VectorY) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0), Rotation = Angle.FromDegrees(45) })
                  .WithColor("#FF00E400")
                  .Build();
             // B2 has no arbitrary definition, unlike B1, so its section is the plain cross-section
@@ -55,7 +55,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B3")
                 .WithCrossSection(model.GetCrossSection("CS23"))
                 .WithNodes(model.GetNodes(new string[] { "N15", "N17" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Vector) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.VectorY) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0) })
                 .WithColor("#FF808080")
                 .Build();
             service.AddItemToModel(model, B3);
@@ -64,7 +64,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B4")
                 .WithCrossSection(model.GetCrossSection("CS27"))
                 .WithNodes(model.GetNodes(new string[] { "N16", "N18" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Vector) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.VectorY) { X = Length.FromMeters(0), Y = Length.FromMeters(1), Z = Length.FromMeters(0) })
                 .WithColor("#FF808080")
                 .Build();
             service.AddItemToModel(model, B4);
@@ -75,7 +75,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B5")
                 .WithCrossSection(model.GetCrossSection("CS28"))
                 .WithNodes(model.GetNodes(new string[] { "N9", "N12" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFFFF00")
                 .Build();
             service.AddItemToModel(model, B5);
@@ -86,7 +86,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B6")
                 .WithCrossSection(model.GetCrossSection("CS28"))
                 .WithNodes(model.GetNodes(new string[] { "N12", "N14" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFFFF00")
                 .Build();
             service.AddItemToModel(model, B6);
@@ -95,7 +95,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B7")
                 .WithCrossSection(model.GetCrossSection("CS28"))
                 .WithNodes(model.GetNodes(new string[] { "N14", "N10" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFFFF00")
                 .Build();
             service.AddItemToModel(model, B7);
@@ -106,7 +106,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B10")
                 .WithCrossSection(model.GetCrossSection("CS2"))
                 .WithNodes(model.GetNodes(new string[] { "N21", "N22" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal) { Rotation = Angle.FromDegrees(45) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default) { Rotation = Angle.FromDegrees(45) })
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B10);
@@ -117,7 +117,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B11")
                 .WithCrossSection(model.GetCrossSection("CS3"))
                 .WithNodes(model.GetNodes(new string[] { "N23", "N24" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal) { Rotation = Angle.FromDegrees(125) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default) { Rotation = Angle.FromDegrees(125) })
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B11);
@@ -129,7 +129,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B12")
                 .WithCrossSection(model.GetCrossSection("CS4"))
                 .WithNodes(model.GetNodes(new string[] { "N25", "N26" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal) { Rotation = Angle.FromDegrees(360) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default) { Rotation = Angle.FromDegrees(360) })
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B12);
@@ -140,7 +140,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B13")
                 .WithCrossSection(model.GetCrossSection("CS5"))
                 .WithNodes(model.GetNodes(new string[] { "N25", "N27" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal) { Rotation = Angle.FromDegrees(45) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default) { Rotation = Angle.FromDegrees(45) })
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B13);
@@ -151,7 +151,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B14")
                 .WithCrossSection(model.GetCrossSection("CS6"))
                 .WithNodes(model.GetNodes(new string[] { "N23", "N28" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal) { Rotation = Angle.FromDegrees(33) })
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default) { Rotation = Angle.FromDegrees(33) })
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B14);
@@ -162,7 +162,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B15")
                 .WithCrossSection(model.GetCrossSection("CS7"))
                 .WithNodes(model.GetNodes(new string[] { "N21", "N29" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B15);
@@ -171,7 +171,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B16")
                 .WithCrossSection(model.GetCrossSection("CS8"))
                 .WithNodes(model.GetNodes(new string[] { "N30", "N31" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B16);
@@ -180,7 +180,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B17")
                 .WithCrossSection(model.GetCrossSection("CS9"))
                 .WithNodes(model.GetNodes(new string[] { "N32", "N33" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B17);
@@ -189,7 +189,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B18")
                 .WithCrossSection(model.GetCrossSection("CS10"))
                 .WithNodes(model.GetNodes(new string[] { "N34", "N35" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B18);
@@ -199,7 +199,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B19")
                 .WithCrossSection(model.GetCrossSection("CS11"))
                 .WithNodes(model.GetNodes(new string[] { "N34", "N36" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B19);
@@ -208,7 +208,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B20")
                 .WithCrossSection(model.GetCrossSection("CS13"))
                 .WithNodes(model.GetNodes(new string[] { "N32", "N37" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B20);
@@ -217,7 +217,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B21")
                 .WithCrossSection(model.GetCrossSection("CS14"))
                 .WithNodes(model.GetNodes(new string[] { "N30", "N38" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B21);
@@ -226,7 +226,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B22")
                 .WithCrossSection(model.GetCrossSection("CS15"))
                 .WithNodes(model.GetNodes(new string[] { "N39", "N40" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B22);
@@ -235,7 +235,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B23")
                 .WithCrossSection(model.GetCrossSection("CS16"))
                 .WithNodes(model.GetNodes(new string[] { "N41", "N42" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B23);
@@ -244,7 +244,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B24")
                 .WithCrossSection(model.GetCrossSection("CS17"))
                 .WithNodes(model.GetNodes(new string[] { "N43", "N44" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B24);
@@ -254,7 +254,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B25")
                 .WithCrossSection(model.GetCrossSection("CS18"))
                 .WithNodes(model.GetNodes(new string[] { "N43", "N45" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B25);
@@ -263,7 +263,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B26")
                 .WithCrossSection(model.GetCrossSection("CS19"))
                 .WithNodes(model.GetNodes(new string[] { "N41", "N46" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B26);
@@ -272,7 +272,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B27")
                 .WithCrossSection(model.GetCrossSection("CS20"))
                 .WithNodes(model.GetNodes(new string[] { "N39", "N47" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B27);
@@ -284,7 +284,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B28")
                 .WithCrossSection(model.GetCrossSection("CS21"))
                 .WithNodes(model.GetNodes(new string[] { "N12", "N18" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B28);
@@ -293,7 +293,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B29")
                 .WithCrossSection(model.GetCrossSection("CS22"))
                 .WithNodes(model.GetNodes(new string[] { "N12", "N19" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B29);
@@ -302,7 +302,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B30")
                 .WithCrossSection(model.GetCrossSection("CS24"))
                 .WithNodes(model.GetNodes(new string[] { "N14", "N17" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B30);
@@ -311,7 +311,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B31")
                 .WithCrossSection(model.GetCrossSection("CS25"))
                 .WithNodes(model.GetNodes(new string[] { "N14", "N20" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B31);
@@ -322,7 +322,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("B35")
                 .WithCrossSection(model.GetCrossSection("CS26"))
                 .WithNodes(model.GetNodes(new string[] { "N65", "N61" }))
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFF00FF")
                 .Build();
             service.AddItemToModel(model, B35);
@@ -337,7 +337,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithCurves(
                     CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.Polyline, model.GetNodes(new string[] { "N10", "N92", "N91" })).Build()
                 )
-                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Horizontal))
+                .WithLCSAdjustment(new LCSAdjustment<CurveLCSType>(CurveLCSType.Default))
                 .WithColor("#FFFFFF00")
                 .Build();
             service.AddItemToModel(model, B36);

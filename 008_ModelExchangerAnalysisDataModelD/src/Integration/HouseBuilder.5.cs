@@ -24,7 +24,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N1", "N2", "N3", "N4"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			service.AddItemToModel(model, StructuralSurfaceMemberBuilder.Setup()
@@ -32,7 +32,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N6", "N7", "N5", "N8"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			// Three-node surfaces (S3, S4) are triangles.
@@ -41,7 +41,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N4", "N3", "N9"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			service.AddItemToModel(model, StructuralSurfaceMemberBuilder.Setup()
@@ -49,7 +49,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N8", "N5", "N10"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			// The edges form a closed chain. Each curve starts at the node where the previous one
@@ -65,13 +65,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 					.WithNodes(CurveGeometricalShape.Line, model.GetNodes("N3", "N5"))
 					.Build(),
 					CurveBuilder<StructuralPointConnection>.Setup()
-					.WithNodes(CurveGeometricalShape.Arc, model.GetNodes("N5", "N91", "N8"))
+					.WithNodes(CurveGeometricalShape.Arc3P, model.GetNodes("N5", "N91", "N8"))
 					.Build(),
 					CurveBuilder<StructuralPointConnection>.Setup()
 					.WithNodes(CurveGeometricalShape.Line, model.GetNodes("N8", "N4"))
 					.Build())
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			// This is the only surface in CreateSurfaces with an explicit thickness of 250 mm.
@@ -81,7 +81,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N1", "N2", "N7", "N6"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
 			   .WithThickness(Length.FromMillimeters(250))
                .Build());
 			
@@ -90,7 +90,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N6", "N1", "N4", "N8"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			// This is the only surface aligned to its first edge rather than to global axes. The
@@ -101,7 +101,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N60", "N61", "N3", "N4"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToEdge1, -Length.FromMeters(4), Length.FromMeters(1), Length.FromMeters(0))
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, -Length.FromMeters(4), Length.FromMeters(1), Length.FromMeters(0))
                .Build());
 			
 			service.AddItemToModel(model, StructuralSurfaceMemberBuilder.Setup()
@@ -109,7 +109,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N1", "N62", "N60", "N4"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero)
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero)
                .Build());
 			
 			// Same alignment as the others, with an added 45 degree rotation of the local axes.
@@ -118,7 +118,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithMaterial(model.GetMaterial("MAT1"))
 			   .WithNodes(model.GetNodes("N62", "N63", "N64", "N60"))
 			   .WithColor("#FFFFFF00")
-			   .WithLCSAdjustment(Member2DLCSType.AlignedToGlobal, Length.FromMeters(1), Length.Zero, Length.Zero, Angle.FromDegrees(45))
+			   .WithLCSAdjustment(Member2DLCSType.XByVector, Length.FromMeters(1), Length.Zero, Length.Zero, Angle.FromDegrees(45))
                .Build());
 		}
 
@@ -140,7 +140,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			   .WithName("O2")
 			   .WithMember2D(model.GetSurface("S7"))
 			   .WithCurves(CurveBuilder<StructuralPointConnection>.Setup()
-					.WithNodes(CurveGeometricalShape.Arc, model.GetNodes("N52", "N93", "N53"))
+					.WithNodes(CurveGeometricalShape.Arc3P, model.GetNodes("N52", "N93", "N53"))
 					.Build(),
 				   CurveBuilder<StructuralPointConnection>.Setup()
 				   	.WithNodes(CurveGeometricalShape.Line, model.GetNodes("N53", "N54"))

@@ -77,13 +77,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                        RelConnectsStructuralMemberBuilder.Setup()
                                            .WithName(hips[i])
                                            .WithCurve(model.GetBeam(beams[i]))
-                                           .WithPosition(Position.BeginningAndEnd,
-                                                         ConstraintType.Released,
-                                                         ConstraintType.Released,
-                                                         ConstraintType.Released,
-                                                         ConstraintType.Released,
+                                           .WithPosition(Position.Both,
                                                          ConstraintType.Free,
-                                                         ConstraintType.Released)
+                                                         ConstraintType.Free,
+                                                         ConstraintType.Free,
+                                                         ConstraintType.Free,
+                                                         ConstraintType.Free,
+                                                         ConstraintType.Free)
                                            .Build()
                 );
             }
@@ -107,11 +107,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                         RelConnectsStructuralMemberBuilder.Setup()
                                             .WithName( hips[ i ] )
                                             .WithCurve( model.GetBeam( beams[ i ] ) )
-                                           .WithPosition( Position.BeginningAndEnd, ConstraintType.Released,
-                                                          ConstraintType.Released,
-                                                          ConstraintType.Released,
+                                           .WithPosition( Position.Both, ConstraintType.Free,
+                                                          ConstraintType.Free,
+                                                          ConstraintType.Free,
                                                           ConstraintType.Free, ConstraintType.Free,
-                                                          ConstraintType.Released )
+                                                          ConstraintType.Free )
                                            .Build()
                 );
             }
@@ -127,11 +127,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                    RelConnectsStructuralMemberBuilder.Setup()
                                        .WithName("H11")
                                        .WithCurve(model.GetBeam("B30"))
-                                       .WithPosition(Position.Beginning,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
+                                       .WithPosition(Position.Begin,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
                                                      ConstraintType.Free,
                                                      ConstraintType.Free)
                                        .Build()
@@ -142,9 +142,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                     RelConnectsStructuralMemberBuilder.Setup()
                                        .WithName( "H12" )
                                        .WithCurve( model.GetBeam( "B13" ) )
-                                       .WithPosition( Position.End, ConstraintType.Released,
-                                                      ConstraintType.Released,
-                                                      ConstraintType.Released,
+                                       .WithPosition( Position.End, ConstraintType.Free,
+                                                      ConstraintType.Free,
+                                                      ConstraintType.Free,
                                                       ConstraintType.Free, ConstraintType.Free,
                                                       ConstraintType.Free )
                                            .Build()
@@ -154,13 +154,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                    RelConnectsStructuralMemberBuilder.Setup()
                                        .WithName("H13")
                                        .WithCurve(model.GetBeam("B14"))
-                                       .WithPosition(Position.BeginningAndEnd,
+                                       .WithPosition(Position.Both,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released)
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free)
                                        .Build()
             );
 
@@ -168,13 +168,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                    RelConnectsStructuralMemberBuilder.Setup()
                                        .WithName("H14")
                                        .WithCurve(model.GetBeam("B15"))
-                                       .WithPosition(Position.BeginningAndEnd,
-                                                     ConstraintType.Released,
+                                       .WithPosition(Position.Both,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released)
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free)
                                        .Build()
             );
 
@@ -182,13 +182,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                    RelConnectsStructuralMemberBuilder.Setup()
                                        .WithName("H15")
                                        .WithCurve(model.GetBeam("B19"))
-                                       .WithPosition(Position.BeginningAndEnd,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released,
+                                       .WithPosition(Position.Both,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released)
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free)
                                        .Build()
             );
 
@@ -198,13 +198,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                    RelConnectsStructuralMemberBuilder.Setup()
                                        .WithName("H16")
                                        .WithCurve(model.GetBeam("B20"))
-                                       .WithPosition(Position.BeginningAndEnd,
+                                       .WithPosition(Position.Both,
                                                      ConstraintType.Free,
                                                      ConstraintType.Free,
                                                      ConstraintType.Free,
                                                      ConstraintType.Free,
-                                                     ConstraintType.Released,
-                                                     ConstraintType.Released)
+                                                     ConstraintType.Free,
+                                                     ConstraintType.Free)
                                        .Build()
             ); ;
             #endregion
@@ -220,27 +220,27 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
             service.AddItemToModel(model, RelConnectsSurfaceEdgeBuilder.Setup().WithName("L1")
                                                                                                  .WithMember2D(model.GetSurface("S8"), 3)
-                                                                                                 .WithPosition(Origin.Origin, CoordinateDefinition.RelativeEdgeLength, 0, 1)
-                                                                                                 .WithConstraints(ConstraintType.Released, ConstraintType.Released, ConstraintType.Released, ConstraintType.Free, ConstraintType.Released, ConstraintType.Released)
+                                                                                                 .WithPosition(Origin.FromStart, CoordinateDefinition.Relative, 0, 1)
+                                                                                                 .WithConstraints(ConstraintType.Free, ConstraintType.Free, ConstraintType.Free, ConstraintType.Free, ConstraintType.Free, ConstraintType.Free)
                                                                                                  .Build()
             );
 
 
             service.AddItemToModel(model, RelConnectsSurfaceEdgeBuilder.Setup().WithName("L2")
                                                                                                   .WithMember2D(model.GetSurface("S8"), 0)
-                                                                                                  .WithPosition(Origin.Origin, CoordinateDefinition.Absolute, 0, 0.2)
-                                                                                                  .WithConstraints(ConstraintType.Released,
-                                                                                                                   ConstraintType.Released,
-                                                                                                                   ConstraintType.Released, ConstraintType.Free,
-                                                                                                                   ConstraintType.Released,
-                                                                                                                   ConstraintType.Released)
+                                                                                                  .WithPosition(Origin.FromStart, CoordinateDefinition.Absolute, 0, 0.2)
+                                                                                                  .WithConstraints(ConstraintType.Free,
+                                                                                                                   ConstraintType.Free,
+                                                                                                                   ConstraintType.Free, ConstraintType.Free,
+                                                                                                                   ConstraintType.Free,
+                                                                                                                   ConstraintType.Free)
                                                                                                   .Build()
             );
 
             service.AddItemToModel(model, RelConnectsSurfaceEdgeBuilder.Setup().WithName("L3")
                                                                                                 .WithMember2D(model.GetSurface("S8"), 2)
-                                                                                                .WithPosition(Origin.Origin, CoordinateDefinition.RelativeEdgeLength, 0, 1)
-                                                                                                .WithConstraints(ConstraintType.Released, ConstraintType.Released, ConstraintType.Released, ConstraintType.Free, ConstraintType.Released, ConstraintType.Released)
+                                                                                                .WithPosition(Origin.FromStart, CoordinateDefinition.Relative, 0, 1)
+                                                                                                .WithConstraints(ConstraintType.Free, ConstraintType.Free, ConstraintType.Free, ConstraintType.Free, ConstraintType.Free, ConstraintType.Free)
                                                                                                 .Build()
             );
         }
@@ -254,7 +254,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, StructuralEdgeConnectionBuilder.Setup().WithName("Sle1")
                                                                                                .WithEdge(0)
                                                                                                .WithMember2D(model.GetSurface("S9"))
-                                                                                               .WithPosition(CoordinateDefinition.RelativeEdgeLength, Origin.Origin, 0, 1, false)
+                                                                                               .WithPosition(CoordinateDefinition.Relative, Origin.FromStart, 0, 1, false)
                                                                                                .WithBoundaryCondition(BoundaryNodeCondition.Fixed)
                                                                                                .WithRotationX(ConstraintType.Free)
                                                                                                .Build()
@@ -266,8 +266,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, StructuralEdgeConnectionBuilder.Setup().WithName("Sle2")
                                                                                               .WithEdge(0)
                                                                                               .WithMember2D(model.GetSurface("S10"))
-                                                                                              .WithPosition(CoordinateDefinition.RelativeEdgeLength, Origin.Origin, 0, 1, false)
-                                                                                              .WithBoundaryCondition(BoundaryNodeCondition.Released)
+                                                                                              .WithPosition(CoordinateDefinition.Relative, Origin.FromStart, 0, 1, false)
+                                                                                              .WithBoundaryCondition(BoundaryNodeCondition.Free)
                                                                                               .Build()
             );
         }
@@ -281,8 +281,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                                                                                      .WithNodes(model.GetNodes("N76", "N79"))
                                                                                                      .WithCrossSection(model.GetCrossSection("CS1"))
                                                                                                      .WithSurface(model.GetSurface("S6"))
-                                                                                                     .WithEffectiveWidth(RibWidth.SectionDefined)
-                                                                                                     .WithPosition(RibShape.Triangle)
+                                                                                                     .WithEffectiveWidth(RibWidth.Width)
+                                                                                                     .WithPosition(RibShape.TSym)
                                                                                                      .WithWidth(2,1.5)
                                                                                                      .Build()
             );
@@ -347,7 +347,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             // GetRib("B37") looks up the rib by name, so CreateStructuralCurveMemberRibs must
             // already have added B37 to the model before this runs.
             service.AddItemToModel(model, StructuralCurveConnectionBuilder.Setup().WithMemberRib(model.GetRib("B37"))
-                                                                                                .WithBoundaryCondition(BoundaryNodeCondition.Released)
+                                                                                                .WithBoundaryCondition(BoundaryNodeCondition.Free)
                                                                                                 .Build()
             );
         }

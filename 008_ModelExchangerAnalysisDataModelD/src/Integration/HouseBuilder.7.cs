@@ -65,17 +65,17 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                 .Setup()
                                 .WithCrossSection(model.GetCrossSection("CS1"))
                                 .WithSpan(0.25)
-                                .WithAlignment(CurveAlignment.Center).Build(),
+                                .WithAlignment(CurveAlignment.Centre).Build(),
                                 BuilderBase<ArbitraryDefinitionSegment, ArbitraryDefinitionSegmentBuilder>
                                 .Setup()
                                 .WithCrossSections(model.GetCrossSection("CS1"),model.GetCrossSection("CS9"))
                                 .WithSpan(0.5)
-                                .WithAlignment(CurveAlignment.LocalZ).Build(),
+                                .WithAlignment(CurveAlignment.Centre).Build(),
                                 BuilderBase<ArbitraryDefinitionSegment, ArbitraryDefinitionSegmentBuilder>
                                 .Setup()
                                 .WithCrossSection(model.GetCrossSection("CS1"))
                                 .WithSpan(0.25)
-                                .WithAlignment(CurveAlignment.Center).Build()
+                                .WithAlignment(CurveAlignment.Centre).Build()
                            })
                         .Build());
 
@@ -104,7 +104,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("LG2")
                 .WithType(LoadGroupType.Variable)
                 .WithRelation(Relation.Exclusive)
-                .WithLoad(Load.Imposed)
+                .WithLoad(Load.ImposedCategoryA)
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralLoadGroup, StructuralLoadGroupBuilder>
@@ -137,7 +137,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .Setup()
                 .WithName("LG6")
                 .WithType(LoadGroupType.Accidental)
-                .WithRelation(Relation.Leading)
+                .WithRelation(Relation.Or)
                 .WithLoad()
                 .Build());
 
@@ -145,7 +145,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .Setup()
                 .WithName("LG7")
                 .WithType(LoadGroupType.Seismic)
-                .WithRelation(Relation.Any)
+                .WithRelation(Relation.Or)
                 .WithLoad()
                 .Build());
         }
@@ -163,9 +163,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .Setup()
                 .WithName("LC1")
                 .WithDescription()
-                .WithActionType(ActionType.Self)
+                .WithActionType(ActionType.Permanent)
                 .WithLoadGroup(model.GetLoadGroup("LG1"))
-                .WithType(LoadCaseType.Vertical)
+                .WithType(LoadCaseType.Standard)
                 .WithDuration()
                 .Build());
 
@@ -173,9 +173,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .Setup()
                 .WithName("LC2")
                 .WithDescription()
-                .WithActionType(ActionType.Imposed)
+                .WithActionType(ActionType.Variable)
                 .WithLoadGroup(model.GetLoadGroup("LG1"))
-                .WithType(LoadCaseType.Horizontal)
+                .WithType(LoadCaseType.Standard)
                 .WithDuration()
                 .Build());
         }
@@ -192,7 +192,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralLoadCombination, StructuralLoadCombinationBuilder>
                 .Setup()
                 .WithName("CO1")
-                .WithCategory(LoadCaseCombinationCategory.Ultimate)
+                .WithCategory(LoadCaseCombinationCategory.UltimateLimitState)
                 .WithCombination(model.GetLoadCase("LC1"), 2.5, 3)
                 .WithCombination(model.GetLoadCase("LC2"), 1, 2)
                 .WithDescription("Load combination description")
@@ -214,7 +214,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnPoint>, StructuralPointActionOnEdgeBuilder>
                 .Setup()
                 .WithName("F1")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.Z)
                 .WithNode(model.GetNode("N12"))
                 .WithValue(Force.FromKilonewtons(-3))
@@ -225,7 +225,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnPoint>, StructuralPointActionOnEdgeBuilder>
                 .Setup()
                 .WithName("F2")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.Z)
                 .WithNode(model.GetNode("N14"))
                 .WithValue(Force.FromKilonewtons(-3))
@@ -236,7 +236,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnPoint>, StructuralPointActionOnEdgeBuilder>
                 .Setup()
                 .WithName("F3")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.Z)
                 .WithNode(model.GetNode("N9"))
                 .WithValue(Force.FromKilonewtons(-3))
@@ -247,7 +247,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnPoint>, StructuralPointActionOnEdgeBuilder>
                 .Setup()
                 .WithName("F4")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.Z)
                 .WithNode(model.GetNode("N10"))
                 .WithValue(Force.FromKilonewtons(-3))
@@ -260,7 +260,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnPoint>, StructuralPointActionOnEdgeBuilder>
                 .Setup()
                 .WithName("F5")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.X)
                 .WithNode(model.GetNode("N9"))
                 .WithValue(Force.FromKilonewtons(-3))
@@ -271,7 +271,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnPoint>, StructuralPointActionOnEdgeBuilder>
                 .Setup()
                 .WithName("F6")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.X)
                 .WithNode(model.GetNode("N10"))
                 .WithValue(Force.FromKilonewtons(-3))
@@ -285,28 +285,28 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnBeam>, StructuralPointActionOnBeamBuilder>
                 .Setup()
                 .WithName("F7")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.Z)
                 .WithMember(model.GetBeam("B3"))
                 .WithValue(Force.FromKilonewtons(-3))
                 .WithLoadCase(model.GetLoadCase("LC2"))
                 .WithCoordinateSystem(CoordinateSystem.Global)
-                .WithOrigin(Origin.Low)
-                .WithExtent(ExtentOfForceOnBeam.OverBeamLength)
+                .WithOrigin(Origin.FromStart)
+                .WithExtent(ExtentOfForceOnBeam.Full)
                 .WithPosition(CoordinateDefinition.Relative, 0.5)
                 .Build());
 
             service.AddItemToModel(model, BuilderBase<StructuralPointAction<PointStructuralReferenceOnBeam>, StructuralPointActionOnBeamBuilder>
                 .Setup()
                 .WithName("F8")
-                .WithType(ActionLoadType.F)
+                .WithType(ActionLoadType.Standard)
                 .WithDirection(ActionDirection.Z)
                 .WithMember(model.GetBeam("B4"))
                 .WithValue(Force.FromKilonewtons(-3))
                 .WithLoadCase(model.GetLoadCase("LC2"))
                 .WithCoordinateSystem(CoordinateSystem.Global)
-                .WithOrigin(Origin.Low)
-                .WithExtent(ExtentOfForceOnBeam.OverBeamLength)
+                .WithOrigin(Origin.FromStart)
+                .WithExtent(ExtentOfForceOnBeam.Full)
                 .WithPosition(CoordinateDefinition.Relative, 0.5)
                 .Build());
         }

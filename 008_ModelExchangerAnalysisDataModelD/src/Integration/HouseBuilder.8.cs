@@ -39,14 +39,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 // The later groups apply the same -1 kN/m along a global axis instead.
                 var build = StructuralCurveActionOnBeamBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X).WithValue(ForcePerLength.FromKilonewtonsPerMeter(-1))
                     .WithMember(model.GetBeam(result))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Relative, 0, 1)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .WithExtent(ExtentOfForceOnBeam.Full)
                     .Build();
 
@@ -65,14 +65,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var result = results[i];
                 var build = StructuralCurveActionOnBeamBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.Y).WithValue(ForcePerLength.FromKilonewtonsPerMeter(-1))
                     .WithMember(model.GetBeam(result))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Global)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Relative, 0, 1)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .WithExtent(ExtentOfForceOnBeam.Full)
                     .Build();
 
@@ -88,14 +88,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var result = results[i];
                 var build = StructuralCurveActionOnBeamBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.Z).WithValue(ForcePerLength.FromKilonewtonsPerMeter(-1))
                     .WithMember(model.GetBeam(result))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Global)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Relative, 0, 1)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .WithExtent(ExtentOfForceOnBeam.Full)
                     .Build();
 
@@ -114,14 +114,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var result = results[i];
                 var build = StructuralCurveActionOnBeamBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X).WithValue(ForcePerLength.FromKilonewtonsPerMeter(-1))
                     .WithMember(model.GetBeam(result))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Global)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Relative, 0, 1)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .WithExtent(ExtentOfForceOnBeam.Full)
                     .Build();
 
@@ -137,16 +137,16 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 // and 2, and each index must exist on that surface.
                 var build = StructuralCurveActionOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X)
                     .WithValue(ForcePerLength.FromKilonewtonsPerMeter(-3))
                     .WithSurface(model.GetSurface("S8"))
                     .WithEdge(3)
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Relative, 0, 1)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -159,16 +159,16 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
                 var build = StructuralCurveActionOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X)
                     .WithValue(ForcePerLength.FromKilonewtonsPerMeter(-3))
                     .WithSurface(model.GetSurface("S8"))
                     .WithEdge(1)
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Relative, 0, 1)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -184,16 +184,16 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 // past its end.
                 var build = StructuralCurveActionOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X)
                     .WithValue(ForcePerLength.FromKilonewtonsPerMeter(-3))
                     .WithSurface(model.GetSurface("S8"))
                     .WithEdge(2)
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Absolute, 0, 2.5)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -209,16 +209,16 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 // resultant is -3 × 2.5 / 2 = -3.75 kN.
                 var build = StructuralCurveActionOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X)
                     .WithValue(ForcePerLength.FromKilonewtonsPerMeter(-3), ForcePerLength.Zero)
                     .WithSurface(model.GetSurface("S8"))
                     .WithCurveEdge(model.GetCurveEdge("ES1"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Absolute, 0, 2.5)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -231,16 +231,16 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
                 var build = StructuralCurveActionOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(ActionDirection.X)
                     .WithValue(ForcePerLength.FromKilonewtonsPerMeter(-3), ForcePerLength.Zero)
                     .WithSurface(model.GetSurface("S8"))
                     .WithCurveEdge(model.GetCurveEdge("ES2"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .WithPosition(CoordinateDefinition.Absolute, 0, 2.5)
-                    .WithOrigin(Origin.Start)
+                    .WithOrigin(Origin.FromStart)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -261,12 +261,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var build = StructuralSurfaceActionBuilder.Setup()
                     .WithName(name)
                     .WithDirection(ActionDirection.X)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithValue(Pressure.FromKilonewtonsPerSquareMeter(-2.5))
                     .WithSurface(model.GetSurface("S8"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -278,12 +278,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var build = StructuralSurfaceActionBuilder.Setup()
                     .WithName(name)
                     .WithDirection(ActionDirection.Y)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithValue(Pressure.FromKilonewtonsPerSquareMeter(-2.0))
                     .WithSurface(model.GetSurface("S5"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -294,12 +294,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var build = StructuralSurfaceActionBuilder.Setup()
                     .WithName(name)
                     .WithDirection(ActionDirection.Z)
-                    .WithType(ActionLoadType.Variable)
+                    .WithType(ActionLoadType.Standard)
                     .WithValue(Pressure.FromKilonewtonsPerSquareMeter(-3.0))
                     .WithSurface(model.GetSurface("S6"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -313,13 +313,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var build = StructuralSurfaceActionBuilder.Setup()
                     .WithName(name)
                     .WithDirection(ActionDirection.X)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithValue(Pressure.FromKilonewtonsPerSquareMeter(-3.0))
                     .WithSurface(model.GetSurface("S6"))
                     .WithRegion(model.GetSurfaceRegion("R4"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -333,12 +333,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 var build = StructuralSurfaceActionBuilder.Setup()
                     .WithName(name)
                     .WithDirection(ActionDirection.X)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithValue(Pressure.FromKilonewtonsPerSquareMeter(-5.0))
                     .WithSurface(model.GetSurface("S1v"))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithLocation(Location.Positive)
+                    .WithLocation(Location.Length)
                     .Build();
 
                 service.AddItemToModel(model, build);
@@ -360,7 +360,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 // passed to the builder.
                 var build = StructuralPointMomentOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(MomentDirection.Y)
                     .WithNode(model.GetNode("N16"))
                     .WithValue(Torque.FromKilonewtonMeters(-5))
@@ -380,7 +380,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
                 var build = StructuralPointMomentOnEdgeBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(MomentDirection.Y)
                     .WithNode(model.GetNode("N15"))
                     .WithValue(Torque.FromKilonewtonMeters(-5))
@@ -400,13 +400,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 // position. M4 differs only by its repeat setting, so the two overlap at 0.3.
                 var build = StructuralPointMomentOnBeamBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(MomentDirection.X)
                     .WithMember(model.GetBeam("B35"))
                     .WithValue(Torque.FromKilonewtonMeters(-5))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithPosition(CoordinateDefinition.Relative, Origin.Start, 0.3)
+                    .WithPosition(CoordinateDefinition.Relative, Origin.FromStart, 0.3)
                     .WithExtent(ExtentOfForceOnBeam.Full)
                     .Build();
 
@@ -419,13 +419,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
                 var build = StructuralPointMomentOnBeamBuilder.Setup()
                     .WithName(name)
-                    .WithType(ActionLoadType.Static)
+                    .WithType(ActionLoadType.Standard)
                     .WithDirection(MomentDirection.X)
                     .WithMember(model.GetBeam("B35"))
                     .WithValue(Torque.FromKilonewtonMeters(-5))
                     .WithLoadCase(model.GetLoadCase("LC2"))
                     .WithCoordinateSystem(CoordinateSystem.Local)
-                    .WithPosition(CoordinateDefinition.Relative, Origin.Start, 0.3)
+                    .WithPosition(CoordinateDefinition.Relative, Origin.FromStart, 0.3)
                     .WithExtent(ExtentOfForceOnBeam.Full)
                     .WithRepeat(3, 0.1)
                     .Build();

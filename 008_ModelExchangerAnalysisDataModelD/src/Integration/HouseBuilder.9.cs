@@ -32,19 +32,19 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                         .WithCurves(
                             CurveBuilder<Coordinate>
                                 .Setup().WithNodes(
-                                    CurveGeometricalShape.Straight,
+                                    CurveGeometricalShape.Line,
                                         CoordinateBuilder.Setup().WithXYZ(Length.Zero, Length.Zero, Length.Zero).Build(),
                                         CoordinateBuilder.Setup().WithXYZ(Length.FromMeters(5), Length.FromMeters(12), Length.Zero).Build())
                                 .Build(),
                             CurveBuilder<Coordinate>
                                 .Setup().WithNodes(
-                                    CurveGeometricalShape.Straight,
+                                    CurveGeometricalShape.Line,
                                         CoordinateBuilder.Setup().WithXYZ(Length.FromMeters(5), Length.FromMeters(12), Length.Zero).Build(),
                                         CoordinateBuilder.Setup().WithXYZ(Length.FromMeters(4), Length.FromMeters(1), Length.Zero).Build())
                                 .Build())
                         .WithName("LF1")
                         .WithLoadCase(model.GetLoadCase("LC2"))
-                        .WithDirection(ActionDirection.FZ)
+                        .WithDirection(ActionDirection.Z)
                         .WithValue(UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(-2))
                         .Build());
         }
@@ -66,7 +66,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                         .WithName("FF1")
                         .WithCoordinates(2d, 17d, 0d)
                         .WithValue(Force.FromKilonewtons(-1))
-                        .WithValidity(Validity.OnlyPositive)
+                        .WithValidity(Validity.PlusZ)
                         .Build()
                 );
         }
@@ -109,10 +109,10 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                     CoordinateBuilder.Setup().WithXYZ(8, 17, 0).Build(),
                                     CoordinateBuilder.Setup().WithXYZ(2, 17, 5).Build())
                                 .Build())
-                        .WithDirection(ActionDirection.FZ)
-                        .WithValidity(Validity.FromTopToBottom, Length.FromMeters(-3.4d), Length.FromMeters(2.1d))
-                        .WithLocalZDirection(LocalZDirection.PointsTowardOutside)
-                        .WithLocation(Location.InFaceDirection)
+                        .WithDirection(ActionDirection.Z)
+                        .WithValidity(Validity.FromTo, Length.FromMeters(-3.4d), Length.FromMeters(2.1d))
+                        .WithLocalZDirection(LocalZDirection.Up)
+                        .WithLocation(Location.Length)
                         .WithValue(Pressure.FromKilonewtonsPerSquareMeter(-1))
                         .Build()
                     );

@@ -121,7 +121,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 SourceType = "Software",
                 SourceApplication = "ADM House Builder",
                 SourceCompany = "TORTETRA nv - Selsavel",
-                GlobalCoordinateSystem = GlobalCoordinateSystem.XNegativeRV_ZHorizontal_YUp,
+                GlobalCoordinateSystem = GlobalCoordinateSystem.ZVertical,
                 SystemOfUnits = SystemOfUnits.Metric
             };
 

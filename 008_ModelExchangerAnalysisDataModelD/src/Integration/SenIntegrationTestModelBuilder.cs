@@ -158,7 +158,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                     new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new List<StructuralPointConnection>{points[7],points[4] }),
                 }, mats[1],
                 BuilderBase<MemberThickness<StructuralPointConnection>, MemberThicknessBuilder<StructuralPointConnection>>.Setup()
-                .WithThickness(SurfaceDistributionVarying.Varying, 1563.3, points[4], 210, points[6])
+                .WithThickness(SurfaceDistributionVarying.GlobalX, 1563.3, points[4], 210, points[6])
                 .Build()
                 ),
             };
@@ -179,15 +179,15 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
             // live load; loads below alternate between the two.
             var loadCases = new StructuralLoadCase[]
             {
-                 new StructuralLoadCase(Guid.NewGuid(), "LC1", ActionType.Unspecified, loadGroups[0], LoadCaseType.SelfWeight),
-                 new StructuralLoadCase(Guid.NewGuid(), "LC2", ActionType.Unspecified, loadGroups[0], LoadCaseType.Live),
+                 new StructuralLoadCase(Guid.NewGuid(), "LC1", ActionType.Permanent, loadGroups[0], LoadCaseType.SelfWeightCalculated),
+                 new StructuralLoadCase(Guid.NewGuid(), "LC2", ActionType.Permanent, loadGroups[0], LoadCaseType.Live),
             };
 
             var pointActions = new StructuralPointAction<PointStructuralReferenceOnPoint>[]
             {
-                new StructuralPointAction<PointStructuralReferenceOnPoint>(Guid.NewGuid(), "F1", Force.FromKilonewtons(5), loadCases[1],PointForceAction.Force,new PointStructuralReferenceOnPoint(points[0])),
-                new StructuralPointAction<PointStructuralReferenceOnPoint>(Guid.NewGuid(), "F2", Force.FromKilonewtons(10), loadCases[1],PointForceAction.Force,new PointStructuralReferenceOnPoint(points[1])),
-                new StructuralPointAction<PointStructuralReferenceOnPoint>(Guid.NewGuid(), "F3", Force.FromKilonewtons(7),loadCases[1],PointForceAction.Force,new PointStructuralReferenceOnPoint(points[2])),
+                new StructuralPointAction<PointStructuralReferenceOnPoint>(Guid.NewGuid(), "F1", Force.FromKilonewtons(5), loadCases[1],PointForceAction.OnNode,new PointStructuralReferenceOnPoint(points[0])),
+                new StructuralPointAction<PointStructuralReferenceOnPoint>(Guid.NewGuid(), "F2", Force.FromKilonewtons(10), loadCases[1],PointForceAction.OnNode,new PointStructuralReferenceOnPoint(points[1])),
+                new StructuralPointAction<PointStructuralReferenceOnPoint>(Guid.NewGuid(), "F3", Force.FromKilonewtons(7),loadCases[1],PointForceAction.OnNode,new PointStructuralReferenceOnPoint(points[2])),
             };
 
             var pointActions2 = new StructuralPointActionFree[]
@@ -246,14 +246,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
             var loadCurves1D = new StructuralCurveAction<CurveStructuralReferenceOnBeam>[]
             {
-                new StructuralCurveAction<CurveStructuralReferenceOnBeam>(Guid.NewGuid(),"F1", CurveForceAction.Force,ForcePerLength.FromNewtonsPerMeter(5),loadCases[1],new CurveStructuralReferenceOnBeam(curveMembers1D[0])),
-                new StructuralCurveAction<CurveStructuralReferenceOnBeam>(Guid.NewGuid(), "F2", CurveForceAction.Force, ForcePerLength.FromNewtonsPerMeter(10),loadCases[1],new CurveStructuralReferenceOnBeam(curveMembers1D[1])),
+                new StructuralCurveAction<CurveStructuralReferenceOnBeam>(Guid.NewGuid(),"F1", CurveForceAction.Beam,ForcePerLength.FromNewtonsPerMeter(5),loadCases[1],new CurveStructuralReferenceOnBeam(curveMembers1D[0])),
+                new StructuralCurveAction<CurveStructuralReferenceOnBeam>(Guid.NewGuid(), "F2", CurveForceAction.Beam, ForcePerLength.FromNewtonsPerMeter(10),loadCases[1],new CurveStructuralReferenceOnBeam(curveMembers1D[1])),
             };
 
             var loadCurves1DRib = new StructuralCurveAction<CurveStructuralReferenceOnRib>[]
             {
-                new StructuralCurveAction<CurveStructuralReferenceOnRib>(Guid.NewGuid(),"RF1", CurveForceAction.ProjectedForce, ForcePerLength.FromNewtonsPerMeter(5),loadCases[1],new CurveStructuralReferenceOnRib(ribs[0])),
-                new StructuralCurveAction<CurveStructuralReferenceOnRib>(Guid.NewGuid(), "RF2", CurveForceAction.ProjectedForce, ForcePerLength.FromNewtonsPerMeter(10),loadCases[1],new CurveStructuralReferenceOnRib(ribs[0])),
+                new StructuralCurveAction<CurveStructuralReferenceOnRib>(Guid.NewGuid(),"RF1", CurveForceAction.Rib, ForcePerLength.FromNewtonsPerMeter(5),loadCases[1],new CurveStructuralReferenceOnRib(ribs[0])),
+                new StructuralCurveAction<CurveStructuralReferenceOnRib>(Guid.NewGuid(), "RF2", CurveForceAction.Rib, ForcePerLength.FromNewtonsPerMeter(10),loadCases[1],new CurveStructuralReferenceOnRib(ribs[0])),
             };
 
             // Edge index 2 of S1 is the edge from P2 to P3, assuming indexing starts at zero.
@@ -271,8 +271,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
             var pointMoments = new StructuralPointMoment<PointStructuralReferenceOnPoint>[]
             {
-                new StructuralPointMoment<PointStructuralReferenceOnPoint>(Guid.NewGuid(),"M1" ,PointForceAction.Force ,Torque.FromNewtonMeters(5),loadCases[1],new PointStructuralReferenceOnPoint(points[1])),
-                new StructuralPointMoment<PointStructuralReferenceOnPoint>(Guid.NewGuid(),"M2" ,PointForceAction.Force ,Torque.FromNewtonMeters(5),loadCases[1],new PointStructuralReferenceOnPoint(points[8])),
+                new StructuralPointMoment<PointStructuralReferenceOnPoint>(Guid.NewGuid(),"M1" ,PointForceAction.OnNode ,Torque.FromNewtonMeters(5),loadCases[1],new PointStructuralReferenceOnPoint(points[1])),
+                new StructuralPointMoment<PointStructuralReferenceOnPoint>(Guid.NewGuid(),"M2" ,PointForceAction.OnNode ,Torque.FromNewtonMeters(5),loadCases[1],new PointStructuralReferenceOnPoint(points[8])),
             };
 
             var surfaceConnections = new StructuralSurfaceConnection[]
@@ -381,7 +381,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
                 BuilderBase<ArbitraryDefinitionSegment, ArbitraryDefinitionSegmentBuilder>.Setup()
                     .WithCrossSection(sections[1])
-                    .WithAlignment(CurveAlignment.Centroid)
+                    .WithAlignment(CurveAlignment.Centre)
                     .WithSpan(.75)
                     .Build()
             };

@@ -25,7 +25,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Libraries
 		/// outside the five handled kinds.
 		/// </summary>
 		private CrossSectionType crossSectionType;
-		private ProfileLibraryId? shape = ProfileLibraryId.RqRectangle;
+		private ProfileLibraryId? shape = ProfileLibraryId.Rectangle;
 		private Length[] parameters = { Length.FromMillimeters(20d), Length.FromMillimeters(50d), Length.FromMillimeters(100d) };
 		private FormCode? formCode;
 		private string profile = null;
@@ -116,8 +116,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Libraries
 			parameters = parametersValue;
 			// Parametric sets the codes to Any and None instead of null so later checks on these
 			// fields still find values.
-			formCode = FormCode.Any;
-			descriptionId = DescriptionId.None;
+			formCode = FormCode.ISection;
+			descriptionId = DescriptionId.NotSpecified;
 			profile = null;
 			definition = null;
 

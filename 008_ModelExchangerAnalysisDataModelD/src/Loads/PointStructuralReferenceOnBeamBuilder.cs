@@ -30,7 +30,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
                 RelativePositionX = 0.0,
                 Repeat = 3,
                 CoordinateDefinition = CoordinateDefinition.Relative,
-                Extent = ExtentOfForceOnBeam.Projected
+                Extent = ExtentOfForceOnBeam.Full
             };
         }
 

@@ -50,9 +50,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
         private ModelExchanger.AnalysisDataModel.Loads.StructuralLoadCase _loadCase = BuilderBase<ModelExchanger.AnalysisDataModel.Loads.StructuralLoadCase, StructuralLoadCaseBuilder>.Create();
 
-        private FlexibleEnum<ActionLoadType> _loadType = new FlexibleEnum<ActionLoadType>(ActionLoadType.Permanent);
+        private FlexibleEnum<ActionLoadType> _loadType = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
 
-        private ModelExchanger.AnalysisDataModel.Enums.Validity _validity = ModelExchanger.AnalysisDataModel.Enums.Validity.Infinite;
+        private ModelExchanger.AnalysisDataModel.Enums.Validity _validity = ModelExchanger.AnalysisDataModel.Enums.Validity.Both;
 
         protected override string NamePrefix { get; } = "SF";
         
@@ -70,7 +70,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
                 // A non-constant distribution needs _value2. With the default distribution, or
                 // after WithDirectionVector is replaced by a non-vector direction, _value2 may be
                 // null and .Value throws.
-                target = _distribution == CurveDistribution.Constant ?
+                target = _distribution == CurveDistribution.Uniform ?
                     new StructuralCurveActionFree(Id, Name, _loadCase, _curves, _value1) :
                     new StructuralCurveActionFree(Id, Name, _loadCase, _curves, _value1, _value2.Value);
             }
@@ -118,7 +118,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             _value2 = value2;
             // Giving a second value makes the load linear from value1 to value2; leaving it out
             // makes it constant.
-            _distribution = value2.HasValue ? CurveDistribution.Linear : CurveDistribution.Constant;
+            _distribution = value2.HasValue ? CurveDistribution.Trapezoidal : CurveDistribution.Uniform;
             return this;
         }
 
@@ -162,7 +162,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             // stays at its earlier value.
             if (x2 != null && y2 != null && z2 != null)
             {
-                this._distribution = CurveDistribution.Linear;
+                this._distribution = CurveDistribution.Trapezoidal;
             }
 
             // The scalar value is cleared because the vector components carry the load.

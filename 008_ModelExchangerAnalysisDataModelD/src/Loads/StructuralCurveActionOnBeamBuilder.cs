@@ -30,7 +30,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             return new StructuralCurveAction<CurveStructuralReferenceOnBeam>(
                 Id,
                 Name,
-                CurveForceAction.Project_X,
+                CurveForceAction.Beam,
                 ForcePerLength.FromKilonewtonsPerMeter(2),
                 LoadCase,
                 new CurveStructuralReferenceOnBeam(_referenceMember)
@@ -72,7 +72,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             WithValue(ForcePerLength.Zero, null);
             WithDirection(ActionDirection.Vector);
             // Constant will truncate the DirectionVector2 values
-            Distribution = x2 != null && y2 != null && z2 != null ? CurveDistribution.Linear : CurveDistribution.Constant;
+            Distribution = x2 != null && y2 != null && z2 != null ? CurveDistribution.Trapezoidal : CurveDistribution.Uniform;
             
             this.directionX = x;
             this.directionY = y;

@@ -67,7 +67,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         // direction vector fields.
         return new StructuralCurveAction<CurveStructuralReferenceOnEdge>(Id,
           Name,
-          CurveForceAction.OnEdge,
+          CurveForceAction.Edge,
           ForcePerLength.Zero,
           LoadCase,
           new CurveStructuralReferenceOnEdge(referenceSurface, edge))
@@ -84,7 +84,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
       }
       return new StructuralCurveAction<CurveStructuralReferenceOnEdge>(Id,
         Name,
-        CurveForceAction.OnEdge,
+        CurveForceAction.Edge,
         ForcePerLength.Zero,
         LoadCase,
         new CurveStructuralReferenceOnEdge(referenceSurface, _curveEdge))
@@ -112,7 +112,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
     {
       // The scalar value is zeroed so it cannot add to the vector components.
       WithValue(ForcePerLength.Zero);
-      WithDirection(ActionDirection.GlobalVectorCoordinates);
+      WithDirection(ActionDirection.Vector);
       Distribution = x2.HasValue && y2.HasValue && z2.HasValue ? CurveDistribution.Trapezoidal : CurveDistribution.Uniform;
       directionX = x;
       directionY = y;

@@ -43,15 +43,15 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
       // direction and distribution set by WithDirectionVector are not kept here.
       var o = new StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>(Id,
         Name,
-        CurveForceAction.OnOpeningEdge,
+        CurveForceAction.OpeningEdge,
         ForcePerLength.FromKilonewtonsPerMeter(4),
         LoadCase,
         new CurveStructuralReferenceOnOpeningEdge(opening, edge))
       {
-        CoordinateDefinition = CoordinateDefinition.RelativesStartEnd,
-        CoordinateSystem = CoordinateSystem.ApplicationGlobalCoordinates,
-        Type = ActionLoadType.SurfaceStructuralActions,
-        Direction = ActionDirection.Global_UX,
+        CoordinateDefinition = CoordinateDefinition.Relative,
+        CoordinateSystem = CoordinateSystem.Global,
+        Type = ActionLoadType.Standard,
+        Direction = ActionDirection.X,
         Value2 = ForcePerLength.FromKilonewtonsPerMeter(1.5),
         Distribution = CurveDistribution.Trapezoidal,
         EccentricityEy = eccentricityEy,
@@ -60,11 +60,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         EndPointAbsolute = Length.FromMeters(2.5),
         LoadCase = LoadCase,
         Extent = ExtentOfForceOnBeam.UntilTheEnd,
-        Location = Location.Centroid,
+        Location = Location.Length,
         ParentId = System.Guid.NewGuid(),
         EndPointRelative = null,
         StartPointRelative = null,
-        Origin = Origin.Index,
+        Origin = Origin.FromStart,
         DirectionVectorX = directionX,
         DirectionVectorY = directionY,
         DirectionVectorZ = directionZ,
@@ -98,7 +98,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
       ForcePerLength? z2 = null)
     {
       WithValue(ForcePerLength.Zero);
-      WithDirection(ActionDirection.GlobalVectorCoordinates);
+      WithDirection(ActionDirection.Vector);
       Distribution = x2.HasValue && y2.HasValue && z2.HasValue ? CurveDistribution.Trapezoidal : CurveDistribution.Uniform;
       directionX = x;
       directionY = y;

@@ -47,7 +47,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
       // the zero from WithDirectionVector is not carried over.
       return new StructuralCurveAction<CurveStructuralReferenceOnRib>(Id,
         Name,
-        CurveForceAction.OnRib,
+        CurveForceAction.Rib,
         ForcePerLength.FromKilonewtonsPerMeter(2),
         LoadCase,
         new CurveStructuralReferenceOnRib(_referenceMember))
@@ -73,7 +73,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
       ForcePerLength? z2 = null)
     {
       WithValue(ForcePerLength.Zero);
-      WithDirection(ActionDirection.GlobalVectorCoordinates);
+      WithDirection(ActionDirection.Vector);
       Distribution = x2.HasValue && y2.HasValue && z2.HasValue ? CurveDistribution.Trapezoidal : CurveDistribution.Uniform;
       directionX = x;
       directionY = y;

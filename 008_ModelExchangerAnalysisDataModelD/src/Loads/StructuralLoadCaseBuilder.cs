@@ -16,7 +16,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// </summary>
         private StructuralLoadGroup _loadGroup = new StructuralLoadGroupBuilder().Build();
         private ActionType _actionType = ActionType.Permanent;
-        private LoadCaseType _type = LoadCaseType.MovingLoad;
+        private LoadCaseType _type = LoadCaseType.Live;
         private string _description = "an interesting case";
         private Duration? _duration = Duration.Short;
         protected override string NamePrefix => "LC";

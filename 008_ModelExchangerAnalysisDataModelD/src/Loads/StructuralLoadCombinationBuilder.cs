@@ -18,7 +18,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         private LoadCaseCombinationCategory category = LoadCaseCombinationCategory.ServiceabilityLimitState;
 
         private LoadCaseCombinationStandard? standard
-            = LoadCaseCombinationStandard.CanadianNationalStandard;
+            = LoadCaseCombinationStandard.EnUlsSetB;
 
         private string description = "Load combination description";
         private LoadCaseCombinationType? type;

@@ -12,8 +12,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
     /// </summary>
     public class StructuralLoadGroupBuilder : BuilderBase<StructuralLoadGroup, StructuralLoadGroupBuilder>
     {
-        private Relation? _relation = Relation.UniqueCase;
-        private LoadGroupType _type = LoadGroupType.Action;
+        private Relation? _relation = Relation.Exclusive;
+        private LoadGroupType _type = LoadGroupType.Variable;
         private FlexibleEnum<Load> _load = Load.Snow;
         protected override string NamePrefix => "LG";
 

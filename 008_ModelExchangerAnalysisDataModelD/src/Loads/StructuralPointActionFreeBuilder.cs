@@ -21,14 +21,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         private Length y;
         private Length z;
         private Force? value = Force.FromKilonewtons(-1);
-        private Validity validity = Validity.ZEqualsZero;
+        private Validity validity = Validity.ZIsZero;
         private Length? validityFrom;
         private Length? validityTo;
-        private ActionDirection direction = ActionDirection.GlobalY;
+        private ActionDirection direction = ActionDirection.Y;
         private Force? directionX;
         private Force? directionY;
         private Force? directionZ;
-        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.MassPoint);
+        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
 
         protected override string NamePrefix => "FF";
 
@@ -39,7 +39,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// </summary>
         protected override StructuralPointActionFree CreateModel()
         {
-            if (direction != ActionDirection.Vectorial)
+            if (direction != ActionDirection.Vector)
             {
                 // Validity, type and direction are applied only on this branch; the vector form
                 // keeps whatever defaults the model constructor sets.
@@ -127,7 +127,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             directionX = x;
             directionY = y;
             directionZ = z;
-            direction = ActionDirection.Vectorial;
+            direction = ActionDirection.Vector;
             value = null;
             return this;
         }

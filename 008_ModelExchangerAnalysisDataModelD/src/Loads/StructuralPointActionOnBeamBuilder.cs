@@ -91,7 +91,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
         protected override StructuralPointAction<PointStructuralReferenceOnBeam> CreateSpecificModel()
         {
-            return new StructuralPointAction<PointStructuralReferenceOnBeam>(Id, Name, Value, LoadCase, PointForceAction.FromBeam,
+            return new StructuralPointAction<PointStructuralReferenceOnBeam>(Id, Name, Value, LoadCase, PointForceAction.OnBeam,
                 new PointStructuralReferenceOnBeam(_member1D)
                 {
                     CoordinateDefinition = _definition,

@@ -27,7 +27,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// </summary>
         protected override StructuralPointAction<PointStructuralReferenceOnPoint> CreateSpecificModel()
         {
-            return new StructuralPointAction<PointStructuralReferenceOnPoint>(Id, Name, Value, LoadCase, PointForceAction.FromPoint, new PointStructuralReferenceOnPoint(_node));
+            return new StructuralPointAction<PointStructuralReferenceOnPoint>(Id, Name, Value, LoadCase, PointForceAction.OnNode, new PointStructuralReferenceOnPoint(_node));
         }
     }
 }

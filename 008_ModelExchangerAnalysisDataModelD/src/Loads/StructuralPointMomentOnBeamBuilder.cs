@@ -18,11 +18,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
     {
         private StructuralCurveMember referenceMember = BuilderBase<StructuralCurveMember, StructuralCurveMemberBuilder>.Setup().WithName("B33").Build();
         private CoordinateDefinition _coordinateDefinition;
-        private Origin _origin = Origin.End;
+        private Origin _origin = Origin.FromEnd;
         /// <summary>
         /// Stored but not passed to the model in CreateModelObject.
         /// </summary>
-        private MomentDirection _direction = MomentDirection.RY;
+        private MomentDirection _direction = MomentDirection.Y;
         private double? _relativeX = 0.5;
         private double? _relativeDeltaX;
         private Length? _absoluteX;
@@ -87,7 +87,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
         protected override StructuralPointMoment<PointStructuralReferenceOnBeam> CreateModelObject()
         {
-            return new StructuralPointMoment<PointStructuralReferenceOnBeam>(Id, Name, PointForceAction.FromBeam, Value, LoadCase,
+            return new StructuralPointMoment<PointStructuralReferenceOnBeam>(Id, Name, PointForceAction.OnBeam, Value, LoadCase,
                 new PointStructuralReferenceOnBeam(referenceMember)
                 {
                     AbsoluteDeltaX = _absoluteDeltaX,

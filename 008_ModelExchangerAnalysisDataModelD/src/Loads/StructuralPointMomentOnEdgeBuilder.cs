@@ -26,7 +26,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// </summary>
         protected override StructuralPointMoment<PointStructuralReferenceOnPoint> CreateModelObject()
         {
-            return new StructuralPointMoment<PointStructuralReferenceOnPoint>(Id, Name, PointForceAction.FromPoint, Value, LoadCase,
+            return new StructuralPointMoment<PointStructuralReferenceOnPoint>(Id, Name, PointForceAction.OnNode, Value, LoadCase,
                 new PointStructuralReferenceOnPoint(_node));
         }
     }

@@ -19,7 +19,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         private StructuralLoadCase loadCase = BuilderBase<StructuralLoadCase, StructuralLoadCaseBuilder>.Create();
         private StructuralPointSupport pointSupport = BuilderBase<StructuralPointSupport, StructuralPointSupportBuilder>.Create();
 
-        private DeformationDirection direction = DeformationDirection.Dy;
+        private DeformationDirection direction = DeformationDirection.Y;
 
         private Length? translation = Length.FromMillimeters(-10);
         private Angle? rotation;

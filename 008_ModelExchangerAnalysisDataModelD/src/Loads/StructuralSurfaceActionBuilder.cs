@@ -22,11 +22,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         private StructuralSurfaceMember surface = BuilderBase<StructuralSurfaceMember, StructuralSurfaceMemberBuilder>.Create();
         private StructuralSurfaceMemberRegion region;
         private StructuralSurfaceActionDistribution distribution;
-        private ActionDirection direction = ActionDirection.LocalZ;
+        private ActionDirection direction = ActionDirection.Z;
         private CoordinateSystem coordinateSystem;
         private Pressure value = Pressure.FromKilonewtonsPerSquareMeter(2);
-        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Wind);
-        private Location location = Location.Unknown;
+        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
+        private Location location = Location.Length;
         private Guid? parentId;
 
         protected override string NamePrefix => "SF";

@@ -20,7 +20,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
     public sealed class StructuralSurfaceActionDistributionBuilder : BuilderBase<StructuralSurfaceActionDistribution, StructuralSurfaceActionDistributionBuilder>
     {
         private LCSAdjustment<Member2DLCSType> adjustment =
-            new LCSAdjustment<Member2DLCSType>(Member2DLCSType.Fixed) { X = Length.FromMeters(1), Y = Length.FromMeters(0), Z = Length.FromMeters(0) };
+            new LCSAdjustment<Member2DLCSType>(Member2DLCSType.XByVector) { X = Length.FromMeters(1), Y = Length.FromMeters(0), Z = Length.FromMeters(0) };
 
         private IReadOnlyList<Curve<StructuralPointConnection>> edges =
             BuilderBase<Curve<StructuralPointConnection>, CurveBuilder<StructuralPointConnection>>.QuickCreate(4, 1);
@@ -42,7 +42,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
                 Name,
                 distributionType,
                 edges,
-                SurfaceActionDistributionTo.Surface)
+                SurfaceActionDistributionTo.EdgesAnd1DMembers)
             {
                 LCSAdjustment = adjustment,
                 Members1D = beams

@@ -34,11 +34,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// </summary>
         private IStructuralSurfaceActionFreeLoad load = new StructuralSurfaceActionFreeLoadUniform(new Pressure(15, PressureUnit.KilonewtonPerSquareCentimeter));
 
-        private Validity _validity = Validity.Empty;
+        private Validity _validity = Validity.ZIsZero;
 
         private ActionDirection _direction = ActionDirection.Y;
 
-        private FlexibleEnum<ActionLoadType> _type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Variable);
+        private FlexibleEnum<ActionLoadType> _type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
 
         private IEnumerable<Curve<Coordinate>> edges;
 
@@ -68,9 +68,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
         private Length? _validityTo = null;
 
-        private LocalZDirection _localZDirection = LocalZDirection.None;
+        private LocalZDirection _localZDirection = LocalZDirection.Up;
 
-        private Location _location = Location.Empty;
+        private Location _location = Location.Length;
 
         protected override string NamePrefix => "SFF";
 
@@ -227,7 +227,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             // Build does not alter this model. The coordinate system is always 3D.
             return new StructuralSurfaceActionFree(Id, Name, _referenceLoadCase, edges.ToList(), load)
             {
-                CoordinateSystem = FreeLoadCoordinateSystem.System3D,
+                CoordinateSystem = FreeLoadCoordinateSystem.Global,
                 Direction = _direction,
                 Location = _location,
                 Validity = _validity,

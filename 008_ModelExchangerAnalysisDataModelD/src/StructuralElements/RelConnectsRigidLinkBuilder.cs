@@ -22,16 +22,16 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
         /// Each constraint pairs a stiffness with a resistance; the arbitrary magnitudes make
         /// mixed-up axes show up in comparisons.
         /// </summary>
-        private Constraint<ForcePerLength?, Force?> translationX = new Constraint<ForcePerLength?, Force?>(ConstraintType.Linear, ForcePerLength.FromMeganewtonsPerMeter(10.36), Force.FromMeganewtons(3.114));
-        private Constraint<ForcePerLength?, Force?> translationY = new Constraint<ForcePerLength?, Force?>(ConstraintType.Linear, ForcePerLength.FromMeganewtonsPerMeter(968.36), Force.FromMeganewtons(4947.36));
-        private Constraint<ForcePerLength?, Force?> translationZ = new Constraint<ForcePerLength?, Force?>(ConstraintType.Linear, ForcePerLength.FromMeganewtonsPerMeter(5), Force.FromMeganewtons(68810));
-        private Constraint<RotationalStiffness?, Torque?> rotationX = new Constraint<RotationalStiffness?, Torque?>(ConstraintType.Linear, RotationalStiffness.FromMeganewtonMetersPerRadian(10), Torque.FromMeganewtonMeters(20));
-        private Constraint<RotationalStiffness?, Torque?> rotationY = new Constraint<RotationalStiffness?, Torque?>(ConstraintType.Linear, RotationalStiffness.FromMeganewtonMetersPerRadian(125.34), Torque.FromMeganewtonMeters(1.7));
+        private Constraint<ForcePerLength?, Force?> translationX = new Constraint<ForcePerLength?, Force?>(ConstraintType.Flexible, ForcePerLength.FromMeganewtonsPerMeter(10.36), Force.FromMeganewtons(3.114));
+        private Constraint<ForcePerLength?, Force?> translationY = new Constraint<ForcePerLength?, Force?>(ConstraintType.Flexible, ForcePerLength.FromMeganewtonsPerMeter(968.36), Force.FromMeganewtons(4947.36));
+        private Constraint<ForcePerLength?, Force?> translationZ = new Constraint<ForcePerLength?, Force?>(ConstraintType.Flexible, ForcePerLength.FromMeganewtonsPerMeter(5), Force.FromMeganewtons(68810));
+        private Constraint<RotationalStiffness?, Torque?> rotationX = new Constraint<RotationalStiffness?, Torque?>(ConstraintType.Flexible, RotationalStiffness.FromMeganewtonMetersPerRadian(10), Torque.FromMeganewtonMeters(20));
+        private Constraint<RotationalStiffness?, Torque?> rotationY = new Constraint<RotationalStiffness?, Torque?>(ConstraintType.Flexible, RotationalStiffness.FromMeganewtonMetersPerRadian(125.34), Torque.FromMeganewtonMeters(1.7));
         /// <summary>
         /// A negative stiffness is kept on purpose in the default so that sign handling is
         /// exercised.
         /// </summary>
-        private Constraint<RotationalStiffness?, Torque?> rotationZ = new Constraint<RotationalStiffness?, Torque?>(ConstraintType.Linear, RotationalStiffness.FromMeganewtonMetersPerRadian(-1.36), Torque.FromMeganewtonMeters(3));
+        private Constraint<RotationalStiffness?, Torque?> rotationZ = new Constraint<RotationalStiffness?, Torque?>(ConstraintType.Flexible, RotationalStiffness.FromMeganewtonMetersPerRadian(-1.36), Torque.FromMeganewtonMeters(3));
 
         protected override string NamePrefix => "RL";
 
@@ -41,7 +41,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             // equal ids.
             return new RelConnectsRigidLink(Guid.NewGuid(), Name, nodes)
             {
-                HingesPosition = HingesPosition.HingedOffsetBothNodes,
+                HingesPosition = HingesPosition.Null,
                 RotationX = rotationX,
                 RotationY = rotationY,
                 RotationZ = rotationZ,

@@ -15,17 +15,17 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
     public class RelConnectsStructuralMemberBuilder : BuilderBase<RelConnectsStructuralMember, RelConnectsStructuralMemberBuilder>
     {
         private StructuralCurveMember _curve = StructuralCurveMemberBuilder.Create();
-        private Position _position = Position.Start;
+        private Position _position = Position.Begin;
         /// <summary>
         /// Default pattern: X fixed, Y and Z flexible with given stiffnesses, X and Y rotations
         /// free, Z rotation fixed.
         /// </summary>
-        private Constraint<ForcePerLength?> _translationX = new Constraint<ForcePerLength?>(ConstraintType.Fixed);
+        private Constraint<ForcePerLength?> _translationX = new Constraint<ForcePerLength?>(ConstraintType.Rigid);
         private Constraint<ForcePerLength?> _translationY = new Constraint<ForcePerLength?>(ConstraintType.Flexible, 2.34.MeganewtonsPerMeter());
         private Constraint<ForcePerLength?> _translationZ = new Constraint<ForcePerLength?>(ConstraintType.Flexible, 1.25.MeganewtonsPerMeter());
         private Constraint<RotationalStiffness?> _rotationX = new Constraint<RotationalStiffness?>(ConstraintType.Free);
         private Constraint<RotationalStiffness?> _rotationY = new Constraint<RotationalStiffness?>(ConstraintType.Free);
-        private Constraint<RotationalStiffness?> _rotationZ = new Constraint<RotationalStiffness?>(ConstraintType.Fixed);
+        private Constraint<RotationalStiffness?> _rotationZ = new Constraint<RotationalStiffness?>(ConstraintType.Rigid);
         private Guid? parentId;
 
         protected override string NamePrefix => "H";

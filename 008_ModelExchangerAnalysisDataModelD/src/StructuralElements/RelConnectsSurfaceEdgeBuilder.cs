@@ -22,11 +22,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
         /// supplying a slab also changes the edge unless one is given.
         /// </summary>
         private int edgeIndex = 2;
-        private Constraint<Pressure?> _translationX = new Constraint<Pressure?>(ConstraintType.Fixed, Pressure.FromMeganewtonsPerSquareMeter(1.2));
+        private Constraint<Pressure?> _translationX = new Constraint<Pressure?>(ConstraintType.Rigid, Pressure.FromMeganewtonsPerSquareMeter(1.2));
         private Constraint<Pressure?> _translationY = new Constraint<Pressure?>(ConstraintType.Flexible, Pressure.FromMeganewtonsPerSquareMeter(5));
         private Constraint<Pressure?> _translationZ = new Constraint<Pressure?>(ConstraintType.Flexible, Pressure.FromMeganewtonsPerSquareMeter(1.4444));
         private Constraint<RotationalStiffnessPerLength?> _rotationX = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Flexible, RotationalStiffnessPerLength.FromMeganewtonMetersPerRadianPerMeter(5.3));
-        private Constraint<RotationalStiffnessPerLength?> _rotationY = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Fixed, RotationalStiffnessPerLength.FromMeganewtonMetersPerRadianPerMeter(4.4));
+        private Constraint<RotationalStiffnessPerLength?> _rotationY = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Rigid, RotationalStiffnessPerLength.FromMeganewtonMetersPerRadianPerMeter(4.4));
         /// <summary>
         /// Free here still carries a value; the constraint stores type and value separately and the
         /// default keeps both.

@@ -32,7 +32,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
         /// </summary>
         private StructuralPointConnection[] nodes = StructuralPointConnectionBuilder.Setup().QuickBuild(2, 1).ToArray();
         private IEnumerable<Curve<StructuralPointConnection>> curves;
-        private LCSAdjustment<CurveLCSType> lcsAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.Parameterized)
+        private LCSAdjustment<CurveLCSType> lcsAdjustment = new LCSAdjustment<CurveLCSType>(CurveLCSType.VectorY)
         {
             Rotation = Angle.Zero,
             X = Length.Zero,
@@ -95,12 +95,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             {
                 LCSAdjustment = lcsAdjustment,
                 Type = type,
-                Behaviour = CurveBehaviour.Single,
+                Behaviour = CurveBehaviour.Standard,
                 Layer = "Layer2",
                 Length = curvesToUse.CalculateLength(),
                 Color = ObjectColor,
                 BucklingLength = bucklingLength,
-                SystemLine = CurveAlignment.Centroid,
+                SystemLine = CurveAlignment.Centre,
                 AnalysisEccentricityYBegin = analysisEccYBegin,
                 AnalysisEccentricityYEnd = analysisEccYEnd,
                 AnalysisEccentricityZBegin = analysisEccZBegin,

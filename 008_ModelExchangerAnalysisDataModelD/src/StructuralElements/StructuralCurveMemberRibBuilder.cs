@@ -34,7 +34,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
         private StructuralSurfaceMember structuralSurfaceMember = StructuralSurfaceMemberBuilder.Setup().WithName("S4").Build();
         private StructuralCrossSection crossSection = StructuralCrossSectionBuilder.Create();
         private RibAlignment alignment;
-        private RibWidth effectiveWidth = RibWidth.Manual;
+        private RibWidth effectiveWidth = RibWidth.Width;
         private RibShape position;
         private double? widthLeft;
         private double? widthRight;
@@ -68,14 +68,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
 
             var member = new StructuralCurveMemberRib(Id, Name, curvesToUse, crossSection, structuralSurfaceMember)
             {
-                Behaviour = CurveBehaviour.Single,
+                Behaviour = CurveBehaviour.Standard,
                 Layer = "Layer2",
                 Length = curvesToUse.CalculateLength(),
                 Color = ObjectColor,
                 Alignment = alignment,
                 EffectiveWidth = effectiveWidth,
                 Position = position,
-                TypeOfConnection = TypeOfConnection.Fixed,
+                TypeOfConnection = TypeOfConnection.UserDefinedEccentricity,
                 WidthLeftForCheck = widthLeft,
                 WidthLeftForCheckLength = widthLeftLength,
                 WidthLeftForForces = widthLeft,
@@ -123,7 +123,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             // Only Proportional uses the plain double widths; every other mode uses Length widths.
             // The set that doesn't apply is cleared so that stale values from an earlier mode
             // don't leak into the built rib.
-            if (value != RibWidth.Proportional)
+            if (value != RibWidth.NumberOfThickness)
             {
                 widthLeft = null;
                 widthRight = null;
@@ -154,24 +154,24 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             widthLeft = null;
             widthRightLength = null;
             widthLeftLength = null;
-            if (effectiveWidth == RibWidth.Manual)
+            if (effectiveWidth == RibWidth.Width)
             {
                 switch (position)
                 {
-                    case RibShape.Right:
+                    case RibShape.LRight:
                         // For Manual mode the values are taken in millimetres, e.g. 250 gives 0.25
                         // m. A null input leaves the width unset.
                         widthRightLength = value.HasValue ? Length.FromMillimeters(value.Value) : (Length?) null;
                         widthLeftLength = value.HasValue ? Length.FromMillimeters(value.Value) : (Length?) null;
                         break;
-                    case RibShape.Left:
+                    case RibShape.LLeft:
                         widthRightLength = value.HasValue ? Length.FromMillimeters(value.Value) : (Length?) null;
                         break;
-                    case RibShape.Full:
+                    case RibShape.TSym:
                         widthLeftLength = value.HasValue ? Length.FromMillimeters(value.Value) : (Length?) null;
                         break;
-                    case RibShape.Mushroom:
-                    case RibShape.Median:
+                    case RibShape.TNonSym:
+                    case RibShape.Automatic:
                         widthLeftLength = value.HasValue ? Length.FromMillimeters(value.Value) : (Length?) null;
                         widthRightLength = value2.HasValue ? Length.FromMillimeters(value2.Value) : (Length?) null;
                         break;
@@ -183,18 +183,18 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             {
                 switch (position)
                 {
-                    case RibShape.Right:
+                    case RibShape.LRight:
                         widthRight = value;
                         widthLeft = value;
                         break;
-                    case RibShape.Left:
+                    case RibShape.LLeft:
                         widthRight = value;
                         break;
-                    case RibShape.Full:
+                    case RibShape.TSym:
                         widthLeft = value;
                         break;
-                    case RibShape.Mushroom:
-                    case RibShape.Median:
+                    case RibShape.TNonSym:
+                    case RibShape.Automatic:
                         widthLeft = value;
                         widthRight = value2;
                         break;

@@ -44,7 +44,7 @@ public sealed class StructuralEdgeConnectionBuilder
     public StructuralEdgeConnectionBuilder WithMember2D(StructuralSurfaceMember data)
     {
         ResetReferences();
-        boundaryCondition = StructuralEdgeConnectionType.TwoDimensionalMember;
+        boundaryCondition = StructuralEdgeConnectionType.OnEdge;
         member2D = data;
         // An internal edge leaves the index at -1; switching back to a surface target turns it
         // into edge 0, while any other index set earlier is kept.
@@ -55,7 +55,7 @@ public sealed class StructuralEdgeConnectionBuilder
     public StructuralEdgeConnectionBuilder WithMember2DRegion(StructuralSurfaceMemberRegion data)
     {
         ResetReferences();
-        boundaryCondition = StructuralEdgeConnectionType.Region;
+        boundaryCondition = StructuralEdgeConnectionType.OnSubregionEdge;
         region = data;
         edge = edge == -1 ? 0 : edge;
         return this;
@@ -64,7 +64,7 @@ public sealed class StructuralEdgeConnectionBuilder
     public StructuralEdgeConnectionBuilder WithMember2DOpening(StructuralSurfaceMemberOpening data)
     {
         ResetReferences();
-        boundaryCondition = StructuralEdgeConnectionType.Opening;
+        boundaryCondition = StructuralEdgeConnectionType.OnOpeningEdge;
         opening = data;
         edge = edge == -1 ? 0 : edge;
         return this;
@@ -73,7 +73,7 @@ public sealed class StructuralEdgeConnectionBuilder
     public StructuralEdgeConnectionBuilder WithInternalEdge(StructuralCurveEdge data)
     {
         ResetReferences();
-        boundaryCondition = StructuralEdgeConnectionType.InternalEdge;
+        boundaryCondition = StructuralEdgeConnectionType.OnInternalEdge;
         internalEdge = data;
         // Internal-edge connections are built without an edge index, so -1 marks it as unused
         // until another target resets it.
@@ -148,10 +148,10 @@ public sealed class StructuralEdgeConnectionBuilder
         // type throws rather than building a partial model.
         StructuralEdgeConnection model = boundaryCondition switch
         {
-            StructuralEdgeConnectionType.TwoDimensionalMember => new StructuralEdgeConnection(Id, Name, member2D, edge),
-            StructuralEdgeConnectionType.Opening => new StructuralEdgeConnection(Id, Name, opening, edge),
-            StructuralEdgeConnectionType.Region => new StructuralEdgeConnection(Id, Name, region, edge),
-            StructuralEdgeConnectionType.InternalEdge => new StructuralEdgeConnection(Id, Name, internalEdge),
+            StructuralEdgeConnectionType.OnEdge => new StructuralEdgeConnection(Id, Name, member2D, edge),
+            StructuralEdgeConnectionType.OnOpeningEdge => new StructuralEdgeConnection(Id, Name, opening, edge),
+            StructuralEdgeConnectionType.OnSubregionEdge => new StructuralEdgeConnection(Id, Name, region, edge),
+            StructuralEdgeConnectionType.OnInternalEdge => new StructuralEdgeConnection(Id, Name, internalEdge),
             _ => throw new ArgumentOutOfRangeException()
         };
         model.CoordinateSystem = coordinateSystem;

@@ -17,7 +17,7 @@ public class StructuralPointSupportBuilder
     private StructuralCurveMember member = StructuralCurveMemberBuilder.Create();
     private StructuralPointSupportType boundaryCondition;
     private CoordinateSystem coordinateSystem;
-    private Origin? origin = Origin.Left;
+    private Origin? origin = Origin.FromStart;
     private CoordinateDefinition? coordinateDefinition = CoordinateDefinition.Relative;
     private double? relativePositionX = 0.0;
     private Length? absolutePositionX = null;
@@ -29,7 +29,7 @@ public class StructuralPointSupportBuilder
     public StructuralPointSupportBuilder WithNode(StructuralPointConnection data)
     {
         node = data;
-        boundaryCondition = StructuralPointSupportType.PointConnection;
+        boundaryCondition = StructuralPointSupportType.InNode;
         coordinateSystem = CoordinateSystem.Global;
         coordinateDefinition = null;
         origin = null;
@@ -45,9 +45,9 @@ public class StructuralPointSupportBuilder
     public StructuralPointSupportBuilder WithMember(StructuralCurveMember data)
     {
         member = data;
-        boundaryCondition = StructuralPointSupportType.Member1D;
+        boundaryCondition = StructuralPointSupportType.OnBeam;
         return WithCoordinateSystem(CoordinateSystem.Local)
-            .WithPositioning(Origin.Left, CoordinateDefinition.Relative, 0.5);
+            .WithPositioning(Origin.FromStart, CoordinateDefinition.Relative, 0.5);
     }
 
     public StructuralPointSupportBuilder WithCoordinateSystem(CoordinateSystem value)
@@ -87,7 +87,7 @@ public class StructuralPointSupportBuilder
     {
         StructuralPointSupport model = null;
         // Any type other than PointConnection builds on the member.
-        if (boundaryCondition == StructuralPointSupportType.PointConnection)
+        if (boundaryCondition == StructuralPointSupportType.InNode)
         {
             model = new StructuralPointSupport(Id, Name, node);
         }

@@ -30,9 +30,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
         private StructuralMaterial material = StructuralMaterialBuilder.Create();
         private MemberThickness<StructuralPointConnection> thickness;
 
-        private FlexibleEnum<Member2DType> type = new FlexibleEnum<Member2DType>(Member2DType.SHELL);
+        private FlexibleEnum<Member2DType> type = new FlexibleEnum<Member2DType>(Member2DType.Shell);
 
-        private LCSAdjustment<Member2DLCSType> lcsAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.SPANNING_BETWEEN_3_NODES_XY)
+        private LCSAdjustment<Member2DLCSType> lcsAdjustment = new LCSAdjustment<Member2DLCSType>(Member2DLCSType.XByVector)
         {
             Rotation = Angle.Zero,
             X = Length.FromMeters(1),
@@ -75,11 +75,11 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
 
             var member = new StructuralSurfaceMember(Id, Name, curves, material, thickness)
             {
-                Alignment = Member2DAlignment.MIDDLE,
+                Alignment = Member2DAlignment.Centre,
                 LCSAdjustment = lcsAdjustment,
-                Shape = Member2DShape.QUADRILATERAL,
+                Shape = Member2DShape.Undefined,
                 Type = type,
-                Behaviour = Member2DBehaviour.ISOTROPIC_LINEAR_ELASTIC,
+                Behaviour = Member2DBehaviour.LongTerm,
                 Color = ObjectColor,
                 AnalysisEccentricityZ = analysisEccZ,
                 StructuralEccentricityZ = structuralEccZ,
@@ -157,7 +157,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
                     ? new[] { nodes.Last(), nodes.First() }
                     : nodes.Skip(i).Take(2).ToArray();
 
-                result.Add(new Curve<StructuralPointConnection>(CurveGeometricalShape.LINE, combinedNodes));
+                result.Add(new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, combinedNodes));
             }
 
             this.curves = result;
@@ -210,10 +210,10 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             this.curves = new[]
             {
                 //create 4 curves
-                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.LINE, pointConnections[0], pointConnections[1]).Build(),
-                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.LINE, pointConnections[1], pointConnections[2]).Build(),
-                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.LINE, pointConnections[2], pointConnections[3]).Build(),
-                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.LINE, pointConnections[3], pointConnections[0]).Build()
+                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.Line, pointConnections[0], pointConnections[1]).Build(),
+                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.Line, pointConnections[1], pointConnections[2]).Build(),
+                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.Line, pointConnections[2], pointConnections[3]).Build(),
+                CurveBuilder<StructuralPointConnection>.Setup().WithNodes(CurveGeometricalShape.Line, pointConnections[3], pointConnections[0]).Build()
             };
             this.thickness = MemberThicknessBuilder<StructuralPointConnection>.Setup().WithThickness(50d, pointConnections[0], 100d, pointConnections[1], 150d, pointConnections[2]).Build();
 

@@ -72,12 +72,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
                 if (combinedNodes.Length != 2)
                     break;
 
-                var curve = new Curve<StructuralPointConnection>(CurveGeometricalShape.LINE, combinedNodes);
+                var curve = new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, combinedNodes);
 
                 result.Add(curve);
             }
 
-            result.Add(new Curve<StructuralPointConnection>(CurveGeometricalShape.LINE, new[] { nodes.Last(), nodes.First() }));
+            result.Add(new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new[] { nodes.Last(), nodes.First() }));
 
             curves = result;
             return this;

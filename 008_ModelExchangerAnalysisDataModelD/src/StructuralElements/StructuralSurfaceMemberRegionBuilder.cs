@@ -46,7 +46,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             // whatever curves are present at build time.
             return new StructuralSurfaceMemberRegion(Id, Name, _surface, _curves, _material)
                    {
-                       Alignment = Member2DAlignment.Middle,
+                       Alignment = Member2DAlignment.Centre,
                        Thickness = Length.FromMillimeters(25),
                        EccentricityEz = Length.FromMillimeters(1.25),
                        Area = _curves.CalculateArea(),

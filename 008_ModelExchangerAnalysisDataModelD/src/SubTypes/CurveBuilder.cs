@@ -33,7 +33,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes
         public CurveBuilder<TCoordinate> WithNodesOfArc3P(TCoordinate coordinateStart, TCoordinate coordinateMiddle, TCoordinate coordinateEnd)
         {
             _nodes = new[] { coordinateStart, coordinateMiddle, coordinateEnd };
-            _shape = CurveGeometricalShape.Arc;
+            _shape = CurveGeometricalShape.Arc3P;
             return this;
         }
 

@@ -37,7 +37,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes
             {
                 return new MemberThickness<TPoint>(thickness1);
             }
-            if (distribution == SurfaceDistributionVarying.LinearVarying)
+            if (distribution == SurfaceDistributionVarying.DirectionXY)
             {
                 return new MemberThickness<TPoint>(point1, thickness1, point2, thickness2, point3, thickness3);
             }
@@ -62,7 +62,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes
         {
             // The two-point form rejects Constant and LinearVarying, which have their own
             // overloads with different point counts.
-            Guard.IsTrue<ArgumentException>(distribution != SurfaceDistributionVarying.Constant && distribution != SurfaceDistributionVarying.LinearVarying,
+            Guard.IsTrue<ArgumentException>(distribution != SurfaceDistributionVarying.Constant && distribution != SurfaceDistributionVarying.DirectionXY,
                 $"Distribution can not be {SurfaceDistributionVarying.Constant} or {SurfaceDistributionVarying.LinearVarying}");
             this.distribution = distribution;
             this.thickness1 = Length.FromMillimeters(thickness1);
@@ -81,7 +81,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes
         {
             // Millimeter doubles are converted here; the Length overload of WithThickness keeps
             // the given unit.
-            distribution = SurfaceDistributionVarying.LinearVarying;
+            distribution = SurfaceDistributionVarying.DirectionXY;
             this.thickness1 = Length.FromMillimeters(thickness1);
             this.point1 = point1;
             this.thickness2 = Length.FromMillimeters(thickness2);

@@ -87,7 +87,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // global 3D load vector; otherwise null is returned so no partial or meaningless
             // vector is stored.
             return !x.HasValue || !y.HasValue || !z.HasValue
-                   || source.Direction != ActionDirection.LoadVectorDefinedIn3dGlobalCoordinateSystem ? MapDirectionVectors :
+                   || source.Direction != ActionDirection.Vector ? MapDirectionVectors :
                        $"({x?.KilonewtonsPerMeter.ToFormattedInvariantCultureString(format)};" +
                        $"{y?.KilonewtonsPerMeter.ToFormattedInvariantCultureString(format)};" +
                        $"{z?.KilonewtonsPerMeter.ToFormattedInvariantCultureString(format)})";

@@ -184,7 +184,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 // Edge loads always get CurveForceAction.Local, whatever the source holds. A
                 // caller that needs another force action for edges must change this, not the
                 // input.
-                return opt => opt.MapFrom(source => CurveForceAction.Local);
+                return opt => opt.MapFrom(source => CurveForceAction.Edge);
             }
         }
         public override Action<
@@ -273,7 +273,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // True only when both hold: the direction is anything other than Global and the
             // distribution is Trapezoidal. A global load, or a uniform one in any direction, gives
             // false. ConversionMemberOptionY2 repeats this test inline.
-            return source.Direction != ActionDirection.Global &&
+            return source.Direction != ActionDirection.Vector &&
                    source.Distribution == CurveDistribution.Trapezoidal;
         }
 
@@ -296,7 +296,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         public override Action<
             IMemberConfigurationExpression<StructuralCurveActionAbstract<ActionDirection, ForcePerLength>,
                 BimPlusStructuralCurveAction, double?>> ConversionMemberOptionY2 { get; } = opt =>
-            opt.Condition(source => source.Direction != ActionDirection.Global &&
+            opt.Condition(source => source.Direction != ActionDirection.Vector &&
                                     source.Distribution == CurveDistribution.Trapezoidal).MapFrom(source =>
                 source.Value2 != default(ForcePerLength?)
                     ? source.Value2.Value.KilonewtonsPerMeter : default(double?));

@@ -82,7 +82,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                     opt => this.MapTo<BimPlusStructuralCurveAction, StructuralCurveAction<CurveStructuralReferenceOnEdge>, Length>(opt))
                 .ForMember(
                     instance => instance.ForceAction,
-                    opt => opt.MapFrom(source => CurveForceAction.Load));
+                    opt => opt.MapFrom(source => CurveForceAction.Edge));
             // The rib import repeats the beam pattern with the same component indices and the same
             // eccentricity handling. It likewise needs a map from the source to
             // CurveStructuralReferenceOnRib, because StructuralReference is built from the whole

@@ -60,7 +60,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // LineForceOppositeCenterLine is not kept as such.
             curveStructuralReferenceOnEdgeMapping.ForMember(
                 curveStructuralReference => curveStructuralReference.ForceAction,
-                opt => { opt.MapFrom(source => CurveForceAction.LineForceFaceCenterLine); });
+                opt => { opt.MapFrom(source => CurveForceAction.Edge); });
 
             // Load on rib
             this.CreateMap<BimPlusStructuralCurveMoment, StructuralCurveMoment<CurveStructuralReferenceOnRib>>()

@@ -26,22 +26,22 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                             // Only a uniform-thickness surface member goes into Member2D; any
                             // other distribution is routed to Member2DVarying, so at most one of
                             // the two references is set.
-                            if (source.Member2D == null || source.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Uniform)
+                            if (source.Member2D == null || source.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant)
                                 return null;
                             return context.GetReferenceObject<BimPlusStructuralSurfaceMember>(source.Member2D?.Name);
                         }))
-                .ForMember(m => m.Member2DName, opt => opt.MapFrom(source => source.Member2D!=null && source.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Uniform ? source.Member2D.Name : null))
+                .ForMember(m => m.Member2DName, opt => opt.MapFrom(source => source.Member2D!=null && source.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Constant ? source.Member2D.Name : null))
                 .ForMember(m => m.Member2DVarying,
                     opt => opt
                         .MapFrom((source, d, m, ctx) =>
                         {
                             // Mirror of the Member2D check: a uniform or absent member leaves
                             // Member2DVarying null.
-                            if (source.Member2D == null || source.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Uniform)
+                            if (source.Member2D == null || source.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Constant)
                                 return null;
                             return ctx.GetReferenceObject<BimPlusStructuralSurfaceMemberVarying>(source.Member2D.Name);
                         }))
-                .ForMember(m => m.Member2DVaryingName, opt => opt.MapFrom(source => source.Member2D!=null && source.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Uniform ? source.Member2D.Name : null))
+                .ForMember(m => m.Member2DVaryingName, opt => opt.MapFrom(source => source.Member2D!=null && source.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant ? source.Member2D.Name : null))
                 .ForMember(m => m.Member2DRegion,
                     opt => opt.MapFrom((source, dest, member, ctx) =>
                     {

@@ -233,7 +233,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         {
             // Only the position matching the coordinate type is kept: a percentage definition
             // keeps the relative value and drops the absolute one.
-            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Definition_Percentage
+            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative
                 ? o.RelativePositionX
                 : (double?)null;
         }
@@ -242,7 +242,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         {
             // An absolute definition keeps the absolute position; any other definition maps it to
             // null, so stale values of the unused kind are not carried over.
-            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Definition_Absolute
+            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Absolute
                 ? o.AbsolutePositionX
                 : (double?)null;
         }
@@ -251,14 +251,14 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         {
             // Same rule as the relative position: the delta is kept only for a percentage
             // definition.
-            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Definition_Percentage ? o.RelativeDeltaX : (double?)null;
+            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative ? o.RelativeDeltaX : (double?)null;
         }
 
         private static double? MapAbsoluteDeltaX(DataAccess.Models.Interfaces.IBimPlusPointStructuralReferenceOnBeam o)
         {
             // Same rule as the absolute position: the delta is kept only for an absolute
             // definition.
-            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Definition_Absolute ? o.AbsoluteDeltaX : (double?)null;
+            return o.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Absolute ? o.AbsoluteDeltaX : (double?)null;
         }
 
         /// <summary>
@@ -273,7 +273,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             if (!source.DirectionVectorX.HasValue ||
                 !source.DirectionVectorY.HasValue ||
                 !source.DirectionVectorZ.HasValue ||
-                source.Direction != ActionDirection.ActionDirection_Gravity)
+                source.Direction != ActionDirection.Vector)
             {
                 return null;
             }

@@ -13,7 +13,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         public BimPlusStructuralPointSupportMappingProfile()
         {
             CreateMap<AnalysisDataModel.StructuralElements.StructuralPointSupport, BimPlusStructuralPointSupport>()
-                .PreCondition(src => src.BoundaryCondition == StructuralPointSupportType.Standard)
+                .PreCondition(src => src.BoundaryCondition == StructuralPointSupportType.InNode)
                 .ForMember(destination => destination.Node, opt =>
                                {
                                    opt.MapFrom((source, d, m, context) =>
@@ -46,8 +46,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                                        return context.GetReferenceObject<AnalysisDataModel.StructuralElements.StructuralPointConnection>(source.NodeName);
                                    });
                                })
-                .ForMember(x => x.BoundaryCondition, opt => opt.MapFrom(x => StructuralPointSupportType.Standard))
-                .ForMember(x => x.CoordinateSystem, opt => opt.MapFrom(x => CoordinateSystem.Gcs))
+                .ForMember(x => x.BoundaryCondition, opt => opt.MapFrom(x => StructuralPointSupportType.InNode))
+                .ForMember(x => x.CoordinateSystem, opt => opt.MapFrom(x => CoordinateSystem.Global))
                 .ForMember(x => x.AbsolutePositionX, opt => opt.Ignore())
                 .ForMember(x => x.RelativePositionX, opt => opt.Ignore())
                 .ForMember(x => x.CoordinateDefinition, opt => opt.Ignore())

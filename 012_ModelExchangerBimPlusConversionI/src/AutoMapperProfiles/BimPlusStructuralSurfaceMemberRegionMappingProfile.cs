@@ -37,7 +37,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         // None) gets a plain surface member reference; otherwise this stays null
                         // and Member2DVarying is filled instead, so exactly one of the two is set.
                         opt.MapFrom((StructuralSurfaceMemberRegion source, BimPlusStructuralSurfaceMemberRegion d, BimPlusStructuralSurfaceMember m, ResolutionContext context) =>
-                            source.Member2D.Thickness.Distribution == ModelExchanger.AnalysisDataModel.Enums.SurfaceDistributionVarying.None ? context.SafeGetReferenceObject<BimPlusStructuralSurfaceMember>(source.Member2D?.Name) : null);
+                            source.Member2D.Thickness.Distribution == ModelExchanger.AnalysisDataModel.Enums.SurfaceDistributionVarying.Constant ? context.SafeGetReferenceObject<BimPlusStructuralSurfaceMember>(source.Member2D?.Name) : null);
                     } )
                 .ForMember(
                     m => m.Member2DName,
@@ -45,7 +45,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                     {
                         // Kept in step with the Member2D rule above: the name is written only for
                         // uniform thickness, else null.
-                        opt.MapFrom(x => x.Member2D.Thickness.Distribution == AnalysisDataModel.Enums.SurfaceDistributionVarying.None ? x.Member2D.Name : default(string));
+                        opt.MapFrom(x => x.Member2D.Thickness.Distribution == AnalysisDataModel.Enums.SurfaceDistributionVarying.Constant ? x.Member2D.Name : default(string));
                     })
                 .ForMember(
                     m => m.Member2DVarying,
@@ -55,7 +55,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         {
                             // Mirror of the uniform case: a varying-thickness parent is looked up
                             // as a varying surface member record.
-                            return s.Member2D.Thickness.Distribution == ModelExchanger.AnalysisDataModel.Enums.SurfaceDistributionVarying.None ? null : ctx.SafeGetReferenceObject<BimPlusStructuralSurfaceMemberVarying>(s.Member2D?.Name);
+                            return s.Member2D.Thickness.Distribution == ModelExchanger.AnalysisDataModel.Enums.SurfaceDistributionVarying.Constant ? null : ctx.SafeGetReferenceObject<BimPlusStructuralSurfaceMemberVarying>(s.Member2D?.Name);
                         });
                     }
                 )
@@ -63,7 +63,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                     m => m.Member2DVaryingName,
                     opt =>
                     {
-                        opt.MapFrom(x => x.Member2D.Thickness.Distribution != AnalysisDataModel.Enums.SurfaceDistributionVarying.None ? x.Member2D.Name : default(string));
+                        opt.MapFrom(x => x.Member2D.Thickness.Distribution != AnalysisDataModel.Enums.SurfaceDistributionVarying.Constant ? x.Member2D.Name : default(string));
                     })
 
                 .ForMember(

@@ -110,7 +110,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 // Thickness1 is stored in millimetres, so 250 becomes a length of 250 mm.
                 return new MemberThickness<StructuralPointConnection>(Length.FromMillimeters(bimPlusSurface.Thickness1));
             }
-            else if (bimPlusSurface.Distribution == SurfaceDistributionVarying.LinearInXY)
+            else if (bimPlusSurface.Distribution == SurfaceDistributionVarying.DirectionXY)
             {
                 // A missing Thickness2 or Thickness3 becomes zero length, so a plane with an
                 // absent value still gets three thicknesses; point names go through

@@ -103,7 +103,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 
             // An unrecognised type string becomes ActionLoadType.Unknown rather than failing.
             CreateMap<BimPlusStructuralSurfaceAction, AnalysisDataModel.Loads.StructuralSurfaceAction>()
-              .ForMember(x => x.Type, opt => opt.MapFrom(x => Convert.ToEnum<ActionLoadType>(x.Type, ActionLoadType.Unknown)) )
+              .ForMember(x => x.Type, opt => opt.MapFrom(x => Convert.ToEnum<ActionLoadType>(x.Type, ActionLoadType.Standard)) )
               .ForMember(d => d.LoadCase, opt =>
               {
                   // Unlike the member, region and distribution lookups, the load case uses the

@@ -156,7 +156,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
 
         private void FillResultValuesInternalForce(BimPlusInternalForcesMagnitude1D internalForce, BimPlusStructuralCurveReaction item)
         {
-            item.ResultType = Result1DTypes.InternalForce;
+            item.ResultType = Result1DTypes.InternalForces;
 
             item.Extreme = internalForce.Extreme;
             item.ForceX = internalForce.N;
@@ -267,7 +267,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
                         value.LcsY ?? 0,
                         value.LcsZ ?? 0,
                         new BimPlusSection[0]);
-                case Result1DTypes.InternalForce:
+                case Result1DTypes.InternalForces:
                     return new BimPlusInternalForces1D(
                         value.MemberName,
                         value.LoadCaseName,
@@ -302,7 +302,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
                         value.RotationalDisplacementRX ?? 0,
                         value.RotationalDisplacementRY ?? 0,
                         value.RotationalDisplacementRZ ?? 0);
-                case Result1DTypes.InternalForce:
+                case Result1DTypes.InternalForces:
                     return new BimPlusInternalForcesMagnitude1D(
                         value.ForceX ?? 0,
                         value.ForceY ?? 0,

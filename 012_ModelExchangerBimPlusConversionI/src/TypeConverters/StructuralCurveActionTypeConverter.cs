@@ -42,7 +42,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters
                     var loadRib = new StructuralCurveAction<CurveStructuralReferenceOnRib>(source.Id, source.Name, curveForceAction, value1, loadCase, curveReferenceRib);
                     MapAbstract(source, loadRib);
                     return loadRib;
-                case CurveForceAction.PanelEdge:
+                case CurveForceAction.Edge:
                     var curveReferenceEdge = context.Mapper.Map<CurveStructuralReferenceOnEdge>(source, GetAction(context));
                     var load = new StructuralCurveAction<CurveStructuralReferenceOnEdge>(source.Id, source.Name, curveForceAction, value1, loadCase, curveReferenceEdge);
                     MapAbstract(source, load);
@@ -70,7 +70,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters
             dest.CoordinateDefinition = source.CoordinateDefinition;
             // Only the coordinate pair matching CoordinateDefinition is kept; the other pair is
             // set to null so the destination never holds both relative and absolute positions.
-            if (source.CoordinateDefinition == CoordinateDefinition.RelativesToLength)
+            if (source.CoordinateDefinition == CoordinateDefinition.Relative)
             {
                 dest.StartPointRelative = source.StartPointRelative;
                 dest.EndPointRelative = source.EndPointRelative;

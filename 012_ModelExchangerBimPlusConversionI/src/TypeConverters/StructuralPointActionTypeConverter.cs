@@ -18,11 +18,11 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters
 			// type every point force gets.
 			switch (source.ForceAction)
 			{
-				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.Point:
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnNode:
 					return context.Mapper
 						.Map<StructuralPointAction<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
 							.PointStructuralReferenceOnBeam>>(source);
-				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.AlongLength:
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnBeam:
 					return context.Mapper
 						.Map<StructuralPointAction<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
 							.PointStructuralReferenceOnPoint>>(source);

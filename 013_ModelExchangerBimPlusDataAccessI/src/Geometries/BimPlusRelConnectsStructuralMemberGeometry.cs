@@ -64,10 +64,10 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             var constraintRotationZ = bimPlusObject.RotationZType.ToGeometryConstraintType();
 
             // NotSpecified counts as negative as well as Negative, so only Positive gives false.
-            bool isNegative = bimPlusObject.Position != AnalysisDataModel.Enums.Position.Positive;
+            bool isNegative = bimPlusObject.Position != AnalysisDataModel.Enums.Position.End;
             // Any explicit position, Positive or Negative, marks the connection as eccentric.
             // NotSpecified does not.
-            bool isEccentric = bimPlusObject.Position != AnalysisDataModel.Enums.Position.NotSpecified;
+            bool isEccentric = bimPlusObject.Position != AnalysisDataModel.Enums.Position.Begin;
 
             var parameters = new RelConnectsStructuralMemberDrawingParameters(color, curve, constraintTranslationX, constraintTranslationY, constraintTranslationZ,
                                                                               constraintRotationX, constraintRotationY, constraintRotationZ, isNegative, isEccentric);

@@ -62,7 +62,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             bool isDistributedForce = bimPlusObject.CoordinateSystem == AnalysisDataModel.Enums.CoordinateSystem.Local;
             // Transverse applies only when the load is not in a local system. Otherwise the
             // location is ignored.
-            bool isTransverse = !isDistributedForce && bimPlusObject.Location == AnalysisDataModel.Enums.Location.Transverse;
+            bool isTransverse = !isDistributedForce && bimPlusObject.Location == AnalysisDataModel.Enums.Location.Projection;
             double centerDistance = _scaleManager.GetMaxValueForLoadCase(loadCaseName);
 
             var polyeder = new Polyeder(color);

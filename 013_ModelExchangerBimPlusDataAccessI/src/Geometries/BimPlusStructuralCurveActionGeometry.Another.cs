@@ -49,10 +49,10 @@ public class BimPlusStructuralCurveActionGeometry : BimPlusObjectGeometryBase<Bi
 
         var direction = bimPlusObject.Direction.ToAxis();
 
-        var isLCS = bimPlusObject.CoordinateSystem == CoordinateSystem.LCS;
+        var isLCS = bimPlusObject.CoordinateSystem == CoordinateSystem.Local;
         // Loads are treated as on the edge only in a global system at the PosZ location. In LCS
         // the adjustment handles placement.
-        var isOnEdge = !isLCS && bimPlusObject.Location == Location.PosZ;
+        var isOnEdge = !isLCS && bimPlusObject.Location == Location.Projection;
         // The load value is scaled per load case. The case maximum is passed separately so the
         // drawing can size loads relative to the largest in their case.
         var scale = ScaleManager.Scale(bimPlusObject.LoadCase.Name, bimPlusObject.ScaleValue);
@@ -112,7 +112,7 @@ public class BimPlusStructuralCurveActionGeometry : BimPlusObjectGeometryBase<Bi
     /// </summary>
     private CoordinateSystemAdjustment? GetCoordinateSystemAdjustment(BimPlusStructuralCurveAction bimPlusObject)
     {
-        if (bimPlusObject.CoordinateSystem != CoordinateSystem.LCS)
+        if (bimPlusObject.CoordinateSystem != CoordinateSystem.Local)
         {
             return null;
         }

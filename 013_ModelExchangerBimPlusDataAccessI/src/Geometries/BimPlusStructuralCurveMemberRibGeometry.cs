@@ -51,11 +51,11 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
                     Length.Zero;
 
             // Deal with Analysis Model Ribs (widths are given as lengths)
-            if (bimPlusObject.EffectiveWidth == RibWidth.Active)
+            if (bimPlusObject.EffectiveWidth == RibWidth.Width)
             {
                 switch (bimPlusObject.Position)
                 {
-                    case RibShape.Centric:
+                    case RibShape.TSym:
                         {
                             // A centric rib splits the left width evenly across both sides, and
                             // the right width is ignored; 600 mm gives 300 mm on each side.
@@ -71,7 +71,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
                         }
                     // A shifted rib lies wholly on one side, so only that side's width is read and
                     // the other side is zero.
-                    case RibShape.RightShifted:
+                    case RibShape.LRight:
                         {
                             widthLeftForCheckLength =
                                 Length.Zero;
@@ -82,7 +82,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
                             break;
                         }
-                    case RibShape.LeftShifted:
+                    case RibShape.LLeft:
                         {
                             widthLeftForCheckLength =
                                 Length.FromMillimeters(
@@ -95,8 +95,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
                         }
                     // Asymmetric and eccentric ribs are treated alike, each side taking its own
                     // stored width.
-                    case RibShape.Asymmetric:
-                    case RibShape.Eccentric:
+                    case RibShape.TNonSym:
+                    case RibShape.Automatic:
                         {
                             widthLeftForCheckLength =
                                 Length.FromMillimeters(
@@ -111,7 +111,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
                 }
             }
             // Deal with Construction Ribs (where widths are given as multiples of thickness:
-            else if (bimPlusObject.EffectiveWidth == RibWidth.Construction)
+            else if (bimPlusObject.EffectiveWidth == RibWidth.NumberOfThickness)
             {
                 // The thickness is read as millimetres from Thickness1 of the 2D member, or else
                 // of the varying 2D member; a rib with neither throws.
@@ -138,7 +138,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
                 switch (bimPlusObject.Position)
                 {
-                    case RibShape.Centric:
+                    case RibShape.TSym:
                     {
                         // Here the width is a factor of the thickness, and the centric rib again
                         // halves the left value; 4 times 200 mm over 2 gives 400 mm on each side.
@@ -151,7 +151,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
                         break;
                     }
-                    case RibShape.RightShifted:
+                    case RibShape.LRight:
                     {
                         widthLeftForCheckLength =
                             Length.Zero;
@@ -162,7 +162,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
                         break;
                     }
-                    case RibShape.LeftShifted:
+                    case RibShape.LLeft:
                     {
                         widthLeftForCheckLength =
                             bimPlusObject.WidthLeftForCheck!.Value * memberThickness;
@@ -172,8 +172,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
                         break;
                     }
-                    case RibShape.Asymmetric:
-                    case RibShape.Eccentric:
+                    case RibShape.TNonSym:
+                    case RibShape.Automatic:
                     {
                         // Each side is scaled by the same thickness; factors 2 and 5 with 200 mm
                         // give 400 mm and 1000 mm.

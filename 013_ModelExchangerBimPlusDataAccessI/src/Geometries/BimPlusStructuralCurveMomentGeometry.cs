@@ -42,7 +42,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             var local = bimPlusObject.CoordinateSystem == CoordinateSystem.Local;
             // Left location flips the sign only in global coordinates. In local coordinates the
             // adjustment returned below carries the orientation instead.
-            var negative = !local && bimPlusObject.Location == Location.Left;
+            var negative = !local && bimPlusObject.Location == Location.Projection;
 
             // Scale and the load case maximum are both looked up by load case name. This lets the
             // drawing size every moment relative to the largest value in the same case.

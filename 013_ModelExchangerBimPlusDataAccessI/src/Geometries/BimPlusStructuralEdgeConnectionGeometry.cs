@@ -61,7 +61,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
             // Relative mode needs StartPointRelative and EndPointRelative, absolute mode needs the
             // absolute pair; a missing value throws on .Value.
-            var relative = bimPlusObject.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.RelativeToMember;
+            var relative = bimPlusObject.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.Relative;
 
             if (relative)
                 curve = curve.GetRelativePart(bimPlusObject.StartPointRelative.Value, bimPlusObject.EndPointRelative.Value, bimPlusObject.Origin.ToGeometryOrigin());
@@ -70,7 +70,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
             // A local axis adjustment is only computed for an arbitrary LCS; otherwise null is
             // passed on.
-            var lcsAdjustment = bimPlusObject.CoordinateSystem == AnalysisDataModel.Enums.CoordinateSystem.ArbitraryLCS ? GetLcsAdjustment(bimPlusObject) : null;
+            var lcsAdjustment = bimPlusObject.CoordinateSystem == AnalysisDataModel.Enums.CoordinateSystem.Local ? GetLcsAdjustment(bimPlusObject) : null;
 
             var param = new StructuralEdgeConnectionDrawingParameters(
                 curve,

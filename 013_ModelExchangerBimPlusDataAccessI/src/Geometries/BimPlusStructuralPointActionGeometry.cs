@@ -78,7 +78,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             var axis = bimPlusObject.Direction.ToAxis();
             // The local axis adjustment is only taken from the reference member for an arbitrary
             // LCS.
-            var lcsAdjustment = bimPlusObject.CoordinateSystem == AnalysisDataModel.Enums.CoordinateSystem.ArbitraryLCS ? bimPlusObject.ReferenceMember.LCSAdjustment.ToCoordinateSystemAdjustment() : null;
+            var lcsAdjustment = bimPlusObject.CoordinateSystem == AnalysisDataModel.Enums.CoordinateSystem.Local ? bimPlusObject.ReferenceMember.LCSAdjustment.ToCoordinateSystemAdjustment() : null;
             
             var loadCaseName = bimPlusObject.LoadCase.Name;
             var length = _scaleManager.Scale(loadCaseName, bimPlusObject.ScaleValue);
@@ -86,7 +86,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             if (bimPlusObject.Value > 0)
                 length *= -1;
 
-            var relative = bimPlusObject.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.RelativeToMember;
+            var relative = bimPlusObject.CoordinateDefinition == AnalysisDataModel.Enums.CoordinateDefinition.Relative;
             // Relative mode reads RelativePositionX and absolute mode reads AbsolutePositionX; the
             // chosen one must be set or .Value throws. The repeat spacing uses the matching delta.
             var value = relative ? bimPlusObject.RelativePositionX.Value : bimPlusObject.AbsolutePositionX.Value;

@@ -44,7 +44,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             var polyederColor = Color.Green.ToArgb();
             // Only the Eccentric boundary condition sets this flag; every other node condition is
             // drawn as a plain support.
-            var isEccentric = bimPlusObject.Type == BoundaryNodeCondition.Eccentric;
+            var isEccentric = bimPlusObject.Type == BoundaryNodeCondition.Custom;
 
             // Each of the six degrees of freedom is converted on its own, so a support can mix
             // free, fixed or other constraint types per axis.

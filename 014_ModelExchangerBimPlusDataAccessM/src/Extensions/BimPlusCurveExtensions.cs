@@ -19,13 +19,13 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
         {
             switch (curve.GeometricalShape)
             {
-                case CurveGeometricalShape.Arc:
+                case CurveGeometricalShape.Arc3P:
                     return new CircularArc(GetPoints(curve.Nodes));
 
-                case CurveGeometricalShape.Circle:
+                case CurveGeometricalShape.CircleCP:
                     return new CircleCenterPoint(GetPoints(curve.Nodes));
 
-                case CurveGeometricalShape.Ellipse:
+                case CurveGeometricalShape.Circle3P:
                     // An ellipse becomes a three-point circle, so any difference between its axes
                     // is not kept.
                     return new Circle3Points(GetPoints(curve.Nodes));

@@ -13,7 +13,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
         {
             switch (value)
             {
-                case Member2DAlignment.Middle:
+                case Member2DAlignment.Centre:
                     return SurfaceAlignment.Middle;
 
                 case Member2DAlignment.Top:

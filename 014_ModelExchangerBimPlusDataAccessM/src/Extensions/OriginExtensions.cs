@@ -13,10 +13,10 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
 
             switch (coreOrigin)
             {
-                case ModelExchanger.AnalysisDataModel.Enums.Origin.Start:
+                case ModelExchanger.AnalysisDataModel.Enums.Origin.FromStart:
                     return Origin.Start;
 
-                case ModelExchanger.AnalysisDataModel.Enums.Origin.End:
+                case ModelExchanger.AnalysisDataModel.Enums.Origin.FromEnd:
                     return Origin.End;
 
                 // A defined origin other than Start or End is not supported and throws

@@ -35,7 +35,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(dest => dest.AbsolutePositionX, opt => opt.MapFrom(src => MapAbsolutePositionX(src)))
                 .ForMember(dest => dest.RelativeDeltaX, opt => opt.MapFrom(src => MapRelativeDeltaX(src)))
                 .ForMember(dest => dest.AbsoluteDeltaX, opt => opt.MapFrom(src => MapAbsoluteDeltaX(src)))
-                .ForMember(dest => dest.Extent, opt => opt.MapFrom(src => ExtentOfForceOnBeam.FullMember))
+                .ForMember(dest => dest.Extent, opt => opt.MapFrom(src => ExtentOfForceOnBeam.Full))
                 .ReverseMap();
 
             CreateMap<IExcelPointStructuralReference, PointStructuralReferenceOnPoint>()

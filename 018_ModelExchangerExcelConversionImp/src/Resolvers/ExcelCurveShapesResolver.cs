@@ -27,7 +27,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Resolvers
 			{
 				// A polycurve is written as its node count because its shape alone does not say
 				// how many nodes it spans. Every other shape is mapped by its kind.
-				result.Add ( curve.GeometricalShape != CurveGeometricalShape.PolyCurve 
+				result.Add ( curve.GeometricalShape != CurveGeometricalShape.Polyline 
 					             ? new ExcelCurveShape ( context.Mapper.Map<ExcelCurveGeometricalShape> ( curve.GeometricalShape ) ) 
 					             : new ExcelCurveShape ( curve.Nodes.Count ) );
 			}

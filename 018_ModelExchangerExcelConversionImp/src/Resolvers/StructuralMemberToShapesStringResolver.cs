@@ -26,7 +26,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Resolvers
 				// A polycurve gets its node count appended, for example "PolyCurve-5", so the
 				// number of nodes can be recovered when read back. Other shapes are written by
 				// name alone.
-				result.Add ( curve.GeometricalShape == AnalysisDataModel.Enums.CurveGeometricalShape.PolyCurve
+				result.Add ( curve.GeometricalShape == AnalysisDataModel.Enums.CurveGeometricalShape.Polyline
 					             ? $"{shapeAsString}-{curve.Nodes.Count}"
 					             : shapeAsString ?? "" );
 			}

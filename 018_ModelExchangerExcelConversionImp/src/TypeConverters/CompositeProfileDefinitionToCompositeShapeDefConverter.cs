@@ -95,10 +95,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.TypeConverters
         {
             // Coordinates are passed as plain numbers in millimeters for SI and inches otherwise,
             // e.g. 0.1 m becomes 100.
-            if (clockWiseChecker.IsClockwise(points2D.Select(point2D => (unitSystem == SystemOfUnits.SI
+            if (clockWiseChecker.IsClockwise(points2D.Select(point2D => (unitSystem == SystemOfUnits.Metric
                     ? point2D.CoordinateX.Millimeters
                     : point2D.CoordinateX.Inches
-                , unitSystem == SystemOfUnits.SI
+                , unitSystem == SystemOfUnits.Metric
                     ? point2D.CoordinateY.Millimeters
                     : point2D.CoordinateY.Inches)).ToList()))
             {

@@ -105,7 +105,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
             // delegate call, so check MetricConfigured or ImperialConfigured first.
             switch (unit)
             {
-                case SystemOfUnits.SIUnits:
+                case SystemOfUnits.Metric:
                     // The raw cell value is handed to the delegate unchanged; any parsing or unit
                     // construction is the delegate's job.
                     result = this.metricSet(instance, value);
@@ -140,7 +140,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
 
             switch (unit)
             {
-                case SystemOfUnits.SIUnits:
+                case SystemOfUnits.Metric:
                     return this.metricGet(instance, value);
 
                 case SystemOfUnits.Imperial:
@@ -186,7 +186,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
         {
             switch (unit)
             {
-                case SystemOfUnits.SIUnits:
+                case SystemOfUnits.Metric:
                     // Returns null when the metric system was never configured.
                     return this.metricHeaderUnit;
 

@@ -53,7 +53,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Repositories
             IReadOnlyList<AdvanceDesignPolygonDefinition> polygonDefinitions = new List<AdvanceDesignPolygonDefinition>{new AdvanceDesignPolygonDefinition(points)};
             return new AdvanceDesignStructuralCrossSection
             {
-                CrossSectionType = CrossSectionType.StandardShape,
+                CrossSectionType = CrossSectionType.General,
                 PolygonDefinitions = polygonDefinitions
             };
         }

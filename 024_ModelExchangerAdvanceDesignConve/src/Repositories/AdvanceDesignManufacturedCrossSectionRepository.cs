@@ -100,7 +100,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Repositories
         {
             return new AdvanceDesignStructuralCrossSection
             {
-                CrossSectionType = CrossSectionType.Predefined,
+                CrossSectionType = CrossSectionType.Manufactured,
                 Profile = manufactured.Profile,
                 FormCode = (FormCode) manufactured.FormCode,
             };

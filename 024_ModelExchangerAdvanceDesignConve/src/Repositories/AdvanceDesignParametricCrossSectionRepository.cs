@@ -31,10 +31,10 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Repositories
             // (index of the captured number, position in the parameter array).
             crossSections = new List<ParametricCrossSection>
             {
-                new ParametricCrossSection("D([0-9]+)", ProfileLibraryId.CircularSection, new []{(0, 0)}), // D350
-                new ParametricCrossSection("D([0-9]+)/([0-9]+)", ProfileLibraryId.TubularSection, new [] { (0, 0), (1, 1) }), // D500/10
-                new ParametricCrossSection("R([0-9]+)\\*([0-9]+)", ProfileLibraryId.RectangularSection, new [] { (0, 1), (1, 0) }), // R250*500
-                new ParametricCrossSection("C([0-9]+)", ProfileLibraryId.RectangularSection, new [] { (0, 0), (0, 1) }), // C500 == R500*500
+                new ParametricCrossSection("D([0-9]+)", ProfileLibraryId.Circle, new []{(0, 0)}), // D350
+                new ParametricCrossSection("D([0-9]+)/([0-9]+)", ProfileLibraryId.Tube, new [] { (0, 0), (1, 1) }), // D500/10
+                new ParametricCrossSection("R([0-9]+)\\*([0-9]+)", ProfileLibraryId.Rectangle, new [] { (0, 1), (1, 0) }), // R250*500
+                new ParametricCrossSection("C([0-9]+)", ProfileLibraryId.Rectangle, new [] { (0, 0), (0, 1) }), // C500 == R500*500
             };
         }
 

@@ -52,7 +52,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.Libraries
         return MaterialType.Steel;
       }
 
-      return MaterialType.Custom;
+      return MaterialType.Other;
     }
   }
 }

@@ -44,7 +44,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.StructuralElements
     /// Without a node, the local axis points along global Z at a magnitude of 1 m, and the element
     /// rotation is applied.
     /// </summary>
-    LCSAdjustment<CurveLCSType> DefaultLCSAdjustment => new LCSAdjustment<CurveLCSType>(CurveLCSType.LinearElement)
+    LCSAdjustment<CurveLCSType> DefaultLCSAdjustment => new LCSAdjustment<CurveLCSType>(CurveLCSType.VectorZ)
     {
       X = Length.FromMeters(0),
       Y = Length.FromMeters(0),
@@ -58,7 +58,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.StructuralElements
     public LCSAdjustment<CurveLCSType> LCSAdjustment
       => Node is null
       ? DefaultLCSAdjustment
-      : new LCSAdjustment<CurveLCSType>(CurveLCSType.DOF)
+      : new LCSAdjustment<CurveLCSType>(CurveLCSType.PointZ)
       {
         X = Node.CoordinateX,
         Y = Node.CoordinateY,

@@ -36,7 +36,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.StructuralElements
         return new MemberThickness<StructuralPointConnection>(PlanarElement.Thickness);
       }
     }
-    public Member2DAlignment Alignment => Member2DAlignment.Barycenter;
+    public Member2DAlignment Alignment => Member2DAlignment.Centre;
     public string Layer => System.SystemName;
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.StructuralElements
       {
         var lcsVector = GetLCSVector();
 
-        return new LCSAdjustment<Member2DLCSType>(Member2DLCSType.UserDefined)
+        return new LCSAdjustment<Member2DLCSType>(Member2DLCSType.XByVector)
           {
             X = lcsVector.X,
             Y = lcsVector.Y,
@@ -68,8 +68,8 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.StructuralElements
     }
 
     public UnitsNet.Length EccentricityEz => PlanarElement.Offset;
-    public Member2DShape Shape => Member2DShape.Rectangle;
-    public Member2DBehaviour Behaviour => Member2DBehaviour.Shell;
+    public Member2DShape Shape => Member2DShape.Undefined;
+    public Member2DBehaviour Behaviour => Member2DBehaviour.LongTerm;
 
     /// <summary>
     /// Throws if the polygon's coordinate count is not a multiple of three.

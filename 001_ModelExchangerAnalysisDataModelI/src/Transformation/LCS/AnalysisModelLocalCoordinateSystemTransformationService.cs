@@ -44,13 +44,13 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Transformation.LCS
             if (target.ModelInformation.LocalCoordinateSystem == newLocalCoordinateSystem) return;
 
             // First transform back to the known LCORR and then to the newLocalCoordinateSystem, the function calls back to itself to prevent writing the same code twice.
-            if (target.ModelInformation.LocalCoordinateSystem != LocalCoordinateSystem.LCORR &&
-                newLocalCoordinateSystem != LocalCoordinateSystem.LCORR)
+            if (target.ModelInformation.LocalCoordinateSystem != LocalCoordinateSystem.Default &&
+                newLocalCoordinateSystem != LocalCoordinateSystem.Default)
             {
                 // Converting between two non-LCORR systems takes two passes: this call moves the
                 // model to LCORR and records LCORR as its system, so the pass below starts from
                 // LCORR.
-                Transform(target, LocalCoordinateSystem.LCORR);
+                Transform(target, LocalCoordinateSystem.Default);
             }
             
             ApplyTransformation(target, newLocalCoordinateSystem);

@@ -18,17 +18,17 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Transformation.LCS
             // works in either direction.
             switch (lcs)
             {
-                case LocalCoordinateSystem.ROA_Robot:
-                case LocalCoordinateSystem.ABA_ACC:
-                case LocalCoordinateSystem.ABA_CASTOR:
-                case LocalCoordinateSystem.ABA_CASTORv:
+                case LocalCoordinateSystem.XMinusRotatedByNinety:
+                case LocalCoordinateSystem.RolledIByNinety:
+                case LocalCoordinateSystem.YRotatedByNinetyMinusYRotatedByNinety:
+                case LocalCoordinateSystem.RolledDByNinety:
                     SwapTranslationYAndZ(instance);
                     SwapRotationYAndZ(instance);
                     break;
-                case LocalCoordinateSystem.LCORR:
-                case LocalCoordinateSystem.LCSPower:
-                case LocalCoordinateSystem.ProfilePower:
-                case LocalCoordinateSystem.RevitProfilePower:
+                case LocalCoordinateSystem.Default:
+                case LocalCoordinateSystem.YMinusRotatedByNinety:
+                case LocalCoordinateSystem.RotatedByOneEighty:
+                case LocalCoordinateSystem.RolledCByNinety:
                     // No transformation
                     break;
                 default:

@@ -98,8 +98,8 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Transformation.LCS
                     return ActionDirection.Z;
                 case ActionDirection.Z:
                     return ActionDirection.Y;
-                case ActionDirection.XX:
-                    return ActionDirection.XX;
+                case ActionDirection.Vector:
+                    return ActionDirection.Vector;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(current), current, null);
             }

@@ -30,15 +30,15 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
         public EdgesValidator()
             : base("The edges that define a surface should consist out of at least 3 non-Spline / non-Circle shapes or at least 1 Spline shape with at least 3 nodes, 1 CircleCP shape with 2 nodes or 1 Circle3P shape with 3 nodes")
         {
-            var completers = new HashSet<CurveGeometricalShape> { CurveGeometricalShape.Arc, CurveGeometricalShape.Line, CurveGeometricalShape.Bezier, CurveGeometricalShape.Parabola, CurveGeometricalShape.Spline };
-            circlePartWithFinish.Add(CurveGeometricalShape.Arc, completers);
+            var completers = new HashSet<CurveGeometricalShape> { CurveGeometricalShape.Arc3P, CurveGeometricalShape.Line, CurveGeometricalShape.Bezier, CurveGeometricalShape.ParaArc, CurveGeometricalShape.Spline };
+            circlePartWithFinish.Add(CurveGeometricalShape.Arc3P, completers);
             circlePartWithFinish.Add(CurveGeometricalShape.Bezier, completers);
-            circlePartWithFinish.Add(CurveGeometricalShape.Parabola, completers);
+            circlePartWithFinish.Add(CurveGeometricalShape.ParaArc, completers);
             circlePartWithFinish.Add(CurveGeometricalShape.Spline, completers);
 
             // A Line may only be followed by a curved shape, so two Lines never form a valid
             // outline, while a curved first edge may be followed by a Line.
-            var completers2 = new HashSet<CurveGeometricalShape> { CurveGeometricalShape.Arc, CurveGeometricalShape.Bezier, CurveGeometricalShape.Parabola, CurveGeometricalShape.Spline };
+            var completers2 = new HashSet<CurveGeometricalShape> { CurveGeometricalShape.Arc3P, CurveGeometricalShape.Bezier, CurveGeometricalShape.ParaArc, CurveGeometricalShape.Spline };
             circlePartWithFinish.Add(CurveGeometricalShape.Line, completers2);
         }
 
@@ -120,11 +120,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
             switch (edge.GeometricalShape)
             {
                 case CurveGeometricalShape.Line:
-                case CurveGeometricalShape.Arc:
-                case CurveGeometricalShape.Parabola:
+                case CurveGeometricalShape.Arc3P:
+                case CurveGeometricalShape.ParaArc:
                 case CurveGeometricalShape.Bezier:
                 // An ellipse is never accepted, alone or within a longer outline.
-                case CurveGeometricalShape.Ellipse:
+                case CurveGeometricalShape.Polyline:
                     return false;
                 case CurveGeometricalShape.CircleCP:
                 case CurveGeometricalShape.Circle3P:
@@ -142,13 +142,13 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
             {
                 case CurveGeometricalShape.Line:
                     return edge.Nodes.Count == 2;
-                case CurveGeometricalShape.Arc:
+                case CurveGeometricalShape.Arc3P:
                     return edge.Nodes.Count == 3;
                 case CurveGeometricalShape.CircleCP:
                     return edge.Nodes.Count == 2;
                 case CurveGeometricalShape.Circle3P:
                     return edge.Nodes.Count == 3;
-                case CurveGeometricalShape.Parabola:
+                case CurveGeometricalShape.ParaArc:
                     return edge.Nodes.Count == 3;
                 case CurveGeometricalShape.Bezier:
                     return edge.Nodes.Count == 4;
@@ -156,7 +156,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
                     // A spline needs at least 3 nodes; every other accepted shape needs an exact
                     // count, e.g. Line 2, Arc 3, Bezier 4.
                     return edge.Nodes.Count >= 3;
-                case CurveGeometricalShape.Ellipse:
+                case CurveGeometricalShape.Polyline:
                     return false;
                 default:
                     return false;

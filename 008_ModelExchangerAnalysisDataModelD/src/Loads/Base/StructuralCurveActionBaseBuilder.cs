@@ -23,9 +23,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
 
         protected CurveDistribution Distribution = CurveDistribution.Uniform;
 
-        private CoordinateSystem system = CoordinateSystem.UCS;
+        private CoordinateSystem system = CoordinateSystem.Global;
 
-        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Static);
+        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
 
         protected override string NamePrefix => "LF";
 
@@ -47,7 +47,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
 
         private double? relativeEnd = 1.0;
 
-        private Location location = Location.Empty;
+        private Location location = Location.Length;
 
         private CoordinateDefinition coordinateDefinition = CoordinateDefinition.Relative;
 
@@ -55,7 +55,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
 
         private Length? absoluteEnd = null;
 
-        private ExtentOfForceOnBeam extent = ExtentOfForceOnBeam.Projected;
+        private ExtentOfForceOnBeam extent = ExtentOfForceOnBeam.Full;
 
         private Guid? parentId = null;
 
@@ -83,7 +83,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
             this.value2 = value2;
             // The distribution comes from value2: null gives Uniform and a value gives
             // LinearVariable. This overwrites any Distribution a subclass had set.
-            this.Distribution = this.value2 == null ? CurveDistribution.Uniform : CurveDistribution.LinearVariable;
+            this.Distribution = this.value2 == null ? CurveDistribution.Uniform : CurveDistribution.Trapezoidal;
             return (TBuilder)this;
         }
 

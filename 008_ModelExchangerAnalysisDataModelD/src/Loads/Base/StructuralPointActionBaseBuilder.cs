@@ -31,9 +31,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
 
         private Force? directionZ;
 
-        private CoordinateSystem coordinateSystem = CoordinateSystem.UCS;
+        private CoordinateSystem coordinateSystem = CoordinateSystem.Global;
 
-        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Dynamic);
+        private FlexibleEnum<ActionLoadType> type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
 
         protected override string NamePrefix => "F";
 
@@ -105,7 +105,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
         /// </summary>
         public TBuilder WithDirectionVector(Force x, Force y, Force z)
         {
-            this.Direction = ActionDirection.Vectorial;
+            this.Direction = ActionDirection.Vector;
             this.directionX = x;
             this.directionY = y;
             this.directionZ = z;

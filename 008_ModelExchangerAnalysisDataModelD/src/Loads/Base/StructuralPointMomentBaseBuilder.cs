@@ -35,8 +35,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
 		protected StructuralLoadCase LoadCase = StructuralLoadCaseBuilder.Create();
 
 		//Backing store
-		private MomentDirection _direction = MomentDirection.MZ;
-		private FlexibleEnum<ActionLoadType> _type = new FlexibleEnum<ActionLoadType>(ActionLoadType.DeadLoad);
+		private MomentDirection _direction = MomentDirection.Z;
+		private FlexibleEnum<ActionLoadType> _type = new FlexibleEnum<ActionLoadType>(ActionLoadType.Standard);
 		private CoordinateSystem _coordinateSystem = CoordinateSystem.Local;
 
 		protected Torque Value = Torque.FromKilonewtonMeters(7.5);

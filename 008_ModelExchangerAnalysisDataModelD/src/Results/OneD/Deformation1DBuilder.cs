@@ -50,10 +50,10 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
             Deformation1D result = new Deformation1D(
                 _memberName,
                 _loadTypeName,
-                LoadGroup.Outcomes,
-                CoordinateSystem.LCS,
+                LoadGroup.Characteristic,
+                CoordinateSystem.Local,
                 _lcsRotation,
-                CurveLCSType.LCSxParalelWithScenex,
+                CurveLCSType.Default,
                 _lcsX,
                 _lcsY,
                 _lcsZ,

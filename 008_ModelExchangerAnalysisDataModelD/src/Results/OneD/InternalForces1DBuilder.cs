@@ -48,10 +48,10 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
             return new InternalForces1D(
                 _memberName,
                 _loadTypeName,
-                LoadGroup.InternalForce_1D,
-                ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local_Member_1D,
+                LoadGroup.Characteristic,
+                ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local,
                 _lcsRotation,
-                ModelExchanger.AnalysisDataModel.Enums.CurveLCSType.ThreeD,
+                ModelExchanger.AnalysisDataModel.Enums.CurveLCSType.Default,
                 _lcsX,
                 _lcsY,
                 _lcsZ,

@@ -49,15 +49,15 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
             return new ReinforcementDesign1D(
                 _memberName,
                 _loadTypeName,
-                LoadGroup.Reinforce_Design_1D,
-                ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local_Member_1D,
+                LoadGroup.Characteristic,
+                ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local,
                 _lcsRotation,
-                ModelExchanger.AnalysisDataModel.Enums.CurveLCSType.ThreeD,
+                ModelExchanger.AnalysisDataModel.Enums.CurveLCSType.Default,
                 _lcsX,
                 _lcsY,
                 _lcsZ,
                 _sections,
-                ReinforcementValueType.Areas
+                ReinforcementValueType.AsTotal
             );
         }
 

@@ -37,8 +37,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.ZeroD
             DisplacementInNodes0D result = new DisplacementInNodes0D(
                 memberName,
                 loadTypeName,
-                LoadGroup.Outcomes,
-                CoordinateSystem.LCS,
+                LoadGroup.Characteristic,
+                CoordinateSystem.Local,
                 displacementMagnitude);
 
             return result;

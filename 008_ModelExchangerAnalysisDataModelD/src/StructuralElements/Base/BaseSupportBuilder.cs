@@ -47,21 +47,21 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     break;
-                case BoundaryNodeCondition.Hinge:
+                case BoundaryNodeCondition.Hinged:
                     _translationX = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
                     _translationY = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
                     _translationZ = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _rotationX = new Constraint<TRotation>(ConstraintType.Fixed, default(TRotation));
-                    _rotationY = new Constraint<TRotation>(ConstraintType.Fixed, default(TRotation));
-                    _rotationZ = new Constraint<TRotation>(ConstraintType.Fixed, default(TRotation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
                     break;
-                case BoundaryNodeCondition.Roller:
-                    _translationX = new Constraint<TTranslation>(ConstraintType.Fixed, default(TTranslation));
-                    _translationY = new Constraint<TTranslation>(ConstraintType.Fixed, default(TTranslation));
+                case BoundaryNodeCondition.Sliding:
+                    _translationX = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _translationY = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
                     _translationZ = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _rotationX = new Constraint<TRotation>(ConstraintType.Fixed, default(TRotation));
-                    _rotationY = new Constraint<TRotation>(ConstraintType.Fixed, default(TRotation));
-                    _rotationZ = new Constraint<TRotation>(ConstraintType.Fixed, default(TRotation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
                     break;
             }
 

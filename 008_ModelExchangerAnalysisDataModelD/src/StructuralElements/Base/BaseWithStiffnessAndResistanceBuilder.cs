@@ -61,19 +61,19 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     this.translationX = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
                     this.translationY = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
                     this.translationZ = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Fixed, default(TRotationStiffness), default(TRotationResistance));
-                    this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Fixed, default(TRotationStiffness), default(TRotationResistance));
-                    this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Fixed, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
                     break;
                 // Pinned fixes translation X and Y and all rotations while leaving translation Z
                 // free.
-                case BoundaryNodeCondition.Pinned:
-                    this.translationX = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Fixed, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.translationY = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Fixed, default(TTranslationStiffness), default(TTranslationResistance));
+                case BoundaryNodeCondition.Hinged:
+                    this.translationX = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
+                    this.translationY = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
                     this.translationZ = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Fixed, default(TRotationStiffness), default(TRotationResistance));
-                    this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Fixed, default(TRotationStiffness), default(TRotationResistance));
-                    this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Fixed, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
                     break;
             }
 
@@ -265,12 +265,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
             {
                 // These spring-like types receive a random stiffness but keep the default
                 // resistance.
-                case ConstraintType.SpecialHydraulic:
-                case ConstraintType.SpecialOnlySpring:
-                case ConstraintType.SpecialLinearElastic:
+                case ConstraintType.Flexible:
+                case ConstraintType.FlexibleTensionOnly:
+                case ConstraintType.FlexibleCompressionOnly:
                     return new Constraint<TStiffness, TResistance>(type, this.GetRandomUnit<TStiffness>(), default(TResistance));
                 // Only this type receives both a random stiffness and a random resistance.
-                case ConstraintType.SpecialLinearElastoPlastic:
+                case ConstraintType.NonLinear:
                     return new Constraint<TStiffness, TResistance>(type, this.GetRandomUnit<TStiffness>(), this.GetRandomUnit<TResistance>());
                 // All other types get default stiffness and resistance, since no values are drawn
                 // for them.

@@ -40,7 +40,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles.Ba
 				           opt => opt.MapFrom(source => source.CoordinateDefinition == BimPlusStructuralCurveCoordinateDefinition.Absolute ? source.EndPointAbsolute : null))
 				.ForMember(instance => instance.Value2, opt => opt.MapFrom(source => source.Distribution == BimPlusStructuralCurveDistribution.VariableLinear ? source.Value2 : null))
 				.ForMember(instance => instance.ForceAction,
-				           opt => opt.MapFrom((source, dest, member, ctx) => source.ForceAction == BimPlusCurveForceAction.ZeroOnlyWithin ? CurveForceAction.Fully : ctx.Mapper.Map<CurveForceAction>(source.ForceAction)));
+				           opt => opt.MapFrom((source, dest, member, ctx) => source.ForceAction == BimPlusCurveForceAction.ZeroOnlyWithin ? CurveForceAction.Beam : ctx.Mapper.Map<CurveForceAction>(source.ForceAction)));
 
 			// Each reference shape reads a different name field from the same flat platform load.
 			CreateMap<BimPlusStructuralCurveLoadBase<TDirection>, CurveStructuralReferenceOnBeam>()

@@ -62,7 +62,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Load
 
 			//edge
 			this.CreateMappingFromExcelToAdmFor<CurveStructuralReferenceOnEdge>()
-				.ForMember(dest => dest.ForceAction, opt => opt.MapFrom(src => CurveForceAction.Freely))
+				.ForMember(dest => dest.ForceAction, opt => opt.MapFrom(src => CurveForceAction.Edge))
 				;
 			this.CreateMappingFromAdmToExcelFor<CurveStructuralReferenceOnEdge>()
 				.ForMember(dest => dest.Member2D, opt => opt.MapFrom(source => source.StructuralReference.Member2D.Name))

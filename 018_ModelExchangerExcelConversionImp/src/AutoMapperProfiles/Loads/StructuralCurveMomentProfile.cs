@@ -61,7 +61,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Load
             // A row read for an edge reference always gets the on-edge force action, whatever the
             // sheet says.
             CreateMappingFromExcelToAdmFor<CurveStructuralReferenceOnEdge>()
-                .ForMember(dest => dest.ForceAction, opt => opt.MapFrom(src => CurveForceAction.OnEdge));
+                .ForMember(dest => dest.ForceAction, opt => opt.MapFrom(src => CurveForceAction.Edge));
             // The model stores edges zero-based with -1 meaning no edge, while the sheet shows
             // them one-based and leaves the cell empty instead; model edge 0 is written as 1, and
             // -1 as an empty cell.

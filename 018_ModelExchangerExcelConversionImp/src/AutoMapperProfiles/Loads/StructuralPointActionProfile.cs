@@ -37,14 +37,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Load
                 {
                     // Value is written only for fixed-axis directions; for Arbitrary it is left
                     // unset because the magnitude and direction travel in DirectionVector instead.
-                    opt.Condition(src => src.Direction != ModelExchanger.AnalysisDataModel.Enums.ActionDirection.Arbitrary);
+                    opt.Condition(src => src.Direction != ModelExchanger.AnalysisDataModel.Enums.ActionDirection.Vector);
                 })
                 .ForMember(instance => instance.DirectionVector, opt =>
                 {
                     // The mirror of the Value condition: DirectionVector is filled only when
                     // Direction is Arbitrary, so exactly one of the two carries the load on
                     // export.
-                    opt.Condition(src => src.Direction == ModelExchanger.AnalysisDataModel.Enums.ActionDirection.Arbitrary);
+                    opt.Condition(src => src.Direction == ModelExchanger.AnalysisDataModel.Enums.ActionDirection.Vector);
                 });
 
             // Map Excel To PointStructuralReferenceOnBeam...

@@ -111,7 +111,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Resu
     {
       // The rebuilt result always uses the user-defined load group, the local coordinate system
       // and a straight-line curve type, whatever the rows held.
-      var result = new InternalForces1D(memberName, loadCase, LoadGroup.UserDefined, CoordinateSystem.Local, default, CurveLCSType.StraightLine, default,
+      var result = new InternalForces1D(memberName, loadCase, LoadGroup.NotSet, CoordinateSystem.Local, default, CurveLCSType.Default, default,
         default, default, forces.Select(force =>
         {
           // Empty force cells become zero, and a missing Extreme becomes "Not specified".

@@ -31,7 +31,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Stru
                 .ForMember( instance => instance.Color, opt => opt.MapFrom( src => src.Color != null ? $"#{src.Color.Value:X}" : null ) )
                 .ForMember( instance => instance.Nodes, opt => { opt.MapFrom( src => src.Curves ); } )
                 .ForMember( instance => instance.Segments, opt => { opt.MapFrom<ExcelCurveShapesResolver<StructuralPointConnection>,IReadOnlyList<Curve<StructuralPointConnection>>>( src => src.Curves ); } )
-                .ForMember( instance => instance.GeometricalShape, opt => { opt.MapFrom( src => src.Curves.Count() > 1 ? CurveGeometricalShape.NonUniform : src.Curves.First().GeometricalShape ); } )
+                .ForMember( instance => instance.GeometricalShape, opt => { opt.MapFrom( src => src.Curves.Count() > 1 ? CurveGeometricalShape.Polyline : src.Curves.First().GeometricalShape ); } )
                 .ForMember( instance => instance.NodeStartName, opt => { opt.MapFrom( src => src.Curves.First().NodeStart.Name ); } )
                 .ForMember( instance => instance.NodeEndName, opt => { opt.MapFrom( src => src.Curves.Last().NodeEnd.Name ); } )
                 .ForMember( instance => instance.EccentricityEy, opt => { opt.Ignore(); } )

@@ -37,7 +37,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Stru
                     member =>
                         member.MapFrom(
                             src => src.Curves.Count > 1
-                                       ? AnalysisDataModel.Enums.CurveGeometricalShape.PolyCurve
+                                       ? AnalysisDataModel.Enums.CurveGeometricalShape.Polyline
                                        : src.Curves.First().GeometricalShape))
                 .ForMember(
                     member => member.NodeStartName,

@@ -49,8 +49,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     excelObject.Id, excelObject.Name,
                     referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase.IsNotNullOrWhiteSpace(nameof(excelObject.LoadCase))),
                     curveExtractor.ExtractCurvesFromExcel(excelObject),
-                    direction != ActionDirection.ActionGlobalDirectionVector ? excelObject.Value.IsNotNull(nameof(excelObject.Value)).Value : ForcePerLength.Zero,
-                    direction != ActionDirection.ActionGlobalDirectionVector && distribution == CurveDistribution.CurveTrapezoidal ? excelObject.Value2.IsNotNull(nameof(excelObject.Value2)).Value : ForcePerLength.Zero)
+                    direction != ActionDirection.Vector ? excelObject.Value.IsNotNull(nameof(excelObject.Value)).Value : ForcePerLength.Zero,
+                    direction != ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.Value2.IsNotNull(nameof(excelObject.Value2)).Value : ForcePerLength.Zero)
             {
                 // The load type goes through the flexible enum mapper, not a direct cast, because
                 // the sheet and model enums are different types.
@@ -58,12 +58,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Direction = direction,
                 Distribution = distribution,
                 Value2 = excelObject.Value2,
-                DirectionVectorX = direction == ActionDirection.ActionGlobalDirectionVector ? excelObject.DirectionVector.X.IsNotNull(nameof(excelObject.DirectionVector.X)) : excelObject.DirectionVector.X,
-                DirectionVectorY = direction == ActionDirection.ActionGlobalDirectionVector ? excelObject.DirectionVector.Y.IsNotNull(nameof(excelObject.DirectionVector.Y)) : excelObject.DirectionVector.Y,
-                DirectionVectorZ = direction == ActionDirection.ActionGlobalDirectionVector ? excelObject.DirectionVector.Z.IsNotNull(nameof(excelObject.DirectionVector.Z)) : excelObject.DirectionVector.Z,
-                DirectionVectorX2 = direction == ActionDirection.ActionGlobalDirectionVector && distribution == CurveDistribution.CurveTrapezoidal ? excelObject.DirectionVector2.X.IsNotNull(nameof(excelObject.DirectionVector.X)) : excelObject.DirectionVector2.X,
-                DirectionVectorY2 = direction == ActionDirection.ActionGlobalDirectionVector && distribution == CurveDistribution.CurveTrapezoidal ? excelObject.DirectionVector2.Y.IsNotNull(nameof(excelObject.DirectionVector.Y)) : excelObject.DirectionVector2.Y,
-                DirectionVectorZ2 = direction == ActionDirection.ActionGlobalDirectionVector && distribution == CurveDistribution.CurveTrapezoidal ? excelObject.DirectionVector2.Z.IsNotNull(nameof(excelObject.DirectionVector.Z)) : excelObject.DirectionVector2.Z,
+                DirectionVectorX = direction == ActionDirection.Vector ? excelObject.DirectionVector.X.IsNotNull(nameof(excelObject.DirectionVector.X)) : excelObject.DirectionVector.X,
+                DirectionVectorY = direction == ActionDirection.Vector ? excelObject.DirectionVector.Y.IsNotNull(nameof(excelObject.DirectionVector.Y)) : excelObject.DirectionVector.Y,
+                DirectionVectorZ = direction == ActionDirection.Vector ? excelObject.DirectionVector.Z.IsNotNull(nameof(excelObject.DirectionVector.Z)) : excelObject.DirectionVector.Z,
+                DirectionVectorX2 = direction == ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.DirectionVector2.X.IsNotNull(nameof(excelObject.DirectionVector.X)) : excelObject.DirectionVector2.X,
+                DirectionVectorY2 = direction == ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.DirectionVector2.Y.IsNotNull(nameof(excelObject.DirectionVector.Y)) : excelObject.DirectionVector2.Y,
+                DirectionVectorZ2 = direction == ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.DirectionVector2.Z.IsNotNull(nameof(excelObject.DirectionVector.Z)) : excelObject.DirectionVector2.Z,
                 CoordinateSystem = excelObject.CoordinateSystem.IsNotNull(nameof(excelObject.CoordinateSystem)).Value,
                 Location = excelObject.Location.IsNotNull(nameof(excelObject.Location)).Value
             };
@@ -81,7 +81,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Type = flexibleEnumMapper.MapToExcel<ActionLoadType, ExcelActionLoadType>(analysisObject.Type),
                 Distribution = analysisObject.Distribution,
                 Direction = analysisObject.Direction,
-                Value = analysisObject.Direction == ActionDirection.ActionGlobalDirectionVector  ? null : (ForcePerLength?)analysisObject.Value1,
+                Value = analysisObject.Direction == ActionDirection.Vector  ? null : (ForcePerLength?)analysisObject.Value1,
                 Value2 = analysisObject.Value2,
                 DirectionVector = new ExcelLoadDirectionVector<ForcePerLength>
                 {

@@ -180,7 +180,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 ForceAction = analysisObject.ForceAction,
                 Distribution = analysisObject.Distribution,
                 Direction = analysisObject.Direction,
-                Value = analysisObject.Direction == ActionDirection.VectorInCoordinateSystem ? (ForcePerLength?) null : analysisObject.Value1,
+                Value = analysisObject.Direction == ActionDirection.Vector ? (ForcePerLength?) null : analysisObject.Value1,
                 Value2 = analysisObject.Value2,
                 LoadCase = analysisObject.LoadCase.Name,
                 CoordinateSystem = analysisObject.CoordinateSystem,

@@ -35,7 +35,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 			// producing a partial load.
 			switch (curveForceAction)
 			{
-				case CurveForceAction.MemberHeat:
+				case CurveForceAction.Beam:
 					switch (temperatureVariation)
 					{
 						// A constant variation needs only DeltaT; the four side temperatures are
@@ -70,7 +70,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 					}
 					break;
 
-				case CurveForceAction.MemberHeatRib:
+				case CurveForceAction.Rib:
 					switch (temperatureVariation)
 					{
 						case TemperatureVariation.Constant:

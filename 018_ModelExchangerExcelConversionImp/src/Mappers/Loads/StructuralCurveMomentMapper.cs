@@ -42,7 +42,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnBeam>(
                         excelObject.Id,
                         excelObject.Name,
-                        CurveForceAction.OnBeam,
+                        CurveForceAction.Beam,
                         value1,
                         loadCase,
                         new CurveStructuralReferenceOnBeam(referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Member)));
@@ -86,7 +86,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnSubregionEdge>(
                         excelObject.Id,
                         excelObject.Name,
-                        CurveForceAction.Region,
+                        CurveForceAction.SubregionEdge,
                         value1,
                         loadCase,
                         new CurveStructuralReferenceOnSubregionEdge(
@@ -98,7 +98,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnOpeningEdge>(
                         excelObject.Id,
                         excelObject.Name,
-                        CurveForceAction.Opening,
+                        CurveForceAction.OpeningEdge,
                         value1,
                         loadCase,
                         new CurveStructuralReferenceOnOpeningEdge(

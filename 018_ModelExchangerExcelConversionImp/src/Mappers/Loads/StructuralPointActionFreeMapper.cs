@@ -50,7 +50,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     // ignored; Direction is set explicitly after construction.
                     structuralPointActionFree = new StructuralPointActionFree(excelObject.Id, excelObject.Name, structuralLoadCase, excelObject.Value.IsNotNull(nameof(excelObject.Value)).Value, x, y, z) { Direction = direction };
                     break;
-                case ActionDirection.Custom:
+                case ActionDirection.Vector:
                     // For a custom direction all three vector components are required and Value is
                     // ignored; Direction is not assigned here and is left to the constructor.
                     structuralPointActionFree = new StructuralPointActionFree(excelObject.Id, excelObject.Name, structuralLoadCase, excelObject.DirectionVector.X.IsNotNull(nameof(excelObject.DirectionVector.X)).Value, excelObject.DirectionVector.Y.IsNotNull(nameof(excelObject.DirectionVector.Y)).Value, excelObject.DirectionVector.Z.IsNotNull(nameof(excelObject.DirectionVector.Z)).Value, x, y, z);

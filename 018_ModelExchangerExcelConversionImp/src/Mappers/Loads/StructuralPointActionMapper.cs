@@ -66,7 +66,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                             name: excelObject.Name,
                             value: excelObject.Value ?? UnitsNet.Force.Zero,
                             loadCase: referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase),
-                            forceAction: PointForceAction.OnPoint,
+                            forceAction: PointForceAction.OnNode,
                             structuralReference: new PointStructuralReferenceOnPoint(referenceDictionary.GetReferenceObject<StructuralPointConnection>(excelObject.ReferenceNode)
                             )
                         ), excelObject);
@@ -116,7 +116,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Type = flexibleEnumMapper.MapToExcel<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType, ExcelActionLoadType>(analysisObject.Type),
                 Direction = analysisObject.Direction,
                 ForceAction = analysisObject.ForceAction,
-                Value = analysisObject.Direction == ActionDirection.ROTATIONZ ? default(UnitsNet.Force?) : analysisObject.Value,
+                Value = analysisObject.Direction == ActionDirection.Vector ? default(UnitsNet.Force?) : analysisObject.Value,
                 LoadCase = analysisObject.LoadCase.Name,
                 CoordinateSystem = analysisObject.CoordinateSystem,
             };
@@ -152,11 +152,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             excelObject.CoordinateDefinition = actionOnBeam.StructuralReference.CoordinateDefinition;
             // Only the position matching the coordinate definition is written; anything not
             // ABSOLUTE is written from the relative value, which may be null.
-            excelObject.PositionX = actionOnBeam.StructuralReference.CoordinateDefinition == CoordinateDefinition.ABSOLUTE ? (object)actionOnBeam.StructuralReference.AbsolutePositionX : actionOnBeam.StructuralReference.RelativePositionX;
+            excelObject.PositionX = actionOnBeam.StructuralReference.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)actionOnBeam.StructuralReference.AbsolutePositionX : actionOnBeam.StructuralReference.RelativePositionX;
             excelObject.Repeat = actionOnBeam.StructuralReference.Repeat;
             // DeltaX follows the same rule as PositionX; with Repeat of 1 the import left both
             // deltas null, so the cell is written empty.
-            excelObject.DeltaX = actionOnBeam.StructuralReference.CoordinateDefinition == CoordinateDefinition.ABSOLUTE ? (object)actionOnBeam.StructuralReference.AbsoluteDeltaX : actionOnBeam.StructuralReference.RelativeDeltaX;
+            excelObject.DeltaX = actionOnBeam.StructuralReference.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)actionOnBeam.StructuralReference.AbsoluteDeltaX : actionOnBeam.StructuralReference.RelativeDeltaX;
             AssignExcelDirectionVectors(excelObject, actionOnBeam);
         }
 

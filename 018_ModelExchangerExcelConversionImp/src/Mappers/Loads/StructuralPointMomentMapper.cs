@@ -68,10 +68,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     break;
                 // A node moment carries no position, repeat or delta data, so those columns are
                 // ignored on this path.
-                case EnumAnalysis.PointForceAction.OnPoint:
+                case EnumAnalysis.PointForceAction.OnNode:
                     analysisObject = new StructuralPointMoment<PointStructuralReferenceOnPoint>(excelObject.Id,
                         excelObject.Name,
-                        EnumAnalysis.PointForceAction.OnPoint,
+                        EnumAnalysis.PointForceAction.OnNode,
                         Guard.IsNotNull(excelObject.Value, nameof(excelObject.Value)).Value,
                         referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase),
                         new PointStructuralReferenceOnPoint(referenceDictionary.GetReferenceObject<AnalysisDataModel.StructuralElements.StructuralPointConnection>(excelObject.ReferenceNode)));

@@ -19,7 +19,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 			foreach (var curve in curves)
 			{
 				// Unknown shapes are recorded as a node count so the curve can still be described.
-				if (curve.GeometricalShape == CurveGeometricalShape.Unknown)
+				if (curve.GeometricalShape == CurveGeometricalShape.Polyline)
 				{
 					shapes.Add(new ExcelCurveShape(curve.Nodes.Count));
 				}

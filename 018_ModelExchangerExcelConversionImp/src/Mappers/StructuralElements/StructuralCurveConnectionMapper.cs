@@ -69,9 +69,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             // The definition is read back from the model object assigned just above. This line
             // therefore depends on the CoordinateDefinition assignment coming first.
             analysisObject.StartPointAbsolute = analysisObject.CoordinateDefinition == CoordinateDefinition.Absolute ? (Length?)excelObject.StartPoint : null;
-            analysisObject.StartPointRelative = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative1D ? (double?)excelObject.StartPoint : null;
+            analysisObject.StartPointRelative = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative ? (double?)excelObject.StartPoint : null;
             analysisObject.EndPointAbsolute = analysisObject.CoordinateDefinition == CoordinateDefinition.Absolute ? (Length?)excelObject.EndPoint : null;
-            analysisObject.EndPointRelative = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative1D ? (double?)excelObject.EndPoint : null;
+            analysisObject.EndPointRelative = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative ? (double?)excelObject.EndPoint : null;
         }
 
         public override ExcelStructuralCurveConnection MapToExcel(StructuralCurveConnection analysisObject)

@@ -50,16 +50,16 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             // With automatic effective width the column carries the automatic setting, otherwise
             // the explicit length, so the cell type depends on EffectiveWidth. The same rule
             // applies to the three widths below.
-            excelRib.WidthLeftForCheck = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.Automatic ?
+            excelRib.WidthLeftForCheck = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.NumberOfThickness ?
                 analysisObject.WidthLeftForCheck : (object)analysisObject.WidthLeftForCheckLength;
 
-            excelRib.WidthLeftForForces = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.Automatic ?
+            excelRib.WidthLeftForForces = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.NumberOfThickness ?
                 analysisObject.WidthLeftForForces : (object)analysisObject.WidthLeftForForcesLength;
 
-            excelRib.WidthRightForCheck = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.Automatic ?
+            excelRib.WidthRightForCheck = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.NumberOfThickness ?
                 analysisObject.WidthRightForCheck : (object)analysisObject.WidthRightForCheckLength;
 
-            excelRib.WidthRightForForces = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.Automatic ?
+            excelRib.WidthRightForForces = analysisObject.EffectiveWidth == ModelExchanger.AnalysisDataModel.Enums.RibWidth.NumberOfThickness ?
                 analysisObject.WidthRightForForces : (object)analysisObject.WidthRightForForcesLength;
 
             // Colour is written as "#" plus uppercase hex with no zero padding, e.g. 0xFF00

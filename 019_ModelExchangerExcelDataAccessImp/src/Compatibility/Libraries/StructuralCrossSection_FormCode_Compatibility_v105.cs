@@ -52,7 +52,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Compatibility.Libraries
             var crossSectionType = enumMapper.StringToEnum<CrossSectionType>(instance.CrossSectionType);
             // Only rolled and square/rectangular sections carry a form code; every other type
             // yields null, whatever value came in.
-            if (crossSectionType == CrossSectionType.RolledSections || crossSectionType == CrossSectionType.SquareAndRectangularSections)
+            if (crossSectionType == CrossSectionType.Manufactured || crossSectionType == CrossSectionType.Combination)
             {
                 return Getv105FormCode(v106FormCode);
             }

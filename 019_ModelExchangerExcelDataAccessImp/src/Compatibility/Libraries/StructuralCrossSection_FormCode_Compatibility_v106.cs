@@ -36,7 +36,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Compatibility.Libraries
             var crossSectionType = enumMapper.StringToEnum<CrossSectionType>(instance.CrossSectionType);
             // Same type filter as the 1.0.5 downgrade, so a round trip leaves other section types
             // without a form code.
-            if (crossSectionType == CrossSectionType.RolledSections || crossSectionType == CrossSectionType.SquareAndRectangularSections)
+            if (crossSectionType == CrossSectionType.Manufactured || crossSectionType == CrossSectionType.Combination)
             {
                 // The cast throws if the raw value is neither null nor a boxed int.
                 return Getv106FormCode((int?)value);

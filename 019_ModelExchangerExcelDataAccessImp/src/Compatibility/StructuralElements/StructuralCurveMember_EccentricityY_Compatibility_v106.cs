@@ -57,7 +57,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Compatibility.Structura
             if (value is UnitsNet.IQuantity q)
                 return (UnitsNet.Length)q;
 
-            return unitSystem != SystemOfUnits.SI ? UnitsNet.Length.FromInches((double)value) : UnitsNet.Length.FromMillimeters((double)value);
+            return unitSystem != SystemOfUnits.Metric ? UnitsNet.Length.FromInches((double)value) : UnitsNet.Length.FromMillimeters((double)value);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Compatibility.Structura
         {
             return value is UnitsNet.IQuantity q
                 ? (UnitsNet.Length)q
-                : unitSystem == SystemOfUnits.SI
+                : unitSystem == SystemOfUnits.Metric
                     ? UnitsNet.Length.FromMillimeters((double)value)
                     : UnitsNet.Length.FromInches((double)value);
         }

@@ -67,7 +67,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
 
             // The vector is only meaningful for local coordinates. For any other direction it is
             // ignored, and the instance's Direction must already be set before this runs.
-            if (enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<ForcePerLength>)instance).Direction) != ActionDirection.LocalCoords)
+            if (enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<ForcePerLength>)instance).Direction) != ActionDirection.Vector)
             {
                 return converted;
             }
@@ -80,9 +80,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
 
             // SI input is read in kN/m and any other unit system in kip/ft. For example,
             // "(1;0;-2.5)" in SI gives 1, 0 and -2.5 kN/m.
-            converted.X = unitSystem == SystemOfUnits.SI ? ForcePerLength.FromKilonewtonsPerMeter(vals[0]) : ForcePerLength.FromKilopoundsForcePerFoot(vals[0]);
-            converted.Y = unitSystem == SystemOfUnits.SI ? ForcePerLength.FromKilonewtonsPerMeter(vals[1]) : ForcePerLength.FromKilopoundsForcePerFoot(vals[1]);
-            converted.Z = unitSystem == SystemOfUnits.SI ? ForcePerLength.FromKilonewtonsPerMeter(vals[2]) : ForcePerLength.FromKilopoundsForcePerFoot(vals[2]);
+            converted.X = unitSystem == SystemOfUnits.Metric ? ForcePerLength.FromKilonewtonsPerMeter(vals[0]) : ForcePerLength.FromKilopoundsForcePerFoot(vals[0]);
+            converted.Y = unitSystem == SystemOfUnits.Metric ? ForcePerLength.FromKilonewtonsPerMeter(vals[1]) : ForcePerLength.FromKilopoundsForcePerFoot(vals[1]);
+            converted.Z = unitSystem == SystemOfUnits.Metric ? ForcePerLength.FromKilonewtonsPerMeter(vals[2]) : ForcePerLength.FromKilopoundsForcePerFoot(vals[2]);
             return converted;
         }
 

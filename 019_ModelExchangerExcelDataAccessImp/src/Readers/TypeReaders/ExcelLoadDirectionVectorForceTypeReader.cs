@@ -44,7 +44,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
 
             // Any other direction makes the vector components meaningless, so they stay unset.
             var loadDirection = this.enumMapper.StringToEnum<ActionDirection>(loadDirectionVectorHelper.Direction);
-            if (loadDirection != ActionDirection.ActionDirection_GlobalCoordinateSystemUser)
+            if (loadDirection != ActionDirection.Vector)
             {
                 return result;
             }
@@ -55,15 +55,15 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
            
             // Metric reads kilonewtons, any other system kilopounds-force; "(2;0;-1)" metric gives
             // X = 2 kN, Z = -1 kN.
-            result.X = unitSystem == SystemOfUnits.SystemOfUnits_Metric
+            result.X = unitSystem == SystemOfUnits.Metric
                            ? Force.FromKilonewtons(values[0])
                            : Force.FromKilopoundsForce(values[0]);
 
-            result.Y = unitSystem == SystemOfUnits.SystemOfUnits_Metric
+            result.Y = unitSystem == SystemOfUnits.Metric
                            ? Force.FromKilonewtons(values[1])
                            : Force.FromKilopoundsForce(values[1]);
 
-            result.Z = unitSystem == SystemOfUnits.SystemOfUnits_Metric
+            result.Z = unitSystem == SystemOfUnits.Metric
                            ? Force.FromKilonewtons(values[2])
                            : Force.FromKilopoundsForce(values[2]);
 

@@ -117,7 +117,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
         /// </summary>
         private Length ConversionImperialMetricForImport(double input, SystemOfUnits unit)
         {
-            return unit == SystemOfUnits.SystemOfUnits_Metric
+            return unit == SystemOfUnits.Metric
                        ? Length.FromMillimeters(input)
                        : Length.FromInches(input);
         }

@@ -111,7 +111,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
             var doubleValue = value.ParseDoubleAsInvariant();
             if (doubleValue != null)
             {
-                return units == SystemOfUnits.SystemOfUnits_Metric
+                return units == SystemOfUnits.Metric
                            ? Pressure.FromKilonewtonsPerSquareMeter(doubleValue.Value)
                            : Pressure.FromKilopoundsForcePerSquareFoot(doubleValue.Value);
             }

@@ -37,15 +37,15 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // rule both normalises and restricts the cell.
             validator
                 .RuleFor(m => m.TranslationXType)
-                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.TranslationXType = ConstraintType.Unknown.ToString(); }))
+                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.TranslationXType = ConstraintType.Free.ToString(); }))
                 .SetValidator(new EnumAllowedValuesValidator<ConstraintType>(enumMapper, allowedTransTypes));
             validator
                 .RuleFor(m => m.TranslationYType)
-                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.TranslationYType = ConstraintType.Unknown.ToString(); }))
+                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.TranslationYType = ConstraintType.Free.ToString(); }))
                 .SetValidator(new EnumAllowedValuesValidator<ConstraintType>(enumMapper, allowedTransTypes));
             validator
                 .RuleFor(m => m.TranslationZType)
-                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.TranslationZType = ConstraintType.Unknown.ToString(); }))
+                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.TranslationZType = ConstraintType.Free.ToString(); }))
                 .SetValidator(new EnumAllowedValuesValidator<ConstraintType>(enumMapper, allowedTransTypes));
 
             // Rotation uses its own allowed set, separate from translation, so a type can be
@@ -53,15 +53,15 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             var allowedRotTypes = ConstraintExtensions.GetAllowedRotationalConstraintTypes().ToArray();
             validator
                 .RuleFor(m => m.RotationXType)
-                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationXType = ConstraintType.Unknown.ToString(); }))
+                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationXType = ConstraintType.Free.ToString(); }))
                 .SetValidator(new EnumAllowedValuesValidator<ConstraintType>(enumMapper, allowedRotTypes));
             validator
                 .RuleFor(m => m.RotationYType)
-                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationYType = ConstraintType.Unknown.ToString(); }))
+                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationYType = ConstraintType.Free.ToString(); }))
                 .SetValidator(new EnumAllowedValuesValidator<ConstraintType>(enumMapper, allowedRotTypes));
             validator
                 .RuleFor(m => m.RotationZType)
-                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationZType = ConstraintType.Unknown.ToString(); }))
+                .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationZType = ConstraintType.Free.ToString(); }))
                 .SetValidator(new EnumAllowedValuesValidator<ConstraintType>(enumMapper, allowedRotTypes));
         }
 
@@ -270,7 +270,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         {
             // Linear or Plastic needs rotation stiffness, and every other type, including null,
             // does not.
-            return constrain == ConstraintType.Linear ||
+            return constrain == ConstraintType.Flexible ||
                    NeededResistance(constrain);
         }
 
@@ -284,7 +284,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         {
             // Plastic is the only type that needs resistance, and it also needs both stiffnesses
             // through the callers above.
-            return constrain == ConstraintType.Plastic;
+            return constrain == ConstraintType.NonLinear;
         }
 
         /// <summary>

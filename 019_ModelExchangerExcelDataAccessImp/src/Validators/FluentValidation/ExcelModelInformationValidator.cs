@@ -40,7 +40,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
             // LocalCoordinateSystem
             RuleFor(m => m.LocalCoordinateSystem)
-                .SetValidator(CreateEnumIsDefinedWithDefaultValidator<LocalCoordinateSystem>(x => x.LocalCoordinateSystem = nameof(LocalCoordinateSystem.ZYX)));
+                .SetValidator(CreateEnumIsDefinedWithDefaultValidator<LocalCoordinateSystem>(x => x.LocalCoordinateSystem = nameof(LocalCoordinateSystem.Default)));
 
             // IgnoredObjects
             RuleFor(element => element.IgnoredObjects)

@@ -41,7 +41,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
 
             // Non-custom directions imply the vector, so the cell stays empty; the instance must
             // implement IExcelHasLoadDirectionVector of ForcePerLength or the cast throws.
-            if (this.enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<ForcePerLength>)instance).Direction) != ActionDirection.Custom)
+            if (this.enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<ForcePerLength>)instance).Direction) != ActionDirection.Vector)
             {
                 return string.Empty;
             }
@@ -49,7 +49,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
             var excelObject = (ExcelLoadDirectionVector<ForcePerLength>)value;
             // Any system other than si is written in kip/ft, si in kN/m. A null component leaves
             // an empty slot, e.g. "(1.5;;0)".
-            if (unitSystem != SystemOfUnits.si)
+            if (unitSystem != SystemOfUnits.Metric)
             {
                 return "(" + excelObject.X?.KilopoundsForcePerFoot.ToFormattedInvariantCultureString(this.format) + ";" + excelObject.Y?.KilopoundsForcePerFoot.ToFormattedInvariantCultureString(this.format) + ";" + excelObject.Z?.KilopoundsForcePerFoot.ToFormattedInvariantCultureString(this.format) + ")";
             }

@@ -37,7 +37,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
 
             // Non-custom directions leave the cell empty; the instance must implement
             // IExcelHasLoadDirectionVector of Force or the cast throws.
-            if (this.enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<Force>)instance).Direction) != ActionDirection.Custom)
+            if (this.enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<Force>)instance).Direction) != ActionDirection.Vector)
             {
                 return string.Empty;
             }
@@ -45,7 +45,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
             var excelObject = (ExcelLoadDirectionVector<Force>)value;
             // Non-si systems write kips, si writes kN; a null component leaves its slot empty,
             // e.g. "(;-10;)".
-            if (unitSystem != SystemOfUnits.si)
+            if (unitSystem != SystemOfUnits.Metric)
             {
                 return "(" + excelObject.X?.KilopoundsForce.ToFormattedInvariantCultureString(this.format) + ";" + excelObject.Y?.KilopoundsForce.ToFormattedInvariantCultureString(this.format) + ";" + excelObject.Z?.KilopoundsForce.ToFormattedInvariantCultureString(this.format) + ")";
             }

@@ -43,14 +43,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
             var distribution = this.enumMapper.StringToEnum<SurfaceDistributionVarying>(thickness.Distribution);
             // Uniform writes only the first thickness, e.g. 200 mm stays "200" in si or about
             // "7.874" in inches.
-            if (distribution == SurfaceDistributionVarying.Uniform)
+            if (distribution == SurfaceDistributionVarying.Constant)
             {
                 return this.ConversionImperialMetricForExport(thickness.ThicknessFirst.Value, unitSystem).ToInvariantCultureString();
             }
 
             // Polylinear needs all three thicknesses; ThicknessSecond or ThicknessThird being null
             // throws on .Value.
-            if (distribution == SurfaceDistributionVarying.Polylinear)
+            if (distribution == SurfaceDistributionVarying.DirectionXY)
             {
                 return thickness.PointFirst + ":" + this.ConversionImperialMetricForExport(thickness.ThicknessFirst.Value, unitSystem).ToInvariantCultureString() + ";" +
                        thickness.PointSecond + ":" + this.ConversionImperialMetricForExport(thickness.ThicknessSecond.Value, unitSystem).ToInvariantCultureString() + ";" +
@@ -64,7 +64,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
 
         private double ConversionImperialMetricForExport(Length input, SystemOfUnits unit)
         {
-            return unit == SystemOfUnits.si ? input.Millimeters : input.Inches;
+            return unit == SystemOfUnits.Metric ? input.Millimeters : input.Inches;
         }
     }
 }

@@ -60,7 +60,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters
         /// </summary>
         private double? GetValue(Pressure? value, SystemOfUnits units)
         {
-            return units != SystemOfUnits.si ? value?.KilopoundsForcePerSquareFoot : value?.KilonewtonsPerSquareMeter;
+            return units != SystemOfUnits.Metric ? value?.KilopoundsForcePerSquareFoot : value?.KilonewtonsPerSquareMeter;
         }
     }
 }

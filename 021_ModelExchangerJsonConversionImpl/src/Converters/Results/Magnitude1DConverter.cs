@@ -14,7 +14,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
     /// </summary>
     public class Magnitude1DConverter : ReadJsonForAncestorPropertyConverter<IMagnitude, Magnitude1DType>, IContractItemResolver
     {
-        public Magnitude1DConverter() : base(nameof(Magnitude1DType).ToCamelCase(), Magnitude1DType.None)
+        public Magnitude1DConverter() : base(nameof(Magnitude1DType).ToCamelCase(), Magnitude1DType.Deformation)
         {
         }
 
@@ -37,11 +37,11 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
         {
             switch (valueEnum)
             {
-                case Magnitude1DType.None:
+                case Magnitude1DType.Deformation:
                     return CreateDefaultItem();
-                case Magnitude1DType.InternalForcesMagnitude1D:
+                case Magnitude1DType.InternalForces:
                       return new InternalForcesMagnitude1D();
-                case Magnitude1DType.ReinforcementDesignMagnitude1D:
+                case Magnitude1DType.ReinforcementDesign:
                     return new ReinforcementDesignMagnitude1D();
                 default:
                     throw new NotImplementedException();

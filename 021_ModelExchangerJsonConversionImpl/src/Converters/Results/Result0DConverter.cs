@@ -14,7 +14,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
     /// </summary>
     public class Result0DConverter : ReadJsonForAncestorPropertyConverter<Result0DBase, Result0DTypes>
     {
-        public Result0DConverter() : base("ResultType".ToCamelCase(), Result0DTypes.Result0D)
+        public Result0DConverter() : base("ResultType".ToCamelCase(), Result0DTypes.DisplacementInNodes)
         {
 
         }
@@ -23,7 +23,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
         {
             // Placeholder constructor arguments only make an instance; Populate overwrites the
             // values present in the JSON.
-            var instance = new DisplacementInNodes0D("Beam", "Load", LoadGroup.Permanent, CoordinateSystem.GCS_LocalAxis,
+            var instance = new DisplacementInNodes0D("Beam", "Load", LoadGroup.Characteristic, CoordinateSystem.Local,
                 new DisplacementMagnitude0D());
             return instance;
         }
@@ -33,7 +33,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
             switch (valueEnum)
             {
                 // Result0D is the only value handled; any other enum value throws.
-                case Result0DTypes.Result0D:
+                case Result0DTypes.DisplacementInNodes:
                     return CreateDefaultItem();
             }
 

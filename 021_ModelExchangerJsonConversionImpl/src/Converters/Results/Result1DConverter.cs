@@ -22,7 +22,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
         private Length lengthHelp;
         private Angle angle;
 
-        public Result1DConverter() : base("ResultType".ToCamelCase(), Result1DTypes.None)
+        public Result1DConverter() : base("ResultType".ToCamelCase(), Result1DTypes.Deformation)
         {
 
         }
@@ -32,8 +32,8 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
             // Populate.
             IReadOnlyList<Section> sections = new List<Section>();
             var instance = new Deformation1D("Beam", "Load",
-                LoadGroup.Permanent, CoordinateSystem.GCS_LocalAxis,
-                angle, CurveLCSType.AverageAcrossSections,
+                LoadGroup.Characteristic, CoordinateSystem.Local,
+                angle, CurveLCSType.Default,
                 lengthHelp, lengthHelp, lengthHelp, sections);
 
             return instance;
@@ -46,7 +46,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
         {
             switch (valueEnum)
             {
-                case Result1DTypes.None:
+                case Result1DTypes.Deformation:
                     return CreateDefaultItem();
                 case Result1DTypes.InternalForces:
                     return CreateInternalForces();
@@ -61,9 +61,9 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
         {
             IReadOnlyList<Section> sections = new List<Section>();
             var instance = new InternalForces1D("Beam", "Load",
-                LoadGroup.Permanent, CoordinateSystem.GCS_LocalAxis,
+                LoadGroup.Characteristic, CoordinateSystem.Local,
                 angle,
-                CurveLCSType.AverageAcrossSections,
+                CurveLCSType.Default,
                 lengthHelp,
                 lengthHelp,
                 lengthHelp,sections);
@@ -75,8 +75,8 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Results
         {
             IReadOnlyList<Section> sections = new List<Section>();
             var instance = new ReinforcementDesign1D("Beam", "Load", 
-                LoadGroup.Permanent, CoordinateSystem.GCS_LocalAxis, 
-                angle, CurveLCSType.AverageAcrossSections,
+                LoadGroup.Characteristic, CoordinateSystem.Local, 
+                angle, CurveLCSType.Default,
                 lengthHelp,
                 lengthHelp,
                 lengthHelp, sections,

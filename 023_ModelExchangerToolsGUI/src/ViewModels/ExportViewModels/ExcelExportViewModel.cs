@@ -68,14 +68,14 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ExportViewModels
                 // Only the Mm and Ft pairing is switched. Any other unit is left untouched. The
                 // second check cannot undo the first, because each needs the opposite
                 // useMetricUnits value.
-                if (model.ModelInformation?.SystemOfUnits == SystemOfUnits.Mm && !useMetricUnits)
+                if (model.ModelInformation?.SystemOfUnits == SystemOfUnits.Metric && !useMetricUnits)
                 {
-                    model.ModelInformation.SystemOfUnits = SystemOfUnits.Ft;
+                    model.ModelInformation.SystemOfUnits = SystemOfUnits.Imperial;
                 }
 
-                if (model.ModelInformation?.SystemOfUnits == SystemOfUnits.Ft && useMetricUnits)
+                if (model.ModelInformation?.SystemOfUnits == SystemOfUnits.Imperial && useMetricUnits)
                 {
-                    model.ModelInformation.SystemOfUnits = SystemOfUnits.Mm;
+                    model.ModelInformation.SystemOfUnits = SystemOfUnits.Metric;
                 }
             }
 

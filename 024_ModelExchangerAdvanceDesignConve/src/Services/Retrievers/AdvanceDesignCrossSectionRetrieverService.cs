@@ -132,9 +132,9 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Services.Retrie
 					   Profile = "R20*30",
 					   Name = $"R20*30_{obj.Material}",
 					   Material = obj.Material,
-					   CrossSectionType = CrossSectionType.ProfileSteelElement,
+					   CrossSectionType = CrossSectionType.Parametric,
 					   Parameters = new Length[] { Length.FromMillimeters(300), Length.FromMillimeters(200) },
-					   Shape = ProfileLibraryId.RECTANGULAR
+					   Shape = ProfileLibraryId.Rectangle
 				   };
 		}
 

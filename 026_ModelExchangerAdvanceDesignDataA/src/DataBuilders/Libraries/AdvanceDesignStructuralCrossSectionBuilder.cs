@@ -14,10 +14,10 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.DataBuilders.Libraries
   {
     private string profile = "IPE400";
     private string material = "S235";
-    private CrossSectionType crossSectionType = CrossSectionType.IProfile;
+    private CrossSectionType crossSectionType = CrossSectionType.Manufactured;
     private Length[] parameters = new Length[0];
-    private ProfileLibraryId shape = ProfileLibraryId.I;
-    private FormCode formCode = FormCode.Generic;
+    private ProfileLibraryId shape = ProfileLibraryId.ISection;
+    private FormCode formCode = FormCode.ISection;
     /// <summary>
     /// Polygon definitions have no default and stay null unless WithPolygonDefinitions is called.
     /// </summary>

@@ -53,13 +53,13 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                 // ReSharper disable once StyleCop.SA1008
                 .NotNull()
                 .WithRequiredWhenMessage("'Validity' is 'FromTo'")
-                .When(instance => instance.Validity == Enums.Validity.Part, ApplyConditionTo.CurrentValidator);
+                .When(instance => instance.Validity == Enums.Validity.FromTo, ApplyConditionTo.CurrentValidator);
 
             RuleFor(instance => instance.ValidityTo)
                 // ReSharper disable once StyleCop.SA1008
                 .NotNull()
                 .WithRequiredWhenMessage("'Validity' is 'FromTo'")
-                .When(instance => instance.Validity == Enums.Validity.Part, ApplyConditionTo.CurrentValidator);
+                .When(instance => instance.Validity == Enums.Validity.FromTo, ApplyConditionTo.CurrentValidator);
 
             // Non-vector directions take the magnitude from Value1 and Value2, so no direction
             // vector component may be set.
@@ -114,17 +114,17 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
 
                 RuleFor(instance => instance.DirectionVectorX2)
                     .NotNull()
-                    .When(instance => instance.Distribution == Enums.CurveDistribution.Varying,
+                    .When(instance => instance.Distribution == Enums.CurveDistribution.Trapezoidal,
                         ApplyConditionTo.CurrentValidator);
 
                 RuleFor(instance => instance.DirectionVectorY2)
                     .NotNull()
-                    .When(instance => instance.Distribution == Enums.CurveDistribution.Varying,
+                    .When(instance => instance.Distribution == Enums.CurveDistribution.Trapezoidal,
                         ApplyConditionTo.CurrentValidator);
 
                 RuleFor(instance => instance.DirectionVectorZ2)
                     .NotNull()
-                    .When(instance => instance.Distribution == Enums.CurveDistribution.Varying,
+                    .When(instance => instance.Distribution == Enums.CurveDistribution.Trapezoidal,
                         ApplyConditionTo.CurrentValidator);
 
                 // Runs on the whole instance because it needs all six components; only applies to
@@ -134,7 +134,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                         instance.DirectionVectorZ,
                         instance.DirectionVectorX2, instance.DirectionVectorY2, instance.DirectionVectorZ2))
                     .WithMessage("Both direction vectors must be parallel to each other")
-                    .When(instance => instance.Distribution == Enums.CurveDistribution.Varying,
+                    .When(instance => instance.Distribution == Enums.CurveDistribution.Trapezoidal,
                         ApplyConditionTo.CurrentValidator);
             });
         }

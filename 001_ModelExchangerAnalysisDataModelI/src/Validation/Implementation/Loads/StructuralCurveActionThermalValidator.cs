@@ -16,11 +16,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
         {
             // Only Bending and Shrink are accepted, so the two ForceAction blocks below cover
             // every valid value.
-            RuleFor(instance => instance.ForceAction).IsInEnum<StructuralCurveActionThermal, CurveForceAction>(CurveForceAction.Bending, CurveForceAction.Shrink);
+            RuleFor(instance => instance.ForceAction).IsInEnum<StructuralCurveActionThermal, CurveForceAction>(CurveForceAction.Beam, CurveForceAction.Rib);
             RuleFor(instance => instance.Variation).IsInEnum();
             // A constant variation is described by DeltaT alone. Any side temperature set
             // alongside it is an error, so the two forms never mix.
-            When(instance => instance.Variation == TemperatureVariation.CONSTANT, () =>
+            When(instance => instance.Variation == TemperatureVariation.Constant, () =>
             {
                 RuleFor(instance => instance.DeltaT).NotNull();
                 RuleFor(instance => instance.TempB).Null();
@@ -30,7 +30,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
             });
             // A linear variation needs all four side temperatures and must not carry DeltaT, the
             // reverse of the constant case.
-            When(instance => instance.Variation == TemperatureVariation.LINEAR, () =>
+            When(instance => instance.Variation == TemperatureVariation.Linear, () =>
             {
                 RuleFor(instance => instance.TempL).NotNull();
                 RuleFor(instance => instance.TempR).NotNull();
@@ -40,12 +40,12 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
             });
             // Bending applies to a Member and shrink to a MemberRib. Exactly one of the two must
             // be set, matching the action type.
-            When(instance => instance.ForceAction == CurveForceAction.Bending, () =>
+            When(instance => instance.ForceAction == CurveForceAction.Beam, () =>
             {
                 RuleFor(instance => instance.Member).NotNull();
                 RuleFor(instance => instance.MemberRib).Null();
             });
-            When(instance => instance.ForceAction == CurveForceAction.Shrink, () =>
+            When(instance => instance.ForceAction == CurveForceAction.Rib, () =>
             {
                 RuleFor(instance => instance.MemberRib).NotNull();
                 RuleFor(instance => instance.Member).Null();

@@ -64,16 +64,16 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                 RuleFor(instance => instance.DirectionVectorY).NotNull();
                 RuleFor(instance => instance.DirectionVectorZ).NotNull();
                 // The second vector is required only for non-uniform distribution.
-                RuleFor(instance => instance.DirectionVectorX2).NotNull().When(instance => instance.Distribution == CurveDistribution.NonUniform);
-                RuleFor(instance => instance.DirectionVectorY2).NotNull().When(instance => instance.Distribution == CurveDistribution.NonUniform);
-                RuleFor(instance => instance.DirectionVectorZ2).NotNull().When(instance => instance.Distribution == CurveDistribution.NonUniform);
+                RuleFor(instance => instance.DirectionVectorX2).NotNull().When(instance => instance.Distribution == CurveDistribution.Trapezoidal);
+                RuleFor(instance => instance.DirectionVectorY2).NotNull().When(instance => instance.Distribution == CurveDistribution.Trapezoidal);
+                RuleFor(instance => instance.DirectionVectorZ2).NotNull().When(instance => instance.Distribution == CurveDistribution.Trapezoidal);
 
                 // This rule is on the whole instance because it compares six properties at once;
                 // it runs only for non-uniform distribution.
                 RuleFor(instance => instance)
                     .Must(instance => AreDirectionVectorsParallel(instance.DirectionVectorX, instance.DirectionVectorY, instance.DirectionVectorZ, instance.DirectionVectorX2, instance.DirectionVectorY2, instance.DirectionVectorZ2))
                     .WithMessage("Both direction vectors must be parallel to each other")
-                    .When(instance => instance.Distribution == CurveDistribution.NonUniform);
+                    .When(instance => instance.Distribution == CurveDistribution.Trapezoidal);
             });
         }
 

@@ -29,9 +29,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
             });
             // Each vector part is required only when the direction is Custom, and each is checked
             // on its own, so one null part fails even if the other two are set.
-            RuleFor(instance => instance.DirectionVectorX).NotNull().When(instance => instance.Direction == ActionDirection.Custom);
-            RuleFor(instance => instance.DirectionVectorY).NotNull().When(instance => instance.Direction == ActionDirection.Custom);
-            RuleFor(instance => instance.DirectionVectorZ).NotNull().When(instance => instance.Direction == ActionDirection.Custom);
+            RuleFor(instance => instance.DirectionVectorX).NotNull().When(instance => instance.Direction == ActionDirection.Vector);
+            RuleFor(instance => instance.DirectionVectorY).NotNull().When(instance => instance.Direction == ActionDirection.Vector);
+            RuleFor(instance => instance.DirectionVectorZ).NotNull().When(instance => instance.Direction == ActionDirection.Vector);
         }
     }
 }

@@ -23,10 +23,10 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
 				.IsInEnum()
 				.Must(value => StructuralPointSupportDeformation.DirectionsForTranslation.Contains(value))
 				.When(instance => instance.Translation.HasValue, ApplyConditionTo.CurrentValidator)
-				.WithShouldBeInRangeMessage(DeformationDirection.PositiveX, DeformationDirection.NegativeZ)
+				.WithShouldBeInRangeMessage(DeformationDirection.X, DeformationDirection.Z)
 				.Must(value => StructuralPointSupportDeformation.DirectionsForRotation.Contains(value))
 				.When(instance => instance.Rotation.HasValue, ApplyConditionTo.CurrentValidator)
-				.WithShouldBeInRangeMessage(DeformationDirection.PositiveXX, DeformationDirection.NegativeZZ);
+				.WithShouldBeInRangeMessage(DeformationDirection.Rx, DeformationDirection.Rz);
 
 			// Together with the Rotation rule below, at least one of translation or rotation is
 			// required. When both are missing, two errors are reported, one for each property.

@@ -18,11 +18,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
     {
       // Each component gets its own rule under the same condition, so a missing X, Y or Z is
       // reported separately; directions other than UserDefined leave all three unchecked.
-      validator.When(instance => instance.Direction == ActionDirection.UserDefined, () =>
+      validator.When(instance => instance.Direction == ActionDirection.Vector, () =>
         validator.RuleFor(instance => instance.DirectionVectorX).NotNull());
-      validator.When(instance => instance.Direction == ActionDirection.UserDefined, () =>
+      validator.When(instance => instance.Direction == ActionDirection.Vector, () =>
         validator.RuleFor(instance => instance.DirectionVectorY).NotNull());
-      validator.When(instance => instance.Direction == ActionDirection.UserDefined, () =>
+      validator.When(instance => instance.Direction == ActionDirection.Vector, () =>
         validator.RuleFor(instance => instance.DirectionVectorZ).NotNull());
     }
   }

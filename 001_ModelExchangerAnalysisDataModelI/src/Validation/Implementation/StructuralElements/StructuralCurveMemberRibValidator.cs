@@ -28,7 +28,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
             // Width rules depend on the mode: Unknown takes plain numeric widths, Known takes
             // length widths, and the other set must stay null so only one width source is ever
             // present.
-            When(instance => instance.EffectiveWidth == Enums.RibWidth.Unknown, () =>
+            When(instance => instance.EffectiveWidth == Enums.RibWidth.NumberOfThickness, () =>
             {
                 RuleFor(instance => instance.WidthLeftForCheck).NotNull();
                 RuleFor(instance => instance.WidthRightForCheck).NotNull();
@@ -43,7 +43,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
 
             // If EffectiveWidth is neither Unknown nor Known, neither width block applies and no
             // width field is checked.
-            When(instance => instance.EffectiveWidth == Enums.RibWidth.Known, () =>
+            When(instance => instance.EffectiveWidth == Enums.RibWidth.Width, () =>
             {
                 RuleFor(instance => instance.WidthLeftForCheckLength).NotNull();
                 RuleFor(instance => instance.WidthRightForCheckLength).NotNull();

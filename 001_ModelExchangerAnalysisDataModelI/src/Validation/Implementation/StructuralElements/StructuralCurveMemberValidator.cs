@@ -38,21 +38,21 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                 // all three.
                 this.RuleFor(instance => instance.LCSAdjustment.X)
                     .NotNull()
-                    .When(instance => instance.LCSAdjustment.LCS != CurveLCSType.Standard);
+                    .When(instance => instance.LCSAdjustment.LCS != CurveLCSType.Default);
 
                 this.RuleFor(instance => instance.LCSAdjustment.Y)
                     .NotNull()
-                    .When(instance => instance.LCSAdjustment.LCS != CurveLCSType.Standard);
+                    .When(instance => instance.LCSAdjustment.LCS != CurveLCSType.Default);
 
                 this.RuleFor(instance => instance.LCSAdjustment.Z)
                     .NotNull()
-                    .When(instance => instance.LCSAdjustment.LCS != CurveLCSType.Standard);
+                    .When(instance => instance.LCSAdjustment.LCS != CurveLCSType.Default);
 
                 // Standard needs no offsets, and PointY and PointZ may legitimately have all-zero
                 // offsets; every other axis setting must have at least one non-zero offset.
                 this.When(instance =>
                 {
-                    return instance.LCSAdjustment.LCS != CurveLCSType.Standard
+                    return instance.LCSAdjustment.LCS != CurveLCSType.Default
                            && instance.LCSAdjustment.LCS != CurveLCSType.PointY
                            && instance.LCSAdjustment.LCS != CurveLCSType.PointZ;
                 },

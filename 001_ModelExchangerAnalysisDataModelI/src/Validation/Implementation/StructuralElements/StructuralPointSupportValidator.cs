@@ -21,12 +21,12 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
             // Only a connected support is tied to a node; for any other type a null node passes.
             this.RuleFor(instance => instance.Node)
                 .NotNull()
-                .When(instance => instance.BoundaryCondition == StructuralPointSupportType.Connected);
+                .When(instance => instance.BoundaryCondition == StructuralPointSupportType.InNode);
 
             // Member, coordinate settings and position are checked only for universal supports;
             // other types skip this whole block.
             this.When(
-                instance => instance.BoundaryCondition == StructuralPointSupportType.Universal,
+                instance => instance.BoundaryCondition == StructuralPointSupportType.OnBeam,
                 () =>
                     {
                         this.RuleFor(instance => instance.Member).NotNull();

@@ -98,7 +98,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                     // Linear distribution additionally needs a third point and a third thickness.
                     // Together with the rules above, it therefore uses all three points.
                     this.When(
-                        instance => instance.Thickness.Distribution == SurfaceDistributionVarying.Linear,
+                        instance => instance.Thickness.Distribution == SurfaceDistributionVarying.DirectionXY,
                         () =>
                         {
                             this.RuleFor(instance => instance.Thickness.PointThird)
@@ -163,13 +163,13 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                                 CurveGeometricalShape? geomShape = null;
                                 foreach (var curve in list)
                                 {
-                                    if (curve.GeometricalShape == CurveGeometricalShape.Arc
-                                        || curve.GeometricalShape == CurveGeometricalShape.Circle)
+                                    if (curve.GeometricalShape == CurveGeometricalShape.Arc3P
+                                        || curve.GeometricalShape == CurveGeometricalShape.CircleCP)
                                     {
                                         if (geomShape.HasValue)
                                         {
-                                            if (geomShape == CurveGeometricalShape.Arc
-                                                || geomShape == CurveGeometricalShape.Circle)
+                                            if (geomShape == CurveGeometricalShape.Arc3P
+                                                || geomShape == CurveGeometricalShape.CircleCP)
                                             {
                                                 context.AddFailure(
                                                     new FluentValidation.Results.ValidationFailure("Edges", "A surface of type 'Shell' may not have consecutive edges that are circles")

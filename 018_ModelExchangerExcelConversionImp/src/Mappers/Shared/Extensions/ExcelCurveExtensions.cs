@@ -19,7 +19,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensio
             var result = new List<ExcelCurveShape>();
             foreach (var curve in curves)
             {
-                result.Add(curve.GeometricalShape != CurveGeometricalShape.Undefinded
+                result.Add(curve.GeometricalShape != CurveGeometricalShape.Polyline
                                ? new ExcelCurveShape(curve.GeometricalShape)
                                : new ExcelCurveShape(curve.Nodes.Count));
             }

@@ -45,17 +45,17 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.Parameters = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.Predefined,
+                        CrossSectionType.Manufactured,
                         true))
                 .SetValidator(
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.Parameters = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.User,
+                        CrossSectionType.General,
                         true))
                 .SetValidator(
                     CreateRequiredWhenValidator(
-                        crossSection => mapper.StringToEnum<CrossSectionType>(crossSection.CrossSectionType) == CrossSectionType.Numerical ||
+                        crossSection => mapper.StringToEnum<CrossSectionType>(crossSection.CrossSectionType) == CrossSectionType.Combination ||
                                         mapper.StringToEnum<CrossSectionType>(crossSection.CrossSectionType) == CrossSectionType.Compound));
 
 
@@ -82,19 +82,19 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.Shape = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.Numerical,
+                        CrossSectionType.Combination,
                         true))
                 .SetValidator(
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.Shape = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.Predefined,
+                        CrossSectionType.Manufactured,
                         true))
                 .SetValidator(
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.Shape = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.User,
+                        CrossSectionType.General,
                         true));
 
             // An undefined FormCode is replaced with 0 rather than reported. Afterwards it is
@@ -119,7 +119,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.FormCode = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.User,
+                        CrossSectionType.General,
                         true));
 
             // DescriptionId follows the same pattern as FormCode: an undefined value falls back to
@@ -142,7 +142,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.DescriptionId = null; },
                         crossSection => crossSection.CrossSectionType,
-                        CrossSectionType.User,
+                        CrossSectionType.General,
                         true));
 
             // Profile is cleared for Parametric rows and required for every other type the mapper

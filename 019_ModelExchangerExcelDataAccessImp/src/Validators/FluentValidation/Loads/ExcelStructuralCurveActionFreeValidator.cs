@@ -24,8 +24,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(x => x.Validity).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Validity>(x => x.Validity = "ZIsZero"));
             // ValidityFrom and ValidityTo are only checked when Validity is IntervalZ. For the
             // other settings the reset action clears them to null.
-            RuleFor(x => x.ValidityFrom).SetValidator(CreateRequiredWhenValidator(x => x.Validity, "Validity", Validity.IntervalZ, false, x => x.ValidityFrom = null));
-            RuleFor(x => x.ValidityTo).SetValidator(CreateRequiredWhenValidator(x => x.Validity, "Validity", Validity.IntervalZ, false, x => x.ValidityTo = null));
+            RuleFor(x => x.ValidityFrom).SetValidator(CreateRequiredWhenValidator(x => x.Validity, "Validity", Validity.FromTo, false, x => x.ValidityFrom = null));
+            RuleFor(x => x.ValidityTo).SetValidator(CreateRequiredWhenValidator(x => x.Validity, "Validity", Validity.FromTo, false, x => x.ValidityTo = null));
 
             RuleFor(x => x.LoadCase).NotEmpty();
             RuleFor(x => x.CoordinatesX).NotEmpty();
@@ -80,7 +80,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             When(instance => !IsVectorDirection(instance, enumMapper), () =>
             {
                 RuleFor(instance => instance.Value1).NotNull();
-                RuleFor(x => x.Value2).SetValidator(CreateRequiredWhenValidator(x => x.Distribution, "Distribution", CurveDistribution.Trapez, false, null));
+                RuleFor(x => x.Value2).SetValidator(CreateRequiredWhenValidator(x => x.Distribution, "Distribution", CurveDistribution.Trapezoidal, false, null));
 
                 RuleFor(instance => instance.DirectionVector.X).Null()
                    .WithMessage("Vector 1(X;Y;Z) should not be provided when Distribution is not 'Vector'");

@@ -72,7 +72,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                         // The paired action clears the 2D member and both edge fields.
                         var forceAction = this.GetForceAction(model, mapper);
 
-                        return forceAction != CurveForceAction.Surface;
+                        return forceAction != CurveForceAction.Edge;
                    },
                    (model) =>
                    {
@@ -86,7 +86,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                       // The paired action clears Member for anything but Edge, so Member only
                       // survives on edge loads.
                       var forceAction = this.GetForceAction(model, mapper);
-                      return forceAction != CurveForceAction.Edge;
+                      return forceAction != CurveForceAction.Beam;
                   },
                   (model) =>
                   {
@@ -97,7 +97,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                   {
                       // MemberRib is kept only for SurfaceRib.
                       var forceAction = this.GetForceAction(model, mapper);
-                      return forceAction != CurveForceAction.SurfaceRib;
+                      return forceAction != CurveForceAction.Rib;
                   },
                   (model) =>
                   {
@@ -157,7 +157,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     CreateRequiredWhenValidator<CurveDistribution>(
                               x => x.Distribution,
                               "Distribution",
-                              CurveDistribution.Trapez));
+                              CurveDistribution.Trapezoidal));
 
                 RuleFor(instance => instance.DirectionVector.X).Null().WithMessage("Vector 1(X;Y;Z) should not be provided when Distribution is not 'Vector'");
                 RuleFor(instance => instance.DirectionVector.Y).Null().WithMessage("Vector 1(X;Y;Z) should not be provided when Distribution is not 'Vector'");
@@ -172,7 +172,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(x => x.Member).SetValidator(CreateRequiredWhenValidator<CurveForceAction>(
                                 x => x.ForceAction,
                                 "ForceAction",
-                                CurveForceAction.Edge,
+                                CurveForceAction.Beam,
                                 false,
                                 x =>
                                 {
@@ -184,7 +184,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(x => x.MemberRib).SetValidator(CreateRequiredWhenValidator<CurveForceAction>(
                                 x => x.ForceAction,
                                 "ForceAction",
-                                CurveForceAction.SurfaceRib,
+                                CurveForceAction.Rib,
                                 false,
                                 x =>
                                 {
@@ -197,7 +197,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(x => x.Member2D).SetValidator(CreateRequiredWhenValidator<CurveForceAction>(
                                 x => x.ForceAction,
                                 "ForceAction",
-                                CurveForceAction.Surface));
+                                CurveForceAction.Edge));
 
 
 
@@ -207,7 +207,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                                 (x, mapper) =>
                                 {
                                     var forceAction = this.GetForceAction(x, mapper);
-                                    return forceAction is not (CurveForceAction.Edge or CurveForceAction.SurfaceRib) && x.InternalEdge == null;
+                                    return forceAction is not (CurveForceAction.Beam or CurveForceAction.Rib) && x.InternalEdge == null;
                                 }))
             .SetValidator(WhenConditionPerformAction(
                   (model, mapper) =>
@@ -215,7 +215,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                       var forceAction = this.GetForceAction(model, mapper);
                       // When only InternalEdge is given, Edge is set to -1. This rule must stay
                       // before the InternalEdge rule, because that rule's checks read Edge.
-                      return forceAction is not (CurveForceAction.Edge or CurveForceAction.SurfaceRib) && model.InternalEdge != null && !model.Edge.HasValue;
+                      return forceAction is not (CurveForceAction.Beam or CurveForceAction.Rib) && model.InternalEdge != null && !model.Edge.HasValue;
                   },
                   (model) =>
                   {
@@ -230,7 +230,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                                     // Required only when neither edge field was filled for an
                                     // action that needs an edge. Edge may already hold -1 from the
                                     // rule above.
-                                    return forceAction is not (CurveForceAction.Edge or CurveForceAction.SurfaceRib) && !x.Edge.HasValue;
+                                    return forceAction is not (CurveForceAction.Beam or CurveForceAction.Rib) && !x.Edge.HasValue;
                                 }))
             .SetValidator(CreateCannotHaveValueWhenValidator(
                                 x => x.Edge.HasValue && x.Edge != -1));
@@ -244,10 +244,10 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                 return;
             }))
                 .SetValidator(CreateEnumValueAllowedNotWhenValidator<CoordinateSystem, Location>(
-                        CoordinateSystem.Parent,
+                        CoordinateSystem.Local,
                         x => x.Location,
                         "Location",
-                        Location.Absolute));
+                        Location.Projection));
 
             // Location is defaulted after the CoordinateSystem rule has already read it. An empty
             // Location is not yet "Length" during that check.

@@ -36,17 +36,17 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(x => x.ForceAction)
                 .NotNull()
                 .SetValidator(CreateEnumIsDefinedValidator<CurveForceAction>())
-                .SetValidator(WhenConditionPerformAction((model, mapper) => GetForceAction(model, mapper) != CurveForceAction.EDG, model =>
+                .SetValidator(WhenConditionPerformAction((model, mapper) => GetForceAction(model, mapper) != CurveForceAction.Edge, model =>
                 {
                     model.Member2D = null;
                     model.Edge = null;
                     model.InternalEdge = null;
                 }))
-                .SetValidator(WhenConditionPerformAction((model, mapper) => GetForceAction(model, mapper) != CurveForceAction.STAD, model =>
+                .SetValidator(WhenConditionPerformAction((model, mapper) => GetForceAction(model, mapper) != CurveForceAction.Beam, model =>
                 {
                     model.Member = null;
                 }))
-                .SetValidator(WhenConditionPerformAction((model, mapper) => GetForceAction(model, mapper) != CurveForceAction.MEM, model =>
+                .SetValidator(WhenConditionPerformAction((model, mapper) => GetForceAction(model, mapper) != CurveForceAction.Rib, model =>
                 {
                     model.MemberRib = null;
                 }));
@@ -61,16 +61,16 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // Value2 is needed only for a trapezoidal distribution, where the moment varies from
             // Value1 to Value2.
             RuleFor(x => x.Value2)
-                .SetValidator(CreateRequiredWhenValidator<CurveDistribution>(x => x.Distribution, nameof(ExcelStructuralCurveMoment.Distribution), CurveDistribution.TRAPEZOIDAL));
+                .SetValidator(CreateRequiredWhenValidator<CurveDistribution>(x => x.Distribution, nameof(ExcelStructuralCurveMoment.Distribution), CurveDistribution.Trapezoidal));
 
             RuleFor(x => x.Member)
-                .SetValidator(CreateRequiredWhenValidator<CurveForceAction>(x => x.ForceAction, nameof(ExcelStructuralCurveMoment.ForceAction), CurveForceAction.STAD, false, x => x.Member = null));
+                .SetValidator(CreateRequiredWhenValidator<CurveForceAction>(x => x.ForceAction, nameof(ExcelStructuralCurveMoment.ForceAction), CurveForceAction.Beam, false, x => x.Member = null));
 
             RuleFor(x => x.MemberRib)
-                .SetValidator(CreateRequiredWhenValidator<CurveForceAction>(x => x.ForceAction, nameof(ExcelStructuralCurveMoment.ForceAction), CurveForceAction.MEM, false, x => x.MemberRib = null));
+                .SetValidator(CreateRequiredWhenValidator<CurveForceAction>(x => x.ForceAction, nameof(ExcelStructuralCurveMoment.ForceAction), CurveForceAction.Rib, false, x => x.MemberRib = null));
 
             RuleFor(x => x.Member2D)
-                .SetValidator(CreateRequiredWhenValidator<CurveForceAction>(x => x.ForceAction, nameof(ExcelStructuralCurveMoment.ForceAction), CurveForceAction.EDG));
+                .SetValidator(CreateRequiredWhenValidator<CurveForceAction>(x => x.ForceAction, nameof(ExcelStructuralCurveMoment.ForceAction), CurveForceAction.Edge));
 
             // With neither STAD nor MEM, the row must name an edge or an internal edge; Edge is
             // required only when InternalEdge is absent.
@@ -78,9 +78,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                 .SetValidator(CreateRequiredWhenValidator((x, mapper) =>
                 {
                     var forceAction = GetForceAction(x, mapper);
-                    return forceAction != CurveForceAction.STAD && forceAction != CurveForceAction.MEM && x.InternalEdge == null;
+                    return forceAction != CurveForceAction.Beam && forceAction != CurveForceAction.Rib && x.InternalEdge == null;
                 }))
-                .SetValidator(WhenConditionPerformAction((model, mapper) => { var v = GetForceAction(model, mapper); return v != CurveForceAction.STAD && v != CurveForceAction.MEM && model.InternalEdge != null && !model.Edge.HasValue; }, model => model.Edge = -1));
+                .SetValidator(WhenConditionPerformAction((model, mapper) => { var v = GetForceAction(model, mapper); return v != CurveForceAction.Beam && v != CurveForceAction.Rib && model.InternalEdge != null && !model.Edge.HasValue; }, model => model.Edge = -1));
 
             RuleFor(x => x.InternalEdge)
                 .SetValidator(CreateRequiredWhenValidator((x, mapper) =>
@@ -88,7 +88,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     var forceAction = GetForceAction(x, mapper);
                     // Mirrors the Edge rule: InternalEdge is required only when Edge has no value
                     // at all.
-                    return forceAction != CurveForceAction.STAD && forceAction != CurveForceAction.MEM && !x.Edge.HasValue;
+                    return forceAction != CurveForceAction.Beam && forceAction != CurveForceAction.Rib && !x.Edge.HasValue;
                 }))
                 .SetValidator(CreateCannotHaveValueWhenValidator(x => x.Edge.HasValue && x.Edge != -1));
 
@@ -96,7 +96,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
             RuleFor(x => x.CoordinateSystem)
                 .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateSystem>(x => x.CoordinateSystem = "Global"))
-                .SetValidator(CreateEnumValueAllowedNotWhenValidator(CoordinateSystem.LCS, x => x.Location, nameof(ExcelStructuralCurveMoment.Location), Location.ONMEMBER));
+                .SetValidator(CreateEnumValueAllowedNotWhenValidator(CoordinateSystem.Local, x => x.Location, nameof(ExcelStructuralCurveMoment.Location), Location.Projection));
             RuleFor(x => x.Location)
                 .SetValidator(CreateEnumIsDefinedWithDefaultValidator<Location>(x => x.Location = "Length"));
             RuleFor(x => x.CoordinateDefinition)
@@ -110,16 +110,16 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // default and must be given. For example, a relative load over the middle half runs
             // from 0.25 to 0.75.
             RuleFor(x => x.StartPoint)
-                .SetValidator(CreateDefaultWhenValidator(x => x.StartPoint = 0D, x => x.CoordinateDefinition, CoordinateDefinition.RELATIVE))
-                .SetValidator(CreateRequiredWhenValidator<CoordinateDefinition>(x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.ABSOLUTE))
-                .SetValidator(CreateRangeWhenValidator<CoordinateDefinition>(0D, 1D, x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.RELATIVE));
+                .SetValidator(CreateDefaultWhenValidator(x => x.StartPoint = 0D, x => x.CoordinateDefinition, CoordinateDefinition.Relative))
+                .SetValidator(CreateRequiredWhenValidator<CoordinateDefinition>(x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.Absolute))
+                .SetValidator(CreateRangeWhenValidator<CoordinateDefinition>(0D, 1D, x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.Relative));
 
             // Defaults to 1 under relative coordinates, so an empty row spans the whole curve from
             // 0 to 1.
             RuleFor(x => x.EndPoint)
-                .SetValidator(CreateDefaultWhenValidator(x => x.EndPoint = 1.0D, x => x.CoordinateDefinition, CoordinateDefinition.RELATIVE))
-                .SetValidator(CreateRequiredWhenValidator<CoordinateDefinition>(x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.ABSOLUTE))
-                .SetValidator(CreateRangeWhenValidator<CoordinateDefinition>(0D, 1D, x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.RELATIVE));
+                .SetValidator(CreateDefaultWhenValidator(x => x.EndPoint = 1.0D, x => x.CoordinateDefinition, CoordinateDefinition.Relative))
+                .SetValidator(CreateRequiredWhenValidator<CoordinateDefinition>(x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.Absolute))
+                .SetValidator(CreateRangeWhenValidator<CoordinateDefinition>(0D, 1D, x => x.CoordinateDefinition, nameof(ExcelStructuralCurveMoment.CoordinateDefinition), CoordinateDefinition.Relative));
 
             RuleFor(x => x.EccentricityEy).SetValidator(CreateDefaultValidator(x => x.EccentricityEy = UnitsNet.Length.Zero));
             RuleFor(x => x.EccentricityEz).SetValidator(CreateDefaultValidator(x => x.EccentricityEz = UnitsNet.Length.Zero));

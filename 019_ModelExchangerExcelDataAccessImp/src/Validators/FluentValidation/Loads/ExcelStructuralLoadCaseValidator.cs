@@ -18,7 +18,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 				.NotEmpty()
 				.SetValidator(CreateEnumIsDefinedValidator<ActionType>())
 				.SetValidator(WhenConditionPerformAction(
-					(loadCase, mapper) => (ActionType?) mapper.StringToEnum(typeof(ActionType), loadCase.ActionType) == ActionType.Undefined,
+					(loadCase, mapper) => (ActionType?) mapper.StringToEnum(typeof(ActionType), loadCase.ActionType) == ActionType.Permanent,
 					(loadCase => { loadCase.Duration = null; })));
 			RuleFor(x => x.LoadType).NotEmpty().SetValidator(CreateEnumIsDefinedValidator<LoadCaseType>());
 			// Duration is optional; only a non-empty value has to name a defined Duration.

@@ -20,7 +20,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 			// categories it is reset to null.
 			RuleFor(x => x.NationalStandard)
 				.SetValidator(CreateEnumIsDefinedValidator<LoadCaseCombinationStandard>())
-				.SetValidator(CreateRequiredWhenValidator<LoadCaseCombinationCategory>(x => x.Category, "Category", LoadCaseCombinationCategory.Nationalstandard, false, x => x.NationalStandard = null));
+				.SetValidator(CreateRequiredWhenValidator<LoadCaseCombinationCategory>(x => x.Category, "Category", LoadCaseCombinationCategory.AccordingNationalStandard, false, x => x.NationalStandard = null));
 
 			RuleFor(x => x.LoadCases).Custom((loadcases, ctx) =>
 			{

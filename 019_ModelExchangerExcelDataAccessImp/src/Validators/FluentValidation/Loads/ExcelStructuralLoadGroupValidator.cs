@@ -19,24 +19,24 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = Load.Undefined.ToString(); },
 					m => m.LoadGroupType, LoadGroupType.Permanent, false))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
-					LoadGroupType.PrestressedPwc, true))
+					LoadGroupType.Accidental, true))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
-					LoadGroupType.PrestressedPwr, true))
+					LoadGroupType.Variable, true))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
-					LoadGroupType.PrestressedPwrig, true));
+					LoadGroupType.Seismic, true));
 
 			// Permanent and PrestressedPwrig groups get Relation forced to Equals, PrestressedPwc
 			// clears it, and PrestressedPwr rejects Equals as a value.
 			RuleFor(m => m.Relation)
 				.SetValidator(CreateEnumIsDefinedValidator<Relation>())
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = Relation.Equals.ToString(); },
-					m => m.LoadGroupType, LoadGroupType.PrestressedPwrig, false))
+					m => m.LoadGroupType, LoadGroupType.Seismic, false))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = Relation.Equals.ToString(); },
 					m => m.LoadGroupType, LoadGroupType.Permanent, false))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = null; }, m => m.LoadGroupType,
-					LoadGroupType.PrestressedPwc, true))
+					LoadGroupType.Accidental, true))
 				.SetValidator(CreateEnumValueAllowedNotWhenValidator(Relation.Equals,
-					m => m.LoadGroupType, nameof(ExcelStructuralLoadGroup.LoadGroupType), LoadGroupType.PrestressedPwr, true));
+					m => m.LoadGroupType, nameof(ExcelStructuralLoadGroup.LoadGroupType), LoadGroupType.Variable, true));
 		}
 	}
 }

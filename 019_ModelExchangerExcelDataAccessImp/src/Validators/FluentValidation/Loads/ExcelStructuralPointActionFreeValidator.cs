@@ -26,11 +26,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // ValidityFrom and ValidityTo are only required when Validity is Range; otherwise the
             // callback clears them to null.
             RuleFor(x => x.ValidityFrom)
-                .SetValidator(CreateRequiredWhenValidator<Validity>(x => x.Validity, "Validity", Validity.Range,
+                .SetValidator(CreateRequiredWhenValidator<Validity>(x => x.Validity, "Validity", Validity.FromTo,
                     false,
                     x => { x.ValidityFrom = null; }));
             RuleFor(x => x.ValidityTo)
-                .SetValidator(CreateRequiredWhenValidator<Validity>(x => x.Validity, "Validity", Validity.Range, false,
+                .SetValidator(CreateRequiredWhenValidator<Validity>(x => x.Validity, "Validity", Validity.FromTo, false,
                     x => { x.ValidityTo = null; }));
             // The position X, Y and Z must all be present, since the defaults never fill them.
             RuleFor(x => x.LoadCase).NotEmpty();

@@ -20,19 +20,19 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         {
             // PositionX and DeltaX are only required when the load is on a beam with absolute
             // coordinates; relative values must instead lie in 0 to 1.
-            var requiredWhenOnBeamAndAbsolute = CreateRequiredWhenDoubleValidator<PointForceAction, CoordinateDefinition>(x => x.ForceAction, "ForceAction", PointForceAction.OnBeam, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Absolut);
+            var requiredWhenOnBeamAndAbsolute = CreateRequiredWhenDoubleValidator<PointForceAction, CoordinateDefinition>(x => x.ForceAction, "ForceAction", PointForceAction.OnBeam, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Absolute);
             var relativeBetween0And1Validator = CreateRangeWhenValidator<CoordinateDefinition>(0, 1, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Relative);
 
             RuleFor(x => x.LoadCase).NotEmpty();
             RuleFor(x => x.CoordinateSystem).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateSystem>(x => x.CoordinateSystem = CoordinateSystem.Global.ToString()));
-            RuleFor(x => x.Type).SetValidator(CreateDefaultValidator(x => x.Type = ActionLoadType.Permanent.ToString()));
+            RuleFor(x => x.Type).SetValidator(CreateDefaultValidator(x => x.Type = ActionLoadType.Standard.ToString()));
             RuleFor(x => x.ForceAction).NotEmpty().SetValidator(CreateEnumIsDefinedValidator<PointForceAction>());
             // Both validators are attached, so an absolute on-beam row needs a value and a
             // relative row is range checked.
             RuleFor(x => x.PositionX).SetValidator(requiredWhenOnBeamAndAbsolute).SetValidator(relativeBetween0And1Validator);
             RuleFor(x => x.ReferenceNode).SetValidator(CreateRequiredWhenValidator<PointForceAction>(x => x.ForceAction, "ForceAction", PointForceAction.OnNode));
             RuleFor(x => x.ReferenceMember).SetValidator(CreateRequiredWhenValidator<PointForceAction>(x => x.ForceAction, "ForceAction", PointForceAction.OnBeam));
-            RuleFor(x => x.Origin).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Origin>(x => x.Origin = Origin.Manual.ToString()));
+            RuleFor(x => x.Origin).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Origin>(x => x.Origin = Origin.FromStart.ToString()));
             RuleFor(x => x.CoordinateDefinition).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateDefinition>(x => x.CoordinateDefinition = CoordinateDefinition.Relative.ToString()));
             // Repeat gets a default of 1 only for on-beam loads, which keeps the DeltaX rules
             // below from firing for a single load.

@@ -12,8 +12,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       {
          // An unrecognised or missing direction is replaced with Normal rather than reported, and
          // a missing type becomes StaticAction.
-         this.RuleFor(x => x.Direction).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<ActionDirection>(x => x.Direction = ActionDirection.Normal.ToString()));
-         this.RuleFor(x => x.Type).SetValidator(this.CreateDefaultValidator(x => x.Type = ActionLoadType.StaticAction.ToString()));
+         this.RuleFor(x => x.Direction).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<ActionDirection>(x => x.Direction = ActionDirection.Z.ToString()));
+         this.RuleFor(x => x.Type).SetValidator(this.CreateDefaultValidator(x => x.Type = ActionLoadType.Standard.ToString()));
          this.RuleFor(x => x.Value).NotNull();
          this.RuleFor(x => x.Member2DReference).NotEmpty();
          this.RuleFor(x => x.LoadCase).NotEmpty();
@@ -22,7 +22,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
          // Location is defaulted first, so the projection check below sees a filled value whenever
          // the input was empty.
          this.RuleFor(x => x.Location)
-            .SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<Location>(x => x.Location = Location.OnSurface.ToString()))
+            .SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<Location>(x => x.Location = Location.Length.ToString()))
             .SetValidator(this.CreateCannotHaveValueWhenValidator(
                (model, mapper) =>
                {

@@ -16,7 +16,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // steps see a valid enum name.
             this.RuleFor(m => m.Position).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<Position>(m =>
                 {
-                    m.Position = Position.Node2.ToString();
+                    m.Position = Position.End.ToString();
                 }));
             // Constraint types default in place as strings via ToString, keeping the row's text
             // form; the stiffness rules below read these same properties.
@@ -34,12 +34,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // Each stiffness rule reads its own axis type by selector and by property name; both
             // must name the same axis, or a stiffness is kept or cleared by the wrong constraint.
             // The fallback nulls the stiffness, so a value typed for a non-spring axis is dropped.
-            this.RuleFor(m => m.TranslationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationXType, nameof(ExcelRelConnectsStructuralMember.TranslationXType), ConstraintType.Spring, false, m => m.TranslationXStiffness = null));
-            this.RuleFor(m => m.TranslationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationYType, nameof(ExcelRelConnectsStructuralMember.TranslationYType), ConstraintType.Spring, false, m => m.TranslationYStiffness = null));
-            this.RuleFor(m => m.TranslationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationZType, nameof(ExcelRelConnectsStructuralMember.TranslationZType), ConstraintType.Spring, false, m => m.TranslationZStiffness = null));
-            this.RuleFor(m => m.RotationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationXType, nameof(ExcelRelConnectsStructuralMember.RotationXType), ConstraintType.Spring, false, m => m.RotationXStiffness = null));
-            this.RuleFor(m => m.RotationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationYType, nameof(ExcelRelConnectsStructuralMember.RotationYType), ConstraintType.Spring, false, m => m.RotationYStiffness = null));
-            this.RuleFor(m => m.RotationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationZType, nameof(ExcelRelConnectsStructuralMember.RotationZType), ConstraintType.Spring, false, m => m.RotationZStiffness = null));
+            this.RuleFor(m => m.TranslationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationXType, nameof(ExcelRelConnectsStructuralMember.TranslationXType), ConstraintType.Flexible, false, m => m.TranslationXStiffness = null));
+            this.RuleFor(m => m.TranslationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationYType, nameof(ExcelRelConnectsStructuralMember.TranslationYType), ConstraintType.Flexible, false, m => m.TranslationYStiffness = null));
+            this.RuleFor(m => m.TranslationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationZType, nameof(ExcelRelConnectsStructuralMember.TranslationZType), ConstraintType.Flexible, false, m => m.TranslationZStiffness = null));
+            this.RuleFor(m => m.RotationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationXType, nameof(ExcelRelConnectsStructuralMember.RotationXType), ConstraintType.Flexible, false, m => m.RotationXStiffness = null));
+            this.RuleFor(m => m.RotationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationYType, nameof(ExcelRelConnectsStructuralMember.RotationYType), ConstraintType.Flexible, false, m => m.RotationYStiffness = null));
+            this.RuleFor(m => m.RotationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationZType, nameof(ExcelRelConnectsStructuralMember.RotationZType), ConstraintType.Flexible, false, m => m.RotationZStiffness = null));
         }
     }
 }

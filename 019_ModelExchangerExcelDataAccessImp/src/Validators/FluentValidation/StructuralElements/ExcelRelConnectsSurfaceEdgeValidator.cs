@@ -31,24 +31,24 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // Rotation about X falls back to Fixed, while every other direction falls back to
             // Free. Changing this default alters how rows with a blank or unknown type are
             // connected.
-            this.RuleFor(x => x.RotationXType).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<ConstraintType>(x => x.RotationXType = ConstraintType.Fixed.ToString()));
+            this.RuleFor(x => x.RotationXType).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<ConstraintType>(x => x.RotationXType = ConstraintType.Rigid.ToString()));
             this.RuleFor(x => x.RotationYType).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<ConstraintType>(x => x.RotationYType = ConstraintType.Free.ToString()));
             this.RuleFor(x => x.RotationZType).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<ConstraintType>(x => x.RotationZType = ConstraintType.Free.ToString()));
 
             // A stiffness is required only when its own type is Spring. The default action sets
             // the value to null. Each stiffness rule must name the type property of the same
             // direction.
-            this.RuleFor(x => x.TranslationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationXType, nameof(ExcelRelConnectsSurfaceEdge.TranslationXType), ConstraintType.Spring, setToDefault: x => x.TranslationXStiffness = null));
-            this.RuleFor(x => x.TranslationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationYType, nameof(ExcelRelConnectsSurfaceEdge.TranslationYType), ConstraintType.Spring, setToDefault: x => x.TranslationYStiffness = null));
-            this.RuleFor(x => x.TranslationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationZType, nameof(ExcelRelConnectsSurfaceEdge.TranslationZType), ConstraintType.Spring, setToDefault: x => x.TranslationZStiffness = null));
-            this.RuleFor(x => x.RotationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationXType, nameof(ExcelRelConnectsSurfaceEdge.RotationXType), ConstraintType.Spring, setToDefault: x => x.RotationXStiffness = null));
-            this.RuleFor(x => x.RotationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationYType, nameof(ExcelRelConnectsSurfaceEdge.RotationYType), ConstraintType.Spring, setToDefault: x => x.RotationYStiffness = null));
-            this.RuleFor(x => x.RotationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationZType, nameof(ExcelRelConnectsSurfaceEdge.RotationZType), ConstraintType.Spring, setToDefault: x => x.RotationZStiffness = null));
+            this.RuleFor(x => x.TranslationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationXType, nameof(ExcelRelConnectsSurfaceEdge.TranslationXType), ConstraintType.Flexible, setToDefault: x => x.TranslationXStiffness = null));
+            this.RuleFor(x => x.TranslationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationYType, nameof(ExcelRelConnectsSurfaceEdge.TranslationYType), ConstraintType.Flexible, setToDefault: x => x.TranslationYStiffness = null));
+            this.RuleFor(x => x.TranslationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationZType, nameof(ExcelRelConnectsSurfaceEdge.TranslationZType), ConstraintType.Flexible, setToDefault: x => x.TranslationZStiffness = null));
+            this.RuleFor(x => x.RotationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationXType, nameof(ExcelRelConnectsSurfaceEdge.RotationXType), ConstraintType.Flexible, setToDefault: x => x.RotationXStiffness = null));
+            this.RuleFor(x => x.RotationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationYType, nameof(ExcelRelConnectsSurfaceEdge.RotationYType), ConstraintType.Flexible, setToDefault: x => x.RotationYStiffness = null));
+            this.RuleFor(x => x.RotationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationZType, nameof(ExcelRelConnectsSurfaceEdge.RotationZType), ConstraintType.Flexible, setToDefault: x => x.RotationZStiffness = null));
 
             // Relative is the default, so the start and end rules below rely on this property
             // having been set to a defined value.
             this.RuleFor(x => x.CoordinateDefinition).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<CoordinateDefinition>(x => x.CoordinateDefinition = CoordinateDefinition.Relative.ToString()));
-            this.RuleFor(x => x.Origin).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<Origin>(x => x.Origin = Origin.StartPoint.ToString()));
+            this.RuleFor(x => x.Origin).SetValidator(this.CreateEnumIsDefinedWithDefaultValidator<Origin>(x => x.Origin = Origin.FromStart.ToString()));
 
             // For relative coordinates the start defaults to 0, the beginning of the edge. The
             // range check in this chain covers only relative input, where 0 and 1 span the whole

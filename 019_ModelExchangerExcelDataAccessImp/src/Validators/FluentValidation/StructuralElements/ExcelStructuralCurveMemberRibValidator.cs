@@ -29,19 +29,19 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(m => m.Alignment)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<RibAlignment>((m) =>
                    {
-                       m.Alignment = RibAlignment.Default.ToString();
+                       m.Alignment = RibAlignment.Centre.ToString();
                    }));
             RuleFor(m => m.Position)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<RibShape>((m) =>
                    {
-                       m.Position = RibShape.DefaultWithRib.ToString();
+                       m.Position = RibShape.TSym.ToString();
                    }));
             // This rule also decides the width defaults below, since those read EffectiveWidth to
             // choose which default applies.
             RuleFor(m => m.EffectiveWidth)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<RibWidth>((m) =>
                    {
-                       m.EffectiveWidth = RibWidth.Varying.ToString();
+                       m.EffectiveWidth = RibWidth.Width.ToString();
                    }));
             RuleFor(m => m.Behaviour)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CurveBehaviour>((m) =>
@@ -52,7 +52,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(m => m.TypeOfConnection)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<TypeOfConnection>((m) =>
                    {
-                       m.TypeOfConnection = TypeOfConnection.Default.ToString();
+                       m.TypeOfConnection = TypeOfConnection.UserDefinedEccentricity.ToString();
                    }));
             RuleFor(m => m.Color).SetValidator(CreateColorFormatValidator());
             RuleFor(m => m.Nodes).NotEmpty();
@@ -69,7 +69,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                    }, instance =>
                    {
                        return instance.EffectiveWidth;
-                   }, RibWidth.Varying, false))
+                   }, RibWidth.Width, false))
                   .SetValidator(CreateDefaultWhenValidator(instance =>
                    {
                        // Plain 5.0 rather than a Length, unlike the Varying default above.
@@ -77,7 +77,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                    }, instance =>
                    {
                        return instance.EffectiveWidth;
-                   }, RibWidth.ConnectedBeamsSum, false));
+                   }, RibWidth.NumberOfThickness, false));
 
             // Same pair of defaults as the left check width; keep all four width properties in
             // step when changing one.
@@ -88,14 +88,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                    }, instance =>
                    {
                        return instance.EffectiveWidth;
-                   }, RibWidth.Varying, false))
+                   }, RibWidth.Width, false))
                   .SetValidator(CreateDefaultWhenValidator(instance =>
                    {
                        instance.WidthRightForCheck = 5.0;
                    }, instance =>
                    {
                        return instance.EffectiveWidth;
-                   }, RibWidth.ConnectedBeamsSum, false));
+                   }, RibWidth.NumberOfThickness, false));
 
             // Widths for forces follow the same Varying and ConnectedBeamsSum defaults as the
             // widths for checks.
@@ -106,14 +106,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                   }, instance =>
                   {
                       return instance.EffectiveWidth;
-                  }, RibWidth.Varying, false))
+                  }, RibWidth.Width, false))
                   .SetValidator(CreateDefaultWhenValidator(instance =>
                    {
                        instance.WidthLeftForForces = 5.0;
                    }, instance =>
                    {
                        return instance.EffectiveWidth;
-                   }, RibWidth.ConnectedBeamsSum, false));
+                   }, RibWidth.NumberOfThickness, false));
 
             RuleFor(x => x.WidthRightForForces)
                   .SetValidator(CreateDefaultWhenValidator(instance =>
@@ -122,14 +122,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                   }, instance =>
                   {
                       return instance.EffectiveWidth;
-                  }, RibWidth.Varying, false))
+                  }, RibWidth.Width, false))
                   .SetValidator(CreateDefaultWhenValidator(instance =>
                    {
                        instance.WidthRightForForces = 5.0;
                    }, instance =>
                    {
                        return instance.EffectiveWidth;
-                   }, RibWidth.ConnectedBeamsSum, false));
+                   }, RibWidth.NumberOfThickness, false));
 
         }
     }

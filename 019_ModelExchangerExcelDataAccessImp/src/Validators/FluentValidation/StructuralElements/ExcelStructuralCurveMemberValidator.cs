@@ -25,22 +25,22 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(m => m.LCSAdjustmentLCS)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CurveLCSType>((m) =>
                    {
-                       m.LCSAdjustmentLCS = CurveLCSType.Standard.ToString();
+                       m.LCSAdjustmentLCS = CurveLCSType.Default.ToString();
                    }));
             // X, Y and Z are tied to LCSAdjustmentLCS through the Standard value passed in; each
             // of the three rules passes the same property name and value.
             RuleFor(m => m.LCSAdjustmentX)
-                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Standard));
+                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default));
             RuleFor(m => m.LCSAdjustmentY)
-                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Standard));
+                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default));
             RuleFor(m => m.LCSAdjustmentZ)
-                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Standard));
+                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default));
             // Type only gets a default when left empty; it is not checked against Member1DType
             // here.
             RuleFor(m => m.Type)
                   .SetValidator(CreateDefaultValidator(x =>
                    {
-                       x.Type = Member1DType.DefaultWithRib.ToString();
+                       x.Type = Member1DType.General.ToString();
                    }));
             RuleFor(m => m.Behaviour)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CurveBehaviour>((m) =>
@@ -50,7 +50,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(m => m.SystemLine)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CurveAlignment>((m) =>
                   {
-                      m.SystemLine = CurveAlignment.Default.ToString();
+                      m.SystemLine = CurveAlignment.Centre.ToString();
                   }));
             // Layer only gets a default name; a filled value is kept unchanged.
             RuleFor(m => m.Layer)

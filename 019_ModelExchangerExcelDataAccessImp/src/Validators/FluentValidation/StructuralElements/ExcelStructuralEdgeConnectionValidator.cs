@@ -16,7 +16,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // rules below can rely on CoordinateDefinition.
             RuleFor(m => m.CoordinateSystem).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateSystem>(m => m.CoordinateSystem = "Global"));
             RuleFor(m => m.CoordinateDefinition).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateDefinition>(m => m.CoordinateDefinition = CoordinateDefinition.Relative.ToString()));
-            RuleFor(m => m.Origin).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Origin>(m => m.Origin = Origin.Surface.ToString()));
+            RuleFor(m => m.Origin).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Origin>(m => m.Origin = Origin.FromStart.ToString()));
 
             // For a relative definition the start defaults to 0 and must lie in 0..1; for an
             // absolute definition it must be entered.

@@ -20,7 +20,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       // A missing or undefined alignment is replaced with Middle here, unlike the surface member,
       // which defaults to Undefined.
       RuleFor(m => m.Alignment).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Member2DAlignment>(
-        m => { m.Alignment = Member2DAlignment.Middle.ToString(); }));
+        m => { m.Alignment = Member2DAlignment.Centre.ToString(); }));
       RuleFor(m => m.Member2D).NotEmpty();
       RuleFor(m => m.Material).NotEmpty();
       // Thickness only has to be present; its value is not range-checked here.

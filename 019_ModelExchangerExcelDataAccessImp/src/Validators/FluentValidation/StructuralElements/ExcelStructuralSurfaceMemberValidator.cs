@@ -21,7 +21,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
     {
       // An empty type becomes Undefined; the false argument is passed through to the base default
       // validator.
-      RuleFor(x => x.Type).SetValidator(CreateDefaultValidator(x => { x.Type = Member2DType.Undefined.ToString(); }, false));
+      RuleFor(x => x.Type).SetValidator(CreateDefaultValidator(x => { x.Type = Member2DType.Plate.ToString(); }, false));
       RuleFor(m => m.Material).NotEmpty();
       RuleFor(x => x.Behaviour).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Member2DBehaviour>(
                   m => { m.Behaviour = Member2DBehaviour.LongTerm.ToString(); }));
@@ -40,7 +40,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       RuleFor(x => x.Shape).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Member2DShape>(
         x => { x.Shape = Member2DShape.Undefined.ToString(); }));
       RuleFor(x => x.Alignment).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Member2DAlignment>(
-        x => { x.Alignment = Member2DAlignment.Undefined.ToString(); }));
+        x => { x.Alignment = Member2DAlignment.Centre.ToString(); }));
       // An unknown or missing thickness type falls back to Constant.
       RuleFor(x => x.ThicknessType).SetValidator(CreateEnumIsDefinedWithDefaultValidator<SurfaceDistributionVarying>(x =>
       {

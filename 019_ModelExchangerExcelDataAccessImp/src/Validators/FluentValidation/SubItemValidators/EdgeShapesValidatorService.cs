@@ -66,14 +66,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                     {
                         // This shape requires an integer count after '-'; a missing or non-integer
                         // count fails the segment.
-                        case CurveGeometricalShape.TangentialDiscretized:
+                        case CurveGeometricalShape.Spline:
                             if (!int.TryParse(curveShape.Count, out _))
                             {
                                 return new ValidationData(false, curveShape.Original);
                             }
 
                             break;
-                        case CurveGeometricalShape.StraightDiscretized:
+                        case CurveGeometricalShape.Polyline:
                             // This shape is never accepted from the sheet, with or without a
                             // count.
                             return new ValidationData(false, curveShape.Original);

@@ -42,7 +42,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             var distribution = enumMapper.StringToEnum<SurfaceDistributionVarying>(value.Distribution);
 
             // type is constant (uniform) - there is just on value, not a dictionary of values
-            if (distribution == SurfaceDistributionVarying.Uniform)
+            if (distribution == SurfaceDistributionVarying.Constant)
             {
                 // Uniform needs exactly one thickness, with no point names.
                 if (value.ThicknessFirst.UnitsNetEquals(null))
@@ -69,7 +69,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             }
 
             // varying from three points
-            if (distribution == SurfaceDistributionVarying.Linear)
+            if (distribution == SurfaceDistributionVarying.DirectionXY)
             {
                 // validate correct format
                 if (string.IsNullOrWhiteSpace(value.PointFirst) ||
@@ -94,8 +94,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             }
 
             // any other than constant (uniform) - there is a dictionary of values in format 'N1:100;N2:200'
-            if ((distribution != SurfaceDistributionVarying.Linear) &&
-                (distribution != SurfaceDistributionVarying.Uniform))
+            if ((distribution != SurfaceDistributionVarying.DirectionXY) &&
+                (distribution != SurfaceDistributionVarying.Constant))
             {
                 // validate correct format
                 if (string.IsNullOrWhiteSpace(value.PointFirst) ||

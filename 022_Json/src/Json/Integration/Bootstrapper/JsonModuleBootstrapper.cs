@@ -40,6 +40,10 @@ namespace Json.Integration.Bootstrapper
         /// <inheritdoc cref="BootstrapperAbstract.ModuleManualRegistrations"/>
         protected override void ModuleManualRegistrations()
         {
+            // The convention scan above has already registered some of these interfaces (transient);
+            // the registrations below replace them, so overriding is allowed while they run.
+            container.Options.AllowOverridingRegistrations = true;
+
             // Singleton, so every consumer shares one type information instance for the
             // container's lifetime.
             container.RegisterSingleton<IAnalysisDataModelTypesInformation, AnalysisDataModelTypesInformation>();
@@ -59,6 +63,8 @@ namespace Json.Integration.Bootstrapper
             container.Register<IReferenceObjectToJsonConverter, ReferenceObjectToJsonConverter>();
             container.Register<ICoordinateConverter, CoordinateConverter>();
             container.Register<ICoordinateCollectionConverter, CoordinateCollectionConverter>();
+
+            container.Options.AllowOverridingRegistrations = false;
         }
 
         /// <inheritdoc cref="BootstrapperAbstract.NonModuleRegistrations"/>

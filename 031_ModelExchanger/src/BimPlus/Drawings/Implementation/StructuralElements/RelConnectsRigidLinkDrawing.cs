@@ -21,7 +21,7 @@ namespace ModelExchanger.BimPlus.Drawings.Implementation.StructuralElements
 
         public Polyeder Draw(RelConnectsRigidLinkDrawingParameters parameters)
         {
-            IsNotNull(parameters, nameof(parameters));
+            parameters.IsNotNull(nameof(parameters));
             var result = new Polyeder(parameters.Color);
             // The cast picks the point-sequence constructor of Line.
             var line = new Line((IEnumerable<Point>)new[] { parameters.MasterPoint, parameters.SlavePoint });

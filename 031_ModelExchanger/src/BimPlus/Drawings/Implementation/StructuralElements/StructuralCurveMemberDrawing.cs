@@ -26,7 +26,7 @@ namespace ModelExchanger.BimPlus.Drawings.Implementation.StructuralElements
 
         public Polyeder Draw(StructuralCurveMemberDrawingParameters parameters)
         {
-            IsNotNull(parameters, nameof(parameters));
+            parameters.IsNotNull(nameof(parameters));
             Polyeder result = new Polyeder(parameters.Color);
             foreach (var curve in parameters.Curves)
             {

@@ -29,7 +29,7 @@ namespace ModelExchanger.BimPlus.Drawings.Implementation.StructuralElements
 
         public Polyeder Draw(StructuralCurveMemberRibDrawingParameters parameters)
         {
-            IsNotNull(parameters, nameof(parameters));
+            parameters.IsNotNull(nameof(parameters));
             Polyeder result = new Polyeder(parameters.Color);
             // Side parts are 10 mm thinner than the beam: 0.03 − 0.01 = 0.02 m.
             var thin = _globalDrawingParameters.BeamThickness - _globalDrawingParameters.RibHeightDifference;

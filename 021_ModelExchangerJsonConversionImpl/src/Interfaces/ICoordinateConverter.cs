@@ -1,0 +1,10 @@
+namespace ModelExchanger.Json.Conversion.Implementation.Interfaces
+{
+    /// <summary>
+    /// Marks the converter for single coordinates, which the contract resolvers and the
+    /// other converters are given.
+    /// </summary>
+    public interface ICoordinateConverter
+    {
+    }
+}
