@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Orientation of the global coordinate system.
+    /// </summary>
+    public enum GlobalCoordinateSystem
+    {
+        ZVertical
+    }
+}

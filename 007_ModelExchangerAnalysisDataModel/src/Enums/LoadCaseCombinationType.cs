@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Type of a load combination.
+    /// </summary>
+    public enum LoadCaseCombinationType
+    {
+        Characteristic
+    }
+}

@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Behaviour of a 2D member.
+    /// </summary>
+    public enum Member2DBehaviour
+    {
+        LongTerm
+    }
+}

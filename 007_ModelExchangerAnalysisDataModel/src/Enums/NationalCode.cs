@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// National code of a model.
+    /// </summary>
+    public enum NationalCode
+    {
+        NL
+    }
+}

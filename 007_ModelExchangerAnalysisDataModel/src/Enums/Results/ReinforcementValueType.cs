@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums.Results
+{
+    /// <summary>
+    /// Kind of value a reinforcement result carries.
+    /// </summary>
+    public enum ReinforcementValueType
+    {
+        AsTotal
+    }
+}

@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Alignment of a rib.
+    /// </summary>
+    public enum RibAlignment
+    {
+        Centre
+    }
+}

@@ -1,0 +1,14 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Shape of a rib.
+    /// </summary>
+    public enum RibShape
+    {
+        TSym,
+        LRight,
+        LLeft,
+        TNonSym,
+        Automatic
+    }
+}

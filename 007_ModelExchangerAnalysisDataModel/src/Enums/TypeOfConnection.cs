@@ -1,0 +1,10 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Connection of a rib to its 2D member.
+    /// </summary>
+    public enum TypeOfConnection
+    {
+        UserDefinedEccentricity
+    }
+}

@@ -1,0 +1,14 @@
+namespace ModelExchanger.AnalysisDataModel.Enums
+{
+    /// <summary>
+    /// Part of the structure a free load applies to.
+    /// </summary>
+    public enum Validity
+    {
+        Both,
+        PlusZ,
+        MinusZ,
+        FromTo,
+        ZIsZero
+    }
+}

@@ -1,0 +1,76 @@
+using System.Linq;
+using Infrastructure.Geometry;
+using Infrastructure.Geometry.Curves;
+using Infrastructure.Geometry.Enums;
+using ModelExchanger.BimPlus.Drawings.Contracts.StructuralElements;
+using ModelExchanger.BimPlus.Drawings.Implementation;
+using ModelExchanger.BimPlus.Drawings.Implementation.Basic;
+using ModelExchanger.BimPlus.Drawings.Implementation.Mesh;
+using ModelExchanger.BimPlus.Drawings.Implementation.StructuralElements;
+using UnitsNet;
+using Xunit;
+
+namespace ModelExchanger.Tests.BimPlus
+{
+    public class DrawingsTests
+    {
+        private static double TrianglesArea(Polyeder polyeder)
+        {
+            return polyeder.Faces.Sum(face =>
+            {
+                var v = face.VertexIndexes.Select(i => polyeder.Vertices[i]).ToArray();
+                Assert.Equal(3, v.Length);
+                var a = new Vector(v[1].X - v[0].X, v[1].Y - v[0].Y, v[1].Z - v[0].Z);
+                var b = new Vector(v[2].X - v[0].X, v[2].Y - v[0].Y, v[2].Z - v[0].Z);
+                return (a * b).Magnitude / 2d;
+            });
+        }
+
+        private static Curve[] Rectangle(double width, double length)
+        {
+            var p0 = new Point(0d, 0d, 0d);
+            var p1 = new Point(width, 0d, 0d);
+            var p2 = new Point(width, length, 0d);
+            var p3 = new Point(0d, length, 0d);
+            return new Curve[] { new Line(p0, p1), new Line(p1, p2), new Line(p2, p3), new Line(p3, p0) };
+        }
+
+        [Fact]
+        public void ShellMeshOfAPlateCoversItsArea()
+        {
+            NativeMethods.SetDLLPath();
+            var plate = new Polyeder(0xFF0000u);
+
+            new ShellMeshGenerator().GenerateMesh(Rectangle(2d, 3d), plate);
+
+            Assert.True(plate.FacesCount >= 2);
+            Assert.Equal(6d, TrianglesArea(plate), 6);
+        }
+
+        [Fact]
+        public void ShellSurfaceMemberDrawingIsMeshedAndAPlainOneIsOneFace()
+        {
+            var drawing = new StructuralSurfaceMemberDrawing(new ShellMeshGenerator());
+            StructuralSurfaceMemberDrawingParameters Parameters(bool isShell) =>
+                new StructuralSurfaceMemberDrawingParameters(new Loop(Rectangle(2d, 3d)), isShell, Length.Zero, Length.FromMeters(0.2), SurfaceAlignment.Middle, 5u, new Loop[0]);
+
+            Assert.Equal(6d, TrianglesArea(drawing.Draw(Parameters(true))), 6);
+            Assert.Single(drawing.Draw(Parameters(false)).Faces);
+        }
+
+        [Fact]
+        public void MemberDrawingIsABoxAlongTheBeam()
+        {
+            var parameters = new StructuralCurveMemberDrawingParameters(0x00FF00u,
+                                                                        new CoordinateSystemAdjustment(CoordinateSystemAdjustmentType.None, Length.Zero, Length.Zero, Length.Zero, Angle.Zero),
+                                                                        new Line(new Point(0d, 0d, 0d), new Point(5d, 0d, 0d)));
+
+            var polyeder = new StructuralCurveMemberDrawing(new CurveDrawing(), new GlobalDrawingParameters()).Draw(parameters);
+
+            Assert.Equal(8, polyeder.VerticesCount);
+            Assert.Equal(6, polyeder.FacesCount);
+            Assert.Equal(0d, polyeder.Vertices.Min(v => v.X.Meters), 9);
+            Assert.Equal(5d, polyeder.Vertices.Max(v => v.X.Meters), 9);
+        }
+    }
+}
