@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using GarveNor.CodeContracts;
@@ -25,17 +26,17 @@ namespace ModelExchanger.Excel.DataAccess.Models
         /// found while reading, and the unit system in use.
         /// </summary>
         public ExcelModel(IReadOnlyCollection<IExcelModuleObject> objects,
-            IReadOnlyCollection<ValidationResult> errors,
+            IReadOnlyCollection<ValidationResult> validationErrors,
             SystemOfUnits systemOfUnits)
         {
             Guard.IsNotNull(objects, nameof(objects));
-            Guard.IsNotNull(errors, nameof(errors));
+            Guard.IsNotNull(validationErrors, nameof(validationErrors));
             Guard.IsDefined(systemOfUnits, nameof(systemOfUnits));
 
             // Copies both inputs into new lists, so later changes to the caller's collections do
             // not reach this model.
             this.objects = objects.ToList();
-            validationErrors = errors.ToList();
+            this.validationErrors = validationErrors.ToList();
 
             SystemOfUnits = systemOfUnits;
         }
@@ -45,5 +46,11 @@ namespace ModelExchanger.Excel.DataAccess.Models
         public IReadOnlyList<ValidationResult> ValidationErrors => validationErrors;
 
         public SystemOfUnits SystemOfUnits { get; }
+
+        /// <summary>
+        /// The file version the workbook was written in, which can differ from the version it
+        /// was read as.
+        /// </summary>
+        public Version OriginalVersion { get; set; }
     }
 }

@@ -13,8 +13,8 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// <inheritdoc/>
         public AdvanceDesignModel Merge(AdvanceDesignModel model1, AdvanceDesignModel model2)
         {
-            IsNotNull(model1, nameof(model1));
-            IsNotNull(model2, nameof(model2));
+            model1.IsNotNull(nameof(model1));
+            model2.IsNotNull(nameof(model2));
 
             // Objects and validation results keep order: everything from model1 comes first, then
             // model2. Neither input is changed; a new model is returned.
@@ -26,8 +26,8 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// <inheritdoc/>
         public AdvanceDesignModel AddItems(AdvanceDesignModel model, System.Collections.Generic.IReadOnlyCollection<Models.Interfaces.IAdvanceDesignModuleObject> items)
         {
-            IsNotNull(model, nameof(model));
-            IsNotNull(items, nameof(items));
+            model.IsNotNull(nameof(model));
+            items.IsNotNull(nameof(items));
 
             // Validation results are carried over unchanged; the added items bring no results of
             // their own.

@@ -26,7 +26,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// </summary>
         public AdvanceDesignWrapper(IAdvanceDesignWrapperService regexService)
         {
-            this.wrapperService = IsNotNull(regexService, nameof(regexService));
+            this.wrapperService = regexService.IsNotNull(nameof(regexService));
             this.InitProperties();
         }
 
@@ -47,7 +47,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// <inheritdoc/>
         public void Open(Stream stream)
         {
-            IsReadable(stream, nameof(stream));
+            stream.IsReadable(nameof(stream));
 
             this.Stream = stream;
             // Disposing this wrapper disposes the reader and the buffered stream, which in turn
@@ -66,15 +66,15 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         {
             // The upper bound is Rows, so index Rows itself has to fail; the range check is
             // assumed to exclude its upper end.
-            IsInRange(row, 0, this.Rows, nameof(row));
-            IsInRange(col, 0, this.GetColumnsInRow(row), nameof(col));
+            row.IsInRange(0, this.Rows, nameof(row));
+            col.IsInRange(0, this.GetColumnsInRow(row), nameof(col));
 
             return this.CurrentSectionRows[row].Columns[col];
         }
         /// <inheritdoc/>
         public int GetColumnsInRow(int row)
         {
-            IsInRange(row, 0, this.Rows, nameof(row));
+            row.IsInRange(0, this.Rows, nameof(row));
 
             return this.CurrentSectionRows[row].Columns.Count;
         }

@@ -22,7 +22,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// <inheritdoc/>
         public SectionNameInformation GetSectionInformation(int maxDepth, string line)
         {
-            IsNotNull(line, nameof(line));
+            line.IsNotNull(nameof(line));
 
             Match match = this.SectionRegex(maxDepth)
                               .Match(line);
@@ -41,7 +41,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// <inheritdoc/>
         public bool IsSectionDefinition(int maxDepth, string line)
         {
-            IsNotNull(line, nameof(line));
+            line.IsNotNull(nameof(line));
 
             return this.SectionRegex(maxDepth)
                        .IsMatch(line);
@@ -49,7 +49,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation
         /// <inheritdoc/>
         public bool IsComment(string line)
         {
-            IsNotNull(line, nameof(line));
+            line.IsNotNull(nameof(line));
 
             return commentRegex.IsMatch(line);
         }

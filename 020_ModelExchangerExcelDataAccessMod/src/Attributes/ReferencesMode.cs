@@ -4,7 +4,7 @@ namespace ModelExchanger.Excel.DataAccess.Models.Attributes
     /// Whether a reference column holds one referenced object or several.
     /// </summary>
     public enum ReferencesMode {
-        Single,
+        ReferencesOne,
         Multiple,
     }
 }

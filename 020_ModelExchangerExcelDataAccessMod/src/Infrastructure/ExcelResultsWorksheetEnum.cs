@@ -3,8 +3,8 @@ namespace ModelExchanger.Excel.DataAccess.Models.Infrastructure {
     /// Result worksheet kinds; numbering starts at 1, so zero is not a valid value.
     /// </summary>
     public enum ExcelResultsWorksheetEnum {
-        ExcelDisplacementInNodes0D = 1,
-        ExcelInternalForces1D = 2,
-        ExcelDeformation1D = 3,
+        Icdm_NodeDisplacement = 1,
+        Idf1_InternalForces1D = 2,
+        Deformations1D = 3,
     }
 }

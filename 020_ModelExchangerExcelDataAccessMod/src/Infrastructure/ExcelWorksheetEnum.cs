@@ -6,8 +6,8 @@ namespace ModelExchanger.Excel.DataAccess.Models.Infrastructure {
         /// <summary>
         /// Explicit numbers keep each sheet's value fixed if members are added or reordered.
         /// </summary>
-        ExcelProject = 1,
-        ExcelModel = 2,
+        ModelData = 1,
+        ModelDescription = 2,
         ExcelStructuralMaterial = 3,
         ExcelStructuralCrossSection = 4,
         ExcelCompositeShapeDef = 5,

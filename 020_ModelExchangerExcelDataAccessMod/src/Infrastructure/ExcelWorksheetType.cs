@@ -1,12 +1,12 @@
 namespace ModelExchanger.Excel.DataAccess.Models.Infrastructure
 {
     /// <summary>
-    /// Layout of a worksheet; Default is the zero value of an unset field.
+    /// Layout of a worksheet; Worksheet is the zero value of an unset field.
     /// </summary>
     public enum ExcelWorksheetType
     {
-        Default = 0,
-        Information = 1,
-        MultipleTables = 2
+        Worksheet = 0,
+        InformationWorksheet = 1,
+        MultipleTablesWorksheet = 2
     }
 }

@@ -23,17 +23,17 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation.Readers
             IAdvanceDesignObjectConfigurator objectConfigurator,
             IAdvanceDesignModelService modelService)
         {
-            this.readerRepository = IsNotNull(readerRepository, nameof(readerRepository));
-            this.wrapper = IsNotNull(wrapper, nameof(wrapper));
+            this.readerRepository = readerRepository.IsNotNull(nameof(readerRepository));
+            this.wrapper = wrapper.IsNotNull(nameof(wrapper));
 
-            this.objectConfigurator = IsNotNull(objectConfigurator, nameof(objectConfigurator));
-            this.modelService = IsNotNull(modelService, nameof(modelService));
+            this.objectConfigurator = objectConfigurator.IsNotNull(nameof(objectConfigurator));
+            this.modelService = modelService.IsNotNull(nameof(modelService));
         }
 
         /// <inheritdoc/>
         public AdvanceDesignModel Read(Stream stream)
         {
-            IsReadable(stream, nameof(stream));
+            stream.IsReadable(nameof(stream));
 
             // Open resets the section state, so the same wrapper can be reused for more than one
             // Read.

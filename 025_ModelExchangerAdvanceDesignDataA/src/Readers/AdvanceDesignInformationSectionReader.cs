@@ -25,8 +25,8 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation.Readers
         /// <inheritdoc/>
         public AdvanceDesignModel Read(IAdvanceDesignWrapper wrapper, Type objectType)
         {
-            IsNotNull(wrapper, nameof(wrapper));
-            IsNotNull(objectType, nameof(objectType));
+            wrapper.IsNotNull(nameof(wrapper));
+            objectType.IsNotNull(nameof(objectType));
 
             IAdvanceDesignObjectConfiguration config = this.objectConfigurator.GetConfiguration(objectType);
 

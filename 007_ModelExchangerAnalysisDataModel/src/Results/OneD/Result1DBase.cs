@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.Shared.Models.Infrastructure;
 using ModelExchanger.Shared.Models.Results;
 using UnitsNet;

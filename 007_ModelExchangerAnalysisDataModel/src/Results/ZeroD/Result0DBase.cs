@@ -1,3 +1,5 @@
+using ModelExchanger.AnalysisDataModel.Enums.Results;
+
 namespace ModelExchanger.AnalysisDataModel.Results.ZeroD
 {
 	[System.Obsolete]

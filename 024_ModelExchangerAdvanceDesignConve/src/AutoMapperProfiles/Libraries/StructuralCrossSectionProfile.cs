@@ -23,7 +23,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.AutoMapperProfi
                 .ForMember(dest => dest.CrossSectionalProperties,
                     opt => opt.MapFrom(src => new CrossSectionalProperties()))
                 .ForMember(dest => dest.Material,
-                    opt => opt.ResolveUsing
+                    opt => opt.MapFrom
                         <AnalysisDataModel.Libraries.StructuralMaterial>((src, dest, destMember, context)
                             => context.GetReferenceObject<AnalysisDataModel.Libraries.StructuralMaterial>(src.Material)))
                 .ForMember(dest => dest.StructuralName,
@@ -45,7 +45,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.AutoMapperProfi
             // matching.
             CreateMap<AdvanceDesignStructuralCrossSection, StructuralGeneralCrossSection>()
                 .ForMember(dest => dest.Definition,
-                    opt => opt.ResolveUsing<AdvanceDesignStructuralCrossSectionToCompositeDefinitionResolver>());
+                    opt => opt.MapFrom<AdvanceDesignStructuralCrossSectionToCompositeDefinitionResolver>());
         }
 
         /// <summary>

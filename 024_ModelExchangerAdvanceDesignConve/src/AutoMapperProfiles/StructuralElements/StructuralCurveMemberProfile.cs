@@ -21,8 +21,8 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.AutoMapperProfi
             // members with different identifiers.
             CreateMap<AdvanceDesignStructuralCurveMember, StructuralCurveMember>()
                             .ForMember(dest => dest.Id, opt => opt.MapFrom(src => Guid.NewGuid()))
-                            .ForMember(dest => dest.Curves, opt => opt.ResolveUsing<AdvanceDesignCoordinatesToCurvesResolver>())
-                            .ForMember(dest => dest.CrossSection, opt => opt.ResolveUsing((src, dest, destMember, context) => context.GetDerivedReferenceObject<StructuralCrossSection>(src.LinearElement.CrossSectionStartName)))
+                            .ForMember(dest => dest.Curves, opt => opt.MapFrom<AdvanceDesignCoordinatesToCurvesResolver>())
+                            .ForMember(dest => dest.CrossSection, opt => opt.MapFrom((src, dest, destMember, context) => context.GetDerivedReferenceObject<StructuralCrossSection>(src.LinearElement.CrossSectionStartName)))
                             .ForMember(src => src.Type, opt => opt.Ignore()) //enum flexible
                             .ForMember(src => src.Behaviour, opt => opt.Ignore())
                             .ForMember(src => src.Color, opt => opt.Ignore())

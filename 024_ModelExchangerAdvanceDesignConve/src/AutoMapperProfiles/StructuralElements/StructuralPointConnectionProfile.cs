@@ -2,7 +2,6 @@ using AutoMapper;
 using AutoMapper.Configuration.Conventions;
 using GarveNor.Extensions; //the AutoMapperExtensions variations
 using ModelExchanger.AdvanceDesign.Conversion.Contracts;
-using ModelExchanger.AdvanceDesign.Conversion.Contracts.OperationStates;
 using ModelExchanger.AdvanceDesign.Conversion.Implementation.Resolvers;
 using ModelExchanger.AdvanceDesign.DataAccess.Models;
 using ModelExchanger.AdvanceDesign.DataAccess.Models.Libraries;

@@ -20,8 +20,8 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.AutoMapperProfi
             // A new Guid is assigned per mapping, not taken from the source.
             CreateMap<AdvanceDesignStructuralSurfaceMember, StructuralSurfaceMember>()
                 .ForMember(dest => dest.Id, opt => opt.MapFrom(src => Guid.NewGuid()))
-                .ForMember(dest => dest.Edges, opt => opt.ResolveUsing<AdvanceDesignCoordinatesToCurvesResolver>())
-                .ForMember(dest => dest.Material, opt => opt.ResolveUsing((src, dest, destMember, context) => context.GetReferenceObject<StructuralMaterial>(src.PlanarElement.Material)))
+                .ForMember(dest => dest.Edges, opt => opt.MapFrom<AdvanceDesignCoordinatesToCurvesResolver>())
+                .ForMember(dest => dest.Material, opt => opt.MapFrom((src, dest, destMember, context) => context.GetReferenceObject<StructuralMaterial>(src.PlanarElement.Material)))
                 .ForMember(dest => dest.Type, opt => opt.Ignore())
                 .ForMember(dest => dest.Color, opt => opt.Ignore())
                 .ForMember(dest => dest.InternalNodes, opt => opt.Ignore())

@@ -14,7 +14,7 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Implementation.Configurations.
     public AdvanceDesignModelInformationConfiguration()
     {
       HasSection( "DNGL" );
-      HasSectionType( AdvanceDesignSectionType.Structure );
+      HasSectionType( AdvanceDesignSectionType.AdvanceDesignSection );
 
       // Each property reads the column whose zero-based index in a DNGL row equals its Position
       // value, so reordering the enum changes which column feeds which property.

@@ -1,3 +1,4 @@
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Shared.Models.Results;
 
 namespace ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes

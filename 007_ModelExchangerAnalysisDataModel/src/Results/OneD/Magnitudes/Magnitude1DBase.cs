@@ -1,4 +1,5 @@
 using System;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.Shared.Models.Infrastructure;
 using ModelExchanger.Shared.Models.Results;

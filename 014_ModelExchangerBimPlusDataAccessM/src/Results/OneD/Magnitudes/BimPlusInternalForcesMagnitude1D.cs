@@ -1,3 +1,4 @@
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 namespace ModelExchanger.BimPlus.DataAccess.Models.Results.OneD.Magnitudes
 {

@@ -1,5 +1,6 @@
 using ModelExchanger.Shared.Models.Results;
 
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 
 namespace ModelExchanger.BimPlus.DataAccess.Models.Results.OneD.Magnitudes

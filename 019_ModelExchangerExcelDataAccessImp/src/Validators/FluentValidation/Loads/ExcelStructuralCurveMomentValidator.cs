@@ -55,7 +55,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                 .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CurveDistribution>(x => x.Distribution = "Uniform"));
 
             RuleFor(x => x.Direction)
-                .SetValidator(CreateEnumIsDefinedWithDefaultValidator<MomentDirection>(x => x.Direction = "Mz"));
+                .SetValidator(CreateEnumIsDefinedWithDefaultValidator<MomentDirection>(x => x.Direction = "Z"));
 
             RuleFor(x => x.Value1).NotNull();
             // Value2 is needed only for a trapezoidal distribution, where the moment varies from
