@@ -5,16 +5,17 @@ using System.Collections.Generic;
 namespace ModelExchanger.BimPlus.DataAccess.Models
 {
     /// <summary>
-    /// [Flags] lets a state such as Changed | Replaced print and parse as a combination.
+    /// [Flags] lets a state such as Deleted | HasBeenReplaced print and parse as a combination.
     /// </summary>
     [Flags]
     public enum BimPlusObjectState
     {
         Unchanged = 0,
-        Changed = 1,
+        Updated = 1,
         New = 2,
         Deleted = 4,
-        Replaced = 8
+        HasBeenReplaced = 8,
+        HasReplaced = 16
     }
 
     /// <summary>

@@ -5,29 +5,29 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
     public static class ConstraintTypeExtensions
     {
         /// <summary>
-        /// The ProtectOpenings variants map to the plain negative constraints, so the flag about
-        /// openings is lost.
+        /// The one-way and flexible one-way variants map to the plain fixed and elastic constraints,
+        /// so the direction they act in is lost.
         /// </summary>
         public static ConstraintType ToGeometryConstraintType(this AnalysisDataModel.Enums.ConstraintType coreConstraintType)
         {
             switch (coreConstraintType)
             {
-                case AnalysisDataModel.Enums.ConstraintType.None:
-                    return ConstraintType.None;
+                case AnalysisDataModel.Enums.ConstraintType.Free:
+                    return ConstraintType.Free;
 
-                case AnalysisDataModel.Enums.ConstraintType.X:
-                    return ConstraintType.X;
+                case AnalysisDataModel.Enums.ConstraintType.Rigid:
+                    return ConstraintType.Fixed;
 
-                case AnalysisDataModel.Enums.ConstraintType.Y:
-                    return ConstraintType.Y;
+                case AnalysisDataModel.Enums.ConstraintType.Flexible:
+                    return ConstraintType.Elastic;
 
-                case AnalysisDataModel.Enums.ConstraintType.NegativeX:
-                case AnalysisDataModel.Enums.ConstraintType.NegativeXProtectOpenings:
-                    return ConstraintType.NegativeX;
+                case AnalysisDataModel.Enums.ConstraintType.CompressionOnly:
+                case AnalysisDataModel.Enums.ConstraintType.TensionOnly:
+                    return ConstraintType.Fixed;
 
-                case AnalysisDataModel.Enums.ConstraintType.NegativeY:
-                case AnalysisDataModel.Enums.ConstraintType.NegativeYProtectOpenings:
-                    return ConstraintType.NegativeY;
+                case AnalysisDataModel.Enums.ConstraintType.FlexibleCompressionOnly:
+                case AnalysisDataModel.Enums.ConstraintType.FlexibleTensionOnly:
+                    return ConstraintType.Elastic;
 
                 // Unknown values map to None instead of throwing.
                 default:

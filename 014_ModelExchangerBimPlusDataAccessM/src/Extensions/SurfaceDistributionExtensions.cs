@@ -9,14 +9,14 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions {
   public static class SurfaceDistributionExtensions {
     public static SurfaceDistribution ToGeometrySurfaceDistribution(this Shared.Models.Enums.SurfaceDistribution value) {
       switch (value) {
-        case Shared.Models.Enums.SurfaceDistribution.All:
-          return SurfaceDistribution.All;
-        case Shared.Models.Enums.SurfaceDistribution.Positive:
-          return SurfaceDistribution.Positive;
-        case Shared.Models.Enums.SurfaceDistribution.Negative:
-          return SurfaceDistribution.Negative;
-        case Shared.Models.Enums.SurfaceDistribution.None:
-          return SurfaceDistribution.None;
+        case Shared.Models.Enums.SurfaceDistribution.Uniform:
+          return SurfaceDistribution.Uniform;
+        case Shared.Models.Enums.SurfaceDistribution.DirectionX:
+          return SurfaceDistribution.DirectionX;
+        case Shared.Models.Enums.SurfaceDistribution.DirectionY:
+          return SurfaceDistribution.DirectionY;
+        case Shared.Models.Enums.SurfaceDistribution.DirectionXY:
+          return SurfaceDistribution.DirectionXY;
         default:
           throw new ArgumentOutOfRangeException(nameof(value), value, null);
       }

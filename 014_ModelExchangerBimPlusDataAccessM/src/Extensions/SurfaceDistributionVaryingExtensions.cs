@@ -4,26 +4,28 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions {
 
   public static class SurfaceDistributionVaryingExtensions {
     /// <summary>
-    /// Source is the analysis data model enum, not the shared one. Maps Constant and Parabolic02 to
-    /// Parabolic07 by name; a member added to either enum needs a case here, or conversion throws
+    /// Source is the analysis data model enum, not the shared one. Maps Constant and GlobalX to
+    /// DirectionXY by name; a member added to either enum needs a case here, or conversion throws
     /// ArgumentOutOfRangeException for it.
     /// </summary>
     public static SurfaceDistributionVarying ToGeometrySurfaceDistributionVarying(this AnalysisDataModel.Enums.SurfaceDistributionVarying value) {
       switch (value) {
         case AnalysisDataModel.Enums.SurfaceDistributionVarying.Constant:
           return SurfaceDistributionVarying.Constant;
-        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Parabolic02:
-          return SurfaceDistributionVarying.Parabolic02;
-        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Parabolic03:
-          return SurfaceDistributionVarying.Parabolic03;
-        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Parabolic04:
-          return SurfaceDistributionVarying.Parabolic04;
-        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Parabolic05:
-          return SurfaceDistributionVarying.Parabolic05;
-        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Parabolic06:
-          return SurfaceDistributionVarying.Parabolic06;
-        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Parabolic07:
-          return SurfaceDistributionVarying.Parabolic07;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.GlobalX:
+          return SurfaceDistributionVarying.GlobalX;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.GlobalY:
+          return SurfaceDistributionVarying.GlobalY;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.GlobalZ:
+          return SurfaceDistributionVarying.GlobalZ;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.LocalX:
+          return SurfaceDistributionVarying.LocalX;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.LocalY:
+          return SurfaceDistributionVarying.LocalY;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.Radial:
+          return SurfaceDistributionVarying.Radial;
+        case AnalysisDataModel.Enums.SurfaceDistributionVarying.DirectionXY:
+          return SurfaceDistributionVarying.DirectionXY;
         default:
           throw new ArgumentOutOfRangeException(nameof(value), value, null);
       }

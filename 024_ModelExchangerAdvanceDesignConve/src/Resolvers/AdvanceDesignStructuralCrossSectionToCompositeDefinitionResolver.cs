@@ -12,21 +12,21 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Resolvers
     /// Builds a composite profile with one polygon per source polygon definition, all sharing the
     /// cross-section's single material.
     /// </summary>
-    public sealed class AdvanceDesignStructuralCrossSectionToCompositeDefinitionResolver : IValueResolver<AdvanceDesignStructuralCrossSection, object, CompositeProfileDefinition<StructuralMaterial>>
+    public sealed class AdvanceDesignStructuralCrossSectionToCompositeDefinitionResolver : IValueResolver<AdvanceDesignStructuralCrossSection, object, CompositeProfileDefinition>
     {
-        public CompositeProfileDefinition<StructuralMaterial> Resolve(AdvanceDesignStructuralCrossSection source, object destination, CompositeProfileDefinition<StructuralMaterial> destMember, ResolutionContext context)
+        public CompositeProfileDefinition Resolve(AdvanceDesignStructuralCrossSection source, object destination, CompositeProfileDefinition destMember, ResolutionContext context)
         {
             ValidateCrossSection(source);
             // The material is taken from the mapping context by reference to an object mapped
             // earlier, so materials must be mapped before cross-sections.
             StructuralMaterial material = context.GetReferenceObject<StructuralMaterial>(source.Material);
-            CompositeProfileDefinition<StructuralMaterial> compositeProfileDefinition = new CompositeProfileDefinition<StructuralMaterial>(source.Name, CreatePolygonDefinitions(source, material));
+            CompositeProfileDefinition compositeProfileDefinition = new CompositeProfileDefinition(source.Name, CreatePolygonDefinitions(source, material));
             return compositeProfileDefinition;
         }
 
-        private IReadOnlyList<PolygonDefinition<StructuralMaterial>> CreatePolygonDefinitions(AdvanceDesignStructuralCrossSection source, StructuralMaterial material)
+        private IReadOnlyList<PolygonDefinition> CreatePolygonDefinitions(AdvanceDesignStructuralCrossSection source, StructuralMaterial material)
         {
-            List<PolygonDefinition<StructuralMaterial>> polygonDefinitions = new List<PolygonDefinition<StructuralMaterial>>();
+            List<PolygonDefinition> polygonDefinitions = new List<PolygonDefinition>();
             foreach (AdvanceDesignPolygonDefinition advancePolygon in source.PolygonDefinitions)
             {
                 // A polygon needs at least three points to enclose an area; a single short polygon
@@ -36,7 +36,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Resolvers
                     throw new AutoMapperMappingException(string.Empty, new ArgumentException($"CrossSection '{source.Name}' has less than 3 points in a polygon definition."));
                 }
 
-                polygonDefinitions.Add(new PolygonDefinition<StructuralMaterial>(material, advancePolygon.Points));
+                polygonDefinitions.Add(new PolygonDefinition(material, advancePolygon.Points));
             }
 
             return polygonDefinitions;

@@ -49,9 +49,9 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.AutoMapperProfi
         }
 
         /// <summary>
-        /// Builds the subtype that matches CrossSectionType. Each branch maps through a copy of the
-        /// reference dictionary, so the nested mapping can resolve references without sharing the
-        /// caller's dictionary instance. Any type outside Manufactured, Parametric and General
+        /// Builds the subtype that matches CrossSectionType. Each branch maps in the caller's
+        /// resolution context (AutoMapper 10), so the nested mapping resolves references from the
+        /// same reference dictionary. Any type outside Manufactured, Parametric and General
         /// throws NotSupportedException instead of producing a bare base object.
         /// </summary>
         private StructuralCrossSection ConstructCrossSection(AdvanceDesignStructuralCrossSection source,
@@ -61,13 +61,13 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.AutoMapperProfi
             switch (source.CrossSectionType)
             {
                 case CrossSectionType.Manufactured:
-                    destCrossSection = context.Mapper.Map<StructuralManufacturedCrossSection>(source, context.CopyReferenceDictionary());
+                    destCrossSection = context.Mapper.Map<StructuralManufacturedCrossSection>(source);
                     break;
                 case CrossSectionType.Parametric:
-                    destCrossSection = context.Mapper.Map<StructuralParametricCrossSection>(source, context.CopyReferenceDictionary());
+                    destCrossSection = context.Mapper.Map<StructuralParametricCrossSection>(source);
                     break;
                 case CrossSectionType.General:
-                    destCrossSection = context.Mapper.Map<StructuralGeneralCrossSection>(source, context.CopyReferenceDictionary());
+                    destCrossSection = context.Mapper.Map<StructuralGeneralCrossSection>(source);
                     break;
                 default:
                     throw new System.NotSupportedException($"Cross section type '{source.CrossSectionType}' is not supported");

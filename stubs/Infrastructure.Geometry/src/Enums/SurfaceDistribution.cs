@@ -10,6 +10,10 @@ namespace Infrastructure.Geometry.Enums
         All,
         Positive,
         Negative,
-        Trapezoidal
+        Trapezoidal,
+        Uniform,
+        DirectionX,
+        DirectionY,
+        DirectionXY
     }
 }

@@ -12,6 +12,13 @@ namespace Infrastructure.Geometry.Enums
         Parabolic04,
         Parabolic05,
         Parabolic06,
-        Parabolic07
+        Parabolic07,
+        GlobalX,
+        GlobalY,
+        GlobalZ,
+        LocalX,
+        LocalY,
+        Radial,
+        DirectionXY
     }
 }
