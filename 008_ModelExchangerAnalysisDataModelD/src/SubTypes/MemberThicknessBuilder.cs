@@ -63,7 +63,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes
             // The two-point form rejects Constant and LinearVarying, which have their own
             // overloads with different point counts.
             Guard.IsTrue<ArgumentException>(distribution != SurfaceDistributionVarying.Constant && distribution != SurfaceDistributionVarying.DirectionXY,
-                $"Distribution can not be {SurfaceDistributionVarying.Constant} or {SurfaceDistributionVarying.LinearVarying}");
+                $"Distribution can not be {SurfaceDistributionVarying.Constant} or {SurfaceDistributionVarying.DirectionXY}");
             this.distribution = distribution;
             this.thickness1 = Length.FromMillimeters(thickness1);
             this.point1 = point1;

@@ -11,8 +11,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
     public static class BimPlusLCSAdjustmentExtensions
     {
         /// <summary>
-        /// Converts a curve's local coordinate adjustment; the Default value and unknown values
-        /// give no adjustment.
+        /// Converts a curve's local coordinate adjustment; the Default value, the point and UCS
+        /// values and unknown values give no adjustment.
         /// </summary>
         public static CoordinateSystemAdjustment ToCoordinateSystemAdjustment(
             this BimPlusLCSAdjustment<CurveLCSType> lcsAdjustment)
@@ -21,19 +21,11 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
 
             switch (lcsAdjustment.LCS)
             {
-                case CurveLCSType.Parallel:
+                case CurveLCSType.VectorZ:
                     adjustmentType = CoordinateSystemAdjustmentType.Parallel;
                     break;
 
-                case CurveLCSType.XOrientation:
-                    adjustmentType = CoordinateSystemAdjustmentType.XOrientation;
-                    break;
-
-                case CurveLCSType.Rotated:
-                    adjustmentType = CoordinateSystemAdjustmentType.Rotated;
-                    break;
-
-                case CurveLCSType.Projected:
+                case CurveLCSType.VectorY:
                     adjustmentType = CoordinateSystemAdjustmentType.Projected;
                     break;
 
@@ -53,8 +45,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
         }
 
         /// <summary>
-        /// ProjectedLCS1, ParallelOppositeToLCS1 and unknown values give no adjustment, because the
-        /// geometry library has no matching type for them here.
+        /// SameAsMembers1D and unknown values give no adjustment, because the geometry library has
+        /// no matching type for them here.
         /// </summary>
         public static CoordinateSystemAdjustment ToCoordinateSystemAdjustment(this BimPlusStructuralSurfaceMember member2D)
         {
@@ -62,20 +54,11 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
 
             switch (member2D.LCSAdjustmentLCS)
             {
-                case Member2DLCSType.Parallel:
-                    adjustmentType = CoordinateSystemAdjustmentType.Parallel;
+                case Member2DLCSType.XByVector:
+                    adjustmentType = CoordinateSystemAdjustmentType.XOrientation;
                     break;
 
-                case Member2DLCSType.Rotated:
-                    adjustmentType = CoordinateSystemAdjustmentType.Rotated;
-                    break;
-
-                case Member2DLCSType.Projected:
-                    adjustmentType = CoordinateSystemAdjustmentType.Projected;
-                    break;
-
-                case Member2DLCSType.ProjectedLCS1:
-                case Member2DLCSType.ParallelOppositeToLCS1:
+                case Member2DLCSType.SameAsMembers1D:
                 default:
                     adjustmentType = CoordinateSystemAdjustmentType.None;
                     break;
@@ -91,23 +74,15 @@ namespace ModelExchanger.BimPlus.DataAccess.Models.Extensions
         }
 
         /// <summary>
-        /// Only Parallel, Rotated and Projected are mapped; every other value keeps None.
+        /// Only XByVector is mapped; every other value keeps None.
         /// </summary>
         public static CoordinateSystemAdjustment ToCoordinateSystemAdjustment(this BimPlusStructuralSurfaceMemberVarying member2Dvarying)
         {
             var adjustmentType = CoordinateSystemAdjustmentType.None;
             switch (member2Dvarying.LCSAdjustmentLCS)
             {
-                case Member2DLCSType.Parallel:
-                    adjustmentType = CoordinateSystemAdjustmentType.Parallel;
-                    break;
-
-                case Member2DLCSType.Rotated:
-                    adjustmentType = CoordinateSystemAdjustmentType.Rotated;
-                    break;
-
-                case Member2DLCSType.Projected:
-                    adjustmentType = CoordinateSystemAdjustmentType.Projected;
+                case Member2DLCSType.XByVector:
+                    adjustmentType = CoordinateSystemAdjustmentType.XOrientation;
                     break;
 
                 default:
