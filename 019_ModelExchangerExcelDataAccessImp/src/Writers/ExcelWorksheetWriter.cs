@@ -7,7 +7,6 @@ using GarveNor.Events;
 using GarveNor.FluentConfiguration;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Models.Geometry;
 using ModelExchanger.Excel.DataAccess.Contracts;
 using ModelExchanger.Excel.DataAccess.Implementation.Information;
 using ModelExchanger.Excel.DataAccess.Implementation.Writers.TypeWriters;

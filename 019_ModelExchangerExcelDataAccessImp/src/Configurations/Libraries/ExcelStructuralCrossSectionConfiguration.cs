@@ -1,5 +1,4 @@
 using ModelExchanger.Excel.DataAccess.Implementation.Compatibility;
-using ModelExchanger.Excel.DataAccess.Implementation.Extensions.ExcelConfigurationExtensions;
 using ModelExchanger.Excel.DataAccess.Models.Attributes;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using UnitsNet;

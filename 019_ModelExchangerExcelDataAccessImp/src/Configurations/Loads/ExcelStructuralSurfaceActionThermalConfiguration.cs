@@ -1,5 +1,4 @@
 using System;
-using ModelExchanger.Excel.DataAccess.Implementation.Extensions.ExcelConfigurationExtensions;
 using ModelExchanger.Excel.DataAccess.Models.Attributes;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;

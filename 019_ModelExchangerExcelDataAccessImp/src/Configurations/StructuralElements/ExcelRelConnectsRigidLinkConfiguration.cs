@@ -1,6 +1,5 @@
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using UnitsNet;
-using static ModelExchanger.Excel.DataAccess.Implementation.Configurations.Constants.ConstantUnits;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.StructuralElements
 {

@@ -2,7 +2,6 @@ using System;
 using ModelExchanger.Excel.DataAccess.Models.Attributes;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using UnitsNet;
-using static ModelExchanger.Excel.DataAccess.Implementation.Configurations.Constants.ConstantUnits;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.StructuralElements
 {

@@ -1,9 +1,7 @@
-using ModelExchanger.AnalysisDataModel.Models.StructuralElements.Enumerations;
 using ModelExchanger.Excel.DataAccess.Implementation.Compatibility;
 using ModelExchanger.Excel.DataAccess.Models.Attributes;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
-using ModelExchanger.Shared.Models.Attributes;
 using System;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.StructuralElements

@@ -2,7 +2,6 @@ using GarveNor.Mappers;
 using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation;
-using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Extensions;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Loads

@@ -2,9 +2,7 @@ using System;
 using FluentValidation;
 using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Mappers;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
-using ModelExchanger.Excel.DataAccess.Contracts.Validators;
 using GarveNor.FluentValidation.Validators;
 using UnitsNet;
 

@@ -1,9 +1,7 @@
 using FluentValidation;
 using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Mappers;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
-using ModelExchanger.Excel.DataAccess.Contracts.Validators;
 using GarveNor.FluentValidation.Validators;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Loads

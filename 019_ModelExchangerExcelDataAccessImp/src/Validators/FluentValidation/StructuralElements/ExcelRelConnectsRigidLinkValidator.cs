@@ -3,7 +3,6 @@ using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
-using ModelExchanger.Excel.DataAccess.Validators.FluentValidation;
 using UnitsNet;
 using UnitsNet.Units;
 
