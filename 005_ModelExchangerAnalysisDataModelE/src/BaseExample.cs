@@ -50,7 +50,7 @@ namespace ModelExchanger.AnalysisDataModel.Example
             // Single throws if no UnitsNet quantity, or more than one, has this value type.
             var quantityInfo = UnitsNet.Quantity.Infos.Single(x => x.ValueType == unitType);
             // The value is created in the quantity's base unit.
-            var result = (TR)Quantity.FromQuantityType(quantityInfo.QuantityType, value);
+            var result = (TR)Quantity.From(value, quantityInfo.BaseUnitInfo.Value);
 
             return result;
         }

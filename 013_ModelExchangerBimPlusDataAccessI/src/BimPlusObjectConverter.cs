@@ -6,7 +6,6 @@ using GarveNor.Exceptions;
 using GarveNor.Extensions;
 using ModelExchanger.BimPlus.Client.Models;
 using ModelExchanger.BimPlus.DataAccess.Contracts;
-using ModelExchanger.BimPlus.DataAccess.Extensions;
 using ModelExchanger.BimPlus.DataAccess.Models;
 using ModelExchanger.BimPlus.DataAccess.Models.Constants;
 

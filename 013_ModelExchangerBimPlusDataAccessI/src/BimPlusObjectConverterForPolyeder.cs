@@ -88,7 +88,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
                 var facesEdges = new List<int>();
                 foreach (var loop in face.Loops)
                 {
-                    for (var j = 0; j < loop.Length; j++)
+                    for (var j = 0; j < loop.Count; j++)
                     {
                         // Take(2) on the last vertex yields one element, which is skipped; the
                         // closing edge below covers that pair.

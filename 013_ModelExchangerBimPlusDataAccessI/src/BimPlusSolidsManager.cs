@@ -23,6 +23,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
 
         private Guid mappingTableAttribute => new Guid("d838c532-23b8-4137-a9bd-2874564d7d4d");
 
+        private Guid topologyLinksAttribute => new Guid("06840ff3-6598-4bc2-989e-42cbf73970c1");
+
         public BimPlusSolidsManager(IBimPlusClient client, IEventService eventService)
         {
             this.client = client.IsNotNull(nameof(client));
@@ -35,7 +37,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
 
             // Returns before any client call when no object carries the Replaced flag, so uploads
             // without replacements never fetch the mapping table.
-            if (list.All(x => !x.State.HasFlag(BimPlusObjectState.Replaced)))
+            if (list.All(x => !x.State.HasFlag(BimPlusObjectState.HasBeenReplaced)))
             {
                 eventService.Publish(LogEvent.Trace("No objects found with state 'Replaced'"));
                 return;
@@ -45,9 +47,9 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
             // without Brep (or with extra flags) gets no entry. Replacements are matched by name
             // prefix: a replaced "Beam1" picks up created "Beam1_a" and "Beam1_b", and also
             // "Beam10". ToDictionary throws if two replaced objects share an Id.
-            var newMappings = list.Where(obj => obj.State == (BimPlusObjectState.Replaced | BimPlusObjectState.Brep))
+            var newMappings = list.Where(obj => obj.State == (BimPlusObjectState.Deleted | BimPlusObjectState.HasBeenReplaced))
                 .ToDictionary(key => key.Id,
-                    value => list.Where(obj => obj.State == (BimPlusObjectState.Created | BimPlusObjectState.Brep) && obj.Name.StartsWith(value.Name))
+                    value => list.Where(obj => obj.State == (BimPlusObjectState.New | BimPlusObjectState.HasReplaced) && obj.Name.StartsWith(value.Name))
                         .Select(y => y.Id)
                         .ToList()
                 );
@@ -104,7 +106,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
         private async Task<(Guid, List<MappingEntry>)?> GetMappings(BimPlusApiConnectionInfo connectionInfo, CancellationToken cancellationToken)
         {
             // The mapping division is looked up by the topology id with ".S2A" appended.
-            var division = await client.GetDivisionAsync(connectionInfo.ProjectName, connectionInfo.TopologyId.ToString() + ".S2A", true, cancellationToken).ConfigureAwait(false);
+            var division = (await client.GetDivisionsAsync(connectionInfo.ProjectId.Value, cancellationToken).ConfigureAwait(false)).FirstOrDefault(x => x.Name == connectionInfo.TopologyId.ToString() + ".S2A");
 
             if (division == null)
             {
@@ -112,7 +114,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
                 return null;
             }
 
-            var firstObj = division.UniqueObjects.FindId("06840ff3-6598-4bc2-989e-42cbf73970c1");
+            var firstObj = (await client.GetObjectAsync(division.TopologyId, cancellationToken).ConfigureAwait(false)).Children.FirstOrDefault(x => x.Attributes.Content.ContainsKey(topologyLinksAttribute));
 
             if (firstObj == null)
             {
@@ -124,7 +126,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
 
             // The link object's content is a string holding the Guid of the topology object that
             // carries the mapping table; a malformed value throws here.
-            var topologyId = new Guid((string)firstObj.Attributes.Content);
+            var topologyId = new Guid((string)firstObj.Attributes.Content[topologyLinksAttribute]);
             var link = await client.GetObjectAsync(topologyId, cancellationToken, connectionInfo.RevisionNumber).ConfigureAwait(false);
 
             // The cast throws if the attribute holds anything other than a list of MappingEntry.

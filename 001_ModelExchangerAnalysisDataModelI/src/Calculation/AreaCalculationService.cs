@@ -3,7 +3,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Calculation
     using System;
     using System.Linq;
     using ModelExchanger.AnalysisDataModel.Interfaces;
-    using Extensions;
+    using ModelExchanger.AnalysisDataModel.Extensions;
     using GarveNor.CodeContracts;
     using GarveNor.Events;
     using Contracts;

@@ -39,9 +39,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     id: Guid.NewGuid(),
                     name: "LF4",
                     forceAction: CurveForceAction.SubregionEdge,
-                    startValue: TorquePerLength.FromKilonewtonMetersPerMeter(5),
+                    value1: TorquePerLength.FromKilonewtonMetersPerMeter(5),
                     loadCase: analysisLoadCase,
-                    curveReference: new CurveStructuralReferenceOnSubregionEdge(subRegion, 1))
+                    structuralReference: new CurveStructuralReferenceOnSubregionEdge(subRegion, 1))
                 {
                     // With a linear distribution the moment goes from startValue 5 to Value2 2
                     // kNm/m across the loaded section.
@@ -65,9 +65,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     id: Guid.NewGuid(),
                     name: "LF5",
                     forceAction: CurveForceAction.SubregionEdge,
-                    startValue: TorquePerLength.FromKilonewtonMetersPerMeter(4),
+                    value1: TorquePerLength.FromKilonewtonMetersPerMeter(4),
                     loadCase: analysisLoadCase,
-                    curveReference: new CurveStructuralReferenceOnSubregionEdge(subRegion, 0))
+                    structuralReference: new CurveStructuralReferenceOnSubregionEdge(subRegion, 0))
                 {
                     Type = ActionLoadType.Standard,
                     Distribution = CurveDistribution.Uniform,

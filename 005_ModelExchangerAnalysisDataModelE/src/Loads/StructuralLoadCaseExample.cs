@@ -26,21 +26,21 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     name: "LC1",
                     actionType: ActionType.Permanent,
                     loadGroup: analysisLoadGroupDictionary["LG1"],
-                    category: LoadCaseType.Live),
+                    loadType: LoadCaseType.Live),
 
                 new StructuralLoadCase(
                     id: System.Guid.NewGuid(),
                     name: "LC2",
                     actionType: ActionType.Accidental,
                     loadGroup: analysisLoadGroupDictionary["LG6"],
-                    category: LoadCaseType.Wind),
+                    loadType: LoadCaseType.Wind),
 
                 new StructuralLoadCase(
                     id: System.Guid.NewGuid(),
                     name: "LC3",
                     actionType: ActionType.Variable,
                     loadGroup: analysisLoadGroupDictionary["LG8"],
-                    category: LoadCaseType.Wind)
+                    loadType: LoadCaseType.Wind)
                 {
                     Duration = Duration.Permanent
                 },

@@ -20,66 +20,66 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
             return new StructuralLoadGroup[]
             {
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG1",
-                    groupType: LoadGroupType.Permanent),
+                    loadGroupType: LoadGroupType.Permanent),
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG2",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryA)
                 },
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG3",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryG)
                 },
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG4",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryH)
                 },
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG5",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = new FlexibleEnum<Load>(Load.ImposedCategoryI)
                 },
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG6",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Exclusive
                 },
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG7",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Equals
                 },
 
                 new StructuralLoadGroup(
-                    guid: Guid.NewGuid(),
+                    id: Guid.NewGuid(),
                     name: "LG8",
-                    groupType: LoadGroupType.Variable)
+                    loadGroupType: LoadGroupType.Variable)
                 {
                     Relation = Relation.Or,
                     Load = Load.ImposedCategoryJ

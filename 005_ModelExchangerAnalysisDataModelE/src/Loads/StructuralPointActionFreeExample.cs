@@ -26,9 +26,9 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     name: "FF1",
                     loadCase: analysisLoadCase,
                     value: Force.FromKilonewtons(-1),
-                    endX: Length.FromMeters(2),
-                    endY: Length.FromMeters(17),
-                    endZ: Length.FromMeters(0))
+                    locationX: Length.FromMeters(2),
+                    locationY: Length.FromMeters(17),
+                    locationZ: Length.FromMeters(0))
                 {
                     // Validity is the only property set beyond the constructor arguments.
                     Validity = Validity.Both,

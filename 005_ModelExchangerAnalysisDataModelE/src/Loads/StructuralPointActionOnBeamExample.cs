@@ -30,8 +30,8 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     name: "F7",
                     value: Force.FromKilonewtons(-3),
                     loadCase: analysisLoadCaseDictionary["LC2"],
-                    type: PointForceAction.OnBeam,
-                    pointReference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B3"]))
+                    forceAction: PointForceAction.OnBeam,
+                    reference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B3"]))
                 {
                     // Direction and coordinate system are set after construction; both forces act
                     // along global Z, and the negative kilonewton value gives the sign.
@@ -43,8 +43,8 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     name: "F8",
                     value: Force.FromKilonewtons(-3),
                     loadCase: analysisLoadCaseDictionary["LC2"],
-                    type: PointForceAction.OnBeam,
-                    pointReference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B4"]))
+                    forceAction: PointForceAction.OnBeam,
+                    reference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B4"]))
                 {
                     Direction = ActionDirection.Z,
                     CoordinateSystem = CoordinateSystem.Global,

@@ -24,7 +24,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 .OfType<StructuralSurfaceMember>()
                 .ToDictionary(x => x.Name, x => x);
 
-            // Links node "N100" to surface "S1v"; 1u is the unsigned index passed to the
+            // Links node "N100" to surface "S1v"; 1 is the edge index passed to the
             // constructor.
             return [
                 new RelConnectsRigidMember(
@@ -32,7 +32,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     "RM1",
                     structuralTransverseNode["N100"],
                     structuralMainSurface["S1v"],
-                    1u)
+                    1)
                 ];
         }
     }

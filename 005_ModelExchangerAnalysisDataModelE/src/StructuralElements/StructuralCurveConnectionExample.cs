@@ -31,7 +31,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 (
 					id: Guid.NewGuid(),
 					name: "Slb1",
-                    structuralCurveMemberStart: curveMembers["B4"]
+                    member: curveMembers["B4"]
                 )
 				{
 					// Free constraints carry a zero stiffness, so every direction has a concrete
@@ -53,7 +53,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 (
                     id: Guid.NewGuid(),
                     name: "Slb2",
-                    structuralCurveMemberStart: curveMemberRibs["B37"]
+                    rib: curveMemberRibs["B37"]
                 )
                 {
                     RotationX = new Constraint<RotationalStiffnessPerLength?>(ConstraintType.Free),

@@ -31,8 +31,8 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 (
 					id: Guid.NewGuid(),
 					name: "ES1",
-                    structuralSurfaceMembers: surfaceMembers["S8"],
-                    curves: new Curve<StructuralPointConnection>[]
+                    member2D: surfaceMembers["S8"],
+                    segments: new Curve<StructuralPointConnection>[]
                     {
                         new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new StructuralPointConnection[]{ pointConnections["N87"], pointConnections["N88"] })
                     }
@@ -41,8 +41,8 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 (
 					id: Guid.NewGuid(),
 					name: "ES2",
-                    structuralSurfaceMembers: surfaceMembers["S8"],
-                    curves: new Curve<StructuralPointConnection>[]
+                    member2D: surfaceMembers["S8"],
+                    segments: new Curve<StructuralPointConnection>[]
                     {
                         new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new StructuralPointConnection[]{ pointConnections["N89"], pointConnections["N90"] })
                     }
@@ -51,8 +51,8 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                 (
 					id: Guid.NewGuid(),
 					name: "ES3",
-                    structuralSurfaceMembers: surfaceMembers["S8"],
-                    curves: new Curve<StructuralPointConnection>[]
+                    member2D: surfaceMembers["S8"],
+                    segments: new Curve<StructuralPointConnection>[]
                     {
                         new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new StructuralPointConnection[]{ pointConnections["N87"], pointConnections["N90"], pointConnections["N94"] })
                     }

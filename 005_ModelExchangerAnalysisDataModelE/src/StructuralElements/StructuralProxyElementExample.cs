@@ -6,7 +6,7 @@ using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.GarveNor.Framework.Extensions;
+using GarveNor.Extensions;
 using UnitsNet;
 
 namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.GarveNor.Framework.Extensions;
+using GarveNor.Extensions;
 using UnitsNet;
 
 namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using GarveNor.Extensions;
 using GarveNor.FluentConfiguration;
-using GarveNor.FluentConfiguration.Contracts;
 using ModelExchanger.BimPlus.DataAccess.Contracts;
 
 namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations

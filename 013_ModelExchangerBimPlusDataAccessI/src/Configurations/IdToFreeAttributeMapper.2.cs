@@ -8,11 +8,6 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
 {
     public sealed partial class IdToFreeAttributeMapper : IIdToFreeAttributeMapper
     {
-        /// <summary>
-        /// Keyed by attribute id; each id maps to exactly one free attribute definition.
-        /// </summary>
-        private readonly Dictionary<Guid, BimPlusApiFreeAttribute> dictionary;
-
         public BimPlusApiFreeAttribute GetFreeAttributeBy(Guid attributeId)
         {
             // An id with no entry here is a configuration error, so it throws instead of returning

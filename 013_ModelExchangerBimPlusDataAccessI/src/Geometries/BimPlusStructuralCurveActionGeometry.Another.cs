@@ -119,27 +119,27 @@ public class BimPlusStructuralCurveActionGeometry : BimPlusObjectGeometryBase<Bi
 
         switch (bimPlusObject.ForceAction)
         {
-            case BimPlusCurveForceAction.OnCurve:
+            case BimPlusCurveForceAction.OnBeam:
                 return bimPlusObject.ReferenceMember.LCSAdjustment.ToCoordinateSystemAdjustment();
 
             case BimPlusCurveForceAction.OnEdge:
                 return bimPlusObject.ToCoordinateSystemAdjustment();
 
-            case BimPlusCurveForceAction.OnStructuralMember:
+            case BimPlusCurveForceAction.OnRib:
                 // The plain 2D member is tried first. If it is missing or yields no adjustment,
                 // the varying member is used.
                 return bimPlusObject.ReferenceMemberRib?.Member2D?.ToCoordinateSystemAdjustment() ??
                        bimPlusObject.ReferenceMemberRib?.Member2DVarying?.ToCoordinateSystemAdjustment();
 
-            case BimPlusCurveForceAction.OnMember:
+            case BimPlusCurveForceAction.OnSubregionEdge:
                 return bimPlusObject.Member2DRegion?.Member2D?.ToCoordinateSystemAdjustment() ??
                        bimPlusObject.Member2DRegion?.Member2DVarying?.ToCoordinateSystemAdjustment();
 
-            case BimPlusCurveForceAction.OnMemberOpening:
+            case BimPlusCurveForceAction.OnOpeningEdge:
                 return bimPlusObject.Member2DOpening?.Member2D?.ToCoordinateSystemAdjustment() ??
                        bimPlusObject.Member2DOpening?.Member2DVarying?.ToCoordinateSystemAdjustment();
 
-            case BimPlusCurveForceAction.OnSolidEdge:
+            case BimPlusCurveForceAction.OnInternalEdge:
                 return bimPlusObject.InternalEdge.ToCoordinateSystemAdjustment();
 
             default:
@@ -154,7 +154,7 @@ public class BimPlusStructuralCurveActionGeometry : BimPlusObjectGeometryBase<Bi
         var forceAction = bimPlusObject.ForceAction;
         switch (forceAction)
         {
-            case BimPlusCurveForceAction.OnCurve:
+            case BimPlusCurveForceAction.OnBeam:
                 // A reference with more than one curve returns null, and GetGeometry then draws an
                 // empty polyeder. Only single-curve references are drawn.
                 return bimPlusObject.ReferenceMember.Curves.Count > 1
@@ -162,17 +162,17 @@ public class BimPlusStructuralCurveActionGeometry : BimPlusObjectGeometryBase<Bi
                     : bimPlusObject.ReferenceMember?.Curves[0].ToGeometryCurve();
 
             case BimPlusCurveForceAction.OnEdge:
-            case BimPlusCurveForceAction.OnSolidEdge:
+            case BimPlusCurveForceAction.OnInternalEdge:
                 // A solid edge shares the edge lookup with a member edge. Whether the internal
                 // edge or an indexed member edge is used depends on whether Edge is null.
                 return GetCurveForOnEdge(bimPlusObject);
 
-            case BimPlusCurveForceAction.OnStructuralMember:
+            case BimPlusCurveForceAction.OnRib:
                 return bimPlusObject.ReferenceMemberRib.Curves.Count > 1
                     ? null
                     : bimPlusObject.ReferenceMemberRib?.Curves[0].ToGeometryCurve();
 
-            case BimPlusCurveForceAction.OnMember:
+            case BimPlusCurveForceAction.OnSubregionEdge:
                 // Edge is a 1-based index, so null, zero or negative values are rejected before
                 // the lookup subtracts one.
                 if (bimPlusObject.Edge == null || bimPlusObject.Edge <= 0)
@@ -183,7 +183,7 @@ public class BimPlusStructuralCurveActionGeometry : BimPlusObjectGeometryBase<Bi
                 var memberEdges = bimPlusObject.Member2DRegion.Edges;
                 return memberEdges[(int)bimPlusObject.Edge - 1].ToGeometryCurve();
 
-            case BimPlusCurveForceAction.OnMemberOpening:
+            case BimPlusCurveForceAction.OnOpeningEdge:
                 if (bimPlusObject.Edge == null || bimPlusObject.Edge <= 0)
                 {
                     throw new Exception("Edge not set correctly on StructuralCurveAction");

@@ -86,7 +86,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             // global one passes null to the drawing.
             CoordinateSystemAdjustment
                 coordinateSystemAdjustment =
-                    bimPlusObject.CoordinateSystem == CoordinateSystem.Local
+                    bimPlusObject.CoordinateSystem == ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local
                         ? this.GetCoordinateSystemAdjustment(bimPlusObject)
                         : null;
 

@@ -39,7 +39,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             uint color = (uint)System.Drawing.Color.Green.ToArgb();
 
             Axis axis = bimPlusObject.Direction.ToAxis();
-            var local = bimPlusObject.CoordinateSystem == CoordinateSystem.Local;
+            var local = bimPlusObject.CoordinateSystem == ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local;
             // Left location flips the sign only in global coordinates. In local coordinates the
             // adjustment returned below carries the orientation instead.
             var negative = !local && bimPlusObject.Location == Location.Projection;
@@ -48,7 +48,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             // drawing size every moment relative to the largest value in the same case.
             var scale = this.scaleManager.Scale(bimPlusObject.LoadCase.Name, bimPlusObject.ScaleValue);
             var scaleFactor = this.scaleManager.GetMaxValueForLoadCase(bimPlusObject.LoadCase.Name);
-            Origin origin = bimPlusObject.Origin.ToGeometryOrigin();
+            Infrastructure.Geometry.Enums.Origin origin = bimPlusObject.Origin.ToGeometryOrigin();
 
             var adjustment = GetCoordinateSystemAdjustment(bimPlusObject);
 
@@ -94,29 +94,29 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
         {
             // Global loads need no local axis correction, and null tells the drawing to apply
             // none.
-            if (bimPlusObject.CoordinateSystem != CoordinateSystem.Local)
+            if (bimPlusObject.CoordinateSystem != ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local)
             {
                 return null;
             }
 
             switch (bimPlusObject.ForceAction)
             {
-                case BimPlusCurveForceAction.OnCurve:
+                case BimPlusCurveForceAction.OnBeam:
                     // Unlike the rib, region and opening cases, ReferenceMember and InternalEdge
                     // are dereferenced without a null check, so they must be set for these
                     // actions.
                     return bimPlusObject.ReferenceMember.LCSAdjustment.ToCoordinateSystemAdjustment();
                 case BimPlusCurveForceAction.OnEdge:
                     return bimPlusObject.ToCoordinateSystemAdjustment();
-                case BimPlusCurveForceAction.UnderRib:
+                case BimPlusCurveForceAction.OnRib:
                     // A rib or surface may belong to either a constant or a varying 2D member. The
                     // constant one is tried first, and null results if neither is set.
                     return bimPlusObject.ReferenceMemberRib?.Member2D?.ToCoordinateSystemAdjustment()
                             ?? bimPlusObject.ReferenceMemberRib?.Member2DVarying?.ToCoordinateSystemAdjustment();
-                case BimPlusCurveForceAction.OnRegion:
+                case BimPlusCurveForceAction.OnSubregionEdge:
                     return bimPlusObject.Member2DRegion?.Member2D?.ToCoordinateSystemAdjustment()
                             ?? bimPlusObject.Member2DRegion?.Member2DVarying?.ToCoordinateSystemAdjustment();
-                case BimPlusCurveForceAction.OnOpening:
+                case BimPlusCurveForceAction.OnOpeningEdge:
                     return bimPlusObject.Member2DOpening?.Member2D?.ToCoordinateSystemAdjustment()
                             ?? bimPlusObject.Member2DOpening?.Member2DVarying?.ToCoordinateSystemAdjustment();
                 case BimPlusCurveForceAction.OnInternalEdge:
@@ -132,7 +132,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
             switch (forceAction)
             {
-                case BimPlusCurveForceAction.OnCurve:
+                case BimPlusCurveForceAction.OnBeam:
                     // A member made of several curves has no single curve to cut a part from, so
                     // null is returned and an empty shape is drawn. The member must still have at
                     // least one curve, or Curves[0] throws.
@@ -145,14 +145,14 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
                 case BimPlusCurveForceAction.OnEdge:
                 case BimPlusCurveForceAction.OnInternalEdge:
                     return this.GetCurveForOnEdge(bimPlusObject);
-                case BimPlusCurveForceAction.UnderRib:
+                case BimPlusCurveForceAction.OnRib:
                     if (bimPlusObject.ReferenceMemberRib.Curves.Count > 1)
                     {
                         return null;
                     }
 
                     return bimPlusObject.ReferenceMemberRib.Curves[0].ToGeometryCurve();
-                case BimPlusCurveForceAction.OnRegion:
+                case BimPlusCurveForceAction.OnSubregionEdge:
                     // Edge is a 1-based index: Edge = 1 selects edges[0]. Zero, negative or
                     // missing values are rejected here rather than left to index out of range.
                     if (!bimPlusObject.Edge.HasValue || bimPlusObject.Edge.Value <= 0)
@@ -163,7 +163,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
                     var edges = bimPlusObject.Member2DRegion.Edges;
                     var edge = edges[bimPlusObject.Edge.Value - 1];
                     return edge.ToGeometryCurve();
-                case BimPlusCurveForceAction.OnOpening:
+                case BimPlusCurveForceAction.OnOpeningEdge:
                     if (!bimPlusObject.Edge.HasValue || bimPlusObject.Edge.Value <= 0)
                     {
                         throw new Exception("Edge not set correctly on StructuralCurveAction");

@@ -85,7 +85,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
             var isNegative = bimPlusObject.Value < 0;
             // The member's local axes are applied only for LCS moments; for any other coordinate
             // system the adjustment stays null and the axis is taken as given.
-            var coordinateSystemAdjustment = bimPlusObject.CoordinateSystem == CoordinateSystem.Local
+            var coordinateSystemAdjustment = bimPlusObject.CoordinateSystem == ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local
                 ? bimPlusObject.ReferenceMember.LCSAdjustment.ToCoordinateSystemAdjustment()
                 : null;
 

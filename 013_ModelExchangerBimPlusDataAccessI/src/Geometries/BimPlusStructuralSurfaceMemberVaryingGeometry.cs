@@ -22,7 +22,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
 
         public BimPlusStructuralSurfaceMemberVaryingGeometry(IDrawing<StructuralSurfaceMemberVaryingDrawingParameters> surfaceDrawing)
         {
-            this.surfaceDrawing = IsNotNull(surfaceDrawing, nameof(surfaceDrawing));
+            this.surfaceDrawing = surfaceDrawing.IsNotNull(nameof(surfaceDrawing));
         }
 
         /// <inheritdoc />
@@ -30,8 +30,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Geometries
         {
             // Edges are checked up front; opening edges are not checked and a null there fails
             // inside the loop.
-            IsNotNull(bimPlusObject, nameof(bimPlusObject));
-            IsNotNull(bimPlusObject.Edges, nameof(bimPlusObject.Edges));
+            bimPlusObject.IsNotNull(nameof(bimPlusObject));
+            bimPlusObject.Edges.IsNotNull(nameof(bimPlusObject.Edges));
 
             // The outer boundary is one closed loop built from the edges in their stored order.
             var edges = bimPlusObject.Edges.Select(x => x.ToGeometryCurve()).ToArray();

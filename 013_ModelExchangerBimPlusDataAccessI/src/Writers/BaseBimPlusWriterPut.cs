@@ -16,7 +16,7 @@ using Newtonsoft.Json;
 
 namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
 {
-	public abstract class BaseBimPlusWriterPut
+	public abstract class BaseBimPlusWriterPut : IBimPlusWriter<WriterStyle>
 	{
 		protected readonly IBimPlusClient BimPlusClient;
 		protected readonly IBimPlusObjectConverter BimPlusObjectConverter;
@@ -33,6 +33,16 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
 			BimPlusIdentificationService = Guard.IsNotNull(identificationService, nameof(identificationService));
 			BimPlusObjectConfigurator = Guard.IsNotNull(objectConfigurator, nameof(objectConfigurator));
 		}
+
+		/// <summary>
+		/// The upload style each writer stands for.
+		/// </summary>
+		public abstract WriterStyle Supports { get; }
+
+		/// <summary>
+		/// Uploads the given objects to the division named in the connection info.
+		/// </summary>
+		public abstract Task WriteAsync(IReadOnlyList<IBimPlusObject> list, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, CancellationToken cancellationToken);
 
 		/// <summary>
 		/// Runs in a fixed order: validate, authenticate, load project, load model, then find or

@@ -21,10 +21,10 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
         {
         }
 
-        public WriterStyle Supports => WriterStyle.PutSubTopologyParallelChunks;
+        public override WriterStyle Supports => WriterStyle.PutSubTopologyParallelChunks;
 
 
-        public async Task WriteAsync(IReadOnlyList<IBimPlusObject> list, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, CancellationToken cancellationToken)
+        public override async Task WriteAsync(IReadOnlyList<IBimPlusObject> list, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, CancellationToken cancellationToken)
         {
             Guard.IsNotNull(list, nameof(list));
             Guard.IsNotNull(bimPlusApiConnectionInfo, nameof(bimPlusApiConnectionInfo));
@@ -48,7 +48,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
 
                 // Deleted and unchanged objects need no sub-topology, so only types that are added
                 // or updated are prepared.
-                var typesThatHaveAdditionOrUpdate = list.Where(x => x.State != BimPlusObjectState.None && !x.State.HasFlag(BimPlusObjectState.Delete)).Select(x => x.GetType()).Distinct().ToArray();
+                var typesThatHaveAdditionOrUpdate = list.Where(x => x.State != BimPlusObjectState.Unchanged && !x.State.HasFlag(BimPlusObjectState.Deleted)).Select(x => x.GetType()).Distinct().ToArray();
 
                 await PrepareSubTopologiesAsync(writeMetaData, typesThatHaveAdditionOrUpdate, bimPlusApiConnectionInfo.RevisionNumber, cancellationToken, true, false).ConfigureAwait(false);
                 cancellationToken.ThrowIfCancellationRequested();
@@ -56,9 +56,9 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
 
                 // Additions and updates go first, in chunks. Deletions are sent afterwards, in a
                 // separate phase.
-                var putTasks = PreparePutRequests(list.Where(x => x.State.HasFlag(BimPlusObjectState.Addition) || x.State.HasFlag(BimPlusObjectState.Update)).ToArray(),
+                var putTasks = PreparePutRequests(list.Where(x => x.State.HasFlag(BimPlusObjectState.New) || x.State.HasFlag(BimPlusObjectState.Updated)).ToArray(),
                     bimPlusApiConnectionInfo.ChunkSize, writeMetaData, bimPlusApiConnectionInfo.Offset);
-                var deleteTasks = PrepareDeleteRequests(list.Where(x => x.State.HasFlag(BimPlusObjectState.Delete)).ToArray());
+                var deleteTasks = PrepareDeleteRequests(list.Where(x => x.State.HasFlag(BimPlusObjectState.Deleted)).ToArray());
 
                 EventService.Publish(LogEvent.Info("Sending data to BIM+"));
                 // Uses the dependency-aware scheduling below, so a type is sent only after the

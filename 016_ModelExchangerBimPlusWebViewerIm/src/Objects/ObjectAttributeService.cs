@@ -19,7 +19,7 @@ namespace ModelExchanger.BimPlus.WebViewer.Implementation.Objects
             this.mapper = Guard.IsNotNull(mapper, nameof(mapper));
         }
 
-        public Attributes GetAttributes(IBimPlusObject bimPlusObject, IBimPlusObjectConfiguration objectConfiguration)
+        public Models.Data.Attributes GetAttributes(IBimPlusObject bimPlusObject, IBimPlusObjectConfiguration objectConfiguration)
         {
             Guard.IsNotNull(bimPlusObject, nameof(bimPlusObject));
             Guard.IsNotNull(objectConfiguration, nameof(objectConfiguration));
@@ -50,7 +50,7 @@ namespace ModelExchanger.BimPlus.WebViewer.Implementation.Objects
             // Collection attributes are added into the same dictionary afterwards; a name already
             // used by a property makes Add throw.
             GetCollectionAttributes(bimPlusObject, objectConfiguration, dictOthers);
-            return new Attributes(dictOthers, dictLocation);
+            return new Models.Data.Attributes(dictOthers, dictLocation);
         }
 
         private void GetCollectionAttributes(IBimPlusObject bimPlusObject, IBimPlusObjectConfiguration configuration, IDictionary<string, IReadOnlyDictionary<string, object>> dictionary)

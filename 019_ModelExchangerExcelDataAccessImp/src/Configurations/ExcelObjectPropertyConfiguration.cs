@@ -84,6 +84,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
             return this;
         }
 
+        /// <summary>
+        /// Takes the column order from a configuration's own Order enum.
+        /// </summary>
+        public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasOrder(Enum columnOrder)
+        {
+            return HasOrder(Convert.ToInt32(columnOrder));
+        }
+
         public bool IsVariableColumn { get; private set; }
 
         public bool IsVariableMasterColumn { get; private set; }
@@ -99,7 +107,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
 
         public ReferencesMode ReferenceMode { get; private set; }
 
-        public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasReferenceTo(Type refersTo, ReferencesMode mode = ReferencesMode.ByReference, char separator = ';')
+        public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasReferenceTo(Type refersTo, ReferencesMode mode = ReferencesMode.ReferencesOne, char multipleReferencesSeparator = ';')
         {
             if (PropertyType != typeof(string) && PropertyType != typeof(string[]))
             {
@@ -107,7 +115,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
             }
             RefersTo = refersTo;
             ReferenceMode = mode;
-            ReferencesSeparator = separator;
+            ReferencesSeparator = multipleReferencesSeparator;
             return this;
         }
 
@@ -142,6 +150,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
         /// Both metric and imperial conversions are required; a configuration missing either one
         /// throws at setup rather than at import time.
         /// </summary>
+        // A lambda such as unitConfig => unitConfig.HasUnitHeader(...) fits both overloads; this one takes it.
+        [System.Runtime.CompilerServices.OverloadResolutionPriority(1)]
         public ExcelObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasUnitConfiguration(Action<ExcelObjectUnitPropertyConfiguration<TObject, TValue>> config)
         {
             unitConfiguration = new ExcelObjectUnitPropertyConfiguration<TObject, TValue>();

@@ -41,7 +41,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Information
 
             // Horizontal sheets read their headers down column 1, so data starts on the first used
             // row. The other layouts use row 1 as the header row, so data starts one row lower.
-            var info = new WorksheetInformation(excelObjectConfiguration.WorksheetType == ExcelWorksheetType.Horizontal ? dimensions.StartRow : dimensions.StartRow + 1, dimensions.EndRow);
+            var info = new WorksheetInformation(excelObjectConfiguration.WorksheetType == ExcelWorksheetType.InformationWorksheet ? dimensions.StartRow : dimensions.StartRow + 1, dimensions.EndRow);
 
             AddPropertiesForImport(info, excelObjectConfiguration, compatibilityVersion);
 
@@ -86,11 +86,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Information
         {
             switch (worksheetType)
             {
-                case ExcelWorksheetType.Vertical:
+                case ExcelWorksheetType.Worksheet:
                     return dimensions.EndColumn;
-                case ExcelWorksheetType.Horizontal:
+                case ExcelWorksheetType.InformationWorksheet:
                     return dimensions.EndRow;
-                case ExcelWorksheetType.HorizontalWithHeader:
+                case ExcelWorksheetType.MultipleTablesWorksheet:
                     return info.Properties.Count;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(worksheetType), worksheetType, null);
@@ -179,7 +179,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Information
 
         private string GetHeaderValue(IExcelWrapper wrapper, int index, ExcelWorksheetType type)
         {
-            return type == ExcelWorksheetType.Horizontal
+            return type == ExcelWorksheetType.InformationWorksheet
                        ? wrapper.GetStringValue(index, 1)
                        : wrapper.GetStringValue(1, index);
         }
@@ -438,7 +438,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Information
 
         private void UpdateIdColumnForExport(WorksheetInformation info)
         {
-            IPropertyInformation idProperty = info.Properties.SingleOrDefault(property => property.Configuration.PropertyName == nameof(IExcelModuleObject.Id));
+            IPropertyInformation idProperty = info.Properties.SingleOrDefault(property => property.Configuration.PropertyName == nameof(IExcelObject.Id));
 
             // For Combined importer this can be null because we don't set the Id for these objects. When for example a load profile is read from Excel the LoadFlowBusId is also necessary to create the correct
             // model object. We do not use the Id's for joining, we join on everything but Id.
@@ -447,7 +447,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Information
                 return;
             }
 
-            int maxOrder = info.Properties.Where(property => property.Configuration.PropertyName != nameof(IExcelModuleObject.Id))
+            int maxOrder = info.Properties.Where(property => property.Configuration.PropertyName != nameof(IExcelObject.Id))
                                .SelectMany(property => property.Columns.Select(column => column.RowOrColumnIndex)).Max();
             // The Id column is moved after the last column of every other property, so it ends up
             // rightmost. Only its first column is moved. Max throws if no other property has a

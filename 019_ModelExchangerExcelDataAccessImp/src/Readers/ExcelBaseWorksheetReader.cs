@@ -19,7 +19,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers
 	/// Base for worksheet readers: maps property types to reader type flags and turns cell text
 	/// into typed values, with semicolon-separated cells read as arrays.
 	/// </summary>
-	public abstract class ExcelBaseWorksheetReader
+	public abstract partial class ExcelBaseWorksheetReader
 	{
 		protected readonly IExcelObjectConfigurator ObjectConfigurator;
 		protected readonly IExcelWorksheetInformationService WorksheetInformationService;

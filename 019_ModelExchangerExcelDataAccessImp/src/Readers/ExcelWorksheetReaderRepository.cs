@@ -47,11 +47,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers
             // the injected readers contain none or several of that class.
             switch (type)
             {
-                case ExcelWorksheetType.Standard:
+                case ExcelWorksheetType.Worksheet:
                     return readers.Single(reader => reader is ExcelWorksheetReader);
-                case ExcelWorksheetType.Information:
+                case ExcelWorksheetType.InformationWorksheet:
                     return readers.Single(reader => reader is ExcelInformationWorksheetReader);
-                case ExcelWorksheetType.MultipleTables:
+                case ExcelWorksheetType.MultipleTablesWorksheet:
                     return readers.Single(reader => reader is ExcelWorksheetMultipleTablesReader);
                 default:
                     // Worksheet types that are not mapped above, including undefined enum values,

@@ -6,8 +6,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators
     using GarveNor.FluentValidation;
     using GarveNor.Validation.Messages;
 
-    using FluentValidation;
-    using FluentValidation.Results;
+    using global::FluentValidation;
+    using global::FluentValidation.Results;
 
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.Excel.DataAccess.Models.Interfaces;
@@ -41,7 +41,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators
 
             // The unit system goes into RootContextData under "SystemOfUnits" so rule validators
             // can check ranges in the matching units; renaming the key breaks those lookups.
-            var typeValidationContext = new ValidationContext(excelRowObject)
+            var typeValidationContext = new ValidationContext<object>(excelRowObject)
                                         {
                                             RootContextData = { { "SystemOfUnits", unitSystem } }
                                         };

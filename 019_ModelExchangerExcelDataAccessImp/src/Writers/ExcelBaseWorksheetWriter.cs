@@ -62,8 +62,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers
                 {
                     // In a column sheet headers run down column 1; in a row sheet they run across
                     // row 1.
-                    var rowIndex = worksheetType == ExcelWorksheetType.Column ? column.RowOrColumnIndex : 1;
-                    var columnIndex = worksheetType == ExcelWorksheetType.Column
+                    var rowIndex = worksheetType == ExcelWorksheetType.InformationWorksheet ? column.RowOrColumnIndex : 1;
+                    var columnIndex = worksheetType == ExcelWorksheetType.InformationWorksheet
                         ? 1
                         : column.RowOrColumnIndex + (runTimesNumber * (columnsPerTableCount + 1));
 
@@ -92,7 +92,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers
                     .GetValueToWrite(obj, objectValue, metaData.UnitSystem);
             }
 
-            if (SupportedWorksheetType == ExcelWorksheetType.Column)
+            if (SupportedWorksheetType == ExcelWorksheetType.InformationWorksheet)
             {
                 // Column sheets hold one object per column; index + 1 skips the header column. Row
                 // sheets below skip the header row the same way.
@@ -134,7 +134,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers
             {
                 var currentColumn = property.Columns[i];
                 var currentValue = arrayValue.GetValue(i);
-                if (SupportedWorksheetType == ExcelWorksheetType.Column)
+                if (SupportedWorksheetType == ExcelWorksheetType.InformationWorksheet)
                 {
                     metaData.ExcelWrapper.SetValue(currentColumn.RowOrColumnIndex, index + 1, currentValue,
                         property.Configuration.Format);
@@ -171,7 +171,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers
 
             var valueToWrite = string.Join(";", toWrite.ToArray());
 
-            if (SupportedWorksheetType == ExcelWorksheetType.Column)
+            if (SupportedWorksheetType == ExcelWorksheetType.InformationWorksheet)
             {
                 // The joined text is written without a cell format, as the property format applies
                 // to single values.

@@ -163,15 +163,15 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Writers
 				}
 
 				// Finalize Sheet.
-				metaData.ExcelWrapper.AutoFitColumns(startRow: 1,
-				                                     startColumn: startColumn,
-				                                     endRow: rowOffset + 1,
-				                                     endColumn: endColumn);
+				metaData.ExcelWrapper.AutoFitColumns(startRowIndex: 1,
+				                                     startColumnIndex: startColumn,
+				                                     endRowIndex: rowOffset + 1,
+				                                     endColumnIndex: endColumn);
 
-				metaData.ExcelWrapper.ConvertRangeToTable(startRow: 1,
-				                                          startColumn: startColumn,
-				                                          endRow: rowOffset + 1,
-				                                          endColumn: endColumn);
+				metaData.ExcelWrapper.ConvertRangeToTable(startRowIndex: 1,
+				                                          startColumnIndex: startColumn,
+				                                          endRowIndex: rowOffset + 1,
+				                                          endColumnIndex: endColumn);
 			}
 		}
 

@@ -3,7 +3,6 @@ using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ModelExchanger.AnalysisDataModel.Utilities;
 using ModelExchanger.Json.Conversion.Implementation.Extensions;
 using ModelExchanger.Json.Conversion.Implementation.Interfaces;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using ModelExchanger.AnalysisDataModel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ModelExchanger.AnalysisDataModel.Utilities;
 using ModelExchanger.Json.Conversion.Implementation.Interfaces;
 
 namespace ModelExchanger.Json.Conversion.Implementation.Converters

@@ -1,6 +1,5 @@
 using JetBrains.Annotations;
 using ModelExchanger.AnalysisDataModel;
-using ModelExchanger.AnalysisDataModel.WithAnalysisContext;
 using System;
 
 namespace ModelExchanger.Json.Conversion.Implementation.Interfaces

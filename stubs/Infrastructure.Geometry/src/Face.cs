@@ -26,9 +26,10 @@ namespace Infrastructure.Geometry
         public IReadOnlyList<IReadOnlyList<int>> Loops => loops;
 
         /// <summary>
-        /// The vertex indexes of the outer loop.
+        /// The vertex indexes of all loops, the outer loop first; a face with a hole therefore never
+        /// counts as a triangle or a quad.
         /// </summary>
-        public IReadOnlyList<int> VertexIndexes => loops[0];
+        public IReadOnlyList<int> VertexIndexes => loops.SelectMany(loop => loop).ToArray();
 
         /// <summary>
         /// Adds an inner loop.

@@ -155,7 +155,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Transformation.LCS
         /// </summary>
         private IQuantity InvertQuantity(IQuantity value)
         {
-            return Quantity.From(value.Value * -1, value.Unit);
+            return Quantity.From((double)value.Value * -1, value.Unit);
         }
 
         #endregion

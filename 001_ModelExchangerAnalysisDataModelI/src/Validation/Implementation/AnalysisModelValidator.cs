@@ -119,7 +119,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
             {
                 Severity.Error => ValidationMessageSeverity.Error,
                 Severity.Warning => ValidationMessageSeverity.Warning,
-                Severity.Info => ValidationMessageSeverity.Info,
+                Severity.Info => ValidationMessageSeverity.Information,
                 _ => throw new ArgumentOutOfRangeException()
             };
         }

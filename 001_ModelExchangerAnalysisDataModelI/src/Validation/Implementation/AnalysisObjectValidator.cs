@@ -75,7 +75,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
         /// <param name="propertyName">Name of the property.</param>
         /// <param name="condition">The condition.</param>
         /// <returns>A string .</returns>
-        protected string ComposeRequiredWhenMessage(string propertyName, string condition)
+        protected static string ComposeRequiredWhenMessage(string propertyName, string condition)
         {
             // For example ("Nodes", "x is set") gives "'Nodes' is required when x is set".
             return "'" + propertyName + "' is required when " + condition;

@@ -34,9 +34,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
 
         public ReferenceValidator(IReferenceDependencyFinder dependenciesFinder, IStructuralAnalysisModelRepository repository, IReferenceRepository referenceRepository)
         {
-            this.dependenciesFinder = IsNotNull(dependenciesFinder, nameof(dependenciesFinder));
-            this.repository = IsNotNull(repository, nameof(repository));
-            this.referenceRepository = IsNotNull(referenceRepository, nameof(referenceRepository));
+            this.dependenciesFinder = dependenciesFinder.IsNotNull(nameof(dependenciesFinder));
+            this.repository = repository.IsNotNull(nameof(repository));
+            this.referenceRepository = referenceRepository.IsNotNull(nameof(referenceRepository));
         }
 
         #endregion

@@ -1,6 +1,4 @@
 using System;
-using ModelExchanger.BimPlus.DataAccess.Contracts.Configurations;
-using ModelExchanger.BimPlus.DataAccess.Implementation.Configurations.Base;
 using ModelExchanger.BimPlus.DataAccess.Models.Constants;
 using ModelExchanger.BimPlus.DataAccess.Models.Loads;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;

@@ -1,6 +1,5 @@
 using System;
 using ModelExchanger.BimPlus.Client.Models;
-using ModelExchanger.BimPlus.DataAccess.Implementation.Configurations.Base;
 using ModelExchanger.BimPlus.DataAccess.Models.Constants;
 using ModelExchanger.BimPlus.DataAccess.Models.Enums;
 using ModelExchanger.BimPlus.DataAccess.Models.Others;

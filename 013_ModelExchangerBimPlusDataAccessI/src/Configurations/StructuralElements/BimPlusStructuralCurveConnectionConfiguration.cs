@@ -1,10 +1,8 @@
 namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations.StructuralElements;
 
 using System;
-using ModelExchanger.BimPlus.DataAccess.Contracts.DbContexts;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
 using ModelExchanger.BimPlus.DataAccess.Models.Constants;
-using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements.Enums;
 using ModelExchanger.AnalysisDataModel.Enums;
 
 /// <summary>

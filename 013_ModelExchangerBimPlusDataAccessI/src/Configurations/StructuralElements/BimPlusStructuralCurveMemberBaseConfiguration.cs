@@ -1,5 +1,4 @@
 using System;
-using ModelExchanger.BimPlus.DataAccess.Contracts.Configurations;
 using ModelExchanger.BimPlus.DataAccess.Models.Constants;
 using ModelExchanger.BimPlus.DataAccess.Models.Libraries;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;

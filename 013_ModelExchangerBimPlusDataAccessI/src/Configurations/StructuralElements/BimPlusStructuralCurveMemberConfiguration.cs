@@ -1,7 +1,6 @@
 namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations.StructuralElements
 {
     using System;
-    using Client.Contracts.Enums;
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.BimPlus.DataAccess.Models.Constants;
     using ModelExchanger.BimPlus.DataAccess.Models.Libraries;

@@ -2,7 +2,6 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations.Struct
 {
     using System;
     using System.Linq;
-    using Client.Contracts.Enums;
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.BimPlus.DataAccess.Models.Constants;
     using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;

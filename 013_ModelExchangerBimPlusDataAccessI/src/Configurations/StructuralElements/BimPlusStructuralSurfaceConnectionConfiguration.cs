@@ -1,4 +1,3 @@
-using ModelExchanger.BimPlus.DataAccess.Contracts.StructuralElements;
 using ModelExchanger.BimPlus.DataAccess.Models.Constants;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
 using System;

@@ -43,7 +43,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Librarie
             // ManyToOne: several cross-sections may share a single material.
             Property(x => x.Material)
                 .HasOrder((int) ColumnOrder.Material)
-                .HasReferenceTo(typeof(ExcelStructuralMaterial), ReferencesMode.ManyToOne);
+                .HasReferenceTo(typeof(ExcelStructuralMaterial), ReferencesMode.ReferencesOne);
             Property(x => x.CrossSectionType)
                 .HasOrder((int) ColumnOrder.CrossSectionType)
                 .HasHeader("Cross-section Type");

@@ -38,7 +38,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Loads
                 Property(x => x.LoadFactors)
                     .HasOrder(order)
                     .HasHeader("Load Factor {index}")
-                    .IsVariable(isArray: true, hasFixedMaxLength: false)
+                    .IsVariable(isVariableColumn: true, isMaster: false)
                     .HasFormat("0.00");
             };
             {
@@ -48,7 +48,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Loads
                 Property(x => x.LoadMultipliers)
                     .HasOrder(order)
                     .HasHeader("Load Multiplier {index}")
-                    .IsVariable(isArray: true, hasFixedMaxLength: false)
+                    .IsVariable(isVariableColumn: true, isMaster: false)
                     .HasFormat("0.00");
             };
             {
@@ -59,10 +59,10 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Loads
                 Property(x => x.LoadCases)
                     .HasOrder(order)
                     .HasHeader("Load Case name {index}")
-                    .IsVariable(isArray: true, hasFixedMaxLength: true)
+                    .IsVariable(isVariableColumn: true, isMaster: true)
                     .HasReferenceTo(
                         typeof(ExcelStructuralLoadCase),
-                        ReferencesMode.ReferencesMany,
+                        ReferencesMode.Multiple,
                         ';');
             };
         }

@@ -46,7 +46,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Loads
             Property(x => x.Distribution).HasOrder((int) Order.Distribution);
             Property(x => x.LoadCase)
                 .HasOrder((int) Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.OneToMany);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.ReferencesOne);
             Property(x => x.CoordinatesX)
                 .HasOrder((int) Order.CoordinatesX)
                 .HasHeader("Coordinate X {unit}")

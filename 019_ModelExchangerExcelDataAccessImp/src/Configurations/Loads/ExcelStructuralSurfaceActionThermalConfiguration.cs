@@ -50,14 +50,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Loads
             Property(x => x.Member2D)
                 .HasOrder((int) Order.Member2D)
                 .HasHeader("2D Member")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.OneToMany);
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.ReferencesOne);
             Property(x => x.Member2DRegion)
                 .HasOrder((int) Order.Member2DRegion)
                 .HasHeader("2D Member Region")
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.OneToMany);
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMemberRegion), ReferencesMode.ReferencesOne);
             Property(x => x.LoadCase)
                 .HasOrder((int) Order.LoadCase)
-                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.OneToMany);
+                .HasReferenceTo(typeof(ExcelStructuralLoadCase), ReferencesMode.ReferencesOne);
         }
     }
 }

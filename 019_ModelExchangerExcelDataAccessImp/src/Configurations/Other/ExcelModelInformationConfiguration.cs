@@ -39,7 +39,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Other
         {
             HasWorksheetName("Model");
             HasWorksheetOrder(ExcelWorksheetEnum.ModelDescription);
-            HasWorksheetType(ExcelWorksheetType.VerticalList);
+            HasWorksheetType(ExcelWorksheetType.InformationWorksheet);
 
             Property(x => x.Description)
                     .HasOrder(Order.Description);

@@ -30,7 +30,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Other
             // The Project sheet takes the ModelData slot in the worksheet order, not a
             // project-specific slot.
             HasWorksheetOrder(ExcelWorksheetEnum.ModelData);
-            HasWorksheetType(ExcelWorksheetType.VerticalList);
+            HasWorksheetType(ExcelWorksheetType.InformationWorksheet);
 
             Property(x => x.Description)
                     .HasOrder(Order.Description);

@@ -23,11 +23,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
                 typeof(ExcelStructuralCurveEdge),
                 typeof(ExcelStructuralCurveMember));
 
-            // ReferencesMode.One allows exactly one node per row, while the other reference
+            // ReferencesMode.ReferencesOne allows exactly one node per row, while the other reference
             // columns use the default mode.
             Property(x => x.Node)
                 .HasOrder((int)Order.Node)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.One);
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.ReferencesOne);
             Property(x => x.Members2D)
                 .HasOrder((int)Order.Members2D)
                 .HasHeader("2D Members")

@@ -24,7 +24,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
             // reference parser.
             Property(x => x.CrossSection)
                 .HasOrder((int)Order.CrossSection)
-                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.One, ';');
+                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.ReferencesOne, ';');
 
             Property(x => x.Type)
                 .HasOrder((int)Order.Type);
@@ -32,7 +32,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
             // Nodes may list several point connection names in one cell, separated by ';'.
             Property(x => x.Nodes)
                 .HasOrder((int)Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Many, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
             Property(x => x.Segments)
                 .HasOrder((int)Order.Segments);
@@ -47,7 +47,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
 
             Property(x => x.InternalNodes)
                 .HasOrder((int)Order.InternalNodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Many, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
             // Length is written in metres or feet depending on the unit system, and "{unit}" in
             // the header is replaced by that unit.
@@ -183,7 +183,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
             Property(x => x.ArbitraryDefinition)
                 .HasHeader("Arbitrary definition")
                 .HasOrder((int)Order.ArbitraryDefinition)
-                .HasReferenceTo(typeof(ExcelStructuralCurveMemberVarying), ReferencesMode.One, ';')
+                .HasReferenceTo(typeof(ExcelStructuralCurveMemberVarying), ReferencesMode.ReferencesOne, ';')
                 .IsVersionedFrom(new Version(1, 0, 5));
 
             Property(x => x.ParentId)

@@ -21,18 +21,18 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
             Property(x => x.Member2D)
                 .HasHeader("2D member")
                 .HasOrder((int)Order.Member2D)
-                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.One, ';');
+                .HasReferenceTo(typeof(ExcelStructuralSurfaceMember), ReferencesMode.ReferencesOne, ';');
 
             // The header changes from "Cross section" to "Cross-section" at file version 1.0.5.
             Property(x => x.CrossSection)
                 .HasHeader("Cross section")
                 .HasHeader("Cross-section", new Version(1, 0, 5))
                 .HasOrder((int)Order.CrossSection)
-                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.One, ';');
+                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.ReferencesOne, ';');
 
             Property(x => x.Nodes)
                 .HasOrder((int)Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Many, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
             Property(x => x.Segments)
                 .HasOrder((int)Order.Segments);
@@ -51,7 +51,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
 
             Property(x => x.InternalNodes)
                 .HasOrder((int)Order.InternalNodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Many, ';');
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple, ';');
 
             Property(x => x.Length)
                 .HasHeader("Length {unit}")

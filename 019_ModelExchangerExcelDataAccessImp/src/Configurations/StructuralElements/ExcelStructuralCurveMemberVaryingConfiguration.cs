@@ -20,7 +20,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
             // A variable number of cross-section columns, each holding ',' separated names. The
             // header is "Cross section {index}" in 1.0.0 and "Cross sections {index}" after that.
             Property(instance => instance.CrossSections)
-                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.Many, ',')
+                .HasReferenceTo(typeof(ExcelStructuralCrossSection), ReferencesMode.Multiple, ',')
                 .IsVariable(true, true)
                 .HasHeader("Cross section {index}", new Version(1, 0, 0))
                 .HasHeader("Cross sections {index}")

@@ -2,7 +2,6 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
 {
     using Models;
     using Models.Attributes;
-    using Models.Attributes.Configurations;
     using Models.StructuralElements;
     using System;
     using UnitsNet;

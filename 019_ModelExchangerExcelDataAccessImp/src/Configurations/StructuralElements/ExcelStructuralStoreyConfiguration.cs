@@ -1,7 +1,6 @@
 namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.StructuralElements
 {
     using Models;
-    using Models.Attributes.Configurations;
     using Models.StructuralElements;
     using System;
 

@@ -71,11 +71,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
 
             Property(x => x.Nodes)
                 .HasOrder(Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.NodeReference);
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple);
 
             Property(x => x.InternalNodes)
                 .HasOrder(Order.InternalNodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.NodeReference);
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple);
 
             Property(x => x.EdgeShapes)
                 .HasOrder(Order.EdgeShapes)

@@ -23,7 +23,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
 
             Property(x => x.Nodes)
                 .HasOrder(Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.NodeReference);
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple);
 
             Property(x => x.EdgeShapes)
                 .HasOrder(Order.EdgeShapes)

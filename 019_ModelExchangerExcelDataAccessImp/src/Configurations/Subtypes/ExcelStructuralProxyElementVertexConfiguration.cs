@@ -20,7 +20,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Subtypes
         {
             this.HasWorksheetName("StructuralProxyElementVertices");
             // A custom worksheet type, unlike the face sheet, which keeps the default type.
-            this.HasWorksheetType(ExcelWorksheetType.Custom);
+            this.HasWorksheetType(ExcelWorksheetType.MultipleTablesWorksheet);
 
             this.DependsOn(typeof(ExcelStructuralProxyElement));
 

@@ -204,9 +204,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// Reads the root object from the parent context, for use inside Custom rules on a child
         /// property. The cast throws if the root is a different type.
         /// </summary>
-        protected TExcelItemType GetInstanceToValidate<TExcelItemType>(global::FluentValidation.Validators.CustomContext context) where TExcelItemType : IExcelModuleObject
+        protected TExcelItemType GetInstanceToValidate<TExcelItemType>(global::FluentValidation.ValidationContext<TExcelObject> context) where TExcelItemType : IExcelModuleObject
         {
-            return (TExcelItemType)context.ParentContext.InstanceToValidate;
+            return (TExcelItemType)(object)context.InstanceToValidate;
         }
 
         /// <summary>

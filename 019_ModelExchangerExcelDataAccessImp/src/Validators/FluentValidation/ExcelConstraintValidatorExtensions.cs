@@ -2,9 +2,11 @@ using System;
 using System.Linq;
 using GarveNor.FluentValidation.Validators;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Extensions;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Excel.DataAccess.Models;
 using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 
@@ -31,7 +33,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         {
             // Materialised once so that the three translation rules share one array instead of
             // each enumerating the allowed set again.
-            var allowedTransTypes = ConstraintExtensions.GetAllowedTranslationConstraintTypes().ToArray();
+            // The point support allows every constraint kind, so its lists are the full sets.
+            var allowedTransTypes = ConstraintExtensions.GetAllowedTranslationConstraintsForType<StructuralPointSupport>().ToArray();
             // The first validator rewrites text that does not map to a ConstraintType into the
             // Unknown name. The allowed-values check then runs on the column value, so the same
             // rule both normalises and restricts the cell.
@@ -50,7 +53,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
             // Rotation uses its own allowed set, separate from translation, so a type can be
             // accepted on one axis kind and rejected on the other.
-            var allowedRotTypes = ConstraintExtensions.GetAllowedRotationalConstraintTypes().ToArray();
+            var allowedRotTypes = ConstraintExtensions.GetAllowedRotationConstraintsForType<StructuralPointSupport>().ToArray();
             validator
                 .RuleFor(m => m.RotationXType)
                 .SetValidator(new EnumIsDefinedWidthDefaultValidator<TExcelObject, ConstraintType>(enumMapper, m => { m.RotationXType = ConstraintType.Free.ToString(); }))
@@ -230,7 +233,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// <param name="reset">Reset action.</param>
         /// <exception cref="T:System.Exception">Thrown if any exception occurs.</exception>
         /// <returns>A <see cref="bool" /> value indicating if the object is valid.</returns>
-        public static bool Validate(bool needed, Action reset)
+        public static bool Validate(this bool needed, Action reset)
         {
             // The reset runs only for rows that do not need the value, and its result is ignored.
             // The return value alone decides whether the value is required.
@@ -280,7 +283,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// <param name="constrain">The constraint to check.</param>
         /// <exception cref="T:System.Exception">Thrown if any exception occurs.</exception>
         /// <returns>A <see cref="bool"/> value indicating if needed.</returns>
-        public static bool NeededResistance(ConstraintType? constrain)
+        public static bool NeededResistance(this ConstraintType? constrain)
         {
             // Plastic is the only type that needs resistance, and it also needs both stiffnesses
             // through the callers above.
@@ -294,7 +297,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// <param name="enumMapper">The enum mapper.</param>
         /// <exception cref="T:System.Exception">Thrown if any exception occurs.</exception>
         /// <returns>The Constraint type from text value.</returns>
-        public static ConstraintType? GetConstraintType(string translationType, IEnumMapper enumMapper)
+        public static ConstraintType? GetConstraintType(this string translationType, IEnumMapper enumMapper)
         {
             // With no mapper the type cannot be read. Null then makes every Needed check false, so
             // the dependent stiffness and resistance values get cleared rather than required.

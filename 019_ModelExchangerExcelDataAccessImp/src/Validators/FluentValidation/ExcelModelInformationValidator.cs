@@ -1,6 +1,7 @@
 using System;
 using GarveNor.CodeContracts;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models;
 using ModelExchanger.Excel.DataAccess.Models.Subtypes;

@@ -1,5 +1,6 @@
 using System;
 using ModelExchanger.Excel.DataAccess.Models;
+using GarveNor.FluentValidation;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation
 {

@@ -6,6 +6,7 @@ using GarveNor.CodeContracts;
 using GarveNor.FluentConfiguration;
 using GarveNor.FluentValidation;
 using GarveNor.Validation.Messages;
+using ModelExchanger.Excel.DataAccess.Implementation.Validators.Messages;
 using ModelExchanger.Excel.DataAccess.Contracts;
 using ModelExchanger.Excel.DataAccess.Models;
 using ModelExchanger.Excel.DataAccess.Models.Attributes;
@@ -129,7 +130,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.Model
             if (propertyValue == null ||
                 (!isArray && string.IsNullOrWhiteSpace(propertyValue.ToString()))) return;
 
-            if (property.ReferenceMode == ReferencesMode.Single)
+            if (property.ReferenceMode == ReferencesMode.ReferencesOne)
             {
                 ValidateReference(property, propertyValue, propertyValue.ToString(), isArray, objects, validationResults);
             }

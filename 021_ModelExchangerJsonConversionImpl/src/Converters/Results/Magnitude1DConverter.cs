@@ -1,8 +1,10 @@
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Results;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.Results.ZeroD.Magnitudes;
 using ModelExchanger.Json.Conversion.Implementation.Converters.Shared;
 using ModelExchanger.Json.Conversion.Implementation.Interfaces;
+using ModelExchanger.Shared.Models.Results;
 using GarveNor.Extensions;
 using System;
 

@@ -1,3 +1,4 @@
+using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.Json.Conversion.Implementation.Converters.Shared;
 using ModelExchanger.Json.Conversion.Implementation.Interfaces;

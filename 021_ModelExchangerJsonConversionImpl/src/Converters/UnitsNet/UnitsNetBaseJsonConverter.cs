@@ -65,7 +65,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.UnitsNet
         {
             ValueUnit unit = new ValueUnit
             {
-                Value = quantity.Value,
+                Value = (double)quantity.Value,
                 Unit = $"{quantity.QuantityInfo.UnitType.Name}.{quantity.Unit}"
             };
             return unit;

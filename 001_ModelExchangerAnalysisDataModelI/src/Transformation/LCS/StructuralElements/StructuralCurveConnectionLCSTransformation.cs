@@ -1,5 +1,4 @@
 using ModelExchanger.AnalysisDataModel.Attributes;
-using ModelExchanger.AnalysisDataModel.Constants;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Enums;
 using GarveNor;

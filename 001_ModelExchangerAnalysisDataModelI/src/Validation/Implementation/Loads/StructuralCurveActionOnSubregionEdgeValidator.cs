@@ -4,7 +4,6 @@ using ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementation.
 using ModelExchanger.AnalysisDataModel.Implementation.Validation;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
-using ModelExchanger.AnalysisDataModel.Objects;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 
 namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementation.Loads

@@ -4,7 +4,6 @@ using ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyValidat
 using ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementation.Shared;
 using ModelExchanger.AnalysisDataModel.Implementation.Validation;
 using ModelExchanger.AnalysisDataModel.Loads;
-using ModelExchanger.AnalysisDataModel.Objects;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 
 namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementation.Loads
@@ -16,7 +15,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
         {
             // Only Bending and Shrink are accepted, so the two ForceAction blocks below cover
             // every valid value.
-            RuleFor(instance => instance.ForceAction).IsInEnum<StructuralCurveActionThermal, CurveForceAction>(CurveForceAction.Beam, CurveForceAction.Rib);
+            RuleFor(instance => instance.ForceAction).IsInEnum<StructuralCurveActionThermal, CurveForceAction>(new[] { CurveForceAction.Beam, CurveForceAction.Rib });
             RuleFor(instance => instance.Variation).IsInEnum();
             // A constant variation is described by DeltaT alone. Any side temperature set
             // alongside it is an error, so the two forms never mix.

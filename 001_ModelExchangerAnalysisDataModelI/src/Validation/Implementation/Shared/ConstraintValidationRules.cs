@@ -1,7 +1,7 @@
 using System.Linq;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Extensions;
-using ModelExchanger.AnalysisDataModel.Implementation.Validation.Rules;
+using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 
 namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementation.Shared

@@ -3,6 +3,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using FluentValidation;
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.AnalysisDataModel.Extensions;
     using ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyValidators;

@@ -4,9 +4,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
    using System.Collections.Generic;
    using System.Linq;
    using GarveNor.Mappers;
-   using FluentValidation;
-   using FluentValidation.Results;
-   using FluentValidation.Validators;
+   using global::FluentValidation;
+   using global::FluentValidation.Results;
+   using global::FluentValidation.Validators;
    using ModelExchanger.AnalysisDataModel.Enums;
    using ModelExchanger.Excel.DataAccess.Implementation.Helpers;
    using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators;
@@ -80,7 +80,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       /// Returns true once a failure was added. The order matters: the length comparison must pass
       /// before materials[0] is read, or an empty array would throw.
       /// </summary>
-      private bool CheckBasicConditionsMaterial(string[] materials, CustomContext context, ExcelCompositeShapeDef excelItem)
+      private bool CheckBasicConditionsMaterial(string[] materials, ValidationContext<ExcelCompositeShapeDef> context, ExcelCompositeShapeDef excelItem)
       {
          const string Name = nameof(ExcelCompositeShapeDef.Materials);
 
@@ -98,7 +98,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       /// Counter-clockwise contours are solid and need a material; clockwise contours are holes and
       /// must not have one.
       /// </summary>
-      private void CheckIndividualMaterials(string[] materials, CustomContext context, ExcelCompositeShapeDef excelItem)
+      private void CheckIndividualMaterials(string[] materials, ValidationContext<ExcelCompositeShapeDef> context, ExcelCompositeShapeDef excelItem)
       {
          for (int i = 0; i < materials.Length; i++)
          {
@@ -126,7 +126,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       /// The first contour must be the outer solid outline, so it has to be counter-clockwise. A
       /// first contour that fails to parse is reported and also counts as clockwise here.
       /// </summary>
-      private bool CheckBasicContour(string[] contours, CustomContext context, ExcelCompositeShapeDef excelItem)
+      private bool CheckBasicContour(string[] contours, ValidationContext<ExcelCompositeShapeDef> context, ExcelCompositeShapeDef excelItem)
       {
          const string PropName = nameof(ExcelCompositeShapeDef.PolygonContours);
 
@@ -140,7 +140,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
          return false;
       }
 
-      private void AddFailureItem(CustomContext context, string propName, string message)
+      private void AddFailureItem(ValidationContext<ExcelCompositeShapeDef> context, string propName, string message)
       {
          context.AddFailure(new ValidationFailure(propName, message)
          {
@@ -153,7 +153,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       /// Adds the failure only when the condition holds and returns that result, so calls can be
       /// chained with || to stop at the first failure.
       /// </summary>
-      private bool AddFailure(Func<bool> condition, CustomContext context, string propName, string message)
+      private bool AddFailure(Func<bool> condition, ValidationContext<ExcelCompositeShapeDef> context, string propName, string message)
       {
          if (condition())
          {
@@ -168,11 +168,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
       /// Coordinates are passed in millimetres for metric and in inches otherwise. The unit system
       /// must be in the root context data under "SystemOfUnits", or the cast fails.
       /// </summary>
-      private bool IsClockWise(string contour, CustomContext context, string propName, string message)
+      private bool IsClockWise(string contour, ValidationContext<ExcelCompositeShapeDef> context, string propName, string message)
       {
          try
          {
-            var unitSystem = (SystemOfUnits)context.ParentContext.RootContextData["SystemOfUnits"];
+            var unitSystem = (SystemOfUnits)context.RootContextData["SystemOfUnits"];
             var points = this.shapeParser.ReadContour(contour, unitSystem);
             return this.clockWiseChecker.IsClockWise(points.Select(point2D => new KeyValuePair<double, double>(
                unitSystem == SystemOfUnits.Metric ? point2D.CoordinateX.Millimeters : point2D.CoordinateX.Inches,

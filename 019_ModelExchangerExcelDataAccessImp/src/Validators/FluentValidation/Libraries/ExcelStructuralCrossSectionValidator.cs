@@ -1,5 +1,6 @@
 using FluentValidation;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
@@ -40,7 +41,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                         },
                         crossSection => crossSection.CrossSectionType,
                         CrossSectionType.Parametric,
-                        useToStringPrimitive: false))
+                        alwaysApply: false))
                 .SetValidator(
                     CreateDefaultWhenValidator(
                         crossSection => { crossSection.Parameters = null; },

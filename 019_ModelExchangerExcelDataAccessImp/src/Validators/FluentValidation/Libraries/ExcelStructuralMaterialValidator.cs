@@ -1,7 +1,8 @@
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Libraries
 {
    using GarveNor.Mappers;
-   using FluentValidation;
+   using GarveNor.FluentValidation;
+   using global::FluentValidation;
    using ModelExchanger.AnalysisDataModel.Enums;
    using ModelExchanger.Excel.DataAccess.Models.Libraries;
 

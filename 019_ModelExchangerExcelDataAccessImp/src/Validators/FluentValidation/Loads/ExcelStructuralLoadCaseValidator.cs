@@ -1,5 +1,6 @@
 using GarveNor.Mappers;
 using GarveNor.Validation.Messages;
+using GarveNor.FluentValidation;
 using FluentValidation;
 
 using ModelExchanger.AnalysisDataModel.Enums;

@@ -1,5 +1,6 @@
 using GarveNor.Mappers;
 using GarveNor.Validation.Messages;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using FluentValidation.Results;
 using FluentValidation.Validators;
@@ -24,13 +25,13 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
 			RuleFor(x => x.LoadCases).Custom((loadcases, ctx) =>
 			{
-				var combination = (ExcelStructuralLoadCombination) ctx.ParentContext.InstanceToValidate;
+				var combination = (ExcelStructuralLoadCombination) ctx.InstanceToValidate;
 				// An array of only blank names counts as empty, so a combination needs at least
 				// one named load case; on failure the per-slot and duplicate checks are skipped.
 				if (loadcases.Length == 0 || loadcases.All(x => string.IsNullOrWhiteSpace(x)))
 				{
 					ctx.AddFailure(new ValidationFailure(nameof(ExcelStructuralLoadCombination.LoadCases),
-						"At least 1 load case must be used"){ErrorCode = nameof(NotEmptyValidator),FormattedMessagePlaceholderValues = new System.Collections.Generic.Dictionary<string, object>()});
+						"At least 1 load case must be used"){ErrorCode = nameof(NotEmptyValidator<object, object>),FormattedMessagePlaceholderValues = new System.Collections.Generic.Dictionary<string, object>()});
 					return;
 				}
 
@@ -44,7 +45,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 						if (combination.LoadFactors[iii] != null || combination.LoadMultipliers[iii] != null)
 						{
 							ctx.AddFailure(new ValidationFailure(nameof(ExcelStructuralLoadCombination.LoadCases),
-								$"Load case name {iii + 1} is required."){ErrorCode = nameof(NotEmptyValidator),FormattedMessagePlaceholderValues = new System.Collections.Generic.Dictionary<string, object>()});
+								$"Load case name {iii + 1} is required."){ErrorCode = nameof(NotEmptyValidator<object, object>),FormattedMessagePlaceholderValues = new System.Collections.Generic.Dictionary<string, object>()});
 						}
 					}
 				}
@@ -67,7 +68,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 			// must equal the load case count, e.g. 3 cases need 3 factors and 3 multipliers.
 			RuleFor(x => x.LoadFactors).Custom((factors, ctx) =>
 			{
-				var combination = (ExcelStructuralLoadCombination) ctx.ParentContext.InstanceToValidate;
+				var combination = (ExcelStructuralLoadCombination) ctx.InstanceToValidate;
 				if (factors.Length != combination.LoadCases.Length)
 				{
 					ctx.AddFailure(new ValidationFailure(nameof(ExcelStructuralLoadCombination.LoadFactors),
@@ -76,7 +77,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 			});
 			RuleFor(x => x.LoadMultipliers).Custom((multipliers, ctx) =>
 			{
-				var combination = (ExcelStructuralLoadCombination) ctx.ParentContext.InstanceToValidate;
+				var combination = (ExcelStructuralLoadCombination) ctx.InstanceToValidate;
 				if (multipliers.Length != combination.LoadCases.Length)
 				{
 					ctx.AddFailure(new ValidationFailure(nameof(ExcelStructuralLoadCombination.LoadMultipliers),

@@ -1,4 +1,6 @@
+using FluentValidation;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models.Loads;

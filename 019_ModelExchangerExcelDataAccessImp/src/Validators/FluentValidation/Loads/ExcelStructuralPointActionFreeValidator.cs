@@ -1,4 +1,5 @@
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation;

@@ -3,6 +3,7 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using GarveNor.FluentValidation.Validators;
+using GarveNor.FluentValidation;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Loads
 {

@@ -1,5 +1,6 @@
 using GarveNor.CodeContracts;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using FluentValidation.Results;
 using FluentValidation.Validators;
@@ -50,7 +51,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // Type
             RuleFor(x => x.Type)
                 .SetValidator(
-                    CreateDefaultValidator<ExcelStructuralSurfaceActionFree>(
+                    CreateDefaultValidator(
                         x =>
                         {
                             x.Type = "Standard";
@@ -301,12 +302,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// Each failure gets the same error code as a NotEmpty rule and an empty placeholder
         /// dictionary, so the message is used exactly as it was passed in.
         /// </summary>
-        private void AddFailureItem(CustomContext context, string propName, string message)
+        private void AddFailureItem(ValidationContext<ExcelStructuralSurfaceActionFree> context, string propName, string message)
         {
             context.AddFailure(
                 new ValidationFailure(propName, message)
                 {
-                    ErrorCode = nameof(NotEmptyValidator),
+                    ErrorCode = nameof(NotEmptyValidator<object, object>),
                     FormattedMessagePlaceholderValues =
                         new System.Collections.Generic.Dictionary<string, object>()
                 });
@@ -316,7 +317,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// The failure is added only when the condition returns true, and the result is passed back
         /// so that a caller can stop its remaining checks after the first failure.
         /// </summary>
-        private bool AddFailure(Func<bool> condition, CustomContext context, string propName, string message)
+        private bool AddFailure(Func<bool> condition, ValidationContext<ExcelStructuralSurfaceActionFree> context, string propName, string message)
         {
             bool conditionRes = condition();
 

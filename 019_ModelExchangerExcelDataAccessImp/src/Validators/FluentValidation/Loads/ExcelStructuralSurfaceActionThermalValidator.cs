@@ -1,6 +1,6 @@
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Loads
 {
-   using FluentValidation;
+   using global::FluentValidation;
    using ModelExchanger.Excel.DataAccess.Models.Loads;
 
    /// <summary>

@@ -1,7 +1,8 @@
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.Loads
 {
    using GarveNor.Mappers;
-   using FluentValidation;
+   using GarveNor.FluentValidation;
+   using global::FluentValidation;
    using ModelExchanger.AnalysisDataModel.Enums;
    using ModelExchanger.Excel.DataAccess.Models.Loads;
 
@@ -43,7 +44,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                   // Projection is only allowed together with the Global coordinate system.
                   return (Location)location == Location.Projection && (CoordinateSystem)coordinateSystem != CoordinateSystem.Global;
                },
-               message: "Because if 'Location' is 'Projection' then 'Coordinate system' must be 'Global'"));
+               reason: "Because if 'Location' is 'Projection' then 'Coordinate system' must be 'Global'"));
       }
    }
 }

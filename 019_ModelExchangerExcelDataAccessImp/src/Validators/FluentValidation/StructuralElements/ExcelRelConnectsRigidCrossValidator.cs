@@ -26,8 +26,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             });
 
             // Type and constraint checks run for every row, whatever the member count.
-            this.ValidateTypes(EnumMapper);
-            this.ValidateConstraints(EnumMapper);
+            this.ValidateTypes<ExcelRelConnectsRigidCross, ForcePerLength?, RotationalStiffness?>(EnumMapper);
+            this.ValidateConstraints<ExcelRelConnectsRigidCross, ForcePerLength?, Force?, RotationalStiffness?, Torque?>(EnumMapper);
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models;
@@ -26,8 +27,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
             // Types and the constraint are checked before the resistance rules that depend on
             // them.
-            this.ValidateTypes(EnumMapper);
-            this.ValidateConstraint(EnumMapper);
+            this.ValidateTypes<ExcelRelConnectsRigidLink, ForcePerLength?, RotationalStiffness?>(EnumMapper);
+            this.ValidateConstraint<ExcelRelConnectsRigidLink, ForcePerLength?, RotationalStiffness?>(EnumMapper);
 
             // A resistance is required only when the mapped constraint type of its axis needs one;
             // otherwise the callback clears it to null. The same rule repeats below for each

@@ -4,6 +4,8 @@ using GarveNor;
 using GarveNor.CodeContracts;
 using GarveNor.FluentConfiguration;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
+using FluentValidation;
 using FluentValidation.Results;
 using FluentValidation.Validators;
 using ModelExchanger.Excel.DataAccess.Contracts;
@@ -159,7 +161,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// exactly one edge or internal edge, must accompany the node.
         /// </summary>
         private void ValidatePossibleConnectionsWithNode(string[] members2D, string[] edges, string[] internalEdges,
-            string[] members1D, CustomContext ctx)
+            string[] members1D, ValidationContext<ExcelRelConnectsRigidMember> ctx)
         {
             bool hasValueMembers2D = members2D.Length > 0;
             bool hasValueEdges = edges.Length > 0;
@@ -230,7 +232,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// and its edge.
         /// </summary>
         private void ValidatePossibleConnectionsWith1DMember(string node, string[] members2D, string[] edges,
-            string[] internalEdges, string[] members1D, CustomContext ctx)
+            string[] internalEdges, string[] members1D, ValidationContext<ExcelRelConnectsRigidMember> ctx)
         {
             bool hasValueNode = !string.IsNullOrWhiteSpace(node);
             bool hasValueMembers2D = members2D.Length > 0;
@@ -318,7 +320,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// edges that cover both of them.
         /// </summary>
         private void ValidatePossibleConnectionsWith2DMember(string node, string[] members2D, string[] edges,
-            string[] internalEdges, string[] members1D, CustomContext ctx)
+            string[] internalEdges, string[] members1D, ValidationContext<ExcelRelConnectsRigidMember> ctx)
         {
             bool hasValueEdges = edges.Length > 0;
             bool hasValueInternalEdges = internalEdges.Length > 0;

@@ -1,7 +1,8 @@
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.StructuralElements
 {
     using GarveNor.Mappers;
-    using FluentValidation;
+    using GarveNor.FluentValidation;
+    using global::FluentValidation;
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 

@@ -1,6 +1,7 @@
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.StructuralElements
 {
     using GarveNor.Mappers;
+    using GarveNor.FluentValidation;
     using global::FluentValidation;
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
@@ -38,12 +39,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             // A stiffness is required only when its own type is Spring. The default action sets
             // the value to null. Each stiffness rule must name the type property of the same
             // direction.
-            this.RuleFor(x => x.TranslationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationXType, nameof(ExcelRelConnectsSurfaceEdge.TranslationXType), ConstraintType.Flexible, setToDefault: x => x.TranslationXStiffness = null));
-            this.RuleFor(x => x.TranslationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationYType, nameof(ExcelRelConnectsSurfaceEdge.TranslationYType), ConstraintType.Flexible, setToDefault: x => x.TranslationYStiffness = null));
-            this.RuleFor(x => x.TranslationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationZType, nameof(ExcelRelConnectsSurfaceEdge.TranslationZType), ConstraintType.Flexible, setToDefault: x => x.TranslationZStiffness = null));
-            this.RuleFor(x => x.RotationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationXType, nameof(ExcelRelConnectsSurfaceEdge.RotationXType), ConstraintType.Flexible, setToDefault: x => x.RotationXStiffness = null));
-            this.RuleFor(x => x.RotationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationYType, nameof(ExcelRelConnectsSurfaceEdge.RotationYType), ConstraintType.Flexible, setToDefault: x => x.RotationYStiffness = null));
-            this.RuleFor(x => x.RotationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationZType, nameof(ExcelRelConnectsSurfaceEdge.RotationZType), ConstraintType.Flexible, setToDefault: x => x.RotationZStiffness = null));
+            this.RuleFor(x => x.TranslationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationXType, nameof(ExcelRelConnectsSurfaceEdge.TranslationXType), ConstraintType.Flexible, resetAction: x => x.TranslationXStiffness = null));
+            this.RuleFor(x => x.TranslationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationYType, nameof(ExcelRelConnectsSurfaceEdge.TranslationYType), ConstraintType.Flexible, resetAction: x => x.TranslationYStiffness = null));
+            this.RuleFor(x => x.TranslationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.TranslationZType, nameof(ExcelRelConnectsSurfaceEdge.TranslationZType), ConstraintType.Flexible, resetAction: x => x.TranslationZStiffness = null));
+            this.RuleFor(x => x.RotationXStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationXType, nameof(ExcelRelConnectsSurfaceEdge.RotationXType), ConstraintType.Flexible, resetAction: x => x.RotationXStiffness = null));
+            this.RuleFor(x => x.RotationYStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationYType, nameof(ExcelRelConnectsSurfaceEdge.RotationYType), ConstraintType.Flexible, resetAction: x => x.RotationYStiffness = null));
+            this.RuleFor(x => x.RotationZStiffness).SetValidator(this.CreateRequiredWhenValidator(x => x.RotationZType, nameof(ExcelRelConnectsSurfaceEdge.RotationZType), ConstraintType.Flexible, resetAction: x => x.RotationZStiffness = null));
 
             // Relative is the default, so the start and end rules below rely on this property
             // having been set to a defined value.

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;

@@ -2,6 +2,7 @@ using FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators;
 using UnitsNet;
 using UnitsNet.Units;

@@ -1,4 +1,5 @@
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators;

@@ -25,7 +25,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             {
                 RuleFor(instance => instance.CrossSections).Custom((crossSections, context) =>
                 {
-                    var m = context.ParentContext.InstanceToValidate as ExcelStructuralCurveMemberVarying;
+                    var m = context.InstanceToValidate as ExcelStructuralCurveMemberVarying;
 
                     // An array of only blank cells counts as empty, so "", " " fails just like a
                     // zero-length array.
@@ -53,7 +53,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                 {
                     RuleFor(instance => instance.Spans).Custom((spans, context) =>
                     {
-                        var m = (ExcelStructuralCurveMemberVarying)context.ParentContext.InstanceToValidate;
+                        var m = (ExcelStructuralCurveMemberVarying)context.InstanceToValidate;
 
                         // A count mismatch is reported but does not stop the sum check below.
                         if (spans.Length != m.CrossSections.Length)
@@ -76,7 +76,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
                 {
                     RuleFor(instance => instance.Alignments).Custom((alignments, context) =>
                     {
-                        var m = (ExcelStructuralCurveMemberVarying)context.ParentContext.InstanceToValidate;
+                        var m = (ExcelStructuralCurveMemberVarying)context.InstanceToValidate;
 
                         if (alignments.Length != m.CrossSections.Length)
                         {

@@ -1,4 +1,5 @@
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 using FluentValidation;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using UnitsNet;

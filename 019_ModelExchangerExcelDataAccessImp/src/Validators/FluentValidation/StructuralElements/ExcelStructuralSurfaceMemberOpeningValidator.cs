@@ -2,6 +2,7 @@ using FluentValidation;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.StructuralElements
 {

@@ -3,6 +3,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using GarveNor.Mappers;
+using GarveNor.FluentValidation;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.StructuralElements
 {

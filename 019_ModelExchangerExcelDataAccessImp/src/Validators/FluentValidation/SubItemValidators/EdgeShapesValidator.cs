@@ -1,40 +1,42 @@
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
-using FluentValidation.Validators;
+using FluentValidation;
+using GarveNor.FluentValidation.Validators;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators
 {
     /// <summary>
     /// <see cref="FluentValidation"/> (https://fluentvalidation.net/) Validator for edge shapes.
     /// </summary>
-    public sealed class EdgeShapesValidator : PropertyValidator
+    public sealed class EdgeShapesValidator : AnyModelPropertyValidator
     {
         private readonly IEdgeShapesValidatorService validatorService;
 
         /// <summary>
         /// Default constructor.
         /// </summary>
-        public EdgeShapesValidator(IEdgeShapesValidatorService validatorService) : base(
-            "Error parsing the field '{PropertyName}'. The value '{WrongValue}' is not recognized as a correct value.")
+        public EdgeShapesValidator(IEdgeShapesValidatorService validatorService)
         {
             // Null is rejected at construction so IsValid never has to check the service.
             validatorService.IsNotNull(nameof(validatorService));
 
             this.validatorService = validatorService;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(EdgeShapesValidator));
         }
+
+        public override string Name => nameof(EdgeShapesValidator);
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "Error parsing the field '{PropertyName}'. The value '{WrongValue}' is not recognized as a correct value.";
 
         /// <summary>
         /// Determines whether the specified context is valid.
         /// </summary>
         /// <param name="context">The context.</param>
+        /// <param name="value">The property value.</param>
         /// <returns></returns>
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
             // A non-string property is validated through its ToString text; a null value becomes a
             // null string, which the service treats as valid.
-            var result = validatorService.IsValid(context.PropertyValue?.ToString());
+            var result = validatorService.IsValid(value?.ToString());
             if (result.IsValid)
             {
                 return true;

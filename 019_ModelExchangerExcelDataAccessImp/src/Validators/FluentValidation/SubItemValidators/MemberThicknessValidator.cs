@@ -1,6 +1,6 @@
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
-using FluentValidation.Validators;
+using FluentValidation;
+using GarveNor.FluentValidation.Validators;
 using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators
@@ -8,7 +8,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
     /// <summary>
     /// <see cref="FluentValidation"/> (https://fluentvalidation.net/) Validator for member thickness.
     /// </summary>
-    public sealed class MemberThicknessValidator : PropertyValidator
+    public sealed class MemberThicknessValidator : AnyModelPropertyValidator
     {
         private readonly IMemberThicknessValidatorService validatorService;
 
@@ -16,25 +16,28 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// Default constructor.
         /// </summary>
         /// <param name="validatorService"></param>
-        public MemberThicknessValidator(IMemberThicknessValidatorService validatorService) : base("Error parsing the field '{PropertyName}'. {Reason}")
+        public MemberThicknessValidator(IMemberThicknessValidatorService validatorService)
         {
             validatorService.IsNotNull(nameof(validatorService));
 
             this.validatorService = validatorService;
-
-            Options.ErrorCodeSource = new StaticStringSource(nameof(MemberThicknessValidator));
         }
+
+        public override string Name => nameof(MemberThicknessValidator);
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "Error parsing the field '{PropertyName}'. {Reason}";
 
         /// <summary>
         /// Determines whether the specified context is valid.
         /// </summary>
         /// <param name="context">The context.</param>
+        /// <param name="value">The property value.</param>
         /// <returns></returns>
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
             // The cast assumes the rule is attached to an ExcelMemberThickness property; any other
             // type throws.
-            var result = validatorService.IsValid((ExcelMemberThickness) context.PropertyValue);
+            var result = validatorService.IsValid((ExcelMemberThickness) value);
             if (result.IsValid)
             {
                 return true;

@@ -1,17 +1,18 @@
 using System;
 using GarveNor.CodeContracts;
-using FluentValidation.Resources;
-using FluentValidation.Validators;
+using FluentValidation;
+using GarveNor.FluentValidation.Validators;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValidation.SubItemValidators
 {
     /// <summary>
     /// <see cref="FluentValidation"/> (https://fluentvalidation.net/) Validator for string enum collection.
     /// </summary>
-    public sealed class StringEnumCollectionValidator<TEnum> : PropertyValidator
+    public sealed class StringEnumCollectionValidator<TEnum> : AnyModelPropertyValidator
         where TEnum : struct, IConvertible
     {
         private readonly IStringEnumCollectionValidatorService<TEnum> validatorService;
+        private readonly string errorCodes;
 
         /// <summary>
         /// Default constructor.
@@ -19,25 +20,30 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
         /// <param name="validatorService">The validator service.</param>
         /// <param name="errorCodes">The error codes.</param>
         public StringEnumCollectionValidator(IStringEnumCollectionValidatorService<TEnum> validatorService,
-            string errorCodes) : base("Error parsing the field '{PropertyName}'. The value '{WrongValue}' is not recognized as a correct value.")
+            string errorCodes)
         {
             validatorService.IsNotNull(nameof(validatorService));
 
             this.validatorService = validatorService;
 
             // The error code is passed by the caller so each enum field reports its own code.
-            Options.ErrorCodeSource = new StaticStringSource(errorCodes);
+            this.errorCodes = errorCodes;
         }
+
+        public override string Name => errorCodes;
+
+        protected override string GetDefaultMessageTemplate(string errorCode) => "Error parsing the field '{PropertyName}'. The value '{WrongValue}' is not recognized as a correct value.";
 
         /// <summary>
         /// Determines whether the specified context is valid.
         /// </summary>
         /// <param name="context">The context.</param>
+        /// <param name="value">The property value.</param>
         /// <returns></returns>
-        protected override bool IsValid(PropertyValidatorContext context)
+        public override bool IsValid<T>(ValidationContext<T> context, object value)
         {
             // The property is read as text; null yields a null field, which the service accepts.
-            var result = validatorService.IsValid(context.PropertyValue?.ToString());
+            var result = validatorService.IsValid(value?.ToString());
 
             if (result.IsValid)
             {
