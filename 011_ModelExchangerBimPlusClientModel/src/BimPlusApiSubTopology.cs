@@ -35,6 +35,7 @@ namespace ModelExchanger.BimPlus.Client.Models
             // Fixed element type written into every sub-topology.
             ElementType = new Guid("D72696E0-6F5E-4883-A54D-F36CCB3B5F3B");
             Type = "TopologyItem";
+            Name = name;
             ParentId = parentTopologyId;
             Attributes = new BimPlusApiObjectAttributes
             {

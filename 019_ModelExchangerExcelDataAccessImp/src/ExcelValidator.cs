@@ -57,7 +57,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation
             return new ExcelModel(
                 objects: objects,
                 validationErrors: validationErrors,
-                systemOfUnits: result.SystemOfUnits);
+                systemOfUnits: result.SystemOfUnits) { OriginalVersion = result.OriginalVersion };
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ namespace ModelExchanger.AdvanceDesign.Integration.Bootstrapper
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Reflection;
     using AdvanceDesign.Conversion.Implementation;
     using AdvanceDesign.Conversion.Implementation.Interfaces;
@@ -93,9 +94,11 @@ namespace ModelExchanger.AdvanceDesign.Integration.Bootstrapper
             container.RegisterSingleton<IAdvanceDesignObjectConfigurator, AdvanceDesignObjectConfigurator>();
            
             // Configurations are collected from the configurator's assembly; each one found there
-            // becomes part of the collection.
+            // becomes part of the collection. They are singletons like the configurator that reads
+            // them all in its constructor (a transient one there is a lifestyle mismatch).
             container.Collection.Register<IAdvanceDesignObjectConfiguration>(
-                typeof(AdvanceDesignObjectConfigurator).Assembly
+                container.GetTypesToRegister<IAdvanceDesignObjectConfiguration>(typeof(AdvanceDesignObjectConfigurator).Assembly)
+                         .Select(type => Lifestyle.Singleton.CreateRegistration(type, container))
             );
             
             container.Collection.Register<IAdvanceDesignObjectRetrieverService>(

@@ -21,7 +21,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
             typeof(MapperConstants).GetProperties(BindingFlags.Public | BindingFlags.Static)
                 .Concat(typeof(NonBimPlusMapperConstants).GetProperties(BindingFlags.Public | BindingFlags.Static))
                 .Where(p => p.PropertyType == typeof(Guid))
-                .GroupBy(p => (Guid)p.GetValue(null))
+                .GroupBy(p => (Guid)p.GetValue(null)!)
                 .ToDictionary(g => g.Key, g => new BimPlusApiFreeAttribute { Id = g.Key, Name = g.First().Name });
     }
 }

@@ -57,6 +57,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers
 
 			var unitSystem = metaDataReaderService.ReadSystemOfUnits(wrapper, objectConfigurator);
 			var sourceVersion = metaDataReaderService.ReadCompatibilityVersion(wrapper, objectConfigurator);
+			var originalVersion = sourceVersion;
 
 			eventService.Publish(LogEvent.Debug($"Determined SystemOfUnits from file: {unitSystem}"));
 			eventService.Publish(LogEvent.Debug($"Determined SAF version from file: {sourceVersion}"));
@@ -91,6 +92,8 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers
 			eventService.Publish(LogEvent.Info($"Reading SAF v{sourceVersion} as v{targetVersion} and {unitSystem} unit system."));
 			foreach (var type in types)
 				model = Read(type, model, unitSystem, sourceVersion, targetVersion);
+
+			model.OriginalVersion = originalVersion;
 
 			eventService.Publish(LogEvent.Trace($"END ExcelDocumentReader.Read(Stream, {targetVersion})"));
 

@@ -38,9 +38,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
                 // The check uses the object's own Id, not the validated property value.
                 if (analysisObject.Model.DictionaryById.ContainsKey(analysisObject.Id))
                 {
-                    var checkInModelDictionay = (context.RootContextData.ContainsKey("ValidationMode") && (ValidationMode)context.RootContextData["ValidationMode"] == ValidationMode.Update);
-                    // On insert, any existing entry fails, even the object itself; only update
-                    // mode allows it.
+                    var checkInModelDictionay = (context.RootContextData.ContainsKey("ValidationMode") && (ValidationMode)context.RootContextData["ValidationMode"] != ValidationMode.Add);
+                    // On insert, any existing entry fails, even the object itself; update and
+                    // whole-model validation allow it.
                     if (checkInModelDictionay && analysisObject == analysisObject.Model.DictionaryById[analysisObject.Id])
                     {
                         return true;

@@ -52,9 +52,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
                 {
                     return true;
                 }
-                var checkInModelDictionary = (context.RootContextData.ContainsKey("ValidationMode") && (ValidationMode)context.RootContextData["ValidationMode"] == ValidationMode.Update);
+                var checkInModelDictionary = (context.RootContextData.ContainsKey("ValidationMode") && (ValidationMode)context.RootContextData["ValidationMode"] != ValidationMode.Add);
                 
-                // Reference equality: in update mode an object matches only its own registered
+                // Reference equality: in update and whole-model mode an object matches only its own registered
                 // entry, never an equal copy.
                 if (checkInModelDictionary && analysisObject == analysisObject.Model.StructuralAnalysisModel.ObjectDictionary[type][analysisObject.Name])
                 {
