@@ -10,7 +10,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
     /// <summary>
     /// Serves as a wrapper around AutoMapper
     /// </summary> 
-    public sealed class BimPlusAutoMapperWrapper : IObjectMapper
+    public sealed class BimPlusAutoMapperWrapper : GarveNor.Mappers.IObjectMapper
     {
         private readonly IMapper mapper;
         private IReferenceDictionary referenceDictionary;

@@ -42,6 +42,97 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
         }
 
         /// <summary>
+        /// Public path for a node on an internal edge of a surface.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralPointConnection node, StructuralSurfaceMember surface, StructuralCurveEdge internalEdge)
+            : this(id, name, node, surface, null, null, null, internalEdge)
+        {
+            Guard.IsNotNull(node, nameof(node));
+            Guard.IsNotNull(surface, nameof(surface));
+            Guard.IsNotNull(internalEdge, nameof(internalEdge));
+        }
+
+        /// <summary>
+        /// Public path for a node on a curve member.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralPointConnection node, StructuralCurveMember beam)
+            : this(id, name, node, beamFirst: beam)
+        {
+            Guard.IsNotNull(node, nameof(node));
+            Guard.IsNotNull(beam, nameof(beam));
+        }
+
+        /// <summary>
+        /// Public path for a curve member on one external edge of one surface; the edge index is
+        /// checked like in the node-and-edge constructor.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralCurveMember beam, StructuralSurfaceMember surface, int edge)
+            : this(id, name, null, surface, null, edge, beamFirst: beam)
+        {
+            Guard.IsNotNull(beam, nameof(beam));
+            Guard.IsNotNull(surface, nameof(surface));
+            Guard.IsInRange(edge, 0, surface.Edges.Count - 1, nameof(edge));
+        }
+
+        /// <summary>
+        /// Public path for a curve member on an internal edge of a surface.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralCurveMember beam, StructuralSurfaceMember surface, StructuralCurveEdge internalEdge)
+            : this(id, name, null, surface, null, null, null, internalEdge, beamFirst: beam)
+        {
+            Guard.IsNotNull(beam, nameof(beam));
+            Guard.IsNotNull(surface, nameof(surface));
+            Guard.IsNotNull(internalEdge, nameof(internalEdge));
+        }
+
+        /// <summary>
+        /// Public path for an external edge of the first surface and an internal edge of the
+        /// second; the internal edge is stored as the second one.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralSurfaceMember surfaceFirst, int edgeFirst, StructuralSurfaceMember surfaceSecond, StructuralCurveEdge internalEdgeSecond)
+            : this(id, name, null, surfaceFirst, surfaceSecond, edgeFirst, null, null, internalEdgeSecond)
+        {
+            Guard.IsNotNull(surfaceFirst, nameof(surfaceFirst));
+            Guard.IsNotNull(surfaceSecond, nameof(surfaceSecond));
+            Guard.IsNotNull(internalEdgeSecond, nameof(internalEdgeSecond));
+            Guard.IsInRange(edgeFirst, 0, surfaceFirst.Edges.Count - 1, nameof(edgeFirst));
+        }
+
+        /// <summary>
+        /// Public path for two external edges of two surfaces.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralSurfaceMember surfaceFirst, int edgeFirst, StructuralSurfaceMember surfaceSecond, int edgeSecond)
+            : this(id, name, null, surfaceFirst, surfaceSecond, edgeFirst, edgeSecond)
+        {
+            Guard.IsNotNull(surfaceFirst, nameof(surfaceFirst));
+            Guard.IsNotNull(surfaceSecond, nameof(surfaceSecond));
+            Guard.IsInRange(edgeFirst, 0, surfaceFirst.Edges.Count - 1, nameof(edgeFirst));
+            Guard.IsInRange(edgeSecond, 0, surfaceSecond.Edges.Count - 1, nameof(edgeSecond));
+        }
+
+        /// <summary>
+        /// Public path for two internal edges of two surfaces.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralSurfaceMember surfaceFirst, StructuralCurveEdge internalEdgeFirst, StructuralSurfaceMember surfaceSecond, StructuralCurveEdge internalEdgeSecond)
+            : this(id, name, null, surfaceFirst, surfaceSecond, null, null, internalEdgeFirst, internalEdgeSecond)
+        {
+            Guard.IsNotNull(surfaceFirst, nameof(surfaceFirst));
+            Guard.IsNotNull(surfaceSecond, nameof(surfaceSecond));
+            Guard.IsNotNull(internalEdgeFirst, nameof(internalEdgeFirst));
+            Guard.IsNotNull(internalEdgeSecond, nameof(internalEdgeSecond));
+        }
+
+        /// <summary>
+        /// Public path for two curve members.
+        /// </summary>
+        public RelConnectsRigidMember(Guid id, string name, StructuralCurveMember beamFirst, StructuralCurveMember beamSecond)
+            : this(id, name, null, beamFirst: beamFirst, beamSecond: beamSecond)
+        {
+            Guard.IsNotNull(beamFirst, nameof(beamFirst));
+            Guard.IsNotNull(beamSecond, nameof(beamSecond));
+        }
+
+        /// <summary>
         /// All optional references default to null and all edge indexes to no value. This
         /// constructor performs no validation, so callers must uphold any pairing rules between
         /// surface, edge and curve member themselves.

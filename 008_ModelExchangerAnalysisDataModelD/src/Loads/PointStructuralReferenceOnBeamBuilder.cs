@@ -4,7 +4,6 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
-using ModelExchanger.AnalysisDataModel.DataBuilders.Geometry.OneD;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
 
 namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads

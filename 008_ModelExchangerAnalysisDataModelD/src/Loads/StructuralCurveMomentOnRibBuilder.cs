@@ -1,6 +1,5 @@
 using GarveNor.DataBuilders;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
-using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralReferences.Curves;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base;

@@ -51,7 +51,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         {
             // Setting a surface clears any region, because a region belonging to another member
             // would disagree with the new surface.
-            this.surface = IsNotNull(surface, nameof(surface));
+            this.surface = surface.IsNotNull(nameof(surface));
             this.region = null;
             return this;
         }
@@ -72,7 +72,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
         public StructuralSurfaceActionThermalBuilder WithLoadCase(StructuralLoadCase loadCase)
         {
-            this.loadCase = IsNotNull(loadCase, nameof(loadCase));
+            this.loadCase = loadCase.IsNotNull(nameof(loadCase));
             return this;
         }
 

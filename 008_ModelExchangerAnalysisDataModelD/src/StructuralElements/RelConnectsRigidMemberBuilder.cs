@@ -1,7 +1,6 @@
 using System;
 using ModelExchanger.AnalysisDataModel.Enums;
 using GarveNor.DataBuilders;
-using ModelExchanger.AnalysisDataModel.Loading;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using UnitsNet;
 

@@ -1,7 +1,6 @@
 using System;
 using GarveNor.DataBuilders;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Extensions.UnitsNet;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using UnitsNet;
@@ -21,8 +20,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
         /// free, Z rotation fixed.
         /// </summary>
         private Constraint<ForcePerLength?> _translationX = new Constraint<ForcePerLength?>(ConstraintType.Rigid);
-        private Constraint<ForcePerLength?> _translationY = new Constraint<ForcePerLength?>(ConstraintType.Flexible, 2.34.MeganewtonsPerMeter());
-        private Constraint<ForcePerLength?> _translationZ = new Constraint<ForcePerLength?>(ConstraintType.Flexible, 1.25.MeganewtonsPerMeter());
+        private Constraint<ForcePerLength?> _translationY = new Constraint<ForcePerLength?>(ConstraintType.Flexible, ForcePerLength.FromMeganewtonsPerMeter(2.34));
+        private Constraint<ForcePerLength?> _translationZ = new Constraint<ForcePerLength?>(ConstraintType.Flexible, ForcePerLength.FromMeganewtonsPerMeter(1.25));
         private Constraint<RotationalStiffness?> _rotationX = new Constraint<RotationalStiffness?>(ConstraintType.Free);
         private Constraint<RotationalStiffness?> _rotationY = new Constraint<RotationalStiffness?>(ConstraintType.Free);
         private Constraint<RotationalStiffness?> _rotationZ = new Constraint<RotationalStiffness?>(ConstraintType.Rigid);

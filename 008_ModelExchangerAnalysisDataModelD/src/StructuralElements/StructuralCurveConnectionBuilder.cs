@@ -2,7 +2,6 @@ using System;
 using GarveNor.DataBuilders;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Extensions.UnitsNet;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using UnitsNet;

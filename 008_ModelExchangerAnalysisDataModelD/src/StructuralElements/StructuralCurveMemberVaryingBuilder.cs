@@ -7,7 +7,6 @@ using ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.Shared.Models.AD;
 
 namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
 {

@@ -82,18 +82,18 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 // set, the first non-null one decides the force action.
                 if (src.Member2DReference != null)
                 {
-                    return BimPlusSurfaceForceAction.ReferenceSurfaceMember;
+                    return BimPlusSurfaceForceAction.On2DMember;
 
                 }
 
                 if (src.Member2DRegionReference != null)
                 {
-                    return BimPlusSurfaceForceAction.ReferenceSurfaceMemberRegion;
+                    return BimPlusSurfaceForceAction.On2DMemberRegion;
                 }
 
                 if (src.Member2DDistributionReference != null)
                 {
-                    return BimPlusSurfaceForceAction.ReferenceSurfaceMemberDistribution;
+                    return BimPlusSurfaceForceAction.On2DMemberDistribution;
                 }
                 // An action with no member, region or distribution reference has no force action
                 // to map to, so mapping fails instead of sending an incomplete action.

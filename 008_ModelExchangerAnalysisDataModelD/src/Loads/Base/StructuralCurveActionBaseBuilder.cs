@@ -77,7 +77,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
         /// <param name="value1">Applicable for all Distributions.</param>
         /// <param name="value2">Only applicable for linear varying load distribution (end load).</param>
         /// <returns>The builder.</returns>
-        public TBuilder WithValue(TValue value1, TValue? value2)
+        public TBuilder WithValue(TValue value1, TValue? value2 = null)
         {
             this.value1 = value1;
             this.value2 = value2;

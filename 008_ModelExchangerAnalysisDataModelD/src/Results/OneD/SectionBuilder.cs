@@ -2,6 +2,7 @@ using System;
 using GarveNor.DataBuilders;
 using ModelExchanger.AnalysisDataModel.Results;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
+using ModelExchanger.Shared.Models.Results;
 using UnitsNet;
 
 namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD

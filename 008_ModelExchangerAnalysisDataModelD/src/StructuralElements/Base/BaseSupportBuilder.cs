@@ -31,6 +31,21 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
         protected abstract TSupport CreateSupport();
 
         /// <summary>
+        /// Creates the support through the subclass, then applies the six constraints held here.
+        /// </summary>
+        protected override TSupport CreateModel()
+        {
+            TSupport support = CreateSupport();
+            support.TranslationX = _translationX;
+            support.TranslationY = _translationY;
+            support.TranslationZ = _translationZ;
+            support.RotationX = _rotationX;
+            support.RotationY = _rotationY;
+            support.RotationZ = _rotationZ;
+            return support;
+        }
+
+        /// <summary>
         /// A preset overwrites all six constraints and discards any value given earlier, so set
         /// individual constraints after the preset. A condition with no case here leaves the
         /// current constraints unchanged.

@@ -37,6 +37,21 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
         protected abstract TObject CreateObject();
 
         /// <summary>
+        /// Creates the object through the subclass, then applies the six constraints held here.
+        /// </summary>
+        protected override TObject CreateModel()
+        {
+            TObject result = this.CreateObject();
+            result.TranslationX = this.translationX;
+            result.TranslationY = this.translationY;
+            result.TranslationZ = this.translationZ;
+            result.RotationX = this.rotationX;
+            result.RotationY = this.rotationY;
+            result.RotationZ = this.rotationZ;
+            return result;
+        }
+
+        /// <summary>
         /// Builds the node boundary condition
         /// </summary>
         /// <param name="condition">Condition type of node</param>
@@ -294,7 +309,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
             // Single throws if no quantity, or more than one, has this value type.
             QuantityInfo unitInfo = Quantity.Infos.Single(x => x.ValueType == unitType);
             // The value is created in the quantity's base unit.
-            IQuantity unitValue = Quantity.FromQuantityType(unitInfo.QuantityType, value);
+            IQuantity unitValue = Quantity.From(value, unitInfo.BaseUnitInfo.Value);
 
             return (T)unitValue;
         }

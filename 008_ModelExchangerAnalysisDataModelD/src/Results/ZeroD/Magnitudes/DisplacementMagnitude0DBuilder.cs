@@ -21,7 +21,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.ZeroD.Magnitudes
                             ux: Length.FromMillimeters(1.1),
                             uy: Length.FromMillimeters(2.1),
                             uz: Length.FromMillimeters(3.1),
-                            uxyz: Length.FromMillimeters(4.1),
+                            uTotal: Length.FromMillimeters(4.1),
                             fix: Angle.FromMilliradians(5.1),
                             fiy: Angle.FromMilliradians(6.1),
                             fiz: Angle.FromMilliradians(7.1));
