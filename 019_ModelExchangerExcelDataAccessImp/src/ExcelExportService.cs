@@ -66,6 +66,13 @@ namespace ModelExchanger.Excel.DataAccess.Implementation
                 return new ExcelExportResult(false, validationResults);
             }
 
+            // The model sheet names the version the workbook is written in, which is how the
+            // reader knows which headers and compatibilities apply.
+            foreach (var modelInformation in model.Objects.OfType<ExcelModelInformation>())
+            {
+                modelInformation.Version = targetVersion;
+            }
+
             documentWriter.Write(stream, model.Objects, model.SystemOfUnits, sourceVersion, targetVersion);
 
             eventService.Publish(LogEvent.Trace($"END {nameof(ExcelExportService)}.{nameof(Export)}(Stream, {nameof(ExcelModel)}, {targetVersion}, {sourceVersion}, {validity})"));

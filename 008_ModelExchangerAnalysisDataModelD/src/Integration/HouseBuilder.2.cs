@@ -3,7 +3,6 @@ using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Libraries;
 using ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes.CrossSectionShape;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;
@@ -239,14 +238,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithMaterial(model.GetMaterial("MAT2"))
                 .AsGeneral(BuilderBase<CompositeProfileDefinition, CompositeProfileDefinitionBuilder>.Setup()
                     .WithName("general1")
-                    .WithPolygonDefinitions(BuilderBase<PolygonDefinition, PolygonDefinitionBuilder>.Setup()
+                    .WithPolygonDefinitions(new[] { BuilderBase<PolygonDefinition, PolygonDefinitionBuilder>.Setup()
                         .WithMaterial(model.GetMaterial("MAT2"))
                         .WithName("MAT2")
-                        .WithPoints(new Point2D(Length.FromCentimeters(20), Length.FromCentimeters(20)),
+                        .WithPoints(new[] { new Point2D(Length.FromCentimeters(20), Length.FromCentimeters(20)),
                             new Point2D(Length.FromCentimeters(0), Length.FromCentimeters(20)),
                             new Point2D(Length.FromCentimeters(0), Length.FromCentimeters(0)),
-                            new Point2D(Length.FromCentimeters(20), Length.FromCentimeters(0)))
-                        .Build())
+                            new Point2D(Length.FromCentimeters(20), Length.FromCentimeters(0)) })
+                        .Build() })
                     .Build())
                 .Build());
         }

@@ -8,8 +8,6 @@ using GarveNor.FluentValidation;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.AnalysisDataModel.Subtypes.Arbitraries;
-using ModelExchanger.AnalysisDataModel.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
 using ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes;

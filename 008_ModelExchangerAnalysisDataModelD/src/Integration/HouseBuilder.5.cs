@@ -1,5 +1,4 @@
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -139,7 +138,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 			service.AddItemToModel(model, StructuralSurfaceMemberOpeningBuilder.Setup()
 			   .WithName("O2")
 			   .WithMember2D(model.GetSurface("S7"))
-			   .WithCurves(CurveBuilder<StructuralPointConnection>.Setup()
+			   .WithCurves(new[] { CurveBuilder<StructuralPointConnection>.Setup()
 					.WithNodes(CurveGeometricalShape.Arc3P, model.GetNodes("N52", "N93", "N53"))
 					.Build(),
 				   CurveBuilder<StructuralPointConnection>.Setup()
@@ -150,7 +149,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 				   	.Build(),
 				   CurveBuilder<StructuralPointConnection>.Setup()
 				   	.WithNodes(CurveGeometricalShape.Line, model.GetNodes("N55", "N52"))
-				   	.Build())
+				   	.Build() })
                .Build());
 			
 			service.AddItemToModel(model, StructuralSurfaceMemberOpeningBuilder.Setup()

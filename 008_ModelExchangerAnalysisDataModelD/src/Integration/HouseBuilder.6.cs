@@ -2,7 +2,6 @@ using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
 using ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using UnitsNet;
@@ -256,7 +255,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                                                                                                .WithMember2D(model.GetSurface("S9"))
                                                                                                .WithPosition(CoordinateDefinition.Relative, Origin.FromStart, 0, 1, false)
                                                                                                .WithBoundaryCondition(BoundaryNodeCondition.Fixed)
-                                                                                               .WithRotationX(ConstraintType.Free)
+                                                                                               .WithRotationX(ConstraintType.Free, null)
                                                                                                .Build()
             );
 
@@ -356,7 +355,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
         {
             // The rigid link is identified only by its two nodes, N105 and N106, and is given no
             // name.
-            service.AddItemToModel(model, RelConnectsRigidLinkBuilder.Setup().WithNodes(model.GetNode("N105"),model.GetNode("N106"))
+            service.AddItemToModel(model, RelConnectsRigidLinkBuilder.Setup().WithNodes(model.GetNodes("N105", "N106"))
                                                                                                        .Build()
             );
         }

@@ -3,7 +3,6 @@ using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
 using ModelExchanger.AnalysisDataModel.DataBuilders.SubTypes;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.Models;
 using UnitsNet;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Loads;

@@ -1,13 +1,10 @@
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Loads;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.AnalysisDataModel.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.Models;
 using System.Collections.Generic;
 using GarveNor.DataBuilders;
-using ModelExchanger.AnalysisDataModel.Bases;
 using UnitsNet;
-using GarveNor.CSUnitsNet.Info;
 
 namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 {

@@ -44,7 +44,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             return this;
         }
 
-        public StructuralLoadCaseBuilder WithDescription(string value)
+        public StructuralLoadCaseBuilder WithDescription(string value = null)
         {
             _description = value;
             return this;
@@ -53,7 +53,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// <summary>
         /// Passing null leaves the case without a duration.
         /// </summary>
-        public StructuralLoadCaseBuilder WithDuration(Duration? value)
+        public StructuralLoadCaseBuilder WithDuration(Duration? value = null)
         {
             _duration = value;
             return this;

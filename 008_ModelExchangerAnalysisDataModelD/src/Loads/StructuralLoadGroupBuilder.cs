@@ -22,7 +22,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             return new StructuralLoadGroup(Id, Name, _type){Load = _load, Relation = _relation};
         }
 
-        public StructuralLoadGroupBuilder WithRelation(Relation? value)
+        public StructuralLoadGroupBuilder WithRelation(Relation? value = null)
         {
             _relation = value;
             return this;
@@ -37,7 +37,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         /// <summary>
         /// A null value clears the load instead of falling back to the snow default.
         /// </summary>
-        public StructuralLoadGroupBuilder WithLoad(Load? value)
+        public StructuralLoadGroupBuilder WithLoad(Load? value = null)
         {
             _load = value == null ? null : new FlexibleEnum<Load>(value.Value);
             return this;

@@ -128,7 +128,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
             Length? coordinateX,
             Length? coordinateY,
             Length? coordinateZ,
-            Angle? rotation)
+            Angle? rotation = null)
         {
             // Unlike the default adjustment, X, Y and Z are taken as given and may be null; only a
             // null rotation falls back to zero.

@@ -75,22 +75,22 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             CreateMap<BimPlusRelConnectsRigidLink, RelConnectsRigidLink>()
                 .ForMember(
                 destination => destination.TranslationX,
-                opt => opt.MapFrom(source => ToAdm(source.Type, source.TranslationXStiffness, value => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(value), source.TranslationXResistance, value => UnitsNet.Force.FromMeganewtons(value))))
+                opt => opt.MapFrom(source => ToAdm(source.TranslationXType, source.TranslationXStiffness, value => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(value), source.TranslationXResistance, value => UnitsNet.Force.FromMeganewtons(value))))
                 .ForMember(
                 destination => destination.TranslationY,
-                opt => opt.MapFrom(source => ToAdm(source.Type, source.TranslationYStiffness, value => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(value), source.TranslationYResistance, value => UnitsNet.Force.FromMeganewtons(value))))
+                opt => opt.MapFrom(source => ToAdm(source.TranslationYType, source.TranslationYStiffness, value => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(value), source.TranslationYResistance, value => UnitsNet.Force.FromMeganewtons(value))))
                 .ForMember(
                 destination => destination.TranslationZ,
-                opt => opt.MapFrom(source => ToAdm(source.Type, source.TranslationZStiffness, value => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(value), source.TranslationZResistance, value => UnitsNet.Force.FromMeganewtons(value))))
+                opt => opt.MapFrom(source => ToAdm(source.TranslationZType, source.TranslationZStiffness, value => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(value), source.TranslationZResistance, value => UnitsNet.Force.FromMeganewtons(value))))
                 .ForMember(
                 destination => destination.RotationX,
-                opt => opt.MapFrom(source => ToAdm(source.Type, source.RotationXStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationXResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
+                opt => opt.MapFrom(source => ToAdm(source.RotationXType, source.RotationXStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationXResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
                 .ForMember(
                 destination => destination.RotationY,
-                opt => opt.MapFrom(source => ToAdm(source.Type, source.RotationYStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationYResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
+                opt => opt.MapFrom(source => ToAdm(source.RotationYType, source.RotationYStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationYResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
                 .ForMember(
                 destination => destination.RotationZ,
-                opt => opt.MapFrom(source => ToAdm(source.Type, source.RotationZStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationZResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
+                opt => opt.MapFrom(source => ToAdm(source.RotationZType, source.RotationZStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationZResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
                 .ForMember(
                 destination => destination.Nodes,
                 opt => opt.MapFrom<StructuralPointConnection[]>((source, destination, member, context) => source.Nodes.Select(node => context.Mapper.Map<StructuralPointConnection>(node)).ToArray()));

@@ -42,12 +42,12 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(x => x.Member,
                     opt => opt.MapFrom<StructuralCurveMember>((source, dest, member, ctx) =>
                         ctx.GetReferenceObject<StructuralCurveMember>(source.MemberName)))
-                .ForMember(x => x.TranslationX, opt => opt.MapFrom(x => x.TranslationXStiffness != default(double?) ? new Constraint<ForcePerLength?>(1, UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.TranslationXStiffness.Value)) : null))
-                .ForMember(x => x.TranslationY, opt => opt.MapFrom(x => x.TranslationYStiffness != default(double?) ? new Constraint<ForcePerLength?>(1, UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.TranslationYStiffness.Value)) : null))
-                .ForMember(x => x.TranslationZ, opt => opt.MapFrom(x => x.TranslationZStiffness != default(double?) ? new Constraint<ForcePerLength?>(1, UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.TranslationZStiffness.Value)) : null))
-                .ForMember(x => x.RotationX, opt => opt.MapFrom(x => x.RotationXStiffness != default(double?) ? new Constraint<RotationalStiffness?>(1, UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(x.RotationXStiffness.Value)) : null))
-                .ForMember(x => x.RotationY, opt => opt.MapFrom(x => x.RotationYStiffness != default(double?) ? new Constraint<RotationalStiffness?>(1, UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(x.RotationYStiffness.Value)) : null))
-                .ForMember(x => x.RotationZ, opt => opt.MapFrom(x => x.RotationZStiffness != default(double?) ? new Constraint<RotationalStiffness?>(1, UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(x.RotationZStiffness.Value)) : null));
+                .ForMember(x => x.TranslationX, opt => opt.MapFrom(x => x.TranslationXStiffness != default(double?) ? new Constraint<ForcePerLength?>(x.TranslationXType, UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.TranslationXStiffness.Value)) : null))
+                .ForMember(x => x.TranslationY, opt => opt.MapFrom(x => x.TranslationYStiffness != default(double?) ? new Constraint<ForcePerLength?>(x.TranslationYType, UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.TranslationYStiffness.Value)) : null))
+                .ForMember(x => x.TranslationZ, opt => opt.MapFrom(x => x.TranslationZStiffness != default(double?) ? new Constraint<ForcePerLength?>(x.TranslationZType, UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.TranslationZStiffness.Value)) : null))
+                .ForMember(x => x.RotationX, opt => opt.MapFrom(x => x.RotationXStiffness != default(double?) ? new Constraint<RotationalStiffness?>(x.RotationXType, UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(x.RotationXStiffness.Value)) : null))
+                .ForMember(x => x.RotationY, opt => opt.MapFrom(x => x.RotationYStiffness != default(double?) ? new Constraint<RotationalStiffness?>(x.RotationYType, UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(x.RotationYStiffness.Value)) : null))
+                .ForMember(x => x.RotationZ, opt => opt.MapFrom(x => x.RotationZStiffness != default(double?) ? new Constraint<RotationalStiffness?>(x.RotationZType, UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(x.RotationZStiffness.Value)) : null));
         }
     }
 }

@@ -74,9 +74,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForPath(m => m.TranslationX.Type, opt => opt.MapFrom(x => x.TranslationXType))
                 .ForPath(m => m.TranslationY.Type, opt => opt.MapFrom(x => x.TranslationYType))
                 .ForPath(m => m.TranslationZ.Type, opt => opt.MapFrom(x => x.TranslationZType))
-                .ForPath(m => m.RotationX.Stiffness, opt => opt.MapFrom(src => src.RotationXStiffness != null ? (RotationalStiffnessPerLength?)RotationalStiffnessPerLength.FromNewtonMetersPerMeterPerRadian(src.RotationXStiffness.Value) : null))
-                .ForPath(m => m.RotationY.Stiffness, opt => opt.MapFrom(src => src.RotationYStiffness != null ? (RotationalStiffnessPerLength?)RotationalStiffnessPerLength.FromNewtonMetersPerMeterPerRadian(src.RotationYStiffness.Value) : null))
-                .ForPath(m => m.RotationZ.Stiffness, opt => opt.MapFrom(src => src.RotationZStiffness != null ? (RotationalStiffnessPerLength?)RotationalStiffnessPerLength.FromNewtonMetersPerMeterPerRadian(src.RotationZStiffness.Value) : null))
+                .ForPath(m => m.RotationX.Stiffness, opt => opt.MapFrom(src => src.RotationXStiffness != null ? (RotationalStiffnessPerLength?)RotationalStiffnessPerLength.FromNewtonMetersPerRadianPerMeter(src.RotationXStiffness.Value) : null))
+                .ForPath(m => m.RotationY.Stiffness, opt => opt.MapFrom(src => src.RotationYStiffness != null ? (RotationalStiffnessPerLength?)RotationalStiffnessPerLength.FromNewtonMetersPerRadianPerMeter(src.RotationYStiffness.Value) : null))
+                .ForPath(m => m.RotationZ.Stiffness, opt => opt.MapFrom(src => src.RotationZStiffness != null ? (RotationalStiffnessPerLength?)RotationalStiffnessPerLength.FromNewtonMetersPerRadianPerMeter(src.RotationZStiffness.Value) : null))
                 .ForPath(m => m.TranslationX.Stiffness, opt => opt.MapFrom(src => src.TranslationXStiffness != null ? (Pressure?)Pressure.FromMeganewtonsPerSquareMeter(src.TranslationXStiffness.Value) : null))
                 .ForPath(m => m.TranslationY.Stiffness, opt => opt.MapFrom(src => src.TranslationYStiffness != null ? (Pressure?)Pressure.FromMeganewtonsPerSquareMeter(src.TranslationYStiffness.Value) : null))
                 .ForPath(m => m.TranslationZ.Stiffness, opt => opt.MapFrom(src => src.TranslationZStiffness != null ? (Pressure?)Pressure.FromMeganewtonsPerSquareMeter(src.TranslationZStiffness.Value) : null));

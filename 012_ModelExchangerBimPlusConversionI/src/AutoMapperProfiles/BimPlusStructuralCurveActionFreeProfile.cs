@@ -33,9 +33,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         .ForMember(m =>m.CoordinatesZ, opt => opt.MapFrom(src => src.Curves.GetListCoordinatesFromCurve(x => x.Z.Meters)))
                         .ForMember(m =>m.Value1, opt => opt.MapFrom(src => src.Value1.KilonewtonsPerMeter))
                         .ForMember(m =>m.Value2, opt => opt.MapFrom(src => src.Value2 != null ? (double?)src.Value2.Value.KilonewtonsPerMeter : null))
-                        .ForMember(m =>m.Segments, opt => opt.MapFrom(x => x.Curves.GetListCoordinatePairsFromCurve(c=>c.Count)))
+                        .ForMember(m =>m.Segments, opt => opt.MapFrom(x => x.Curves.GetShapesListFromCurves()))
                         .ForMember(x =>x.Type, opt => opt.MapFrom( x => x.Type.Value))
-                        .ForMember(x =>x.TypeOther, opt => opt.MapFrom( x => x.Type.Unit))
+                        .ForMember(x =>x.TypeOther, opt => opt.MapFrom( x => x.Type.ValueOther))
                         .ForMember(dest =>dest.DirectionVector1, opt => opt.MapFrom(src => BimPlusStructuralCurveActionMappingProfile.MapDirectionVector(src, 1)))
                         .ForMember(dest =>dest.DirectionVector2, opt => opt.MapFrom(src => BimPlusStructuralCurveActionMappingProfile.MapDirectionVector(src, 2)));
 
@@ -53,7 +53,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                             return context.GetReferenceObject<StructuralLoadCase>(source.LoadCaseName);
 
                         }))
-                .ForMember(m=>m.Value1, opt => opt.MapFrom(src => new ForcePerLength( src.Value1,ForcePerLengthUnit.KilonewtonPerMeter)))
+                .ForMember(m=>m.Value1, opt => opt.MapFrom(src => new ForcePerLength( (double)src.Value1,ForcePerLengthUnit.KilonewtonPerMeter)))
                 .ForMember(m=>m.Value2, opt => opt.MapFrom(src => src.Value2 != null ? (ForcePerLength?)new ForcePerLength((double)src.Value2,ForcePerLengthUnit.KilonewtonPerMeter) : null))
                 .ForMember(m=>m.Curves, opt => opt.MapFrom<BimPlusStructuralMemberToCurvesResolver<Coordinate>>())
                 .ForMember(dest => dest.DirectionVectorX, opt => opt.MapFrom(src => BimPlusStructuralCurveActionMappingProfile.MapDirectionVector(src.DirectionVector1, 0)))

@@ -33,17 +33,17 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 // Meshed edges share the edge reference type, so both map to the same analysis
                 // action.
                 case BimPlusCurveForceAction.OnEdge:
-                case BimPlusCurveForceAction.OnMeshedEdge:
+                case BimPlusCurveForceAction.OnInternalEdge:
                     return context.Mapper.Map<StructuralCurveAction<CurveStructuralReferenceOnEdge>>(source);
 
-                case BimPlusCurveForceAction.OnRibBeam:
+                case BimPlusCurveForceAction.OnRib:
                     return context.Mapper.Map<StructuralCurveAction<CurveStructuralReferenceOnRib>>(source);
 
                 case BimPlusCurveForceAction.OnSubregionEdge:
                     return context.Mapper.Map<StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>>(source);
 
                 // This enum member maps to an opening-edge reference.
-                case BimPlusCurveForceAction.OnmeshEdge:
+                case BimPlusCurveForceAction.OnOpeningEdge:
                     return context.Mapper.Map<StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>>(source);
 
                 // Force actions with no matching reference type cannot be converted.

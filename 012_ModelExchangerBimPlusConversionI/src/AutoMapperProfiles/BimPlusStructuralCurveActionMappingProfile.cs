@@ -226,7 +226,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(
                     instance => instance.Member2DName,
                     opt => opt.MapFrom(
-                        source => source.StructuralReference.Member2D.Thickness.Distribution == Loading.Constant ?
+                        source => source.StructuralReference.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Constant ?
                         source.StructuralReference.Member2D.Name : null))
                 .ForMember(
                     instance => instance.Member2DVarying,
@@ -235,7 +235,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(
                     instance => instance.Member2DVaryingName,
                     opt => opt.MapFrom(
-                        source => source.StructuralReference.Member2D.Thickness.Distribution != Loading.Constant ?
+                        source => source.StructuralReference.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant ?
                         source.StructuralReference.Member2D.Name : null))
                 .ForMember(
                     instance => instance.InternalEdge,
@@ -250,8 +250,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(
                     instance => instance.ForceAction,
                     opt => opt.MapFrom(src => src.StructuralReference.InternalEdge != null 
-                        ? BimPlusCurveForceAction.StateF 
-                        : BimPlusCurveForceAction.Load))
+                        ? BimPlusCurveForceAction.OnInternalEdge 
+                        : BimPlusCurveForceAction.OnEdge))
                 .ForMember(
                     instance => instance.DirectionVector1,
                     opt => this.MapTo<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction, string>(opt))

@@ -7,7 +7,6 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
     using ModelExchanger.AnalysisDataModel.Loads;
     using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
     using ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles.Base;
-    using ModelExchanger.BimPlus.DataAccess.Contracts.Resolvers;
     using ModelExchanger.BimPlus.DataAccess.Models;
     using ModelExchanger.BimPlus.DataAccess.Models.Enums;
     using ModelExchanger.BimPlus.DataAccess.Models.Loads;
@@ -160,7 +159,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 
                 .ForMember(
                     instance => instance.Member2DName,
-                    opt => { opt.MapFrom(source => source.StructuralReference.Member2D.Thickness.Distribution != SurfaceThicknessDistribution.Uniform ? null : source.StructuralReference.Member2D.Name); })
+                    opt => { opt.MapFrom(source => source.StructuralReference.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant ? null : source.StructuralReference.Member2D.Name); })
 
                 .ForMember(
                     instance => instance.Member2DVarying,
@@ -168,7 +167,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 
                 .ForMember(
                     instance => instance.Member2DVaryingName,
-                    opt => { opt.MapFrom(source => source.StructuralReference.Member2D.Thickness.Distribution == SurfaceThicknessDistribution.Uniform ? null : source.StructuralReference.Member2D.Name); })
+                    opt => { opt.MapFrom(source => source.StructuralReference.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Constant ? null : source.StructuralReference.Member2D.Name); })
 
                 .ForMember(
                     instance => instance.InternalEdge,
@@ -193,8 +192,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         // of the two is written.
                         opt.MapFrom(
                             source => source.StructuralReference.InternalEdge != null
-                                ? BimPlusCurveForceAction.LineForceOppositeCenterLine
-                                : BimPlusCurveForceAction.LineForceFaceCenterLine);
+                                ? BimPlusCurveForceAction.OnInternalEdge
+                                : BimPlusCurveForceAction.OnEdge);
                     });
 
             // Load on curve rib
@@ -267,19 +266,19 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // the platform enum means adding a case here, because any value not listed throws.
             switch (source.ForceAction)
             {
-                case BimPlusCurveForceAction.FullForce:
+                case BimPlusCurveForceAction.OnBeam:
                     // A beam reference is chosen here, and the beam map copies the whole platform
                     // record into StructuralReference, leaving that reference map to pick the
                     // fields it needs.
                     return context.Mapper.Map<BimPlusStructuralCurveMoment, StructuralCurveMoment<CurveStructuralReferenceOnBeam>>(source);
-                case BimPlusCurveForceAction.LineForceOppositeCenterLine:
-                case BimPlusCurveForceAction.LineForceFaceCenterLine:
+                case BimPlusCurveForceAction.OnInternalEdge:
+                case BimPlusCurveForceAction.OnEdge:
                     return context.Mapper.Map<BimPlusStructuralCurveMoment, StructuralCurveMoment<CurveStructuralReferenceOnEdge>>(source);
-                case BimPlusCurveForceAction.LineForce:
+                case BimPlusCurveForceAction.OnRib:
                     return context.Mapper.Map<BimPlusStructuralCurveMoment, StructuralCurveMoment<CurveStructuralReferenceOnRib>>(source);
-                case BimPlusCurveForceAction.LineForceOnModelOpening:
+                case BimPlusCurveForceAction.OnOpeningEdge:
                     return context.Mapper.Map<BimPlusStructuralCurveMoment, StructuralCurveMoment<CurveStructuralReferenceOnOpeningEdge>>(source);
-                case BimPlusCurveForceAction.LineForceOnSubregionOrRegion:
+                case BimPlusCurveForceAction.OnSubregionEdge:
                     return context.Mapper.Map<BimPlusStructuralCurveMoment, StructuralCurveMoment<CurveStructuralReferenceOnSubregionEdge>>(source);
                 default:
                     // An unknown or unlisted force action fails the whole mapping instead of

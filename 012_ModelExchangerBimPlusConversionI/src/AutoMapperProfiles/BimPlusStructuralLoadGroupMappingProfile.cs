@@ -16,7 +16,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         {
             CreateMap<StructuralLoadGroup, BimPlusStructuralLoadGroup>()
                 .ForMember(x => x.Load, opt => opt.MapFrom(x => x.Load != null ? (Load?)x.Load.Value : null))
-                .ForMember(x => x.LoadOther, opt => opt.MapFrom(x => x.Load.OtherValue))
+                .ForMember(x => x.LoadOther, opt => opt.MapFrom(x => x.Load.ValueOther))
                 .ReverseMap()
                 .ForMember(x => x.Load, opt => opt.MapFrom(x => x.Load != null ? (FlexibleEnum<Load>?)x.Load : null));
         }

@@ -6,7 +6,6 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 	using ModelExchanger.AnalysisDataModel.Base;
 	using ModelExchanger.AnalysisDataModel.Extensions;
 	using ModelExchanger.AnalysisDataModel.Loads;
-	using ModelExchanger.AnalysisDataModel.Props;
 	using ModelExchanger.AnalysisDataModel.Subtypes.Load;
 	using ModelExchanger.AnalysisDataModel.Subtypes;
 	using ModelExchanger.BimPlus.Conversion.Implementation.Resolvers.Load;
@@ -40,15 +39,15 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 				.ForMember(m => m.CoordinatesX, options => options.MapFrom(src => src.Curves.GetListCoordinatesFromCurve(x => x.X.Meters, ';')))
 				.ForMember(m => m.CoordinatesY, options => options.MapFrom(src => src.Curves.GetListCoordinatesFromCurve(x => x.Y.Meters, ';')))
 				.ForMember(m => m.CoordinatesZ, options => options.MapFrom(src => src.Curves.GetListCoordinatesFromCurve(x => x.Z.Meters, ';')))
-				.ForMember(m => m.Edges, options => options.MapFrom(new SurfaceActionLoadToStringResolverShared().GetEdgesFromCurves()))
+				.ForMember(m => m.Edges, options => options.MapFrom(src => src.Curves.GetShapesListFromCurves(';')))
 				.ForMember(x => x.Type, options => options.MapFrom(x =>x.Type.Value))
-				.ForMember(x => x.TypeOther, options => options.MapFrom(new SurfaceActionLoadToStringResolverShared().GetLoadTypeOther()))
+				.ForMember(x => x.TypeOther, options => options.MapFrom(x => x.Type.ValueOther))
 				.ForMember(destination => destination.Q, options => options.MapFrom<SurfaceActionFreeLoadToStringResolverShared>())
 				.ForMember(destination => destination.Distribution, options => options.MapFrom(source => source.LoadDefinition.Distribution));
 
 			// Destination to source - Back in AnalysisDataModel
 			this.CreateMap<BimPlusStructuralSurfaceActionFree, StructuralSurfaceActionFree>()
-				.ForMember(x => x.Type, options => options.MapFrom(new BimPlusStructuralSurfactFreeLoadToSurfaceActionResolver().GetTypeBack()))
+				.ForMember(x => x.Type, options => options.MapFrom(x => new GarveNor.FlexibleEnum<AnalysisDataModel.Enums.ActionLoadType>(x.Type, x.TypeOther)))
 				.ForMember(
 					m => m.LoadCase,
 					opt => opt.MapFrom((source, d, m, context) => context.GetReferenceObject<StructuralLoadCase>(source.LoadCaseName)))

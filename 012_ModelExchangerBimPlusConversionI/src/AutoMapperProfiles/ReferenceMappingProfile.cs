@@ -3,7 +3,6 @@ using GarveNor.Extensions;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.AnalysisDataModel.StructuralLoadings;
 using ModelExchanger.BimPlus.DataAccess.Models.Subtypes;
 using System.Linq;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
@@ -77,7 +76,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // A cross-section is rebuilt by name lookup alone, so every other member is ignored.
             CreateMap<string, StructuralCrossSection>()
                 .ConstructUsing((string cssName, ResolutionContext ctx) =>
-           ctx.GetReferenceObject<StructuralCrossSection>(cssName)).IgnoreAllUnmapped()
+           ctx.GetDerivedReferenceObject<StructuralCrossSection>(cssName)).IgnoreAllUnmapped()
             .ReverseMap()
             .ConstructUsing(css => css.Name);
         }

@@ -31,16 +31,16 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles.Ba
 					           context.GetReferenceObject<StructuralLoadCase>(source.LoadCaseName)))
 				.ForMember(instance => instance.Type, opt => opt.MapFrom(source => source.Type))
 				.ForMember(instance => instance.StartPointRelative,
-				           opt => opt.MapFrom(source => source.CoordinateDefinition == BimPlusStructuralCurveCoordinateDefinition.Relative ? source.StartPointRelative : null))
+				           opt => opt.MapFrom(source => source.CoordinateDefinition == CoordinateDefinition.Relative ? source.StartPointRelative : null))
 				.ForMember(instance => instance.EndPointRelative,
-				           opt => opt.MapFrom(source => source.CoordinateDefinition == BimPlusStructuralCurveCoordinateDefinition.Relative ? source.EndPointRelative : null))
+				           opt => opt.MapFrom(source => source.CoordinateDefinition == CoordinateDefinition.Relative ? source.EndPointRelative : null))
 				.ForMember(instance => instance.StartPointAbsolute,
-				           opt => opt.MapFrom(source => source.CoordinateDefinition == BimPlusStructuralCurveCoordinateDefinition.Absolute ? source.StartPointAbsolute : null))
+				           opt => opt.MapFrom(source => source.CoordinateDefinition == CoordinateDefinition.Absolute ? source.StartPointAbsolute : null))
 				.ForMember(instance => instance.EndPointAbsolute,
-				           opt => opt.MapFrom(source => source.CoordinateDefinition == BimPlusStructuralCurveCoordinateDefinition.Absolute ? source.EndPointAbsolute : null))
-				.ForMember(instance => instance.Value2, opt => opt.MapFrom(source => source.Distribution == BimPlusStructuralCurveDistribution.VariableLinear ? source.Value2 : null))
+				           opt => opt.MapFrom(source => source.CoordinateDefinition == CoordinateDefinition.Absolute ? source.EndPointAbsolute : null))
+				.ForMember(instance => instance.Value2, opt => opt.MapFrom(source => source.Distribution == CurveDistribution.Trapezoidal ? source.Value2 : null))
 				.ForMember(instance => instance.ForceAction,
-				           opt => opt.MapFrom((source, dest, member, ctx) => source.ForceAction == BimPlusCurveForceAction.ZeroOnlyWithin ? CurveForceAction.Beam : ctx.Mapper.Map<CurveForceAction>(source.ForceAction)));
+				           opt => opt.MapFrom((source, dest, member, ctx) => source.ForceAction == BimPlusCurveForceAction.OnInternalEdge ? CurveForceAction.Edge : ctx.Mapper.Map<CurveForceAction>(source.ForceAction)));
 
 			// Each reference shape reads a different name field from the same flat platform load.
 			CreateMap<BimPlusStructuralCurveLoadBase<TDirection>, CurveStructuralReferenceOnBeam>()
