@@ -121,16 +121,16 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         /// Each override casts ReferenceObject to the member type expected for its reference kind
         /// so AutoMapper resolves the matching referenced object.
         /// </summary>
-        protected override void ConfigurationsOnBeam(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnBeam>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnBeam(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnBeam>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralCurveMember)x.ReferenceObject,
+            expression.ForMember(x => x.ReferenceMember,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralCurveMember>(
                     GetReferenceObject<CurveStructuralReferenceOnBeam, BimPlusStructuralCurveMember>));
         }
 
-        protected override void ConfigurationsOnEdge(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnEdge(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralSurfaceMember)x.ReferenceObject,
+            expression.ForMember(x => x.Member2D,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralSurfaceMember>(
                     GetReferenceObject<CurveStructuralReferenceOnEdge, BimPlusStructuralSurfaceMember>));
         }
@@ -139,37 +139,37 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         /// Varying edges use the same edge reference as plain edges but resolve to a varying
         /// surface member.
         /// </summary>
-        protected override void ConfigurationsOnEdgeVarying(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnEdgeVarying(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralSurfaceMemberVarying)x.ReferenceObject,
+            expression.ForMember(x => x.Member2DVarying,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralSurfaceMemberVarying>(
                     GetReferenceObject<CurveStructuralReferenceOnEdge, BimPlusStructuralSurfaceMemberVarying>));
         }
 
-        protected override void ConfigurationsOnEdgeMember(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnEdgeMember(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnEdge>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralCurveEdge)x.ReferenceObject,
+            expression.ForMember(x => x.InternalEdge,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralCurveEdge>(
                     GetReferenceObject<CurveStructuralReferenceOnEdge, BimPlusStructuralCurveEdge>));
         }
 
-        protected override void ConfigurationsOnRibBeam(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnRib>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnRibBeam(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnRib>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralCurveMemberRib)x.ReferenceObject,
+            expression.ForMember(x => x.ReferenceMemberRib,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralCurveMemberRib>(
                     GetReferenceObject<CurveStructuralReferenceOnRib, BimPlusStructuralCurveMemberRib>));
         }
 
-        protected override void ConfigurationsOnSubregionEdge(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnSubregionEdge(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralSurfaceMemberRegion)x.ReferenceObject,
+            expression.ForMember(x => x.Member2DRegion,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralSurfaceMemberRegion>(
                     GetReferenceObject<CurveStructuralReferenceOnSubregionEdge, BimPlusStructuralSurfaceMemberRegion>));
         }
 
-        protected override void ConfigurationsOnOpeningEdge(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>, BimPlusStructuralCurveAction> expression)
+        private void ConfigurationsOnOpeningEdge(IMappingExpression<StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>, BimPlusStructuralCurveAction> expression)
         {
-            expression.ForMember(x => (BimPlusStructuralSurfaceMemberOpening)x.ReferenceObject,
+            expression.ForMember(x => x.Member2DOpening,
                 memberOptions => memberOptions.MapFrom<BimPlusStructuralSurfaceMemberOpening>(
                     GetReferenceObject<CurveStructuralReferenceOnOpeningEdge, BimPlusStructuralSurfaceMemberOpening>));
         }
