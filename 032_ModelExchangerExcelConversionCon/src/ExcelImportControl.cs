@@ -1,5 +1,5 @@
 using ModelExchanger.AnalysisDataModel.Enums;
-using SAF.DataAccess.Models.Infrastructure;
+using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 using ModelExchanger.AnalysisDataModel.Models;
-using SAF.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models;
 using System;
 using System.IO;
 

@@ -1,5 +1,5 @@
 using ModelExchanger.AnalysisDataModel;
-using SAF.DataAccess.Models.Infrastructure;
+using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
 using System;
 using System.Linq;
 

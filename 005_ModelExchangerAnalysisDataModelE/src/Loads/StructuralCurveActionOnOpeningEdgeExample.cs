@@ -23,7 +23,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
         "LFS9", CurveForceAction.OpeningEdge, UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(2), loadCase, new CurveStructuralReferenceOnOpeningEdge(opening, 3))
       {
         Type = ActionLoadType.Standard,
-        Distribution = CurveDistribution.Trapezoidal,
+        Distribution = CurveDistribution.Uniform,
         Direction = ActionDirection.Y,
         CoordinateSystem = CoordinateSystem.Global,
         Location = Location.Length,
@@ -60,7 +60,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
         Value2 = UnitsNet.ForcePerLength.FromKilogramsForcePerMeter(2),
       };
 
-      // Value2 is set only for the non-trapezoidal action and is left unset for the trapezoidal
+      // Value2 is set only for the trapezoidal action and is left unset for the uniform
       // one.
       return new[] {action1, action2};
     }

@@ -31,7 +31,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     value: Force.FromKilonewtons(-3),
                     loadCase: analysisLoadCaseDictionary["LC2"],
                     forceAction: PointForceAction.OnBeam,
-                    reference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B3"]))
+                    reference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B3"]) { RelativePositionX = 0.5 })
                 {
                     // Direction and coordinate system are set after construction; both forces act
                     // along global Z, and the negative kilonewton value gives the sign.
@@ -44,7 +44,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Loads
                     value: Force.FromKilonewtons(-3),
                     loadCase: analysisLoadCaseDictionary["LC2"],
                     forceAction: PointForceAction.OnBeam,
-                    reference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B4"]))
+                    reference: new PointStructuralReferenceOnBeam(curveMemberDictionary["B4"]) { RelativePositionX = 0.5 })
                 {
                     Direction = ActionDirection.Z,
                     CoordinateSystem = CoordinateSystem.Global,

@@ -43,7 +43,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
                     WidthRightForCheckLength = null,
                     WidthRightForForces = 1.5,
                     WidthRightForForcesLength = null,
-                    EffectiveWidth = RibWidth.Width,
+                    EffectiveWidth = RibWidth.NumberOfThickness,
                 }
             };
         }

@@ -25,9 +25,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(x=>x.IgnoredObjects, opt=>opt.MapFrom(src=>string.Join(";", src.IgnoredObjects)))
                 .ForMember(x=>x.Modified, opt=>opt.MapFrom(src=>src.LastUpdate))
                 .ForMember(x=>x.LevelOfDetail, ConfigureLevelOfDetail)
-                .ForMember(x=>x.SourceApplication, opt=>opt.MapFrom(src=>this.StringToEnum(src.SourceApplication, BimPlusModelSourceApplication.Undefined)))
-                .ForMember(x=>x.SourceType, opt=>opt.MapFrom(src=>this.StringToEnum(src.SourceType, BimPlusModelSourceType.Undefined)))
-                .ForMember(x=>x.Status, opt=>opt.MapFrom(src=>this.StringToEnum(src.Status, BimPlusModelStatus.Undefined)));
+                .ForMember(x=>x.SourceApplication, opt=>opt.MapFrom(src=>this.StringToEnum<BimPlusModelSourceApplication>(src.SourceApplication, BimPlusModelSourceApplication.Undefined)))
+                .ForMember(x=>x.SourceType, opt=>opt.MapFrom(src=>this.StringToEnum<BimPlusModelSourceType>(src.SourceType, BimPlusModelSourceType.Undefined)))
+                .ForMember(x=>x.Status, opt=>opt.MapFrom(src=>this.StringToEnum<BimPlusModelStatus>(src.Status, BimPlusModelStatus.Undefined)));
             CreateMap<BimPlusModelInformation, ModelInformation>()
                 .ForMember(x=>x.Discipline, opt=>opt.MapFrom(src=>"Structural analysis"))
                 .ForMember(x=>x.IgnoredGroups, opt=>opt.MapFrom(src=>this.StringToEnums<IgnoredGroups>(src.IgnoredGroups)))

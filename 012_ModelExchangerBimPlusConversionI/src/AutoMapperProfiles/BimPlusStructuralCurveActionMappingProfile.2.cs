@@ -115,6 +115,40 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             return directions[index] == null ? (UnitsNet.ForcePerLength?)null : UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(directions[index].Value);
         }
 
+        /// <summary>
+        /// Maps the destination member from the source member of the same name, converting between
+        /// the platform's plain numbers and the model's quantities: forces per length in
+        /// kilonewtons per metre, eccentricities in millimetres. DirectionVector1 and
+        /// DirectionVector2 are written from the model's direction components.
+        /// </summary>
+        private void MapTo<TSource, TDestination, TMember>(IMemberConfigurationExpression<TSource, TDestination, TMember> opt)
+        {
+            var memberName = opt.DestinationMember.Name;
+            opt.MapFrom((source, destination, member, context) => (TMember)ConvertMember(source, memberName));
+        }
+
+        private static object ConvertMember(object source, string memberName)
+        {
+            if (source is IHasTwoLoadDirectionVectors<UnitsNet.ForcePerLength> vectors && memberName.StartsWith("DirectionVector"))
+            {
+                return MapDirectionVector(vectors, memberName.EndsWith("1") ? 1 : 2);
+            }
+
+            switch (source.GetType().GetProperty(memberName)?.GetValue(source))
+            {
+                case UnitsNet.ForcePerLength force:
+                    return force.KilonewtonsPerMeter;
+                case UnitsNet.Length length:
+                    return length.Millimeters;
+                case double number when memberName.StartsWith("Eccentricity"):
+                    return UnitsNet.Length.FromMillimeters(number);
+                case double number:
+                    return UnitsNet.ForcePerLength.FromKilonewtonsPerMeter(number);
+                default:
+                    return null;
+            }
+        }
+
         #region Overrides of BaseLoadMappingProfile<ActionDirection,BimPlusCurveForceAction>
         #region Overrides of BimPlusStructuralCurveLoadBaseMappingProfile<ActionDirection,ForcePerLength>
         /// <summary>

@@ -68,7 +68,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(rib => rib.Color, opt => opt.MapFrom(rib => string.IsNullOrWhiteSpace(rib.ColorString) ? (uint?)null : uint.Parse(rib.ColorString.Substring(1), NumberStyles.HexNumber)))
                 .ForMember(rib => rib.BucklingLength, opt => opt.Ignore())
                 .ForMember(rib => rib.EccentricityEz, opt => opt.MapFrom(analysisObject => Length.FromMillimeters(analysisObject.EccentricityEz)))
-                .ForMember(rib => rib.InternalNodes, opt => opt.MapFrom<BimPlusStructuralMemberInternalNodesResolver<StructuralPointConnection>>())
+                .ForMember(rib => rib.InternalNodes, opt => opt.MapFrom((source, destination, member, context) => string.IsNullOrWhiteSpace(source.InternalNodes) ? new StructuralPointConnection[0] : source.InternalNodes.Split(';').Select(name => context.GetReferenceObject<StructuralPointConnection>(name.Trim())).ToArray()))
                 .ForMember(rib => rib.BucklingLength, opt => opt.MapFrom(m => "Default"));
         }
         #endregion

@@ -77,8 +77,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                   return b;
               }))
                  .ForMember(dest => dest.ReferenceMemberName, o => o.MapFrom(src => src.StructuralReference.ReferenceMember.Name))
-             .ForMember(x => x.Type, opt => opt.ResolveUsing<ActionLoadTypeResolver>())
-             .ForMember(x => x.TypeOther, opt=>opt.ResolveUsing<FlexibleEnumTypeOtherResolver>());
+             .ForMember(x => x.Type, opt => opt.MapFrom(x => x.Type.Value))
+             .ForMember(x => x.TypeOther, opt=>opt.MapFrom(x => x.Type.ValueOther));
 
 
             CreateMap<BimPlusStructuralPointMoment, StructuralPointMoment<PointStructuralReferenceOnPoint>>()
@@ -113,8 +113,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
              {
                  return context.GetReferenceObject<BimPlusStructuralLoadCase>(source.LoadCase.Name);
              }))
-              .ForMember(x => x.Type, opt => opt.ResolveUsing<ActionLoadTypeResolver>())
-              .ForMember(x => x.TypeOther, opt => opt.ResolveUsing<FlexibleEnumTypeOtherResolver>());
+              .ForMember(x => x.Type, opt => opt.MapFrom(x => x.Type.Value))
+              .ForMember(x => x.TypeOther, opt => opt.MapFrom(x => x.Type.ValueOther));
 
             // Unmapped members are ignored so this map passes configuration validation. Only
             // members whose names match are copied.
