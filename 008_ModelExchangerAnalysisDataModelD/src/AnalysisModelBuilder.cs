@@ -6,6 +6,7 @@ using System.Reflection;
 
 using GarveNor;
 
+using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 using ModelExchanger.AnalysisDataModel.Models;
 
@@ -37,6 +38,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders
         {
             if (value == null)
                 return;
+            // Like the model service, the object gets its owning model; the validators read it.
+            if (value is StructuralAnalysisObjectBase analysisObject)
+                analysisObject.Model = result;
             // Dictionary.Add throws on a duplicate Id, so each object may be added only once
             // across all With calls.
             result.DictionaryById.Add(value.Id, value);

@@ -39,7 +39,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
             Guard.IsNotNull(model, nameof(model));
             // Objects are materialised once so the scale manager, the id mapper and the creator
             // all work on the same instances instead of re-running the mapping.
-            var bimPlusObjects = mapperWrapper.MapToBimPlusObjects(model.StructuralAnalysisModel).ToArray();
+            var bimPlusObjects = mapperWrapper.MapToBimPlusObjects(model.StructuralAnalysisModel, false).ToArray();
             // Scale is initialised before ids are mapped and the format is created, so both later
             // steps see the initialised objects.
             bimPlusScaleManager.Initialize(bimPlusObjects);

@@ -51,7 +51,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
             // Sorting comes before mapping so that objects which reference others are mapped after
             // the objects they depend on.
             var sorted = objectSorter.OrderByDependency(readData);
-            var mappedData = mapperWrapper.MapToAnalysisObjects(sorted);
+            var mappedData = mapperWrapper.MapToAnalysisObjects(sorted, false);
             return mappedData;
         }
 

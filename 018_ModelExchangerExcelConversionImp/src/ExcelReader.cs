@@ -11,7 +11,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.Excel.Conversion.Contracts;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
-using SAF.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -124,7 +124,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             return CreateImportResult(analysisModel, excelValidationResults, options);
         }
 
-        private IObjectIdentifier ConvertSafObjectToObjectIdentifier(SAF.DataAccess.Models.Interfaces.IExcelModuleObject value)
+        private IObjectIdentifier ConvertSafObjectToObjectIdentifier(ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject value)
         {
             return new AnalysisObjectIdentifier(value.ObjectIdentifier, value.ObjectName, value.ObjectGrouping);
         }
@@ -157,7 +157,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             return analysisModel;
         }
 
-        private IAnalysisObject MapObject(SAF.DataAccess.Models.Interfaces.IExcelModuleObject obj, List<ValidationResult> excelValidationResults)
+        private IAnalysisObject MapObject(ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject obj, List<ValidationResult> excelValidationResults)
         {
             try
             {
@@ -176,7 +176,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         }
 
 
-        private void HandleMappingException(SAF.DataAccess.Models.Interfaces.IExcelModuleObject obj, ExcelObjectMapperException excelObjectMapperException, List<ValidationResult> excelValidationResults)
+        private void HandleMappingException(ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject obj, ExcelObjectMapperException excelObjectMapperException, List<ValidationResult> excelValidationResults)
         {
             excelValidationResults.Add(
             new ValidationResult(
@@ -190,7 +190,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             eventService.Publish(LogEvent.Error(excelObjectMapperException.Message));
         }
 
-        private void AddItemToAnalysisModel(SAF.DataAccess.Models.Interfaces.IExcelModuleObject obj, IAnalysisObject analysisObject, AnalysisModel analysisModel)
+        private void AddItemToAnalysisModel(ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject obj, IAnalysisObject analysisObject, AnalysisModel analysisModel)
         {
             // Null results from failed mappings and AutoMapper proxy objects are not added to the
             // model.

@@ -1,5 +1,5 @@
 using ModelExchanger.Excel.Conversion.Contracts;
-using SAF.DataAccess.Models.Infrastructure;
+using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
 using System.Collections.Generic;
 
 namespace ModelExchanger.Excel.Conversion.Implementation

@@ -19,10 +19,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.AnalysisDataModel.Interfaces;
     using ModelExchanger.AnalysisDataModel.Models;
-    using SAF.DataAccess.Models;
-    using SAF.DataAccess.Models.Enums;
-    using SAF.DataAccess.Models.Infrastructure;
-    using SAF.DataAccess.Models.Interfaces;
+    using ModelExchanger.Excel.DataAccess.Models;
+    using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
+    using ModelExchanger.Excel.DataAccess.Models.Interfaces;
     using Analysis = AnalysisDataModel.Models;
 
     /// <summary>

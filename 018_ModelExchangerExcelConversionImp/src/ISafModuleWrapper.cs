@@ -1,8 +1,7 @@
 using System;
 using System.IO;
 using GarveNor.FluentValidation;
-using SAF.DataAccess.Models;
-using SAF.DataAccess.Models.Enums;
+using ModelExchanger.Excel.DataAccess.Models;
 
 namespace ModelExchanger.Excel.Conversion.Implementation
 {

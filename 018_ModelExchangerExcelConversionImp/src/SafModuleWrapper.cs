@@ -9,11 +9,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation
     using GarveNor.FluentValidation;
     using GarveNor.Validation.Messages;
     using ModelExchanger.AnalysisDataModel;
-    using SAF.DataAccess.Contracts;
-    using SAF.DataAccess.Models;
-    using SAF.DataAccess.Models.Enums;
-    using SAF.Infrastructure.Extensions;
-    using SafEvents = SAF.Infrastructure.Events;
+    using ModelExchanger.Excel.DataAccess.Contracts;
+    using ModelExchanger.Excel.DataAccess.Models;
+    using GarveNor.Extensions;
+    using SafEvents = GarveNor.Events;
 
     /// <summary>
     /// Bridges the SAF data-access services resolved from the given scope, and forwards SAF log

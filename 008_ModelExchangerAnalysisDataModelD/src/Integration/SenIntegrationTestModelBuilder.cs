@@ -1,5 +1,6 @@
 using GarveNor;
 using GarveNor.DataBuilders;
+using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Libraries;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Loads;
@@ -587,6 +588,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
 
             // Add to dictionaries
 
+            // Like the model service, the object gets its owning model; the validators read it.
+            if (instance is StructuralAnalysisObjectBase analysisObject)
+                analysisObject.Model = model;
             model.DictionaryById.Add(instance.Id, instance);
 
             // Information objects such as model and project information may implement the

@@ -33,7 +33,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         .ForMember(m =>m.CoordinatesZ, opt => opt.MapFrom(src => src.Curves.GetListCoordinatesFromCurve(x => x.Z.Meters)))
                         .ForMember(m =>m.Value1, opt => opt.MapFrom(src => src.Value1.KilonewtonsPerMeter))
                         .ForMember(m =>m.Value2, opt => opt.MapFrom(src => src.Value2 != null ? (double?)src.Value2.Value.KilonewtonsPerMeter : null))
-                        .ForMember(m =>m.Segments, opt => opt.MapFrom(x => x.Curves.GetShapesListFromCurves()))
+                        .ForMember(m =>m.Segments, opt => opt.MapFrom(x => x.Curves.GetShapesListFromCurves(';')))
                         .ForMember(x =>x.Type, opt => opt.MapFrom( x => x.Type.Value))
                         .ForMember(x =>x.TypeOther, opt => opt.MapFrom( x => x.Type.ValueOther))
                         .ForMember(dest =>dest.DirectionVector1, opt => opt.MapFrom(src => BimPlusStructuralCurveActionMappingProfile.MapDirectionVector(src, 1)))

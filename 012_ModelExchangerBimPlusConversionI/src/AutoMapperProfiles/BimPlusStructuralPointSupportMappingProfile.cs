@@ -1,6 +1,6 @@
 using AutoMapper;
 using GarveNor.Extensions;
-using GarveNor.ExtensionsClass;
+using ModelExchanger.BimPlus.Conversion.Implementation.Extensions;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
@@ -30,12 +30,12 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // maximum and definition fields, and sets a fixed boundary condition and the global
             // coordinate system.
             CreateMap<BimPlusStructuralPointSupport, AnalysisDataModel.StructuralElements.StructuralPointSupport>()
-                .ForMember(x => x.TranslationX, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationXMinimum, x => x.TranslationXMaximum, x => x.TranslationXDefinition))
-                .ForMember(x => x.TranslationY, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationYMinimum, x => x.TranslationYMaximum, x => x.TranslationYDefinition))
-                .ForMember(x => x.TranslationZ, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationZMinimum, x => x.TranslationZMaximum, x => x.TranslationZDefinition))
-                .ForMember(x => x.RotationX, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationXMinimum, x => x.RotationXMaximum, x => x.RotationXDefinition))
-                .ForMember(x => x.RotationY, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationYMinimum, x => x.RotationYMaximum, x => x.RotationYDefinition))
-                .ForMember(x => x.RotationZ, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationZMinimum, x => x.RotationZMaximum, x => x.RotationZDefinition))
+                .ForMember(x => x.TranslationX, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationXType, x => x.TranslationXStiffness))
+                .ForMember(x => x.TranslationY, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationYType, x => x.TranslationYStiffness))
+                .ForMember(x => x.TranslationZ, opt => opt.SetLinearStiffnessConstraint(x => x.TranslationZType, x => x.TranslationZStiffness))
+                .ForMember(x => x.RotationX, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationXType, x => x.RotationXStiffness))
+                .ForMember(x => x.RotationY, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationYType, x => x.RotationYStiffness))
+                .ForMember(x => x.RotationZ, opt => opt.SetRotationalStiffnessConstraint(x => x.RotationZType, x => x.RotationZStiffness))
                 .ForMember(destination => destination.Node, opt =>
                                {
                                    opt.MapFrom((source, d, m, context) =>

@@ -2,6 +2,7 @@ using AutoMapper;
 using GarveNor.Extensions;
 using System.Linq;
 using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -21,8 +22,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // Names are joined with ";", so a name containing ";" splits into two on the way back;
             // a null node writes an empty entry.
             CreateMap<StructuralSurfaceActionDistribution, BimPlusStructuralSurfaceActionDistribution>()
-                .ForMember(dest => dest.Nodes, opt => { opt.MapFrom(src => string.Join(";", src.Nodes.ToArray().Select(x => x?.Name))); })
-                .ForMember(dest => dest.EdgesString, opt => { opt.MapFrom(src => string.Join(";", src.Members1D.Select(x => x.Name))); })
+                .ForMember(dest => dest.Nodes, opt => { opt.MapFrom(src => src.Edges.GetNodesListFromCurves(';')); })
+                .ForMember(dest => dest.EdgesString, opt => { opt.MapFrom(src => src.Edges.GetShapesListFromCurves(';')); })
                 .ForMember(dest => dest.LoadAppliedTo, opt => { opt.MapFrom(src => string.Join(";", src.Members1D.Select(x => x.Name))); });
 
             // Members1D is rebuilt by looking up each ";"-separated name as a curve member in the

@@ -1,7 +1,7 @@
 using GarveNor.CodeContracts;
 using GarveNor.Exceptions;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
-using ModelExchanger.AnalysisDataModel.Results.Unit;
+using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.BimPlus.DataAccess.Models;
 using ModelExchanger.BimPlus.DataAccess.Models.Results;
 using ModelExchanger.BimPlus.DataAccess.Models.Results.OneD;
@@ -151,7 +151,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
             else if (magnitude is BimPlusDeformationMagnitude1D deformation)
                 FillResultValuesDeformation(deformation, item);
             else
-                throw new ModelExchangerException($"Result magnitude of type {magnitude.GetType().Name} has not been implemented properly in the BIM+ conversion module. (See {nameof(BimPlusResultsConversionService)})");
+                throw new ModelExchangerException($"Result magnitude of type {magnitude.GetType().Name} has not been implemented properly in the BIM+ conversion module. (See {nameof(BimPlusOneDResultsConversionService)})");
         }
 
         private void FillResultValuesInternalForce(BimPlusInternalForcesMagnitude1D internalForce, BimPlusStructuralCurveReaction item)
@@ -280,7 +280,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
                         value.LcsZ ?? 0,
                         new BimPlusSection[0]);
                 default:
-                    throw new ModelExchangerException($"Result of type {value.ResultType} has not been implemented properly in the BIM+ conversion module. (See {nameof(BimPlusResultsConversionService)})");
+                    throw new ModelExchangerException($"Result of type {value.ResultType} has not been implemented properly in the BIM+ conversion module. (See {nameof(BimPlusOneDResultsConversionService)})");
             }
         }
 
@@ -311,7 +311,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
                         value.MomentY ?? 0,
                         value.MomentZ ?? 0);
                 default:
-                    throw new ModelExchangerException($"Result magnitude of type {value.ResultType} has not been implemented properly in the BIM+ conversion module. (See {nameof(BimPlusResultsConversionService)})");
+                    throw new ModelExchangerException($"Result magnitude of type {value.ResultType} has not been implemented properly in the BIM+ conversion module. (See {nameof(BimPlusOneDResultsConversionService)})");
             }
         }
 

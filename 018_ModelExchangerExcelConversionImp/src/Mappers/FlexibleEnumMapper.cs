@@ -2,7 +2,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers
 {
     using System;
     using GarveNor;
-    using SAF.DataAccess.Models.Subtypes;
+    using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
     public sealed class FlexibleEnumMapper : IFlexibleEnumMapper
     {

@@ -1,5 +1,5 @@
 using GarveNor;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 using System;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers

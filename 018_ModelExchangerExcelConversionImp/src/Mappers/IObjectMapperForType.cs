@@ -1,24 +1,24 @@
 using System;
 using ModelExchanger.AnalysisDataModel;
-using SAF.DataAccess.Models.Interfaces;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers
 {
     /// <summary>
-    /// Interface defining the contract for mappers of an Analysis Data Model (ADM) <see cref="ModelExchanger.AnalysisDataModel.IAnalysisObject"/> <typeparamref name="TAnalysisObject"/> to Excel Interop <see cref="SAF.DataAccess.Models.Interfaces.IExcelModuleObject"/> <typeparamref name="TExcelObject"/> objects.
+    /// Interface defining the contract for mappers of an Analysis Data Model (ADM) <see cref="ModelExchanger.AnalysisDataModel.IAnalysisObject"/> <typeparamref name="TAnalysisObject"/> to Excel Interop <see cref="ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject"/> <typeparamref name="TExcelObject"/> objects.
     /// </summary>
     public interface IObjectMapperForType<TAnalysisObject, TExcelObject>: IObjectMapperForType
         where TAnalysisObject : IAnalysisObject
         where TExcelObject : IExcelModuleObject
     {
         /// <summary>
-        /// Maps an Analysis Data Model (ADM) <see cref="ModelExchanger.AnalysisDataModel.IAnalysisObject"/> <typeparamref name="TAnalysisObject"/> to its corresponding Excel Interop <see cref="SAF.DataAccess.Models.Interfaces.IExcelModuleObject"/> <typeparamref name="TExcelObject"/> object model.
+        /// Maps an Analysis Data Model (ADM) <see cref="ModelExchanger.AnalysisDataModel.IAnalysisObject"/> <typeparamref name="TAnalysisObject"/> to its corresponding Excel Interop <see cref="ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject"/> <typeparamref name="TExcelObject"/> object model.
         /// </summary>
         /// <param name="analysisObject">Analysis model module object to be mapped.</param>
         TExcelObject MapToExcel(TAnalysisObject analysisObject);
 
         /// <summary>
-        /// Maps a <see cref="SAF.DataAccess.Models.Interfaces.IExcelModuleObject"/> <typeparamref name="TExcelObject"/> to its corresponding Analysis Data Model (ADM) <see cref="ModelExchanger.AnalysisDataModel.IAnalysisObject"/> <typeparamref name="TAnalysisObject"/> object model.
+        /// Maps a <see cref="ModelExchanger.Excel.DataAccess.Models.Interfaces.IExcelModuleObject"/> <typeparamref name="TExcelObject"/> to its corresponding Analysis Data Model (ADM) <see cref="ModelExchanger.AnalysisDataModel.IAnalysisObject"/> <typeparamref name="TAnalysisObject"/> object model.
         /// </summary>
         /// <param name="excelObject">Excel Interop module object to be mapped.</param>
         TAnalysisObject MapToAdm(TExcelObject excelObject);

@@ -1,5 +1,5 @@
 using ModelExchanger.AnalysisDataModel;
-using SAF.DataAccess.Models.Interfaces;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers
 {

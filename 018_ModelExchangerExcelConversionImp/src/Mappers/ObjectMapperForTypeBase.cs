@@ -2,7 +2,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers
 {
     using System;
     using AnalysisDataModel;
-    using SAF.DataAccess.Models.Interfaces;
+    using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 
     /// <summary>
     /// Base for mappers that convert one analysis type and one SAF type in both directions,

@@ -1,13 +1,13 @@
 using System;
 using GarveNor.CodeContracts;
+using FluentValidation;
 using FluentValidation.Resources;
 using GarveNor.Mappers;
 
 namespace GarveNor.FluentValidation.Validators
 {
     /// <summary>
-    /// Stores an enum condition but adds no IsValid of its own, so it behaves exactly like
-    /// DefaultValidator and the stored condition is never consulted.
+    /// Applies the default like DefaultValidator, but only when the condition field holds the condition value.
     /// </summary>
     public class DefaultWhenValidator<TModel, TEnum> : DefaultValidator<TModel> where TEnum : struct, Enum
     {
@@ -25,6 +25,14 @@ namespace GarveNor.FluentValidation.Validators
             this.mapper = mapper;
             this.conditionPropertyFunc = conditionPropertyFunc;
             this.conditionValue = conditionValue;
+        }
+
+        public override bool IsValid(ValidationContext<TModel> context, object value)
+        {
+            var conditionProperty = conditionPropertyFunc(context.InstanceToValidate);
+            var condition = conditionProperty == null ? null : mapper.StringToEnum(typeof(TEnum), conditionProperty);
+
+            return condition == null || !Equals((TEnum)condition, conditionValue) || base.IsValid(context, value);
         }
     }
 }

@@ -11,6 +11,7 @@ using ModelExchanger.AnalysisDataModel.Results.ZeroD.Magnitudes;
 using ModelExchanger.BimPlus.DataAccess.Models.Results.ZeroD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.BimPlus.DataAccess.Models.Results.OneD.Magnitudes;
+using ModelExchanger.Shared.Models.Results;
 
 namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles.Results
 {

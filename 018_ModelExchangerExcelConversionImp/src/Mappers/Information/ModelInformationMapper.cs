@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Enums;
-using SAF.DataAccess.Models;
-using SAF.DataAccess.Models.Enums;
+using ModelExchanger.Excel.DataAccess.Models;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Information
 {

@@ -1,6 +1,6 @@
 using System;
 using ModelExchanger.AnalysisDataModel;
-using SAF.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Information
 {

@@ -2,7 +2,7 @@ using GarveNor.CodeContracts;
 using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Libraries;
-using SAF.DataAccess.Models.Libraries;
+using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using UnitsNet;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries

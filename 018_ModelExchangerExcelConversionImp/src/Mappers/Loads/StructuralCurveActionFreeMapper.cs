@@ -10,9 +10,8 @@ using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
 using SAF.DataAccess.Contracts.Subtypes;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Loads;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 using UnitsNet;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads

@@ -6,9 +6,8 @@ using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
-using SAF.DataAccess.Models.Loads;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 using UnitsNet;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads

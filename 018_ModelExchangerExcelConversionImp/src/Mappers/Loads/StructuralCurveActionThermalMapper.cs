@@ -4,7 +4,7 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 {

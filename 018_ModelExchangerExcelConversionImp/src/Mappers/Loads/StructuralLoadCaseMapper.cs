@@ -1,6 +1,6 @@
 using ModelExchanger.AnalysisDataModel.Loads;
 using GarveNor.Mappers;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.Excel.Conversion.Contracts.Mappers.Loads;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads

@@ -8,8 +8,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 
-using SAF.DataAccess.Models.ExcelBase;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 {

@@ -1,8 +1,7 @@
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 
-using SAF.DataAccess.Models.ExcelBase;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 {

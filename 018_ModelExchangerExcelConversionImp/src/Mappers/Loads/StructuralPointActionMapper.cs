@@ -5,10 +5,9 @@ using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
 using GarveNor.CodeContracts;
 using GarveNor.Exceptions;
 using GarveNor.Mappers;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 using System;
-using SAF.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models;
 using PointForceAction = ModelExchanger.AnalysisDataModel.Enums.PointForceAction;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 

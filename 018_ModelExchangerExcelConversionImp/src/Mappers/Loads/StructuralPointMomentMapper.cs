@@ -4,7 +4,7 @@ using GarveNor.Mappers;
 using static ModelExchanger.Excel.Conversion.Implementation.Helpers.EnumMappingExtensions;
 using EnumAnalysis = ModelExchanger.AnalysisDataModel.Enums;
 using ExcelEnums = SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
 using ModelExchanger.AnalysisDataModel.Loads;
 using UnitsNet;

@@ -6,8 +6,8 @@ using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
 using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using SAF.DataAccess.Models.Loads;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 {

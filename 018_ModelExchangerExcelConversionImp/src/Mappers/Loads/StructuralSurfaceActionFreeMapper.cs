@@ -8,7 +8,7 @@ using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Loads;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 using System.Linq;
 using UnitsNet;
 

@@ -6,7 +6,7 @@ using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Loads;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 using UnitsNet;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads

@@ -4,8 +4,7 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Results;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using SAF.DataAccess.Contracts.Results;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Results;
+using ModelExchanger.Excel.DataAccess.Models.Results;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Results
 {

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using GarveNor.Exceptions;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Shared.Models.Interfaces;
-using SAF.DataAccess.Models.Interfaces;
-using SAF.DataAccess.Models.Loads;
-using SAF.DataAccess.Models.StructuralElements;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 using UnitsNet;
 using System.Linq;
 

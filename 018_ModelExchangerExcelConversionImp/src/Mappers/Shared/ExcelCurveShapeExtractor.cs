@@ -2,7 +2,7 @@ using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Shared.Models.Interfaces;
 using System.Collections.Generic;
 using ModelExchanger.AnalysisDataModel.Enums;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 {

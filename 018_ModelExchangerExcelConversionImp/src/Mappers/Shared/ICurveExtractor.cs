@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Shared.Models.Interfaces;
-using SAF.DataAccess.Models.Interfaces;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 {

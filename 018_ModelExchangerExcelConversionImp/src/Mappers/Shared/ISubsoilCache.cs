@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using SAF.DataAccess.Models.Interfaces;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 {

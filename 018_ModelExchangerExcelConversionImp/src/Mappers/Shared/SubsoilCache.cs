@@ -1,7 +1,7 @@
 using GarveNor.CodeContracts;
 using System.Collections.Generic;
 using System.Linq;
-using SAF.DataAccess.Models.Interfaces;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared

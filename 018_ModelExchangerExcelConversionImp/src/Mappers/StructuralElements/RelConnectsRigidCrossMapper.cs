@@ -4,7 +4,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Excel.Conversion.Contracts.Mappers;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using UnitsNet;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements

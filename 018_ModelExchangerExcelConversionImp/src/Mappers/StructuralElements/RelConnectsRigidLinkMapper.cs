@@ -3,7 +3,7 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Excel.Conversion.Contracts.Mappers;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using System.Linq;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements

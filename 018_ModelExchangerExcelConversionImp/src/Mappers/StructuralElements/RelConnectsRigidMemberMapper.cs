@@ -8,9 +8,8 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using SAF.DataAccess.Models;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements
 {

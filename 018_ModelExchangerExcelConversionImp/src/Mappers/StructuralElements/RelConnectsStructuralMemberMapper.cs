@@ -2,7 +2,7 @@ using GarveNor.CodeContracts;
 using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements
 {

@@ -5,9 +5,8 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.Extensions;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using System;
-using SAF.DataAccess.Models.Enums;
 using UnitsNet;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements

@@ -5,7 +5,7 @@ using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using System.Linq;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements

@@ -6,8 +6,7 @@ using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
 using ModelExchanger.AnalysisDataModel.Enums;
-using SAF.DataAccess.Models.StructuralElements;
-using SAF.DataAccess.Models.Enums;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using System.Linq;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements

@@ -6,7 +6,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     using ModelExchanger.AnalysisDataModel.StructuralElements;
     using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
     using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
-    using SAF.DataAccess.Models.StructuralElements;
+    using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
     using UnitsNet;
 
     /// <summary>

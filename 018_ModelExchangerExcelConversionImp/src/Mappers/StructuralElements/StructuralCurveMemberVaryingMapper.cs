@@ -8,8 +8,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     using ModelExchanger.AnalysisDataModel.StructuralElements;
     using ModelExchanger.AnalysisDataModel.Subtypes;
     using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
-    using SAF.DataAccess.Models.Enums;
-    using SAF.DataAccess.Models.StructuralElements;
+    using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 
     /// <summary>
     /// Maps a member whose cross-section varies along its length; each segment is one entry in

@@ -8,7 +8,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
     using UnitsNet;
 
-    public sealed class StructuralEdgeConnectionMapper : ObjectMapperForTypeBase<StructuralEdgeConnection, SAF.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection>
+    public sealed class StructuralEdgeConnectionMapper : ObjectMapperForTypeBase<StructuralEdgeConnection, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection>
     {
         private readonly IReferenceDictionary referenceDictionary;
 
@@ -17,7 +17,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             this.referenceDictionary = referenceDictionary;
         }
 
-        public override StructuralEdgeConnection MapToAdm(SAF.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
+        public override StructuralEdgeConnection MapToAdm(ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
         {
             // Edges are numbered from 1 in the Excel sheet and from 0 in the data model.
             var edge = excelObject.Edge == null ? -1 : (int)excelObject.Edge - 1;
@@ -69,7 +69,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// All six constraint types are required and fail the Guard when empty. Stiffness values
         /// may be null and are passed through unchanged.
         /// </summary>
-        private void AssignStructuralEdgeConnectionConstraints(StructuralEdgeConnection analysisObject, SAF.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
+        private void AssignStructuralEdgeConnectionConstraints(StructuralEdgeConnection analysisObject, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
         {
             analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
             analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
@@ -83,7 +83,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// CoordinateDefinition is assigned before the points because the point assignments below
         /// depend on it.
         /// </summary>
-        private void AssignStructuralEdgeConnectionCoordinates(StructuralEdgeConnection analysisObject, SAF.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
+        private void AssignStructuralEdgeConnectionCoordinates(StructuralEdgeConnection analysisObject, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
         {
             analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
             analysisObject.CoordinateDefinition = Guard.IsNotNull(excelObject.CoordinateDefinition, nameof(excelObject.CoordinateDefinition)).Value;
@@ -97,9 +97,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             analysisObject.EndPointRelative = analysisObject.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative ? (double?)excelObject.EndPoint : null;
         }
 
-        public override SAF.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection MapToExcel(StructuralEdgeConnection analysisObject)
+        public override ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection MapToExcel(StructuralEdgeConnection analysisObject)
         {
-            var excelEdgeConnection = new SAF.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection();
+            var excelEdgeConnection = new ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection();
 
             excelEdgeConnection.Id = analysisObject.Id;
             excelEdgeConnection.Name = analysisObject.Name;

@@ -5,8 +5,8 @@ using System.Linq;
 using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using SAF.DataAccess.Models.StructuralElements;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements
 {

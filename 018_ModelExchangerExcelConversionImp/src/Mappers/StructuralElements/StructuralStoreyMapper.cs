@@ -1,6 +1,6 @@
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using SAF.DataAccess.Models.StructuralElements;
+using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements
 {

@@ -7,8 +7,7 @@ using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements
 {
@@ -16,7 +15,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     /// Converts surface members between the analysis model and their spreadsheet rows, including
     /// thickness, edge nodes and edge shapes.
     /// </summary>
-    public sealed class StructuralSurfaceMemberMapper : ObjectMapperForTypeBase<StructuralSurfaceMember, SAF.DataAccess.Models.StructuralElements.ExcelStructuralSurfaceMember>
+    public sealed class StructuralSurfaceMemberMapper : ObjectMapperForTypeBase<StructuralSurfaceMember, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralSurfaceMember>
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
@@ -63,9 +62,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// Writes one spreadsheet row for a surface member. Material must be set; thickness points
         /// are written by name and may be empty for a constant thickness.
         /// </summary>
-        public override SAF.DataAccess.Models.StructuralElements.ExcelStructuralSurfaceMember MapToExcel(StructuralSurfaceMember analysisObject)
+        public override ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralSurfaceMember MapToExcel(StructuralSurfaceMember analysisObject)
         {
-            return new SAF.DataAccess.Models.StructuralElements.ExcelStructuralSurfaceMember()
+            return new ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralSurfaceMember()
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,

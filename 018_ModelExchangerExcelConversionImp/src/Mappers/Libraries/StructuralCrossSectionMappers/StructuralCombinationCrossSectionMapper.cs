@@ -6,7 +6,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.StructuralCrossSectionMappers.Parameters;
 
-using SAF.DataAccess.Models.Libraries;
+using ModelExchanger.Excel.DataAccess.Models.Libraries;
 
 using System.Linq;
 

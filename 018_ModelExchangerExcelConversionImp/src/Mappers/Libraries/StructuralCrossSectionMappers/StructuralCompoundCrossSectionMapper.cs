@@ -4,7 +4,7 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.StructuralCrossSectionMappers.Parameters;
 
-using SAF.DataAccess.Models.Libraries;
+using ModelExchanger.Excel.DataAccess.Models.Libraries;
 
 using System.Linq;
 

@@ -2,8 +2,7 @@ using GarveNor.CodeContracts;
 
 using ModelExchanger.AnalysisDataModel.Libraries;
 
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Libraries;
+using ModelExchanger.Excel.DataAccess.Models.Libraries;
 
 using System;
 

@@ -2,7 +2,7 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.StructuralCrossSectionMappers.Parameters;
 using ModelExchanger.Shared.Models.Libraries;
-using SAF.DataAccess.Models.Libraries;
+using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using UnitsNet;
 using GarveNor.CodeContracts;
 using System.Linq;

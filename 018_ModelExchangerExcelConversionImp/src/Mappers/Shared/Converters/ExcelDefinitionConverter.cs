@@ -12,7 +12,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
     using ModelExchanger.Excel.Conversion.Contracts.Helpers;
     using ModelExchanger.Excel.Conversion.Contracts.Mappers.Sections.Converters;
 
-    using SAF.DataAccess.Models.Subtypes.CrossSectionShape;
+    using ModelExchanger.Excel.DataAccess.Models.Subtypes.CrossSectionShape;
 
     /// <summary>
     /// Class for converting <see cref="ExcelCompositeShapeDef"/> to <see cref="CompositeProfileDefinition"/>.

@@ -12,7 +12,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
 
     using Contracts.Mappers.Shared.Converters;
 
-    using SAF.DataAccess.Models.Subtypes;
+    using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
     /// <summary>
     /// Flattens a free surface load into sheet columns, referring to load points by their position

@@ -1,5 +1,5 @@
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;
-using SAF.DataAccess.Models.Subtypes.CrossSectionShape;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes.CrossSectionShape;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters
 {

@@ -1,6 +1,6 @@
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;
-using SAF.DataAccess.Models.Subtypes.CrossSectionShape;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes.CrossSectionShape;
 using System;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters

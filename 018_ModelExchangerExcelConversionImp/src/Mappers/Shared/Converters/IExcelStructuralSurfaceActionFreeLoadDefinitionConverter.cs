@@ -1,5 +1,5 @@
 using ModelExchanger.AnalysisDataModel.Loads;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters
 {

@@ -1,6 +1,6 @@
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.Subtypes.Load;
-using SAF.DataAccess.Models.Loads;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters
 {

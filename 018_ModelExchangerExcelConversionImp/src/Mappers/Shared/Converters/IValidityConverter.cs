@@ -1,6 +1,5 @@
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.Conversion.Implementation.Extensions;
-using SAF.DataAccess.Models.Enums;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters
 {

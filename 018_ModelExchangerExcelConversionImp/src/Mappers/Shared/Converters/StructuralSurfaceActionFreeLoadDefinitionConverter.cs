@@ -10,7 +10,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
 
     using Contracts.Mappers.Shared.Converters;
 
-    using SAF.DataAccess.Models.Loads;
+    using ModelExchanger.Excel.DataAccess.Models.Loads;
 
     using ModelExchanger.Shared.Models.Enums;
 

@@ -5,7 +5,6 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
     using AnalysisDataModel.Enums;
 
     using Contracts.Mappers.Shared.Converters;
-    using SAF.DataAccess.Models.Enums;
 
     /// <summary>
     /// Converter for Validity.

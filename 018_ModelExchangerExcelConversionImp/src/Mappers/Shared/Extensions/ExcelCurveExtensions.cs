@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Shared.Models.Interfaces;
-using SAF.DataAccess.Models.Enums;
-using SAF.DataAccess.Models.Subtypes;
+using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions
 {
