@@ -19,6 +19,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.AnalysisDataModel.Interfaces;
     using ModelExchanger.AnalysisDataModel.Models;
+    using ModelExchanger.Excel.DataAccess.Contracts;
     using ModelExchanger.Excel.DataAccess.Models;
     using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
     using ModelExchanger.Excel.DataAccess.Models.Interfaces;
@@ -93,11 +94,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation
 
             IEnumerable<IExcelModuleObject> objectsToMap = this.MapObjects(model, unitSystem);
 
-            ExcelSystemOfUnits excelUnitsSystem = this.MapSystemOfUnits(unitSystem);
+            SystemOfUnits excelUnitsSystem = this.MapSystemOfUnits(unitSystem);
 
             this.Write(
                 stream,
-                new ExcelModel(objectsToMap.ToList(), new List<ExcelValidationResult>(), excelUnitsSystem),
+                new ExcelModel(objectsToMap.ToList(), new List<ValidationResult>(), excelUnitsSystem),
                 sourceVersion,
                 targetVersion);
 
@@ -148,12 +149,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         /// </summary>
         private void FailExport(ExcelExportResult result)
         {
-            if(result.ValidationResults.Any(validationResult => validationResult.Severity == ExcelValidationMessageSeverity.Error))
+            if(result.ValidationResults.Any(validationResult => validationResult.Severity == ValidationMessageSeverity.Error))
             {
                 throw new ModelExchangerException(
                   "The SAF model contains validation errors which must be resolved before you can continue. See the inner exception for more details.",
                   new ValidationException(
-                      ExcelValidationResult.Format(result.ValidationResults),
+                      ValidationResult.Format(result.ValidationResults),
                       result.ValidationResults.Select(this.safWrapper.ConvertSafValidationResult).ToArray()));
             }
 
@@ -211,14 +212,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation
                 .ToArray();
         }
 
-        private ExcelSystemOfUnits MapSystemOfUnits(SystemOfUnits value)
+        private SystemOfUnits MapSystemOfUnits(SystemOfUnits value)
         {
             switch (value)
             {
                 case SystemOfUnits.Imperial:
-                    return ExcelSystemOfUnits.Imperial;
+                    return SystemOfUnits.Imperial;
                 case SystemOfUnits.Metric:
-                    return ExcelSystemOfUnits.SI;
+                    return SystemOfUnits.Metric;
                 default:
                     // Any units value other than the two known systems is rejected rather than
                     // given a default.

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using GarveNor.FluentValidation;
+using ModelExchanger.Excel.DataAccess.Contracts;
 using ModelExchanger.Excel.DataAccess.Models;
 
 namespace ModelExchanger.Excel.Conversion.Implementation
@@ -63,6 +64,6 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         /// Conversion of SAF based validation result
         /// </summary>
         /// <param name="value">SAF based validation result</param>
-        ValidationResult ConvertSafValidationResult(ExcelValidationResult value);
+        ValidationResult ConvertSafValidationResult(ValidationResult value);
     }
 }

@@ -115,7 +115,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         /// Missing object identifiers or names become "Unknown" so the converted result always has
         /// both; the grouping is passed on as is.
         /// </summary>
-        public ValidationResult ConvertSafValidationResult(ExcelValidationResult value)
+        public ValidationResult ConvertSafValidationResult(ValidationResult value)
         {
             return new ValidationResult(
                 new AnalysisObjectIdentifier(
@@ -124,23 +124,23 @@ namespace ModelExchanger.Excel.Conversion.Implementation
                                value.Identifier.ObjectGrouping),
                 value.ValidationResults
                     .Select(message => new ValidationMessageBase(
-                                       message.Property,
-                                       message.Message,
-                                       message.ErrorCode,
+                                       message.FieldName,
+                                       message.DefaultErrorMessage,
+                                       message.ErrorMessageCode,
                                        new Dictionary<string, object>()))
                     .ToArray(),
                 this.ConvertSafValidationMessageSeverity(value.Severity));
         }
 
-        private ValidationMessageSeverity ConvertSafValidationMessageSeverity(ExcelValidationMessageSeverity value)
+        private ValidationMessageSeverity ConvertSafValidationMessageSeverity(ValidationMessageSeverity value)
         {
             switch (value)
             {
-                case ExcelValidationMessageSeverity.Error:
+                case ValidationMessageSeverity.Error:
                     return ValidationMessageSeverity.Error;
-                case ExcelValidationMessageSeverity.Information:
+                case ValidationMessageSeverity.Information:
                     return ValidationMessageSeverity.Information;
-                case ExcelValidationMessageSeverity.Warning:
+                case ValidationMessageSeverity.Warning:
                     return ValidationMessageSeverity.Warning;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(value), value, null);

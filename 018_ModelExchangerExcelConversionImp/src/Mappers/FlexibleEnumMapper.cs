@@ -2,36 +2,41 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers
 {
     using System;
     using GarveNor;
-    using ModelExchanger.Excel.DataAccess.Models.Subtypes;
+    using GarveNor.Mappers;
 
     public sealed class FlexibleEnumMapper : IFlexibleEnumMapper
     {
+        private readonly IEnumMapper enumMapper;
+
+        public FlexibleEnumMapper(IEnumMapper enumMapper)
+        {
+            this.enumMapper = enumMapper;
+        }
+
         /// <summary>
         /// A null source maps to null. The int value int.MaxValue marks a free-text value, which is
         /// carried over as its string instead of as an enum member.
         /// </summary>
-        public ExcelFlexibleEnum<TExcelEnum> MapToExcel<TAnalysisModelEnum, TExcelEnum>(FlexibleEnum<TAnalysisModelEnum> source)
+        public string MapToExcel<TAnalysisModelEnum>(FlexibleEnum<TAnalysisModelEnum> source)
             where TAnalysisModelEnum : struct, Enum
-            where TExcelEnum : struct, Enum
         {
             if (source == null)
             {
                 return null;
             }
 
-            // The cast through object requires both enums to share an underlying type; the mapped
-            // value is only used when the marker check below fails.
-            TExcelEnum mapped = (TExcelEnum)(object)source.Value;
+            // A member is written as its text from the enum mapper (the workbook's enum
+            // translations); that text is only used when the marker check below fails.
+            string mapped = enumMapper.EnumToString(source.Value);
             if ((int)source != int.MaxValue)
             {
-                return new ExcelFlexibleEnum<TExcelEnum>(mapped);
+                return mapped;
             }
 
-            return new ExcelFlexibleEnum<TExcelEnum>(source.ToString());
+            return source.ToString();
         }
 
-        public FlexibleEnum<TAnalysisModelEnum> MapToAdm<TExcelEnum, TAnalysisModelEnum>(ExcelFlexibleEnum<TExcelEnum> source)
-            where TExcelEnum : struct, Enum
+        public FlexibleEnum<TAnalysisModelEnum> MapToAdm<TAnalysisModelEnum>(string source)
             where TAnalysisModelEnum : struct, Enum
         {
             if (source == null)
@@ -39,15 +44,15 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers
                 return null;
             }
 
-            // Same convention in reverse: int.MaxValue marks free text, any other value is cast to
-            // the analysis enum.
-            TAnalysisModelEnum mapped = (TAnalysisModelEnum)(object)source.Value;
-            if ((int)source != int.MaxValue)
+            // Same convention in reverse: text the enum mapper knows becomes that member, any other
+            // text is kept as free text (int.MaxValue).
+            TAnalysisModelEnum? mapped = enumMapper.StringToEnum<TAnalysisModelEnum?>(source);
+            if (mapped.HasValue)
             {
-                return new FlexibleEnum<TAnalysisModelEnum>(mapped);
+                return new FlexibleEnum<TAnalysisModelEnum>(mapped.Value);
             }
 
-            return new FlexibleEnum<TAnalysisModelEnum>(source.ToString());
+            return new FlexibleEnum<TAnalysisModelEnum>(source);
         }
     }
 }

@@ -53,7 +53,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 // The load type goes through the flexible enum mapper, not a direct cast, because
                 // the sheet and model enums are different types.
-                Type = flexibleEnumMapper.MapToAdm<ExcelActionLoadType, ActionLoadType>(excelObject.Type),
+                Type = flexibleEnumMapper.MapToAdm<ActionLoadType>(excelObject.Type),
                 Direction = direction,
                 Distribution = distribution,
                 Value2 = excelObject.Value2,
@@ -77,7 +77,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<ActionLoadType, ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 Distribution = analysisObject.Distribution,
                 Direction = analysisObject.Direction,
                 Value = analysisObject.Direction == ActionDirection.Vector  ? null : (ForcePerLength?)analysisObject.Value1,

@@ -134,7 +134,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         /// </summary>
         private void AssignAbstractAdmProperties(StructuralCurveActionAbstract<ActionDirection, ForcePerLength> action, ExcelStructuralCurveAction excelObject)
         {
-            action.Type = flexibleEnumMapper.MapToAdm<ExcelActionLoadType, ActionLoadType>(excelObject.Type);
+            action.Type = flexibleEnumMapper.MapToAdm<ActionLoadType>(excelObject.Type);
             action.Distribution = excelObject.Distribution.IsNotNull("Distribution").Value;
             action.Direction = excelObject.Direction.IsNotNull("Direction").Value;
             action.Value2 = excelObject.Value2;
@@ -175,7 +175,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<ActionLoadType, ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 ForceAction = analysisObject.ForceAction,
                 Distribution = analysisObject.Distribution,
                 Direction = analysisObject.Direction,

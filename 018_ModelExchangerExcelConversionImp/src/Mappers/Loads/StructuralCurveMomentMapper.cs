@@ -118,7 +118,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 
         private void AssignAbstractAdmProperties(StructuralCurveActionAbstract<MomentDirection, UnitsNet.TorquePerLength> action, ExcelStructuralCurveMoment excelObject)
         {
-            action.Type = flexibleEnumMapper.MapToAdm<ExcelActionLoadType, ActionLoadType>(excelObject.Type);
+            action.Type = flexibleEnumMapper.MapToAdm<ActionLoadType>(excelObject.Type);
             action.Distribution = excelObject.Distribution.IsNotNull(nameof(excelObject.Distribution)).Value;
             action.Direction = excelObject.Direction.IsNotNull(nameof(excelObject.Direction)).Value;
             action.Value2 = excelObject.Value2;
@@ -163,7 +163,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<ActionLoadType, ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 ForceAction = analysisObject.ForceAction,
                 Distribution = analysisObject.Distribution,
                 Direction = analysisObject.Direction,

@@ -25,7 +25,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 LoadGroupType = (SAF.DataAccess.Models.Enums.ExcelLoadGroupType)analysisObject.LoadGroupType,
-                Load = this.flexibleEnumMapper.MapToExcel<Load, SAF.DataAccess.Models.Enums.ExcelLoad>(analysisObject.Load),
+                Load = this.flexibleEnumMapper.MapToExcel(analysisObject.Load),
                 Relation = analysisObject.Relation == null ? (SAF.DataAccess.Models.Enums.ExcelRelation?)null : (SAF.DataAccess.Models.Enums.ExcelRelation)analysisObject.Relation,
             };
 
@@ -40,7 +40,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             var admObject = new StructuralLoadGroup(excelObject.Id, excelObject.Name, (LoadGroupType)excelObject.LoadGroupType.Value)
             {
                 Relation = excelObject.Relation == null ? (Relation?)null : (Relation)excelObject.Relation,
-                Load = this.flexibleEnumMapper.MapToAdm<SAF.DataAccess.Models.Enums.ExcelLoad, Load>(excelObject.Load)
+                Load = this.flexibleEnumMapper.MapToAdm<Load>(excelObject.Load)
             };
 
             return admObject;

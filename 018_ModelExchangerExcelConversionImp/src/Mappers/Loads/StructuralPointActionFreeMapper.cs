@@ -61,7 +61,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             }
 
             // Type is assigned after the switch so that both construction branches get it.
-            structuralPointActionFree.Type = this.flexibleEnumMapper.MapToAdm<SAF.DataAccess.Models.Enums.ExcelActionLoadType, ActionLoadType>(excelObject.Type);
+            structuralPointActionFree.Type = this.flexibleEnumMapper.MapToAdm<ActionLoadType>(excelObject.Type);
             return structuralPointActionFree;
         }
 
@@ -72,7 +72,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = this.flexibleEnumMapper.MapToExcel<ActionLoadType, SAF.DataAccess.Models.Enums.ExcelActionLoadType>(analysisObject.Type),
+                Type = this.flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 Direction = (SAF.DataAccess.Models.Enums.ExcelActionDirection)analysisObject.Direction,
                 Value = analysisObject.Value,
                 DirectionVector = new ExcelLoadDirectionVector<UnitsNet.Force> { X = analysisObject.DirectionVectorX, Y = analysisObject.DirectionVectorY, Z = analysisObject.DirectionVectorZ },

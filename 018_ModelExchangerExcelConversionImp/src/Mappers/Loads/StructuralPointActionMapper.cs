@@ -96,7 +96,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         private StructuralPointLoadBase<UnitsNet.Force, ActionDirection> AssignBaseAdmProperties(StructuralPointLoadBase<UnitsNet.Force, ActionDirection> analysisObject, ExcelStructuralPointAction excelObject)
         {
             analysisObject.CoordinateSystem = excelObject.CoordinateSystem.IsNotNull(nameof(excelObject.CoordinateSystem)).Value;
-            analysisObject.Type = flexibleEnumMapper.MapToAdm<ExcelActionLoadType, ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type);
+            analysisObject.Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type);
             analysisObject.Direction = excelObject.Direction.IsNotNull(nameof(excelObject.Direction)).Value;
             return analysisObject;
         }
@@ -112,7 +112,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType, ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 Direction = analysisObject.Direction,
                 ForceAction = analysisObject.ForceAction,
                 Value = analysisObject.Direction == ActionDirection.Vector ? default(UnitsNet.Force?) : analysisObject.Value,

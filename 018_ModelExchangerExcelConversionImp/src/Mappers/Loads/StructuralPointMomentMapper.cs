@@ -88,7 +88,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         {
             analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
             // Type is not guarded here; a missing value is left to the flexible enum mapper.
-            analysisObject.Type = flexibleEnumMapper.MapToAdm<ExcelEnums.ExcelActionLoadType, EnumAnalysis.ActionLoadType>(excelObject.Type);
+            analysisObject.Type = flexibleEnumMapper.MapToAdm<EnumAnalysis.ActionLoadType>(excelObject.Type);
             analysisObject.Direction = Guard.IsNotNull(excelObject.Direction, nameof(excelObject.Direction)).Value;
             return analysisObject;
         }
@@ -103,7 +103,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<EnumAnalysis.ActionLoadType, ExcelEnums.ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 Direction = analysisObject.Direction,
                 ForceAction = analysisObject.ForceAction,
                 Value = analysisObject.Value,

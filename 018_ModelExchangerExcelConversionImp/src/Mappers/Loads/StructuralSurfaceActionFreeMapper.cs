@@ -64,7 +64,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Direction = excelObject.Direction.Value,
                 LocalZDirection = excelObject.LocalZDirection.Value,
                 Location = excelObject.Location.Value,
-                Type = flexibleEnumMapper.MapToAdm<SAF.DataAccess.Models.Enums.ExcelActionLoadType, ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type),
+                Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type),
                 ValidityFrom = excelObject.ValidityFrom,
                 ValidityTo = excelObject.ValidityTo,
                 Validity = validityConverter.ToADM(excelObject.Validity)
@@ -81,7 +81,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Name = analysisObject.Name,
                 Direction = analysisObject.Direction,
-                Type = flexibleEnumMapper.MapToExcel<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType, SAF.DataAccess.Models.Enums.ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 Distribution = analysisObject.LoadDefinition.Distribution,
                 Q = excelStructuralSurfaceActionFreeLoadDefinitionResolver.Resolve(analysisObject),
                 LoadCase = analysisObject.LoadCase.Name,

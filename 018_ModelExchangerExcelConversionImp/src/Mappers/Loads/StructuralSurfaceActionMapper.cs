@@ -61,7 +61,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             // Required values are checked with Guard so that a missing cell fails with the
             // property name instead of a bare nullable exception.
             analysisObject.Direction = Guard.IsNotNull(excelObject.Direction, nameof(excelObject.Direction)).Value;
-            analysisObject.Type = flexibleEnumMapper.MapToAdm<SAF.DataAccess.Models.Enums.ExcelActionLoadType, ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type);
+            analysisObject.Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type);
             analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
             analysisObject.Location = Guard.IsNotNull(excelObject.Location, nameof(excelObject.Location)).Value;
             // ParentId is copied as is and may be null.
@@ -78,7 +78,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Direction = analysisObject.Direction,
-                Type = flexibleEnumMapper.MapToExcel<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType, SAF.DataAccess.Models.Enums.ExcelActionLoadType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 ForceAction = GetForceActionFromAdm(analysisObject),
                 Value = analysisObject.Value,
                 Member2DReference = analysisObject.Member2DReference?.Name,

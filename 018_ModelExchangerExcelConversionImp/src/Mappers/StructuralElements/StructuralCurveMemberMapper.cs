@@ -33,7 +33,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<Member1DType, ExcelMember1DType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 CrossSection = analysisObject.CrossSection.Name,
                 ArbitraryDefinition = analysisObject.ArbitraryDefinition?.Name,
                 Nodes = analysisObject.Curves.GetNodesNamesListFromCurves(),

@@ -68,7 +68,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = flexibleEnumMapper.MapToExcel<Member2DType, ExcelMember2DType>(analysisObject.Type),
+                Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
                 Material = analysisObject.Material.Name,
                 Thickness = new ExcelMemberThickness() { Distribution = analysisObject.Thickness.Distribution, PointFirst =  analysisObject.Thickness.PointFirst?.Name, PointSecond = analysisObject.Thickness.PointSecond?.Name, PointThird = analysisObject.Thickness.PointThird?.Name, ThicknessFirst = analysisObject.Thickness.ThicknessFirst, ThicknessSecond = analysisObject.Thickness.ThicknessSecond, ThicknessThird = analysisObject.Thickness.ThicknessThird},
                 Alignment = analysisObject.Alignment,
