@@ -1,18 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Models;
+using ModelExchanger.Shared.Implementation.Parsers;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Information
 {
     public sealed class ModelInformationMapper: ObjectMapperForTypeBase<ModelInformation, ExcelModelInformation>
     {
+        private readonly IEnumMapper enumMapper;
+
+        public ModelInformationMapper(IEnumMapper enumMapper)
+        {
+            this.enumMapper = enumMapper;
+        }
+
         /// <summary>
         /// Missing Created or LastUpdate become the local time of the import, so two imports of the
-        /// same sheet can differ. NationalCode and the coordinate systems and units are unwrapped
-        /// with Value and throw if empty.
+        /// same sheet can differ. The coordinate systems and units are read through the enum mapper
+        /// and throw if empty; the sheet has no national code, so NationalCode keeps its default.
         /// </summary>
         public override ModelInformation MapToAdm(ExcelModelInformation excelObject)
         {
@@ -21,7 +30,6 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Information
                 Discipline = excelObject.Discipline,
                 Status = excelObject.Status,
                 LevelOfDetail = excelObject.LevelOfDetail,
-                NationalCode = excelObject.NationalCode.Value,
                 Description = excelObject.Description,
                 Owner = excelObject.Owner,
                 RevisionNumber = excelObject.RevisionNumber,
@@ -30,18 +38,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Information
                 SourceType = excelObject.SourceType,
                 SourceApplication = excelObject.SourceApplication,
                 SourceCompany = excelObject.SourceCompany,
-                GlobalCoordinateSystem = excelObject.GlobalCoordinateSystem.Value,
-                LocalCoordinateSystem = excelObject.LocalCoordinateSystem.Value,
-                SystemOfUnits = excelObject.SystemOfUnits.Value,
-                IgnoredObjects = excelObject.IgnoredObjects != null ? new HashSet<IgnoredObject>(excelObject.IgnoredObjects.Cast<IgnoredObject>()): new HashSet<IgnoredObject>(),
-                IgnoredGroups = excelObject.IgnoredGroups != null ? new HashSet<IgnoredGroups>(excelObject.IgnoredGroups.Cast<IgnoredGroups>()): new HashSet<IgnoredGroups>()
+                GlobalCoordinateSystem = enumMapper.StringToEnum<GlobalCoordinateSystem?>(excelObject.GlobalCoordinateSystem).Value,
+                LocalCoordinateSystem = enumMapper.StringToEnum<LocalCoordinateSystem?>(excelObject.LocalCoordinateSystem).Value,
+                SystemOfUnits = enumMapper.StringToEnum<SystemOfUnits?>(excelObject.SystemOfUnits).Value,
+                IgnoredObjects = excelObject.IgnoredObjects != null ? new HashSet<IgnoredObject>(StringArrayParser.ParseString(excelObject.IgnoredObjects, ';').Select(enumMapper.StringToEnum<IgnoredObject>)): new HashSet<IgnoredObject>(),
+                IgnoredGroups = excelObject.IgnoredGroups != null ? new HashSet<IgnoredGroups>(StringArrayParser.ParseString(excelObject.IgnoredGroups, ';').Select(enumMapper.StringToEnum<IgnoredGroups>)): new HashSet<IgnoredGroups>()
             };
         }
 
         /// <summary>
-        /// Export writes both dates as they are, with no fallback. Ignore sets are cast value by
-        /// value to the spreadsheet enums and then to nullable, since the spreadsheet model holds
-        /// nullable entries.
+        /// Export writes both dates as they are, with no fallback. Ignore sets are written as their
+        /// texts joined by ';', since the spreadsheet holds each set in one cell.
         /// </summary>
         public override ExcelModelInformation MapToExcel(ModelInformation analysisObject)
         {
@@ -60,12 +67,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Information
                 SourceType = analysisObject.SourceType,
                 SourceApplication = analysisObject.SourceApplication,
                 SourceCompany = analysisObject.SourceCompany,
-                GlobalCoordinateSystem = analysisObject.GlobalCoordinateSystem,
-                LocalCoordinateSystem = analysisObject.LocalCoordinateSystem,
-                SystemOfUnits = analysisObject.SystemOfUnits,
-                NationalCode = analysisObject.NationalCode,
-                IgnoredObjects = analysisObject.IgnoredObjects.Cast<ExcelIgnoredObject>().Cast<ExcelIgnoredObject?>().ToArray(),
-                IgnoredGroups = analysisObject.IgnoredGroups.Cast<ExcelIgnoredGroups>().Cast<ExcelIgnoredGroups?>().ToArray(),
+                GlobalCoordinateSystem = enumMapper.EnumToString(analysisObject.GlobalCoordinateSystem),
+                LocalCoordinateSystem = enumMapper.EnumToString(analysisObject.LocalCoordinateSystem),
+                SystemOfUnits = enumMapper.EnumToString(analysisObject.SystemOfUnits),
+                IgnoredObjects = string.Join(";", analysisObject.IgnoredObjects.Select(enumMapper.EnumToString)),
+                IgnoredGroups = string.Join(";", analysisObject.IgnoredGroups.Select(enumMapper.EnumToString)),
             };
         }
     }

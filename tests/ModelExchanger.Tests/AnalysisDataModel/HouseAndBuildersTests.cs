@@ -1,0 +1,67 @@
+using System.Linq;
+using GarveNor.IOC;
+using Json.Integration.Bootstrapper;
+using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Contracts;
+using ModelExchanger.AnalysisDataModel.DataBuilders.Integration;
+using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.Loads;
+using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.Shared.Implementation.Parsers;
+using Xunit;
+
+namespace ModelExchanger.Tests.AnalysisDataModel
+{
+    public class HouseAndBuildersTests
+    {
+        private static readonly IBootstrapper Bootstrapper = new BootstrapperOrchestrator().GetBootstrapper(typeof(JsonModuleBootstrapper).Assembly);
+
+        [Fact]
+        public void HouseConstructsAValidModelWithEveryExample()
+        {
+            using (var scope = Bootstrapper.CreateThreadedScope())
+            {
+                var service = scope.GetService<IAnalysisModelService>();
+
+                AnalysisModel house = new House().Construct(service);
+                house.EnforceModelValidity();
+
+                Assert.True(service.ValidateModel(house));
+                Assert.Equal(352, house.Count);
+                Assert.Equal(123, house.OfType<StructuralPointConnection>().Count());
+                Assert.Equal(38, house.OfType<StructuralCurveMember>().Count());
+                Assert.Equal(11, house.OfType<StructuralSurfaceMember>().Count());
+                Assert.Equal(2, house.OfType<StructuralLoadCombination>().Count());
+                Assert.NotNull(house.ProjectInformation);
+                Assert.NotNull(house.ModelInformation);
+            }
+        }
+
+        [Fact]
+        public void IntegrationTestModelBuilderBuildsAValidModel()
+        {
+            using (var scope = Bootstrapper.CreateThreadedScope())
+            {
+                var service = scope.GetService<IAnalysisModelService>();
+
+                AnalysisModel model = new SenIntegrationTestModelBuilder(service).CreateModel(true);
+
+                Assert.True(service.ValidateModel(model));
+                Assert.Equal(88, model.Count);
+            }
+        }
+
+        [Fact]
+        public void SurfaceFreeLoadParserReadsGoodItemsAndNullsMalformedOnes()
+        {
+            var items = new SurfaceActionFreeLoadParser().ReadSurfaceFreeLoad("C1: 2.5; C3:4; 7; Cx:1; C2:abc").ToList();
+
+            Assert.Equal(5, items.Count);
+            Assert.Equal(1, items[0].Value.Key);
+            Assert.Equal(2.5, items[0].Value.Value.KilonewtonsPerSquareMeter, 9);
+            Assert.Equal(3, items[1].Value.Key);
+            Assert.All(items.Skip(2), item => Assert.Null(item));
+        }
+    }
+}
