@@ -1,17 +1,19 @@
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using GarveNor.Mappers;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
-using ModelExchanger.Excel.Conversion.Contracts.Mappers.Loads;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 {
     public sealed class StructuralLoadCaseMapper : ObjectMapperForTypeBase<StructuralLoadCase, ExcelStructuralLoadCase>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralLoadCaseMapper(IReferenceDictionary referenceDictionary)
+        public StructuralLoadCaseMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         public override ExcelStructuralLoadCase MapToExcel(StructuralLoadCase analysisObject)
@@ -20,11 +22,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                ActionType = analysisObject.ActionType,
+                ActionType = enumMapper.EnumToString(analysisObject.ActionType),
                 Description = analysisObject.Description,
-                Duration = analysisObject.Duration,
+                Duration = enumMapper.EnumToString(analysisObject.Duration),
                 LoadGroup = analysisObject.LoadGroup.Name,
-                LoadType = analysisObject.LoadType
+                LoadType = enumMapper.EnumToString(analysisObject.LoadType)
             };
         }
 
@@ -32,10 +34,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         {
             // ActionType and LoadType are required and throw when empty. The load group is
             // resolved by name, so groups must be registered before load cases.
-            return new StructuralLoadCase(otherObject.Id, otherObject.Name, otherObject.ActionType.Value, referenceDictionary.GetReferenceObject<StructuralLoadGroup>(otherObject.LoadGroup), otherObject.LoadType.Value)
+            return new StructuralLoadCase(otherObject.Id, otherObject.Name, enumMapper.StringToEnum<ActionType?>(otherObject.ActionType).Value, referenceDictionary.GetReferenceObject<StructuralLoadGroup>(otherObject.LoadGroup), enumMapper.StringToEnum<LoadCaseType?>(otherObject.LoadType).Value)
             {
                 Description = otherObject.Description,
-                Duration = otherObject.Duration
+                Duration = enumMapper.StringToEnum<Duration?>(otherObject.Duration)
             };
         }
     }

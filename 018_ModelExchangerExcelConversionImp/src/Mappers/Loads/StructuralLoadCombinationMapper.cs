@@ -18,24 +18,25 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     public sealed class StructuralLoadCombinationMapper : ObjectMapperForTypeBase<StructuralLoadCombination, ExcelStructuralLoadCombination>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralLoadCombinationMapper(IReferenceDictionary referenceDictionary)
+        public StructuralLoadCombinationMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         /// <inheritdoc />
         public override StructuralLoadCombination MapToAdm(ExcelStructuralLoadCombination excelObject)
         {
-            // Category is required and is checked for null before the cast; NationalStandard and
-            // Type stay null when the spreadsheet leaves them empty.
+            // Category is required and is checked for null before the conversion; NationalStandard
+            // stays null when the spreadsheet leaves it empty. The sheet has no Type column.
             var admObject = new StructuralLoadCombination(excelObject.Id, excelObject.Name,
-                (LoadCaseCombinationCategory)excelObject.Category.IsNotNull(nameof(excelObject.Category)).Value,
+                enumMapper.StringToEnum<LoadCaseCombinationCategory?>(excelObject.Category).IsNotNull(nameof(excelObject.Category)).Value,
                 this.GetCombinations(excelObject))
                 {
                     Description = excelObject.Description,
-                    NationalStandard = excelObject.NationalStandard == null ? (LoadCaseCombinationStandard?)null : (LoadCaseCombinationStandard)excelObject.NationalStandard,
-                    Type = excelObject.Type == null ? (LoadCaseCombinationType?)null : (LoadCaseCombinationType)excelObject.Type,
+                    NationalStandard = enumMapper.StringToEnum<LoadCaseCombinationStandard?>(excelObject.NationalStandard),
                 };
 
             return admObject;
@@ -49,9 +50,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Description = analysisObject.Description,
-                Category = (SAF.DataAccess.Models.Enums.ExcelLoadCaseCombinationCategory)analysisObject.Category,
-                NationalStandard = analysisObject.NationalStandard == null ? (SAF.DataAccess.Models.Enums.ExcelLoadCaseCombinationStandard?)null : (SAF.DataAccess.Models.Enums.ExcelLoadCaseCombinationStandard)analysisObject.NationalStandard,
-                Type = analysisObject.Type == null ? (SAF.DataAccess.Models.Enums.ExcelLoadCaseCombinationType?)null : (SAF.DataAccess.Models.Enums.ExcelLoadCaseCombinationType)analysisObject.Type,
+                Category = enumMapper.EnumToString(analysisObject.Category),
+                NationalStandard = enumMapper.EnumToString(analysisObject.NationalStandard),
                 LoadCases = analysisObject.Select(data => data.LoadCase.Name).ToArray(),
                 LoadMultipliers = analysisObject.Select(data => (double?)data.Multiplier).ToArray(),
                 LoadFactors = analysisObject.Select(data => (double?)data.Factor).ToArray()

@@ -1,3 +1,4 @@
+using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 
@@ -11,10 +12,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     public sealed class StructuralLoadGroupMapper : ObjectMapperForTypeBase<StructuralLoadGroup, ExcelStructuralLoadGroup>
     {
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralLoadGroupMapper(IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralLoadGroupMapper(IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         /// <inheritdoc />
@@ -24,9 +27,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                LoadGroupType = (SAF.DataAccess.Models.Enums.ExcelLoadGroupType)analysisObject.LoadGroupType,
+                LoadGroupType = enumMapper.EnumToString(analysisObject.LoadGroupType),
                 Load = this.flexibleEnumMapper.MapToExcel(analysisObject.Load),
-                Relation = analysisObject.Relation == null ? (SAF.DataAccess.Models.Enums.ExcelRelation?)null : (SAF.DataAccess.Models.Enums.ExcelRelation)analysisObject.Relation,
+                Relation = enumMapper.EnumToString(analysisObject.Relation),
             };
 
             return excelObject;
@@ -37,9 +40,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         {
             // LoadGroupType is read through Value without a null check, so an empty cell throws
             // instead of producing a default.
-            var admObject = new StructuralLoadGroup(excelObject.Id, excelObject.Name, (LoadGroupType)excelObject.LoadGroupType.Value)
+            var admObject = new StructuralLoadGroup(excelObject.Id, excelObject.Name, enumMapper.StringToEnum<LoadGroupType?>(excelObject.LoadGroupType).Value)
             {
-                Relation = excelObject.Relation == null ? (Relation?)null : (Relation)excelObject.Relation,
+                Relation = enumMapper.StringToEnum<Relation?>(excelObject.Relation),
                 Load = this.flexibleEnumMapper.MapToAdm<Load>(excelObject.Load)
             };
 

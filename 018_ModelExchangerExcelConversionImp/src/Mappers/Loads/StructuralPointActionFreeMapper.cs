@@ -17,11 +17,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralPointActionFreeMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralPointActionFreeMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         /// <inheritdoc />
@@ -29,7 +31,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         {
             // Direction is required because it decides below whether the load is built from the
             // scalar Value or from the direction vector.
-            var direction = (ActionDirection)excelObject.Direction.IsNotNull(nameof(excelObject.Direction)).Value;
+            var direction = enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction).IsNotNull(nameof(excelObject.Direction)).Value;
             // The load case is resolved by name, so it must already be registered in the reference
             // dictionary.
             var structuralLoadCase = this.referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase);
@@ -73,14 +75,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Type = this.flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                Direction = (SAF.DataAccess.Models.Enums.ExcelActionDirection)analysisObject.Direction,
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
                 Value = analysisObject.Value,
                 DirectionVector = new ExcelLoadDirectionVector<UnitsNet.Force> { X = analysisObject.DirectionVectorX, Y = analysisObject.DirectionVectorY, Z = analysisObject.DirectionVectorZ },
                 LoadCase = analysisObject.LoadCase.Name,
                 X = analysisObject.X,
                 Y = analysisObject.Y,
                 Z = analysisObject.Z,
-                CoordinateSystem = (SAF.DataAccess.Models.Enums.ExcelCoordinateSystem)analysisObject.CoordinateSystem
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem)
             };
 
             return excelObject;

@@ -21,11 +21,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralPointActionMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralPointActionMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralPointLoadBase<UnitsNet.Force, ActionDirection> MapToAdm(ExcelStructuralPointAction excelObject)
@@ -33,9 +35,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             StructuralPointLoadBase<UnitsNet.Force, ActionDirection> analysisLoad;
             // ForceAction is required; a missing value fails the null check before any load is
             // built, so no reference lookup runs for an incomplete row.
-            switch (excelObject.ForceAction.IsNotNull(nameof(excelObject.ForceAction)).Value)
+            switch (enumMapper.StringToEnum<PointForceAction?>(excelObject.ForceAction).IsNotNull(nameof(excelObject.ForceAction)).Value)
             {
-                case ExcelPointForceAction.OnBeam:
+                case PointForceAction.OnBeam:
                     // PositionX and DeltaX are read as a length under ABSOLUTE and as a plain
                     // number under RELATIVE; only the matching pair is filled and the other stays
                     // null.
@@ -45,19 +47,19 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                             value: excelObject.Value ?? UnitsNet.Force.Zero,
                             loadCase: referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase),
                             forceAction: PointForceAction.OnBeam,
-                            structuralReference: new PointStructuralReferenceOnBeam(referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.ReferenceMember))
+                            reference: new PointStructuralReferenceOnBeam(referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.ReferenceMember))
                             {
-                                Origin = excelObject.Origin.IsNotNull(nameof(excelObject.Origin)).Value,
-                                CoordinateDefinition = excelObject.CoordinateDefinition.IsNotNull(nameof(excelObject.CoordinateDefinition)).Value,
-                                AbsolutePositionX = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.ABSOLUTE ? (UnitsNet.Length?)excelObject.PositionX : null,
-                                RelativePositionX = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.RELATIVE ? (double?)excelObject.PositionX : null,
+                                Origin = enumMapper.StringToEnum<Origin?>(excelObject.Origin).IsNotNull(nameof(excelObject.Origin)).Value,
+                                CoordinateDefinition = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition).IsNotNull(nameof(excelObject.CoordinateDefinition)).Value,
+                                AbsolutePositionX = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition) == CoordinateDefinition.Absolute ? (UnitsNet.Length?)excelObject.PositionX : null,
+                                RelativePositionX = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition) == CoordinateDefinition.Relative ? (double?)excelObject.PositionX : null,
                                 Repeat = excelObject.Repeat.IsNotNull(nameof(excelObject.Repeat)).Value,
-                                AbsoluteDeltaX = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.ABSOLUTE && excelObject.Repeat > 1 ? (UnitsNet.Length?)excelObject.DeltaX : null,
-                                RelativeDeltaX = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.RELATIVE && excelObject.Repeat > 1 ? (double?)excelObject.DeltaX : null,
+                                AbsoluteDeltaX = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition) == CoordinateDefinition.Absolute && excelObject.Repeat > 1 ? (UnitsNet.Length?)excelObject.DeltaX : null,
+                                RelativeDeltaX = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition) == CoordinateDefinition.Relative && excelObject.Repeat > 1 ? (double?)excelObject.DeltaX : null,
                             }
                         ), excelObject);
                     break;
-                case ExcelPointForceAction.OnPoint:
+                case PointForceAction.OnNode:
                     // A node load has no position, repeat or origin; only the node reference is
                     // read.
                     analysisLoad = AssignDirectionVectors(new StructuralPointAction<PointStructuralReferenceOnPoint>(
@@ -66,7 +68,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                             value: excelObject.Value ?? UnitsNet.Force.Zero,
                             loadCase: referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase),
                             forceAction: PointForceAction.OnNode,
-                            structuralReference: new PointStructuralReferenceOnPoint(referenceDictionary.GetReferenceObject<StructuralPointConnection>(excelObject.ReferenceNode)
+                            reference: new PointStructuralReferenceOnPoint(referenceDictionary.GetReferenceObject<StructuralPointConnection>(excelObject.ReferenceNode)
                             )
                         ), excelObject);
                     break;
@@ -95,9 +97,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         /// </summary>
         private StructuralPointLoadBase<UnitsNet.Force, ActionDirection> AssignBaseAdmProperties(StructuralPointLoadBase<UnitsNet.Force, ActionDirection> analysisObject, ExcelStructuralPointAction excelObject)
         {
-            analysisObject.CoordinateSystem = excelObject.CoordinateSystem.IsNotNull(nameof(excelObject.CoordinateSystem)).Value;
+            analysisObject.CoordinateSystem = enumMapper.StringToEnum<CoordinateSystem?>(excelObject.CoordinateSystem).IsNotNull(nameof(excelObject.CoordinateSystem)).Value;
             analysisObject.Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type);
-            analysisObject.Direction = excelObject.Direction.IsNotNull(nameof(excelObject.Direction)).Value;
+            analysisObject.Direction = enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction).IsNotNull(nameof(excelObject.Direction)).Value;
             return analysisObject;
         }
 
@@ -113,11 +115,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                Direction = analysisObject.Direction,
-                ForceAction = analysisObject.ForceAction,
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
+                ForceAction = enumMapper.EnumToString(analysisObject.ForceAction),
                 Value = analysisObject.Direction == ActionDirection.Vector ? default(UnitsNet.Force?) : analysisObject.Value,
                 LoadCase = analysisObject.LoadCase.Name,
-                CoordinateSystem = analysisObject.CoordinateSystem,
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
             };
 
             // Dispatch is by concrete generic type; a load on any other reference type throws even
@@ -144,11 +146,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             AssignExcelDirectionVectors(excelObject, actionOnPoint);
         }
 
-        private static void AssignOnBeamSpecificExcelProperties(ExcelStructuralPointAction excelObject, StructuralPointAction<PointStructuralReferenceOnBeam> actionOnBeam)
+        private void AssignOnBeamSpecificExcelProperties(ExcelStructuralPointAction excelObject, StructuralPointAction<PointStructuralReferenceOnBeam> actionOnBeam)
         {
             excelObject.ReferenceMember = actionOnBeam.StructuralReference.ReferenceMember.Name;
-            excelObject.Origin = actionOnBeam.StructuralReference.Origin;
-            excelObject.CoordinateDefinition = actionOnBeam.StructuralReference.CoordinateDefinition;
+            excelObject.Origin = enumMapper.EnumToString(actionOnBeam.StructuralReference.Origin);
+            excelObject.CoordinateDefinition = enumMapper.EnumToString(actionOnBeam.StructuralReference.CoordinateDefinition);
             // Only the position matching the coordinate definition is written; anything not
             // ABSOLUTE is written from the relative value, which may be null.
             excelObject.PositionX = actionOnBeam.StructuralReference.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)actionOnBeam.StructuralReference.AbsolutePositionX : actionOnBeam.StructuralReference.RelativePositionX;
@@ -165,7 +167,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         /// </summary>
         private static void AssignExcelDirectionVectors<TPointStructuralReference>(ExcelStructuralPointAction excelObject, StructuralPointAction<TPointStructuralReference> action) where TPointStructuralReference: class, IPointStructuralReference
         {
-            if (excelObject.Direction == ExcelActionDirection.CUSTOM)
+            if (action.Direction == ActionDirection.Vector)
             {
                 excelObject.DirectionVector.X = action.DirectionVectorX;
                 excelObject.DirectionVector.Y = action.DirectionVectorY;

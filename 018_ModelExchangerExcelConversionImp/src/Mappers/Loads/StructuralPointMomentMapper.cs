@@ -1,9 +1,7 @@
 using GarveNor.CodeContracts;
 using GarveNor.Exceptions;
 using GarveNor.Mappers;
-using static ModelExchanger.Excel.Conversion.Implementation.Helpers.EnumMappingExtensions;
 using EnumAnalysis = ModelExchanger.AnalysisDataModel.Enums;
-using ExcelEnums = SAF.DataAccess.Models.Enums;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Points;
 using ModelExchanger.AnalysisDataModel.Loads;
@@ -20,11 +18,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralPointMomentMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralPointMomentMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralPointLoadBase<Torque, EnumAnalysis.MomentDirection> MapToAdm(ExcelStructuralPointMoment excelObject)
@@ -33,7 +33,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 
             // A missing ForceAction fails the import here, before any reference lookup, and any
             // value other than OnBeam or OnPoint is rejected below.
-            switch (Guard.IsNotNull(excelObject.ForceAction, nameof(excelObject.ForceAction)).Value)
+            switch (Guard.IsNotNull(enumMapper.StringToEnum<EnumAnalysis.PointForceAction?>(excelObject.ForceAction), nameof(excelObject.ForceAction)).Value)
             {
                 case EnumAnalysis.PointForceAction.OnBeam:
                     // The spreadsheet has a single PositionX and DeltaX column; only the slot that
@@ -49,20 +49,20 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                         new PointStructuralReferenceOnBeam(
                             referenceDictionary.GetReferenceObject<AnalysisDataModel.StructuralElements.StructuralCurveMember>(excelObject.ReferenceMember))
                         {
-                            Origin = Guard.IsNotNull(excelObject.Origin, nameof(excelObject.Origin)).Value,
-                            CoordinateDefinition = Guard.IsNotNull(excelObject.CoordinateDefinition, nameof(excelObject.CoordinateDefinition)).Value,
-                            AbsolutePositionX = excelObject.CoordinateDefinition == ExcelEnums.ExcelCoordinateDefinition.Absolute
-                                ? excelObject.PositionX
+                            Origin = Guard.IsNotNull(enumMapper.StringToEnum<EnumAnalysis.Origin?>(excelObject.Origin), nameof(excelObject.Origin)).Value,
+                            CoordinateDefinition = Guard.IsNotNull(enumMapper.StringToEnum<EnumAnalysis.CoordinateDefinition?>(excelObject.CoordinateDefinition), nameof(excelObject.CoordinateDefinition)).Value,
+                            AbsolutePositionX = enumMapper.StringToEnum<EnumAnalysis.CoordinateDefinition?>(excelObject.CoordinateDefinition) == EnumAnalysis.CoordinateDefinition.Absolute
+                                ? (Length?)excelObject.PositionX
                                 : null,
-                            RelativePositionX = excelObject.CoordinateDefinition == ExcelEnums.ExcelCoordinateDefinition.Relative
-                                ? excelObject.PositionX
+                            RelativePositionX = enumMapper.StringToEnum<EnumAnalysis.CoordinateDefinition?>(excelObject.CoordinateDefinition) == EnumAnalysis.CoordinateDefinition.Relative
+                                ? (double?)excelObject.PositionX
                                 : null,
                             Repeat = Guard.IsNotNull(excelObject.Repeat, nameof(excelObject.Repeat)).Value,
-                            AbsoluteDeltaX = excelObject.CoordinateDefinition == ExcelEnums.ExcelCoordinateDefinition.Absolute
-                                ? excelObject.DeltaX
+                            AbsoluteDeltaX = enumMapper.StringToEnum<EnumAnalysis.CoordinateDefinition?>(excelObject.CoordinateDefinition) == EnumAnalysis.CoordinateDefinition.Absolute
+                                ? (Length?)excelObject.DeltaX
                                 : null,
-                            RelativeDeltaX = excelObject.CoordinateDefinition == ExcelEnums.ExcelCoordinateDefinition.Relative
-                                ? excelObject.DeltaX
+                            RelativeDeltaX = enumMapper.StringToEnum<EnumAnalysis.CoordinateDefinition?>(excelObject.CoordinateDefinition) == EnumAnalysis.CoordinateDefinition.Relative
+                                ? (double?)excelObject.DeltaX
                                 : null,
                         });
                     break;
@@ -86,10 +86,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 
         private StructuralPointLoadBase<Torque, EnumAnalysis.MomentDirection> AssignBaseAdmProperties(StructuralPointLoadBase<Torque, EnumAnalysis.MomentDirection> analysisObject, ExcelStructuralPointMoment excelObject)
         {
-            analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
+            analysisObject.CoordinateSystem = Guard.IsNotNull(enumMapper.StringToEnum<EnumAnalysis.CoordinateSystem?>(excelObject.CoordinateSystem), nameof(excelObject.CoordinateSystem)).Value;
             // Type is not guarded here; a missing value is left to the flexible enum mapper.
             analysisObject.Type = flexibleEnumMapper.MapToAdm<EnumAnalysis.ActionLoadType>(excelObject.Type);
-            analysisObject.Direction = Guard.IsNotNull(excelObject.Direction, nameof(excelObject.Direction)).Value;
+            analysisObject.Direction = Guard.IsNotNull(enumMapper.StringToEnum<EnumAnalysis.MomentDirection?>(excelObject.Direction), nameof(excelObject.Direction)).Value;
             return analysisObject;
         }
 
@@ -104,11 +104,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                Direction = analysisObject.Direction,
-                ForceAction = analysisObject.ForceAction,
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
+                ForceAction = enumMapper.EnumToString(analysisObject.ForceAction),
                 Value = analysisObject.Value,
                 LoadCase = analysisObject.LoadCase.Name,
-                CoordinateSystem = analysisObject.CoordinateSystem
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem)
             };
 
             // The concrete generic type, not the ForceAction property, chooses the extra columns
@@ -133,11 +133,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             excelObject.ReferenceNode = momentOnPoint.StructuralReference.ReferenceNode.Name;
         }
 
-        private static void AssignOnBeamSpecificExcelProperties(ExcelStructuralPointMoment excelObject, StructuralPointMoment<PointStructuralReferenceOnBeam> momentOnBeam)
+        private void AssignOnBeamSpecificExcelProperties(ExcelStructuralPointMoment excelObject, StructuralPointMoment<PointStructuralReferenceOnBeam> momentOnBeam)
         {                   
             excelObject.ReferenceMember = momentOnBeam.StructuralReference.ReferenceMember.Name;                    
-            excelObject.Origin = momentOnBeam.StructuralReference.Origin;
-            excelObject.CoordinateDefinition = momentOnBeam.StructuralReference.CoordinateDefinition;
+            excelObject.Origin = enumMapper.EnumToString(momentOnBeam.StructuralReference.Origin);
+            excelObject.CoordinateDefinition = enumMapper.EnumToString(momentOnBeam.StructuralReference.CoordinateDefinition);
             // Any definition other than Absolute reads the relative values, which mirrors the
             // split made on import.
             excelObject.PositionX = momentOnBeam.StructuralReference.CoordinateDefinition == EnumAnalysis.CoordinateDefinition.Absolute

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using GarveNor.IOC;
+using Json.Integration.Bootstrapper;
+using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Contracts;
+using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.Json.Conversion.Contracts;
+
+namespace ModelExchanger.Examples.Convert
+{
+    /// <summary>
+    /// Does what the GUI's import/export screen does (ImportExportViewModel.Execute): imports a model with the
+    /// chosen module, exports it with the other, and prints the object counts by type.
+    /// Usage: Convert &lt;from: house|json&gt; &lt;input&gt; &lt;to: json&gt; &lt;output&gt;
+    /// </summary>
+    public static class Program
+    {
+        private static readonly IBootstrapperOrchestrator Orchestrator = new BootstrapperOrchestrator();
+
+        public static int Main(string[] args)
+        {
+            if (args.Length != 4)
+            {
+                Console.Error.WriteLine("Usage: Convert <from: house|json> <input> <to: json> <output>");
+                return 2;
+            }
+
+            try
+            {
+                AnalysisModel model = Import(args[0], args[1]);
+                Export(args[2], model, args[3]);
+                Console.WriteLine($"- Objects exported: {model.Count}");
+                foreach (var group in model.GroupBy(x => NameWithoutGenericArity(x.GetType())))
+                    Console.WriteLine($"-- {group.Key}: {group.Count()}");
+                return 0;
+            }
+            catch (Exception exception)
+            {
+                Console.Error.WriteLine(exception);
+                return 1;
+            }
+        }
+
+        private static AnalysisModel Import(string from, string input)
+        {
+            switch (from)
+            {
+                case "house":
+                    using (var scope = Orchestrator.GetBootstrapper(typeof(JsonModuleBootstrapper).Assembly).CreateThreadedScope())
+                    {
+                        AnalysisModel house = new House().Construct(scope.GetService<IAnalysisModelService>());
+                        house.EnforceModelValidity();
+                        return house;
+                    }
+                case "json":
+                    using (var scope = Orchestrator.GetBootstrapper(typeof(JsonModuleBootstrapper).Assembly).CreateAsyncScope())
+                    using (var stream = File.OpenRead(input))
+                        return scope.GetService<IJsonImportService>().Import(stream);
+                default:
+                    throw new ArgumentException($"Unknown source '{from}'.");
+            }
+        }
+
+        private static void Export(string to, AnalysisModel model, string output)
+        {
+            switch (to)
+            {
+                case "json":
+                    using (var scope = Orchestrator.GetBootstrapper(typeof(JsonModuleBootstrapper).Assembly).CreateThreadedScope())
+                    {
+                        PrepareForExport(scope, model);
+                        using (var stream = File.Create(output))
+                            scope.GetService<IJsonExportService>().Export(model, stream);
+                    }
+                    break;
+                default:
+                    throw new ArgumentException($"Unknown target '{to}'.");
+            }
+        }
+
+        /// <summary>As every export screen does: a model information if missing, then validation.</summary>
+        private static void PrepareForExport(IScopedServiceProvider scope, AnalysisModel model)
+        {
+            var service = scope.GetService<IAnalysisModelService>();
+            if (model.ModelInformation == null)
+                service.AddItemToModel(model, new ModelInformation(Guid.NewGuid(), "Analytical model"));
+            service.ValidateModel(model);
+            model.EnforceModelValidity();
+        }
+
+        private static string NameWithoutGenericArity(Type type)
+        {
+            int length = type.Name.IndexOf('`');
+            return length == -1 ? type.Name : type.Name.Substring(0, length);
+        }
+    }
+}
