@@ -117,8 +117,8 @@ public sealed class BimPlusModuleBootstrapper : BootstrapperAbstract
 
         // Every IBimPlusObjectConfiguration in that assembly joins one singleton collection, and
         // the singleton configurator depends on it.
-        container.Collection.Register(typeof(IBimPlusObjectConfiguration), new[] { Assembly.GetAssembly(typeof(BimPlusStructuralPointConnectionConfiguration)) },
-            Lifestyle.Singleton);
+        container.Collection.Register(typeof(IBimPlusObjectConfiguration), container.GetTypesToRegister(typeof(IBimPlusObjectConfiguration), new[] { Assembly.GetAssembly(typeof(BimPlusStructuralPointConnectionConfiguration)) })
+            .Select(t => Lifestyle.Singleton.CreateRegistration(t, container)));
 
         container.Register<IBimPlusObjectConfigurator, BimPlusObjectConfigurator>(Lifestyle.Singleton);
 
@@ -206,6 +206,10 @@ public sealed class BimPlusModuleBootstrapper : BootstrapperAbstract
         // Lets profiles ask the container for resolvers and converters, which means those types
         // must be registered.
         settings.ConstructServicesUsing((t) => container.GetInstance(t));
+        // AutoMapper 10 cannot close the generic LINQ methods of newer .NET (e.g. MaxFloat) over a
+        // source's element type and throws while building the maps, so those are left out of
+        // member matching.
+        settings.ShouldMapMethod = method => !method.IsSpecialName && !(method.IsGenericMethodDefinition && method.DeclaringType == typeof(Enumerable));
         settings.AddMaps(Assembly.GetAssembly(typeof(BimPlusMappingProfile)));
         // Destination types are built through their default constructors, and arguments are never
         // matched to source members.
