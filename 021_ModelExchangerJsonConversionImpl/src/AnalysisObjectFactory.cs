@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using GarveNor.CodeContracts;
 using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.Json.Conversion.Implementation.Converters;
 using ModelExchanger.Json.Conversion.Implementation.Interfaces;
 using Newtonsoft.Json;
 
@@ -33,12 +35,13 @@ namespace ModelExchanger.Json.Conversion.Implementation
             if (constructorInfo == null)
                 throw new Exception("No valid constructor available for type " + analysisObjectType.Name);
 
-            // Collection types skip the reflected constructor and let the serializer build them,
-            // since Populate fills an existing object's members rather than a list's items.
+            // Collection types skip the reflected constructor and let the collection converter build
+            // them, since Populate fills an existing object's members rather than a list's items; it is
+            // called directly because the serializer would hand the type back to the calling converter.
             var isEnumerable = typeof(IEnumerable).IsAssignableFrom(analysisObjectType);
 
             if (isEnumerable)
-                return (IAnalysisObject)serializer.Deserialize(reader, analysisObjectType);
+                return (IAnalysisObject)serializer.Converters.OfType<ObjectAsCollectionConverter>().First().ReadJson(reader, analysisObjectType, null, serializer);
 
 
             // Invoked with no arguments, matching the parameterless constructor the registry
@@ -56,8 +59,12 @@ namespace ModelExchanger.Json.Conversion.Implementation
             Guard.IsNotNull(serializer, nameof(serializer));
 
             // Populate fills members from the reader's current JSON object onto the existing
-            // instance, so members absent from the JSON keep their constructor values.
-            serializer.Populate(reader, instance);
+            // instance, so members absent from the JSON keep their constructor values. Collection
+            // types go through the collection converter, which also fills in their elements.
+            if (instance is IEnumerable)
+                serializer.Converters.OfType<ObjectAsCollectionConverter>().First().ReadJson(reader, instance.GetType(), instance, serializer);
+            else
+                serializer.Populate(reader, instance);
         }
     }
 }

@@ -68,10 +68,11 @@ namespace ModelExchanger.Json.Conversion.Implementation
             settings.Converters.Add(new StringEnumConverter());
             settings.Converters.Add(new UnitsNetIQuantityJsonConverter());
             settings.Converters.Add(converters[typeof(FlexibleEnumConverter)]);
-            settings.Converters.Add(converters[typeof(ObjectAsCollectionConverter)]);
             // Read-only counterpart of the exporter's converter; injected converters are shared
-            // instances across all settings built here.
+            // instances across all settings built here. It comes first so that a reference to a
+            // collection-like analysis object resolves to the object already read.
             settings.Converters.Add(converters[typeof(AnalysisObjectFromJsonConverter)]);
+            settings.Converters.Add(converters[typeof(ObjectAsCollectionConverter)]);
             settings.Converters.Add(converters[typeof(SurfaceActionFreeLoadConverter)]);
             settings.Converters.Add(converters[typeof(Result0DCollectionConverter)]);
             settings.Converters.Add(converters[typeof(Result1DCollectionConverter)]);

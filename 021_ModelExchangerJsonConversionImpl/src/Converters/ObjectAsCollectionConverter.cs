@@ -69,9 +69,9 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters
             Guard.IsNotNull<System.Type>(objectType, nameof (objectType));
             var constructor = this.admTypesInformation.GetConstructor(objectType);
             JsonSerializer serializer1 = serializer.CreateLocalSerializer((JsonConverter) this);
-            // The instance is built before the null check, so the constructor runs even when a
-            // JSON null is read.
-            IAnalysisObject instance = (IAnalysisObject) constructor.Invoke((object[]) null);
+            // The instance is built (unless an existing one is to be filled) before the null check,
+            // so the constructor runs even when a JSON null is read.
+            IAnalysisObject instance = (IAnalysisObject) existingValue ?? (IAnalysisObject) constructor.Invoke((object[]) null);
             if (reader.TokenType == JsonToken.Null)
                 return null;
             

@@ -64,6 +64,8 @@ namespace ModelExchanger.Tests.Json
                 Assert.Equal(original.GetType(), copy.GetType());
                 Assert.Equal(original.Name, copy.Name);
                 Assert.Equal(References(original), References(copy));
+                Assert.All(copy.GetType().GetProperties().Where(p => typeof(IAnalysisObject).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0)
+                               .Select(p => p.GetValue(copy)).OfType<IAnalysisObject>(), value => Assert.Same(byId[value.Id], value));
             }
         }
 
