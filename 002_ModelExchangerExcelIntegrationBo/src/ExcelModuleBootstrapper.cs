@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
 using GarveNor.IOC;
+using GarveNor.IOC.Patterns;
+using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Integration.Bootstrapper;
 using ModelExchanger.Excel.Conversion.Implementation;
+using ModelExchanger.Excel.Conversion.Implementation.Manipulation;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
-using SAF.Bootstrappers.SimpleInjector4;
+using ModelExchanger.Excel.DataAccess.Implementation.Bootstrappers;
+using ModelExchanger.Excel.DataAccess.Implementation.Helpers;
+using ModelExchanger.Excel.DataAccess.Models.EnumMapping;
 using SimpleInjector;
 
 namespace ModelExchanger.Excel.Integration.Bootstrapper
@@ -46,7 +51,8 @@ namespace ModelExchanger.Excel.Integration.Bootstrapper
                     typeof(GarveNor.Reflection.IReflectionHelper),
                     typeof(ISafModuleWrapper),
                     typeof(IObjectMapperForType),
-                    typeof(IMapperContext)
+                    typeof(IMapperContext),
+                    typeof(ISubsoilCache)
                 },
                 false);
 
@@ -69,6 +75,19 @@ namespace ModelExchanger.Excel.Integration.Bootstrapper
                     CurveExtractor<AnalysisDataModel.Subtypes.Coordinate>>();
 
             container.Register<IMapperContext, MapperContext>(Lifestyle.Scoped);
+
+            // Shared with the reference dictionary's lifetime, so ExcelObjectMapper clears the
+            // same cache that the mappers fill.
+            container.Register<ISubsoilCache, SubsoilCache>(Lifestyle.Scoped);
+
+            // The workbook's enum texts, and the polygon contour parser, come from the Excel data
+            // access.
+            container.RegisterSingleton<IEnumMapper, ExcelEnumMapper>();
+            container.Register<IExcelCompositeShapeParser, ExcelCompositeShapeParser>();
+
+            // Objects the workbook keeps on several sheets are split and joined by these.
+            container.Collection.Register<IExcelObjectManipulator>(typeof(IExcelObjectManipulator).Assembly);
+            container.Register<IFactoryEnum<SupportedManipulationsFor, IExcelObjectManipulator>, FactoryEnum<SupportedManipulationsFor, IExcelObjectManipulator>>();
         }
 
         protected override void NonModuleRegistrations()

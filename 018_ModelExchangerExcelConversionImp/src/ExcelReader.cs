@@ -10,8 +10,10 @@ using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.Excel.Conversion.Contracts;
+using ModelExchanger.Excel.Conversion.Implementation.Manipulation;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,6 +34,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         private readonly IMapperContext mapperContext;
         private readonly IAnalysisModelService modelService;
         private readonly IEventService eventService;
+        private readonly IExcelObjectManipulatorFactory manipulatorFactory;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ExcelReader" /> class.
@@ -41,13 +44,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         /// <param name="modelService">The model service.</param>
         /// <param name="eventService">The event service.</param>
         /// <exception cref="ArgumentNullException">mapper</exception>
-        public ExcelReader(IObjectMapper mapper, IMapperContext mapperContext, IAnalysisModelService modelService, IEventService eventService, ISafModuleWrapper safWrapper)
+        public ExcelReader(IObjectMapper mapper, IMapperContext mapperContext, IAnalysisModelService modelService, IEventService eventService, ISafModuleWrapper safWrapper, IExcelObjectManipulatorFactory manipulatorFactory)
         {
             this.mapper = mapper.IsNotNull(nameof(mapper));
             this.mapperContext = mapperContext.IsNotNull(nameof(mapperContext));
             this.modelService = modelService.IsNotNull(nameof(modelService));
             this.eventService = eventService.IsNotNull(nameof(eventService));
             this.safWrapper = safWrapper.IsNotNull(nameof(safWrapper));
+            this.manipulatorFactory = manipulatorFactory.IsNotNull(nameof(manipulatorFactory));
         }
 
         /// <summary>
@@ -129,9 +133,19 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             return new AnalysisObjectIdentifier(value.ObjectIdentifier, value.ObjectName, value.ObjectGrouping);
         }
 
-        private void SetupMapperContext(ExcelImportControl options)
+        private void SetupMapperContext(ExcelImportControl options, ExcelModel model)
         {
             mapperContext.AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased = options.AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased;
+            mapperContext.SystemOfUnits = model.SystemOfUnits;
+        }
+
+        /// <summary>
+        /// Objects the workbook keeps on several sheets (cross-section definitions, proxy element
+        /// vertices and faces) are put together again; the parts are not mapped on their own.
+        /// </summary>
+        private IExcelObject Implode(IExcelObject obj, IReadOnlyList<IExcelModuleObject> allObjects)
+        {
+            return manipulatorFactory.GetManipulator(obj.GetType())?.Implode(obj, allObjects) ?? obj;
         }
 
         private AnalysisModel CreateAnalysisModelFromExcelModel(ExcelModel model, List<ValidationResult> excelValidationResults, ExcelImportControl options)
@@ -142,11 +156,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             mapper.ClearReferencesMap();
             // The context must be set before mapping because mappers read it to know whether edge
             // indexes in the file count from zero.
-            SetupMapperContext(options);
+            SetupMapperContext(options, model);
 
             // Objects are mapped in file order, so an object can only resolve a named reference
             // already mapped and registered earlier in this loop.
-            foreach (var obj in model.Objects)
+            foreach (var obj in model.Objects.OfType<IExcelObject>().Select(obj => Implode(obj, model.Objects)))
             {
                 IAnalysisObject analysisObject =
                     MapObject(obj, excelValidationResults);

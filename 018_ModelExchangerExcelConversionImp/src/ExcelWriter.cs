@@ -19,6 +19,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation
     using ModelExchanger.AnalysisDataModel.Enums;
     using ModelExchanger.AnalysisDataModel.Interfaces;
     using ModelExchanger.AnalysisDataModel.Models;
+    using ModelExchanger.Excel.Conversion.Implementation.Manipulation;
+    using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
     using ModelExchanger.Excel.DataAccess.Contracts;
     using ModelExchanger.Excel.DataAccess.Models;
     using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
@@ -37,17 +39,23 @@ namespace ModelExchanger.Excel.Conversion.Implementation
 
         private readonly ISafModuleWrapper safWrapper;
         private readonly IAnalysisModelResultsConversionService resultConversionService;
+        private readonly IMapperContext mapperContext;
+        private readonly IExcelObjectManipulatorFactory manipulatorFactory;
 
         public ExcelWriter(
             ISafModuleWrapper safWrapper,
             IObjectMapper mapper,
             IEventService eventService,
-            IAnalysisModelResultsConversionService resultConversionService)
+            IAnalysisModelResultsConversionService resultConversionService,
+            IMapperContext mapperContext,
+            IExcelObjectManipulatorFactory manipulatorFactory)
         {
             this.safWrapper = safWrapper.IsNotNull(nameof(safWrapper));
             this.mapper = mapper.IsNotNull(nameof(mapper));
             this.eventService = eventService.IsNotNull(nameof(eventService));
             this.resultConversionService = resultConversionService.IsNotNull(nameof(resultConversionService));
+            this.mapperContext = mapperContext.IsNotNull(nameof(mapperContext));
+            this.manipulatorFactory = manipulatorFactory.IsNotNull(nameof(manipulatorFactory));
         }
 
         public void Write(
@@ -196,20 +204,47 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             // The reference map is cleared first so references cached by an earlier export cannot
             // leak into this one.
             this.mapper.ClearReferencesMap();
+            this.mapperContext.SystemOfUnits = unitSystem;
             IExcelObject excelProjectInfo = this.mapper.Map<IExcelObject>(objectsToMap.ProjectInformation);
             IExcelObject excelModelInfo = this.mapper.Map<IExcelObject>(objectsToMap.ModelInformation);
 
             IEnumerable<IExcelObject> mappedStructAnalysisObj = objectsToMap.StructuralAnalysisModel
-                .Select(this.mapper.Map<IExcelObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
+                .Select(this.MapOrSkip<IExcelObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
             IEnumerable<IExcelModuleObject> mappedResultsObj = objectsToMap.ResultsAnalysisModel
-                .Select(this.mapper.Map<IExcelModuleObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
+                .Select(this.MapOrSkip<IExcelModuleObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
 
             // Project and model information always come first, then structural objects, then
-            // results; this order is kept in the output.
+            // results; this order is kept in the output. Objects the workbook keeps on several
+            // sheets are split into their parts.
             return new IExcelModuleObject[] { excelProjectInfo, excelModelInfo }
                 .Concat(mappedStructAnalysisObj)
                 .Concat(mappedResultsObj)
+                .SelectMany(this.Explode)
                 .ToArray();
+        }
+
+        /// <summary>
+        /// An object the workbook has no sheet or column for (no mapper, or a reference it cannot
+        /// name) is left out of the export with a warning instead of failing the whole export.
+        /// </summary>
+        private T MapOrSkip<T>(IAnalysisObject analysisObject) where T : class
+        {
+            try
+            {
+                return this.mapper.Map<T>(analysisObject);
+            }
+            catch (ExcelObjectMapperException exception)
+            {
+                this.eventService.Publish(LogEvent.Warn($"{analysisObject.GetType().Name} '{analysisObject.Name}' is not exported: {exception.Message}"));
+                return null;
+            }
+        }
+
+        private IEnumerable<IExcelModuleObject> Explode(IExcelModuleObject excelModuleObject)
+        {
+            return excelModuleObject is IExcelObject excelObject
+                ? this.manipulatorFactory.GetManipulator(excelObject.GetType())?.Explode(excelObject) ?? new[] { excelModuleObject }
+                : new[] { excelModuleObject };
         }
 
         private SystemOfUnits MapSystemOfUnits(SystemOfUnits value)

@@ -112,8 +112,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation
         }
 
         /// <summary>
-        /// Missing object identifiers or names become "Unknown" so the converted result always has
-        /// both; the grouping is passed on as is.
+        /// Missing object identifiers, names or groupings become "Unknown" so the converted result
+        /// always has all three (rows validated on export carry no grouping).
         /// </summary>
         public ValidationResult ConvertSafValidationResult(ValidationResult value)
         {
@@ -121,7 +121,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation
                 new AnalysisObjectIdentifier(
                     value.Identifier.ObjectIdentifier ?? "Unknown",
                     value.Identifier.ObjectName ?? "Unknown",
-                               value.Identifier.ObjectGrouping),
+                               value.Identifier.ObjectGrouping ?? "Unknown"),
                 value.ValidationResults
                     .Select(message => new ValidationMessageBase(
                                        message.FieldName,

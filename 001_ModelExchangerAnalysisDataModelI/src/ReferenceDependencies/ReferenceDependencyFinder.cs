@@ -29,6 +29,13 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.ReferenceDependencies
                 this.AddDependency(propertyType, dependencyList);
             }
 
+            // A type that holds its items rather than exposing them (a load combination and its
+            // load case factors) depends on what its items link to.
+            foreach (var itemType in type.GetInterfaces().Where(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IEnumerable<>)).Select(x => x.GetGenericArguments()[0]))
+            {
+                this.AddDependency(itemType, dependencyList);
+            }
+
             return dependencyList.Distinct().ToArray();
         }
         private void AddDependency(Type propertyType, List<Type> dependencyList)

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using AutoMapper;
+using GarveNor.Extensions;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
 using ModelExchanger.BimPlus.DataAccess.Models.Subtypes;
@@ -93,7 +94,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 opt => opt.MapFrom(source => ToAdm(source.RotationZType, source.RotationZStiffness, value => UnitsNet.RotationalStiffness.FromMeganewtonMetersPerRadian(value), source.RotationZResistance, value => UnitsNet.Torque.FromMeganewtonMeters(value))))
                 .ForMember(
                 destination => destination.Nodes,
-                opt => opt.MapFrom<StructuralPointConnection[]>((source, destination, member, context) => source.Nodes.Select(node => context.Mapper.Map<StructuralPointConnection>(node)).ToArray()));
+                opt => opt.MapFrom<StructuralPointConnection[]>((source, destination, member, context) => source.NodesDescription.Split(';').Select(name => context.GetReferenceObject<StructuralPointConnection>(name)).ToArray()));
         }
 
         /// <summary>

@@ -6,6 +6,8 @@ using ModelExchanger.BimPlus.Conversion.Implementation.Converters;
 using ModelExchanger.BimPlus.DataAccess.Models.Libraries;
 using ModelExchanger.BimPlus.DataAccess.Models.Subtypes.CrossSectionShape;
 using System;
+using UnitsNet;
+using CrossSectionalProperties = ModelExchanger.Shared.Models.Libraries.CrossSectionalProperties;
 using StructuralCrossSection = ModelExchanger.AnalysisDataModel.Libraries.StructuralCrossSection;
 
 namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
@@ -40,8 +42,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 
             #region BimPlus to STB
 
-            // Import direction. Only Material is set here; CrossSectionalProperties is ignored, so
-            // imported sections come back without A, It, Iw, Iy, Iz, Wply or Wplz.
+            // Import direction. Material and CrossSectionalProperties are set here, the properties
+            // read back in the units the export direction writes them.
             CreateMap<BimPlusStructuralCrossSection, StructuralCrossSection>()
                 .ValidateMemberList(MemberList.Destination)
                 .Include<BimPlusStructuralCrossSection, StructuralParametricCrossSection>()
@@ -51,7 +53,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .Include<BimPlusStructuralCrossSection, StructuralGeneralCrossSection>()
                 .ForMember(source => source.Material, opt => opt.MapFrom(
                     (source, destination, material, context) => context.GetReferenceObject<StructuralMaterial>(source.MaterialName)))
-                .ForMember(destination => destination.CrossSectionalProperties, opt => opt.Ignore())
+                .ForMember(destination => destination.CrossSectionalProperties, opt => opt.MapFrom(source => MapCrossSectionalProperties(source)))
                 .ConstructUsing(ConstructCrossSection);
 
             // Parametric and compound sections carry their shape only through ParametersMm, which
@@ -112,6 +114,20 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             CreateMap<BimPlusStructuralCrossSection, StructuralGeneralCrossSection>();
 
             #endregion
+        }
+
+        private static CrossSectionalProperties MapCrossSectionalProperties(BimPlusStructuralCrossSection source)
+        {
+            return new CrossSectionalProperties
+            {
+                A = source.CrossSectionalPropertiesA.HasValue ? Area.FromSquareMeters(source.CrossSectionalPropertiesA.Value) : (Area?)null,
+                It = source.CrossSectionalPropertiesIt.HasValue ? AreaMomentOfInertia.FromMetersToTheFourth(source.CrossSectionalPropertiesIt.Value) : (AreaMomentOfInertia?)null,
+                Iw = source.CrossSectionalPropertiesIw.HasValue ? WarpingMomentOfInertia.FromMetersToTheSixth(source.CrossSectionalPropertiesIw.Value) : (WarpingMomentOfInertia?)null,
+                Iy = source.CrossSectionalPropertiesIy.HasValue ? AreaMomentOfInertia.FromMetersToTheFourth(source.CrossSectionalPropertiesIy.Value) : (AreaMomentOfInertia?)null,
+                Iz = source.CrossSectionalPropertiesIz.HasValue ? AreaMomentOfInertia.FromMetersToTheFourth(source.CrossSectionalPropertiesIz.Value) : (AreaMomentOfInertia?)null,
+                Wply = source.CrossSectionalPropertiesWply.HasValue ? Volume.FromCubicMeters(source.CrossSectionalPropertiesWply.Value) : (Volume?)null,
+                Wplz = source.CrossSectionalPropertiesWplz.HasValue ? Volume.FromCubicMeters(source.CrossSectionalPropertiesWplz.Value) : (Volume?)null
+            };
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
 using GarveNor.Extensions;
+using ModelExchanger.AnalysisDataModel.Extensions;
 
 namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 {
@@ -18,8 +19,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
         /// </summary>
         public BimPlusStructuralCurveEdgeMappingProfile()
         {
-            // Nodes and SegmentsString are left unmapped here; segments are rebuilt as curves on
-            // the way back.
+            // Nodes and SegmentsString carry the segments as node names and shapes; segments are
+            // rebuilt from them as curves on the way back.
             CreateMap<StructuralCurveEdge, BimPlusStructuralCurveEdge>()
                 .ForMember(m => m.Member2D,
                     opt => opt.MapFrom((source, d, m, context) =>
@@ -55,8 +56,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         x.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant
                             ? x.Member2D.Name
                             : null))
-                .ForMember(m => m.Nodes, opt => opt.Ignore())
-                .ForMember(m => m.SegmentsString, opt => opt.Ignore());
+                .ForMember(m => m.Nodes, opt => opt.MapFrom(x => x.Segments.GetNodesListFromCurves(';')))
+                .ForMember(m => m.SegmentsString, opt => opt.MapFrom(x => x.Segments.GetShapesListFromCurves(';')));
 
 
             // Reading back, a non-blank constant-member name wins; only when it is null, empty or

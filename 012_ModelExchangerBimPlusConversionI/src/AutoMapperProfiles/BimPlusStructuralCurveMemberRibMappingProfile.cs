@@ -1,5 +1,6 @@
 using AutoMapper;
 using GarveNor.Extensions;
+using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
@@ -28,8 +29,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             // Analysis model to storage. Member2D is split by thickness distribution: a NotVarying
             // surface fills Member2D and Member2DName, and any other distribution fills
             // Member2DVarying and Member2DVaryingName, so only one of the pairs is set. The begin
-            // node, end node and shape come from the first curve only, and Nodes and Segments are
-            // left unmapped. The colour is written as "#" plus uppercase hex without zero padding,
+            // node, end node and shape come from the first curve only, and Nodes and Segments list
+            // the curves' node names and shapes for the curves resolver. The colour is written as "#" plus uppercase hex without zero padding,
             // so 0xFF0000 gives "#FF0000" and 255 gives "#FF". Internal node names are joined with
             // ";", and no nodes gives an empty string.
             CreateMap<StructuralCurveMemberRib, BimPlusStructuralCurveMemberRib>()
@@ -42,8 +43,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(rib => rib.Member2DName, opt => opt.MapFrom(rib => rib.Member2D.Thickness.Distribution == SurfaceDistributionVarying.Constant ? rib.Member2D.Name : null))
                 .ForMember(rib => rib.Member2DVarying, opt => opt.MapFrom((source, rib, member, ctx) => source.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant ? ctx.GetReferenceObject<BimPlusStructuralSurfaceMemberVarying>(source.Member2D.Name) : null))
                 .ForMember(rib => rib.Member2DVaryingName, opt => opt.MapFrom(rib => rib.Member2D.Thickness.Distribution != SurfaceDistributionVarying.Constant ? rib.Member2D.Name : null))
-                .ForMember(rib => rib.Nodes, opt => opt.Ignore())
-                .ForMember(rib => rib.Segments, opt => opt.Ignore())
+                .ForMember(rib => rib.Nodes, opt => opt.MapFrom(src => src.Curves.GetNodesListFromCurves(';')))
+                .ForMember(rib => rib.Segments, opt => opt.MapFrom(src => src.Curves.GetShapesListFromCurves(';')))
                 .ForMember(rib => rib.BeginNode, opt => opt.MapFrom(src => src.Curves[0].NodeStart.Name))
                 .ForMember(rib => rib.EndNode, opt => opt.MapFrom(src => src.Curves[0].NodeEnd.Name))
                 .ForMember(rib => rib.GeometricalShape, opt => opt.MapFrom(src => src.Curves[0].GeometricalShape))

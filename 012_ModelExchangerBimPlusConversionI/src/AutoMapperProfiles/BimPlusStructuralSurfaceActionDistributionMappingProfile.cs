@@ -1,6 +1,8 @@
+using System;
 using AutoMapper;
 using GarveNor.Extensions;
 using System.Linq;
+using UnitsNet;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
@@ -34,10 +36,13 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(dest => dest.Members1D, opt => { 
                     // Members must be registered in the mapping context before distributions are
                     // mapped, or the name lookup cannot resolve them.
-                    opt.MapFrom((bimPlusObject, analysisObject, members, context) => bimPlusObject.LoadAppliedTo?.Split(';').Select(name => context.GetReferenceObject<StructuralCurveMember>(name)).ToArray());
+                    opt.MapFrom((bimPlusObject, analysisObject, members, context) => bimPlusObject.LoadAppliedTo?.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(name => context.GetReferenceObject<StructuralCurveMember>(name)).ToArray());
                 })
                 .ForMember(dest => dest.LCSAdjustment,
-                    opt => { opt.MapFrom(src => Member2DLCSType.SameAsMembers1D); });
+                    opt => { opt.MapFrom(src => new LCSAdjustment<Member2DLCSType>(src.LCSAdjustmentLCS)
+                    {
+                        X = Length.FromMeters(src.LCSAdjustmentX), Y = Length.FromMeters(src.LCSAdjustmentY), Z = Length.FromMeters(src.LCSAdjustmentZ), Rotation = Angle.FromDegrees(src.LCSAdjustmentRotation)
+                    }); });
         }
     }
 }

@@ -1,5 +1,6 @@
 using AutoMapper;
 using GarveNor.Extensions;
+using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.BimPlus.DataAccess.Models.StructuralElements;
 using ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters;
@@ -20,14 +21,14 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
             CreateMap<StructuralSurfaceMemberRegion, BimPlusStructuralSurfaceMemberRegion>()
                 .ForMember(
                     m => m.Nodes,
-                    opt => opt.Ignore())
+                    opt => opt.MapFrom(src => src.Edges.GetNodesListFromCurves(';')))
                 .ForMember(
                     m => m.EccentricityEz,
                     opt => opt.MapFrom(
                     src => src.EccentricityEz.Millimeters))
                 .ForMember(
                     m => m.EdgesString,
-                    opt => opt.Ignore())
+                    opt => opt.MapFrom(src => src.Edges.GetShapesListFromCurves(';')))
 
                 .ForMember(
                     m => m.Member2D,

@@ -2,6 +2,7 @@ using AutoMapper;
 using GarveNor;
 using GarveNor.Extensions;
 using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -51,9 +52,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(bimPlusSurface => bimPlusSurface.EccentricityEz, opt => opt.Ignore())
                 .ForMember(bimPlusSurface => bimPlusSurface.AnalysisEccentricityZ, opt => opt.MapFrom(src => src.AnalysisEccentricityZ.Millimeters))
                 .ForMember(bimPlusSurface => bimPlusSurface.StructuralEccentricityZ, opt => opt.MapFrom(src => src.StructuralEccentricityZ.Millimeters))
-                //map all inner nodes as list of names
-                .ForMember(bimPlusSurface => bimPlusSurface.Nodes, opt => opt.MapFrom(analysisObject => string.Join(";", analysisObject.InternalNodes.Select(node => node.Name))))
-                .ForMember(bimPlusSurface => bimPlusSurface.Shapes, opt => opt.MapFrom(analysisObject => string.Join(";", analysisObject.InternalNodes.Select(node => node.Name))))
+                //map the edges as node names and shapes
+                .ForMember(bimPlusSurface => bimPlusSurface.Nodes, opt => opt.MapFrom(analysisObject => analysisObject.Edges.GetNodesListFromCurves(';')))
+                .ForMember(bimPlusSurface => bimPlusSurface.Shapes, opt => opt.MapFrom(analysisObject => analysisObject.Edges.GetShapesListFromCurves(';')))
                 //map material of the analysis surface
                 .ForMember(bimPlusSurface => bimPlusSurface.MaterialName, opt => opt.MapFrom(surface => surface.Material.Name))
                 //ignore old Type of the Surface
@@ -93,7 +94,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(surface => surface.Edges, opt => opt.MapFrom<BimPlusStructuralMemberToCurvesResolver<StructuralPointConnection>>())
                 .ForMember(surface => surface.Color, opt => opt.MapFrom(bimPlusSurface => string.IsNullOrWhiteSpace(bimPlusSurface.ColorString) ? (uint?)null : uint.Parse(bimPlusSurface.ColorString.Substring(1), NumberStyles.HexNumber)))
                 .ForMember(surface => surface.LCSAdjustment, opt => opt.Ignore())
-                .ForMember(rib => rib.InternalNodes, opt => opt.MapFrom((bimPlusSurface, destination, material, context) => bimPlusSurface.Nodes.Split(';').Select(name => context.GetReferenceObject<StructuralPointConnection>(name)).ToArray()))
+                .ForMember(rib => rib.InternalNodes, opt => opt.MapFrom((bimPlusSurface, destination, material, context) => string.IsNullOrWhiteSpace(bimPlusSurface.InternalNodes) ? new StructuralPointConnection[0] : bimPlusSurface.InternalNodes.Split(';').Select(name => context.GetReferenceObject<StructuralPointConnection>(name)).ToArray()))
                 .ForMember(m => m.Area, opt => opt.Ignore())
                 .AddDestinationItemToDictionary();
         }

@@ -70,8 +70,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                        return ctx.SafeGetReferenceObject<BimPlusStructuralSurfaceActionDistribution>(src.Member2DDistributionReference?.Name);
                 });
             })
-            .ForMember(x => x.Member2DName, opt => opt.Ignore())
-            .ForMember(x => x.Member2DVaryingName, opt => opt.Ignore())
+            .ForMember(x => x.Member2DName, opt => opt.MapFrom(x => x.Member2DReference != null && x.Member2DReference.Thickness.IsConstantThickness() ? x.Member2DReference.Name : null))
+            .ForMember(x => x.Member2DVaryingName, opt => opt.MapFrom(x => x.Member2DReference != null && !x.Member2DReference.Thickness.IsConstantThickness() ? x.Member2DReference.Name : null))
             .ForMember(x => x.Member2DRegionName, opt => opt.MapFrom(x => x.Member2DRegionReference != null ? x.Member2DRegionReference.Name : null))
             .ForMember(x => x.Member2DDistributionName, opt => opt.MapFrom(src => src.Member2DDistributionReference != null ? src.Member2DDistributionReference.Name : null))
             .ForMember(x => x.Type, opt => opt.MapFrom(x => x.Type.Value))

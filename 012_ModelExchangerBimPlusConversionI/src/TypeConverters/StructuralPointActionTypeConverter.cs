@@ -13,16 +13,15 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters
 				StructuralPointLoadBase<UnitsNet.Force, ModelExchanger.AnalysisDataModel.Enums.ActionDirection>
 					destination, ResolutionContext context)
 		{
-			// The mapping is inverted: a Point action maps to the on-beam reference and
-			// AlongLength to the on-point reference. Swapping these cases changes which reference
-			// type every point force gets.
+			// A force on a beam gets the on-beam reference and a force in a node the on-point
+			// reference. Swapping these cases changes which reference type every point force gets.
 			switch (source.ForceAction)
 			{
-				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnNode:
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnBeam:
 					return context.Mapper
 						.Map<StructuralPointAction<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
 							.PointStructuralReferenceOnBeam>>(source);
-				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnBeam:
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnNode:
 					return context.Mapper
 						.Map<StructuralPointAction<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
 							.PointStructuralReferenceOnPoint>>(source);

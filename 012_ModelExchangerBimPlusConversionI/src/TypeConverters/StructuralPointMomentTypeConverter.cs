@@ -13,16 +13,16 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.TypeConverters
 				StructuralPointLoadBase<UnitsNet.Torque, ModelExchanger.AnalysisDataModel.Enums.MomentDirection>
 					destination, ResolutionContext context)
 		{
-			// As with point forces, Point maps to the on-beam reference and AlongLength to the
+			// As with point forces, OnBeam maps to the on-beam reference and OnNode to the
 			// on-point reference. Swapping the cases changes the reference type of every point
 			// moment.
 			switch (source.ForceAction)
 			{
-				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnNode:
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnBeam:
 					return context.Mapper
 						.Map<StructuralPointMoment<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
 							.PointStructuralReferenceOnBeam>>(source);
-				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnBeam:
+				case ModelExchanger.AnalysisDataModel.Enums.PointForceAction.OnNode:
 					return context.Mapper
 						.Map<StructuralPointMoment<ModelExchanger.AnalysisDataModel.StructuralReferences.Points
 							.PointStructuralReferenceOnPoint>>(source);

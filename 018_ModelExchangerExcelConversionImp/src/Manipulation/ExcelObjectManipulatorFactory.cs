@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ModelExchanger.Excel.DataAccess.Models.Entities;
 using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using ModelExchanger.Excel.DataAccess.Models.Loads;

@@ -3,7 +3,6 @@ using System.Linq;
 using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using ModelExchanger.Excel.DataAccess.Models.Subtypes.CrossSectionShape;
-using ModelExchanger.Excel.DataAccess.Models.Types;
 using GarveNor.IOC.Patterns;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Manipulation

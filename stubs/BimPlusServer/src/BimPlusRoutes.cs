@@ -67,6 +67,8 @@ namespace BimPlusServer
             team.MapPut("/objects/{id:guid}", async (Guid id, HttpRequest request) => Answer(store.UpdateObject(id, await Body(request))));
             team.MapDelete("/objects/{id:guid}", (Guid id) => store.DeleteObject(id) ? Results.NoContent() : Results.NotFound());
             team.MapGet("/objects/{id:guid}/topology", (Guid id, HttpRequest request) => Answer(store.Topology(id, Revision(request), Flag(request, "hideElements"))));
+            team.MapGet("/objects/{id:guid}/geometries/polyeder", (Guid id, HttpRequest request) =>
+                Answer(store.Geometries(id, Revision(request), Guid.TryParse(Query(request, "elementTypeId"), out var elementType) ? elementType : (Guid?)null)));
             team.MapGet("/objects/{id:guid}/attributes/{attributeId:guid}", (Guid id, Guid attributeId, HttpRequest request) =>
                 Answer(store.AttributeValues(id, attributeId, Flag(request, "children"), Revision(request))));
         }

@@ -282,6 +282,39 @@ namespace BimPlusServer
         }
 
         /// <summary>
+        /// The solids stored below <paramref name="rootId"/> (of <paramref name="elementType"/> where
+        /// given) as geometry objects: the polyeder as it was sent, in place (identity matrix), with
+        /// no project offset.
+        /// </summary>
+        public JObject Geometries(Guid rootId, int? revision, Guid? elementType)
+        {
+            lock (gate)
+            {
+                var tree = View(rootId, revision);
+                var root = tree.Get(rootId);
+                if (root == null)
+                {
+                    return tree == live ? null : new JObject { ["objects"] = new JArray(), ["projectOffset"] = new JObject { ["offSetX"] = 0, ["offSetY"] = 0, ["offSetZ"] = 0 } };
+                }
+
+                var identity = new JArray(1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1);
+                var objects = new[] { root }.Concat(tree.DescendantsOf(rootId))
+                    .Where(x => elementType == null || ObjectTree.IdOf(x, "elementType") == elementType)
+                    .Where(x => x["attributes"]?["geometry"]?["bytepolyeder"] is JValue)
+                    .Select(x => new JObject
+                    {
+                        ["id"] = x["id"],
+                        ["type"] = x["type"],
+                        ["attributes"] = new JObject
+                        {
+                            ["geometry"] = new JObject { ["picture"] = x["attributes"]["geometry"]["bytepolyeder"], ["compress"] = x["attributes"]["geometry"]["compress"], ["matrix"] = identity.DeepClone() }
+                        }
+                    });
+                return new JObject { ["objects"] = new JArray(objects), ["projectOffset"] = new JObject { ["offSetX"] = 0, ["offSetY"] = 0, ["offSetZ"] = 0 } };
+            }
+        }
+
+        /// <summary>
         /// Creates the object (and its children); a TopologyDivision becomes its division's topology.
         /// </summary>
         public JObject CreateObject(JObject request)

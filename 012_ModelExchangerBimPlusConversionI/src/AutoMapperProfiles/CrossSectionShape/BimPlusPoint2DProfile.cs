@@ -1,4 +1,5 @@
 using AutoMapper;
+using UnitsNet;
 
 using ModelExchanger.AnalysisDataModel.Subtypes.CrossSectionShape;
 using ModelExchanger.BimPlus.DataAccess.Models.Subtypes.CrossSectionShape;
@@ -9,9 +10,11 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles.Cr
     {
         public BimPlusPoint2DProfile()
         {
-            // Coordinates are copied by name both ways, with no unit conversion applied.
+            // Coordinates are copied by name both ways, as metres; a point is immutable, so the
+            // reverse map builds it.
             this.CreateMap<Point2D, BimPlusPoint2D>()
-                .ReverseMap();
+                .ReverseMap()
+                .ConstructUsing(source => new Point2D(Length.FromMeters(source.CoordinateX), Length.FromMeters(source.CoordinateY)));
         }
     }
 }

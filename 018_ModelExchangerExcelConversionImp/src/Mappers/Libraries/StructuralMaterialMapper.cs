@@ -1,7 +1,7 @@
 using GarveNor.CodeContracts;
 using GarveNor.Mappers;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
-using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Libraries;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using UnitsNet;
 
@@ -12,6 +12,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries
     /// </summary>
     public sealed class StructuralMaterialMapper : ObjectMapperForTypeBase<StructuralMaterial, ExcelStructuralMaterial>
     {
+        private readonly IEnumMapper enumMapper;
+
+        public StructuralMaterialMapper(IEnumMapper enumMapper)
+        {
+            this.enumMapper = enumMapper;
+        }
+
         /// <inheritdoc />
         public override StructuralMaterial MapToAdm(ExcelStructuralMaterial excelObject)
         {
@@ -19,7 +26,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries
             // construction so that a missing type fails with its name instead of through .Value.
             Guard.IsNotNull(excelObject.Type, nameof(excelObject.Type));
 
-            var analysisObject = new StructuralMaterial(excelObject.Id, excelObject.Name, excelObject.Type.Value, excelObject.Quality)
+            var analysisObject = new StructuralMaterial(excelObject.Id, excelObject.Name, enumMapper.StringToEnum<MaterialType?>(excelObject.Type).Value, excelObject.Quality)
             {
                 Subtype = excelObject.Subtype,
                 UnitMass = excelObject.UnitMass ?? Density.Zero,
@@ -40,7 +47,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = analysisObject.Type,
+                Type = enumMapper.EnumToString(analysisObject.Type),
                 Subtype = analysisObject.Subtype,
                 Quality = analysisObject.Quality,
                 UnitMass = analysisObject.UnitMass,

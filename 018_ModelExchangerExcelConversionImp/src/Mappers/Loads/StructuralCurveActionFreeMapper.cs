@@ -9,7 +9,6 @@ using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
-using SAF.DataAccess.Contracts.Subtypes;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 using UnitsNet;
@@ -26,12 +25,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         private readonly IReferenceDictionary referenceDictionary;
         private readonly ICurveExtractor<Coordinate> curveExtractor;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralCurveActionFreeMapper(IReferenceDictionary referenceDictionary, ICurveExtractor<Coordinate> curveExtractor, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralCurveActionFreeMapper(IReferenceDictionary referenceDictionary, ICurveExtractor<Coordinate> curveExtractor, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.curveExtractor = curveExtractor;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         /// <summary>
@@ -39,16 +40,16 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         /// </summary>
         public override StructuralCurveActionFree MapToAdm(ExcelStructuralCurveActionFree excelObject)
         {
-            ActionDirection direction = excelObject.Direction.IsNotNull(nameof(excelObject.Direction)).Value;
-            CurveDistribution distribution = excelObject.Distribution.IsNotNull(nameof(excelObject.Distribution)).Value;
+            ActionDirection direction = enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction).IsNotNull(nameof(excelObject.Direction)).Value;
+            CurveDistribution distribution = enumMapper.StringToEnum<CurveDistribution?>(excelObject.Distribution).IsNotNull(nameof(excelObject.Distribution)).Value;
 
             // The load case name must not be null or whitespace, and it must resolve to a load
             // case in the reference dictionary.
             return new StructuralCurveActionFree(
                     excelObject.Id, excelObject.Name,
                     referenceDictionary.GetReferenceObject<StructuralLoadCase>(excelObject.LoadCase.IsNotNullOrWhiteSpace(nameof(excelObject.LoadCase))),
-                    curveExtractor.ExtractCurvesFromExcel(excelObject),
-                    direction != ActionDirection.Vector ? excelObject.Value.IsNotNull(nameof(excelObject.Value)).Value : ForcePerLength.Zero,
+                    curveExtractor.ExtractCurvesFromExcel(excelObject, null),
+                    direction != ActionDirection.Vector ? excelObject.Value1.IsNotNull(nameof(excelObject.Value1)).Value : ForcePerLength.Zero,
                     direction != ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.Value2.IsNotNull(nameof(excelObject.Value2)).Value : ForcePerLength.Zero)
             {
                 // The load type goes through the flexible enum mapper, not a direct cast, because
@@ -63,8 +64,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 DirectionVectorX2 = direction == ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.DirectionVector2.X.IsNotNull(nameof(excelObject.DirectionVector.X)) : excelObject.DirectionVector2.X,
                 DirectionVectorY2 = direction == ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.DirectionVector2.Y.IsNotNull(nameof(excelObject.DirectionVector.Y)) : excelObject.DirectionVector2.Y,
                 DirectionVectorZ2 = direction == ActionDirection.Vector && distribution == CurveDistribution.Trapezoidal ? excelObject.DirectionVector2.Z.IsNotNull(nameof(excelObject.DirectionVector.Z)) : excelObject.DirectionVector2.Z,
-                CoordinateSystem = excelObject.CoordinateSystem.IsNotNull(nameof(excelObject.CoordinateSystem)).Value,
-                Location = excelObject.Location.IsNotNull(nameof(excelObject.Location)).Value
+                CoordinateSystem = enumMapper.StringToEnum<CoordinateSystem?>(excelObject.CoordinateSystem).IsNotNull(nameof(excelObject.CoordinateSystem)).Value,
+                Location = enumMapper.StringToEnum<Location?>(excelObject.Location).IsNotNull(nameof(excelObject.Location)).Value
             };
         }
         /// <summary>
@@ -78,9 +79,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                Distribution = analysisObject.Distribution,
-                Direction = analysisObject.Direction,
-                Value = analysisObject.Direction == ActionDirection.Vector  ? null : (ForcePerLength?)analysisObject.Value1,
+                Distribution = enumMapper.EnumToString(analysisObject.Distribution),
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
+                Value1 = analysisObject.Direction == ActionDirection.Vector  ? null : (ForcePerLength?)analysisObject.Value1,
                 Value2 = analysisObject.Value2,
                 DirectionVector = new ExcelLoadDirectionVector<ForcePerLength>
                 {
@@ -98,9 +99,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 CoordinatesX = analysisObject.Curves.GetListCoordinatesFromCurve(coordinate => coordinate.X).Cast<Length?>().ToArray(),
                 CoordinatesY = analysisObject.Curves.GetListCoordinatesFromCurve(coordinate => coordinate.Y).Cast<Length?>().ToArray(),
                 CoordinatesZ = analysisObject.Curves.GetListCoordinatesFromCurve(coordinate => coordinate.Z).Cast<Length?>().ToArray(),
-                Segments = analysisObject.Curves.ExtractSegments().ToArray(),
-                CoordinateSystem = analysisObject.CoordinateSystem,
-                Location = analysisObject.Location
+                Segments = analysisObject.Curves.GetShapesListFromCurves(),
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
+                Location = enumMapper.EnumToString(analysisObject.Location)
             };
             return excelObject;
         }

@@ -19,12 +19,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
 
-        public StructuralCurveActionMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralCurveActionMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
         /// <summary>
         /// Resolves the load case and the loaded element by name through the reference dictionary,
@@ -38,13 +40,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             // For a vector direction the magnitude sits in the direction vectors, so Value may be
             // empty and zero is stored; every other direction needs Value and fails when it is
             // missing.
-            var value = excelObject.Direction == ExcelActionDirection.VectorInCoordinateSystem ? ForcePerLength.Zero : excelObject.Value.IsNotNull("Value").Value;
+            var value = enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction) == ActionDirection.Vector ? ForcePerLength.Zero : excelObject.Value1.IsNotNull("Value").Value;
             StructuralCurveActionAbstract<ActionDirection, ForcePerLength> structuralCurveAction;
             // Each case builds a StructuralCurveAction typed by its own structural reference, so
             // MapToExcel can later pick the right branch by pattern matching on that generic type.
-            switch (excelObject.ForceAction.IsNotNull("ForceAction"))
+            switch (enumMapper.StringToEnum<CurveForceAction?>(excelObject.ForceAction.IsNotNull("ForceAction")))
             {
-                case ExcelCurveForceAction.Beam:
+                case CurveForceAction.Beam:
                         structuralCurveAction = AssignCommonAdmProperties(
                             new StructuralCurveAction<CurveStructuralReferenceOnBeam>(
                                 excelObject.Id,excelObject.Name,
@@ -52,7 +54,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                                 new CurveStructuralReferenceOnBeam(referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Member))),
                                 excelObject);
                     break;
-                case ExcelCurveForceAction.Rib:
+                case CurveForceAction.Rib:
                         structuralCurveAction = AssignCommonAdmProperties(
                             new StructuralCurveAction<CurveStructuralReferenceOnRib>(
                                 excelObject.Id,excelObject.Name,
@@ -60,7 +62,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                                 new CurveStructuralReferenceOnRib(referenceDictionary.GetReferenceObject<StructuralCurveMemberRib>(excelObject.MemberRib))),
                                 excelObject);
                     break;
-                case ExcelCurveForceAction.Edge:
+                case CurveForceAction.Edge when excelObject.InternalEdge == null:
                         structuralCurveAction = AssignCommonAdmProperties(
                             new StructuralCurveAction<CurveStructuralReferenceOnEdge>(
                                 excelObject.Id,excelObject.Name,
@@ -71,7 +73,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 // An internal edge is stored as an ordinary Edge action that carries a named
                 // StructuralCurveEdge instead of an index; MapToExcel tells the two apart by
                 // whether InternalEdge is set.
-                case ExcelCurveForceAction.InternalEdge:
+                case CurveForceAction.Edge:
                         structuralCurveAction = AssignCommonAdmProperties(
                             new StructuralCurveAction<CurveStructuralReferenceOnEdge>(
                                 excelObject.Id,excelObject.Name,
@@ -79,22 +81,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                                 new CurveStructuralReferenceOnEdge(referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Member2D),referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdge))),
                                 excelObject);
                     break;
-                case ExcelCurveForceAction.SubregionEdge:
-                        structuralCurveAction = AssignCommonAdmProperties(
-                            new StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>(
-                                excelObject.Id,excelObject.Name,
-                                CurveForceAction.SubregionEdge,value,loadCase,
-                                new CurveStructuralReferenceOnSubregionEdge(referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(excelObject.Member2DRegion),excelObject.Edge.IsNotNull("Edge").Value - 1)),
-                                excelObject);
-                    break;
-                case ExcelCurveForceAction.OpeningEdge:
-                        structuralCurveAction = AssignCommonAdmProperties(
-                            new StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge>(
-                                excelObject.Id,excelObject.Name,
-                                CurveForceAction.OpeningEdge,value,loadCase,
-                                new CurveStructuralReferenceOnOpeningEdge(referenceDictionary.GetReferenceObject<StructuralSurfaceMemberOpening>(excelObject.Member2DOpening), excelObject.Edge.IsNotNull("Edge").Value - 1)),
-                                excelObject);
-                    break;
+                // The workbook has no column naming the subregion or the opening, so these actions
+                // cannot be read back.
+                case CurveForceAction.SubregionEdge:
+                case CurveForceAction.OpeningEdge:
+                    throw new ExcelObjectMapperException($"The workbook has no column for the subregion or opening of a curve action on a {excelObject.ForceAction}.");
                 // A ForceAction value with no case here has no reference type to map to, so it is
                 // rejected rather than guessed.
                 default:
@@ -135,22 +126,21 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         private void AssignAbstractAdmProperties(StructuralCurveActionAbstract<ActionDirection, ForcePerLength> action, ExcelStructuralCurveAction excelObject)
         {
             action.Type = flexibleEnumMapper.MapToAdm<ActionLoadType>(excelObject.Type);
-            action.Distribution = excelObject.Distribution.IsNotNull("Distribution").Value;
-            action.Direction = excelObject.Direction.IsNotNull("Direction").Value;
+            action.Distribution = enumMapper.StringToEnum<CurveDistribution?>(excelObject.Distribution).IsNotNull("Distribution").Value;
+            action.Direction = enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction).IsNotNull("Direction").Value;
             action.Value2 = excelObject.Value2;
-            action.CoordinateSystem = excelObject.CoordinateSystem.IsNotNull("CoordinateSystem").Value;
-            action.Location = excelObject.Location.IsNotNull("Location").Value;
-            action.Origin = excelObject.Origin.IsNotNull("Origin").Value;
-            action.Extent = excelObject.Extent.IsNotNull("Extent").Value;
+            action.CoordinateSystem = enumMapper.StringToEnum<CoordinateSystem?>(excelObject.CoordinateSystem).IsNotNull("CoordinateSystem").Value;
+            action.Location = enumMapper.StringToEnum<Location?>(excelObject.Location).IsNotNull("Location").Value;
+            action.Origin = enumMapper.StringToEnum<Origin?>(excelObject.Origin).IsNotNull("Origin").Value;
+            action.Extent = enumMapper.StringToEnum<ExtentOfForceOnBeam?>(excelObject.Extent).IsNotNull("Extent").Value;
             AssignAdmCoordinates(action, excelObject);
             action.ParentId = excelObject.ParentId;
         }
 
         private void AssignAdmCoordinates(StructuralCurveActionAbstract<ActionDirection, ForcePerLength> action, ExcelStructuralCurveAction excelObject)
         {
-            // An empty CoordinateDefinition falls back to the enum default. The cast through int?
-            // assumes the sheet and model enums share their numeric values.
-            action.CoordinateDefinition = (CoordinateDefinition?) (int?) excelObject.CoordinateDefinition ?? default(CoordinateDefinition);
+            // An empty CoordinateDefinition falls back to the enum default.
+            action.CoordinateDefinition = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition) ?? default(CoordinateDefinition);
             // Only one pair of start and end points is filled in, by definition: relative ones are
             // plain numbers and absolute ones are lengths. The other pair is always set to null.
             var relative = action.CoordinateDefinition == CoordinateDefinition.Relative;
@@ -176,17 +166,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                ForceAction = analysisObject.ForceAction,
-                Distribution = analysisObject.Distribution,
-                Direction = analysisObject.Direction,
-                Value = analysisObject.Direction == ActionDirection.Vector ? (ForcePerLength?) null : analysisObject.Value1,
+                ForceAction = enumMapper.EnumToString(analysisObject.ForceAction),
+                Distribution = enumMapper.EnumToString(analysisObject.Distribution),
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
+                Value1 = analysisObject.Direction == ActionDirection.Vector ? (ForcePerLength?) null : analysisObject.Value1,
                 Value2 = analysisObject.Value2,
                 LoadCase = analysisObject.LoadCase.Name,
-                CoordinateSystem = analysisObject.CoordinateSystem,
-                Location = analysisObject.Location,
-                CoordinateDefinition = analysisObject.CoordinateDefinition,
-                Origin = analysisObject.Origin,
-                Extent = analysisObject.Extent,
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
+                Location = enumMapper.EnumToString(analysisObject.Location),
+                CoordinateDefinition = enumMapper.EnumToString(analysisObject.CoordinateDefinition),
+                Origin = enumMapper.EnumToString(analysisObject.Origin),
+                Extent = enumMapper.EnumToString(analysisObject.Extent),
                 StartPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative ? (object)analysisObject.StartPointRelative : (object)analysisObject.StartPointAbsolute,
                 EndPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative ? (object)analysisObject.EndPointRelative : (object)analysisObject.EndPointAbsolute,
                 ParentId = analysisObject.ParentId
@@ -242,31 +232,21 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             // so Edge is left empty; any other index shifts back to 1-based, e.g. 0 becomes 1.
             excelObject.Edge = actionOnEdge.StructuralReference.Edge != -1 ? (int?)actionOnEdge.StructuralReference.Edge + 1 : null;
             excelObject.InternalEdge = actionOnEdge.StructuralReference.InternalEdge?.Name;
-            // This overrides the ForceAction copied in the base object, because the model uses a
-            // single Edge kind for both plain and internal edges and only the sheet keeps them
-            // apart.
-            excelObject.ForceAction = actionOnEdge.StructuralReference.InternalEdge != null ? ExcelCurveForceAction.InternalEdge : ExcelCurveForceAction.Edge;
             return excelObject;
         }
 
         private static ExcelStructuralCurveAction AssignOnSubregionEdgeExcelProperties(StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge> actionOnSubRegionEdge,
             ExcelStructuralCurveAction excelObject)
         {
-            AssignCommonSpecificExcelProperties(excelObject, actionOnSubRegionEdge);
-            excelObject.Member2DRegion = actionOnSubRegionEdge.StructuralReference.Subregion.Name;
-            // Subregion and opening edges have no -1 case here, so the 0-based index always shifts
-            // to 1-based.
-            excelObject.Edge = actionOnSubRegionEdge.StructuralReference.Edge + 1;
-            return excelObject;
+            // The workbook has no column naming the subregion, so the action cannot be written.
+            throw new ExcelObjectMapperException($"The workbook has no column for the subregion of curve action {actionOnSubRegionEdge.Name}.");
         }
 
         private static ExcelStructuralCurveAction AssignOnOpeningEdgeExcelProperties(StructuralCurveAction<CurveStructuralReferenceOnOpeningEdge> actionOnOpeningEdge,
             ExcelStructuralCurveAction excelObject)
         {
-            AssignCommonSpecificExcelProperties(excelObject, actionOnOpeningEdge);
-            excelObject.Member2DOpening = actionOnOpeningEdge.StructuralReference.Opening.Name;
-            excelObject.Edge = actionOnOpeningEdge.StructuralReference.Edge + 1;
-            return excelObject;
+            // The workbook has no column naming the opening, so the action cannot be written.
+            throw new ExcelObjectMapperException($"The workbook has no column for the opening of curve action {actionOnOpeningEdge.Name}.");
         }
 
         /// <summary>

@@ -6,10 +6,6 @@ using GarveNor.Exceptions;
 using GarveNor.Mappers;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.Excel.Conversion.Contracts;
-using ModelExchanger.Excel.Conversion.Contracts.Mappers.Loads;
-using SAF.DataAccess.Contracts.Result;
-using SAF.DataAccess.Contracts.Result.Excel;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 {
@@ -17,11 +13,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralCurveMomentMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralCurveMomentMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralCurveActionAbstract<MomentDirection, UnitsNet.TorquePerLength> MapToAdm(ExcelStructuralCurveMoment excelObject)
@@ -35,9 +33,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 
             StructuralCurveActionAbstract<MomentDirection, UnitsNet.TorquePerLength> action;
 
-            switch (excelObject.ForceAction.IsNotNull(nameof(excelObject.ForceAction)))
+            switch (enumMapper.StringToEnum<CurveForceAction?>(excelObject.ForceAction.IsNotNull(nameof(excelObject.ForceAction))))
             {
-                case ExcelCurveForceAction.OnBeam:
+                case CurveForceAction.Beam:
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnBeam>(
                         excelObject.Id,
                         excelObject.Name,
@@ -47,7 +45,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                         new CurveStructuralReferenceOnBeam(referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Member)));
                     break;
 
-                case ExcelCurveForceAction.Rib:
+                case CurveForceAction.Rib:
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnRib>(
                         excelObject.Id,
                         excelObject.Name,
@@ -57,7 +55,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                         new CurveStructuralReferenceOnRib(referenceDictionary.GetReferenceObject<StructuralCurveMemberRib>(excelObject.MemberRib)));
                     break;
 
-                case ExcelCurveForceAction.Edge:
+                case CurveForceAction.Edge when excelObject.InternalEdge == null:
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnEdge>(
                         excelObject.Id,
                         excelObject.Name,
@@ -69,7 +67,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                             excelObject.Edge.IsNotNull(nameof(excelObject.Edge)).Value - 1));
                     break;
 
-                case ExcelCurveForceAction.InternalEdge:
+                case CurveForceAction.Edge:
                     action = new StructuralCurveMoment<CurveStructuralReferenceOnEdge>(
                         excelObject.Id,
                         excelObject.Name,
@@ -81,29 +79,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                             referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdge)));
                     break;
 
-                case ExcelCurveForceAction.Region:
-                    action = new StructuralCurveMoment<CurveStructuralReferenceOnSubregionEdge>(
-                        excelObject.Id,
-                        excelObject.Name,
-                        CurveForceAction.SubregionEdge,
-                        value1,
-                        loadCase,
-                        new CurveStructuralReferenceOnSubregionEdge(
-                            referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(excelObject.Member2DRegion),
-                            excelObject.Edge.IsNotNull(nameof(excelObject.Edge)).Value - 1));
-                    break;
-
-                case ExcelCurveForceAction.Opening:
-                    action = new StructuralCurveMoment<CurveStructuralReferenceOnOpeningEdge>(
-                        excelObject.Id,
-                        excelObject.Name,
-                        CurveForceAction.OpeningEdge,
-                        value1,
-                        loadCase,
-                        new CurveStructuralReferenceOnOpeningEdge(
-                            referenceDictionary.GetReferenceObject<StructuralSurfaceMemberOpening>(excelObject.Member2DOpening),
-                            excelObject.Edge.IsNotNull(nameof(excelObject.Edge)).Value - 1));
-                    break;
+                // The workbook has no column naming the subregion or the opening, so these moments
+                // cannot be read back.
+                case CurveForceAction.SubregionEdge:
+                case CurveForceAction.OpeningEdge:
+                    throw new ExcelObjectMapperException($"The workbook has no column for the subregion or opening of a curve moment on a {excelObject.ForceAction}.");
 
                 default:
                     // Rows with a force action this mapper does not handle stop the import rather
@@ -119,13 +99,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         private void AssignAbstractAdmProperties(StructuralCurveActionAbstract<MomentDirection, UnitsNet.TorquePerLength> action, ExcelStructuralCurveMoment excelObject)
         {
             action.Type = flexibleEnumMapper.MapToAdm<ActionLoadType>(excelObject.Type);
-            action.Distribution = excelObject.Distribution.IsNotNull(nameof(excelObject.Distribution)).Value;
-            action.Direction = excelObject.Direction.IsNotNull(nameof(excelObject.Direction)).Value;
+            action.Distribution = enumMapper.StringToEnum<CurveDistribution?>(excelObject.Distribution).IsNotNull(nameof(excelObject.Distribution)).Value;
+            action.Direction = enumMapper.StringToEnum<MomentDirection?>(excelObject.Direction).IsNotNull(nameof(excelObject.Direction)).Value;
             action.Value2 = excelObject.Value2;
-            action.CoordinateSystem = excelObject.CoordinateSystem.IsNotNull(nameof(excelObject.CoordinateSystem)).Value;
-            action.Location = excelObject.Location.IsNotNull(nameof(excelObject.Location)).Value;
-            action.Origin = excelObject.Origin.IsNotNull(nameof(excelObject.Origin)).Value;
-            action.Extent = excelObject.Extent.IsNotNull(nameof(excelObject.Extent)).Value;
+            action.CoordinateSystem = enumMapper.StringToEnum<CoordinateSystem?>(excelObject.CoordinateSystem).IsNotNull(nameof(excelObject.CoordinateSystem)).Value;
+            action.Location = enumMapper.StringToEnum<Location?>(excelObject.Location).IsNotNull(nameof(excelObject.Location)).Value;
+            action.Origin = enumMapper.StringToEnum<Origin?>(excelObject.Origin).IsNotNull(nameof(excelObject.Origin)).Value;
+            action.Extent = enumMapper.StringToEnum<ExtentOfForceOnBeam?>(excelObject.Extent).IsNotNull(nameof(excelObject.Extent)).Value;
 
             AssignAdmCoordinates(action, excelObject);
             action.ParentId = excelObject.ParentId;
@@ -133,9 +113,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 
         private void AssignAdmCoordinates(StructuralCurveActionAbstract<MomentDirection, UnitsNet.TorquePerLength> action, ExcelStructuralCurveMoment excelObject)
         {
-            // An empty CoordinateDefinition falls back to the enum's zero value. The cast assumes
-            // the sheet and model enums have matching numeric values.
-            action.CoordinateDefinition = (ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition?)excelObject.CoordinateDefinition ?? 0;
+            // An empty CoordinateDefinition falls back to the enum's zero value.
+            action.CoordinateDefinition = enumMapper.StringToEnum<CoordinateDefinition?>(excelObject.CoordinateDefinition) ?? 0;
 
             var isCoordinateDefinitionRelative = action.CoordinateDefinition == CoordinateDefinition.Relative;
 
@@ -164,17 +143,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                ForceAction = analysisObject.ForceAction,
-                Distribution = analysisObject.Distribution,
-                Direction = analysisObject.Direction,
+                ForceAction = enumMapper.EnumToString(analysisObject.ForceAction),
+                Distribution = enumMapper.EnumToString(analysisObject.Distribution),
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
                 Value1 = analysisObject.Value1,
                 Value2 = analysisObject.Value2,
                 LoadCase = analysisObject.LoadCase.Name,
-                CoordinateSystem = analysisObject.CoordinateSystem,
-                Location = analysisObject.Location,
-                CoordinateDefinition = analysisObject.CoordinateDefinition,
-                Origin = analysisObject.Origin,
-                Extent = analysisObject.Extent,
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
+                Location = enumMapper.EnumToString(analysisObject.Location),
+                CoordinateDefinition = enumMapper.EnumToString(analysisObject.CoordinateDefinition),
+                Origin = enumMapper.EnumToString(analysisObject.Origin),
+                Extent = enumMapper.EnumToString(analysisObject.Extent),
                 StartPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative ? (object)analysisObject.StartPointRelative : (object)analysisObject.StartPointAbsolute,
                 EndPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Relative ? (object)analysisObject.EndPointRelative : (object)analysisObject.EndPointAbsolute,
                 ParentId = analysisObject.ParentId
@@ -229,30 +208,20 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             // becomes edge 1.
             excelObject.Edge = actionOnEdge.StructuralReference.Edge == -1 ? (int?)null : actionOnEdge.StructuralReference.Edge + 1;
             excelObject.InternalEdge = actionOnEdge.StructuralReference.InternalEdge?.Name;
-            // The model stores both edge kinds with the same reference type and force action, so
-            // the sheet's Edge or InternalEdge value is recovered from whether an internal edge is
-            // set. This overwrites the ForceAction copied in the base row.
-            excelObject.ForceAction = actionOnEdge.StructuralReference.InternalEdge != null ? ExcelCurveForceAction.InternalEdge : ExcelCurveForceAction.Edge;
 
             return excelObject;
         }
 
         private static ExcelStructuralCurveMoment AssignOnSubregionEdgeExcelProperties(StructuralCurveMoment<CurveStructuralReferenceOnSubregionEdge> actionOnSubRegionEdge, ExcelStructuralCurveMoment excelObject)
         {
-            excelObject.Member2DRegion = actionOnSubRegionEdge.StructuralReference.Subregion.Name;
-            // Subregion and opening edges have no "none" value, so the index is always shifted to
-            // one-based.
-            excelObject.Edge = actionOnSubRegionEdge.StructuralReference.Edge + 1;
-
-            return excelObject;
+            // The workbook has no column naming the subregion, so the moment cannot be written.
+            throw new ExcelObjectMapperException($"The workbook has no column for the subregion of curve moment {actionOnSubRegionEdge.Name}.");
         }
 
         private static ExcelStructuralCurveMoment AssignOnOpeningEdgeExcelProperties(StructuralCurveMoment<CurveStructuralReferenceOnOpeningEdge> actionOnOpeningEdge, ExcelStructuralCurveMoment excelObject)
         {
-            excelObject.Member2DOpening = actionOnOpeningEdge.StructuralReference.Opening.Name;
-            excelObject.Edge = actionOnOpeningEdge.StructuralReference.Edge + 1;
-
-            return excelObject;
+            // The workbook has no column naming the opening, so the moment cannot be written.
+            throw new ExcelObjectMapperException($"The workbook has no column for the opening of curve moment {actionOnOpeningEdge.Name}.");
         }
     }
 }

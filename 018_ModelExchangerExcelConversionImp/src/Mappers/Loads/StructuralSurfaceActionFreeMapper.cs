@@ -1,10 +1,9 @@
 using GarveNor.CodeContracts;
 using GarveNor.Mappers;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.General;
-using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Loads;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
@@ -29,9 +28,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         private readonly IStructuralSurfaceActionFreeLoadDefinitionConverter structuralSurfaceActionFreeLoadDefinitionResolver;
         private readonly IExcelStructuralSurfaceActionFreeLoadDefinitionConverter excelStructuralSurfaceActionFreeLoadDefinitionResolver;
         private readonly IValidityConverter validityConverter;
+        private readonly IEnumMapper enumMapper;
 
         /// <inheritdoc />
-        public StructuralSurfaceActionFreeMapper(IReferenceDictionary referenceDictionary, ICurveExtractor<Coordinate> curveExtractor, IFlexibleEnumMapper flexibleEnumMapper, IStructuralSurfaceActionFreeLoadDefinitionConverter structuralSurfaceActionFreeLoadDefinitionResolver, IExcelStructuralSurfaceActionFreeLoadDefinitionConverter excelStructuralSurfaceActionFreeLoadDefinitionResolver, IValidityConverter validityConverter)
+        public StructuralSurfaceActionFreeMapper(IReferenceDictionary referenceDictionary, ICurveExtractor<Coordinate> curveExtractor, IFlexibleEnumMapper flexibleEnumMapper, IStructuralSurfaceActionFreeLoadDefinitionConverter structuralSurfaceActionFreeLoadDefinitionResolver, IExcelStructuralSurfaceActionFreeLoadDefinitionConverter excelStructuralSurfaceActionFreeLoadDefinitionResolver, IValidityConverter validityConverter, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.curveExtractor = curveExtractor;
@@ -39,6 +39,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             this.structuralSurfaceActionFreeLoadDefinitionResolver = structuralSurfaceActionFreeLoadDefinitionResolver;
             this.excelStructuralSurfaceActionFreeLoadDefinitionResolver = excelStructuralSurfaceActionFreeLoadDefinitionResolver;
             this.validityConverter = validityConverter;
+            this.enumMapper = enumMapper;
         }
 
         /// <inheritdoc />
@@ -47,27 +48,24 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             // Curves are extracted once and reused, both for the constructor and for the flattened
             // coordinate array the load definition resolver needs, so the two always see the same
             // geometry.
-            var curves = curveExtractor.ExtractCurvesFromExcel(excelObject);
+            var curves = curveExtractor.ExtractCurvesFromExcel(excelObject, null);
 
             // The load case must already be registered in the reference dictionary; resolution
             // happens here, before any of the optional properties are set.
             return new StructuralSurfaceActionFree(
                 id: excelObject.Id,
                 name: excelObject.Name,
-                loadCase: referenceDictionary.GetReferenceObject<StructuralLoadCase>(reference: excelObject.LoadCase),
+                loadCase: referenceDictionary.GetReferenceObject<StructuralLoadCase>(nameOfObject: excelObject.LoadCase),
                 curves: curves,
-                loadDefinition: structuralSurfaceActionFreeLoadDefinitionResolver.Resolve(excelObject, curves.GetFlattenListCoordinatesFromCurve().ToArray()))
+                load: structuralSurfaceActionFreeLoadDefinitionResolver.Resolve(excelObject, curves.GetFlattenListCoordinatesFromCurve().ToArray()))
             {
-                // These nullable Excel values are unwrapped with .Value and no guard, so an empty
-                // cell throws InvalidOperationException rather than a named guard failure.
-                CoordinateSystem = excelObject.CoordinateSystem.Value,
-                Direction = excelObject.Direction.Value,
-                LocalZDirection = excelObject.LocalZDirection.Value,
-                Location = excelObject.Location.Value,
-                Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type),
-                ValidityFrom = excelObject.ValidityFrom,
-                ValidityTo = excelObject.ValidityTo,
-                Validity = validityConverter.ToADM(excelObject.Validity)
+                // These Excel values are unwrapped with .Value and no guard, so an empty cell throws
+                // InvalidOperationException rather than a named guard failure. The workbook has no
+                // columns for the local Z direction and the validity, so they keep their defaults.
+                CoordinateSystem = enumMapper.StringToEnum<FreeLoadCoordinateSystem?>(excelObject.CoordinateSystem).Value,
+                Direction = enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction).Value,
+                Location = enumMapper.StringToEnum<Location?>(excelObject.Location).Value,
+                Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type)
             };
         }
 
@@ -80,22 +78,18 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
             var excel = new ExcelStructuralSurfaceActionFree
             {
                 Name = analysisObject.Name,
-                Direction = analysisObject.Direction,
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                Distribution = analysisObject.LoadDefinition.Distribution,
+                Distribution = enumMapper.EnumToString(analysisObject.LoadDefinition.Distribution),
                 Q = excelStructuralSurfaceActionFreeLoadDefinitionResolver.Resolve(analysisObject),
                 LoadCase = analysisObject.LoadCase.Name,
                 CoordinatesX = analysisObject.Curves.GetListCoordinatesFromCurve(coordinate => coordinate.X).Cast<Length?>().ToArray(),
                 CoordinatesY = analysisObject.Curves.GetListCoordinatesFromCurve(coordinate => coordinate.Y).Cast<Length?>().ToArray(),
                 CoordinatesZ = analysisObject.Curves.GetListCoordinatesFromCurve(coordinate => coordinate.Z).Cast<Length?>().ToArray(),
-                EdgeShapes = analysisObject.Curves.ExtractSegments().ToArray(),
-                CoordinateSystem = analysisObject.CoordinateSystem,
-                Location = analysisObject.Location,
-                Id = analysisObject.Id,
-                ValidityFrom = analysisObject.ValidityFrom,
-                ValidityTo = analysisObject.ValidityTo,
-                Validity = validityConverter.ToExcel(analysisObject.Validity),
-                LocalZDirection = analysisObject.LocalZDirection
+                EdgeShapes = analysisObject.Curves.GetShapesListFromCurves(),
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
+                Location = enumMapper.EnumToString(analysisObject.Location),
+                Id = analysisObject.Id
             };
 
             return excel;

@@ -1,9 +1,9 @@
 using GarveNor.CodeContracts;
 using GarveNor.Exceptions;
 using GarveNor.Mappers;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Loads;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using UnitsNet;
@@ -17,53 +17,43 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IFlexibleEnumMapper flexibleEnumMapper;
+        private readonly IEnumMapper enumMapper;
 
         /// <inheritdoc />
-        public StructuralSurfaceActionMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper)
+        public StructuralSurfaceActionMapper(IReferenceDictionary referenceDictionary, IFlexibleEnumMapper flexibleEnumMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.flexibleEnumMapper = flexibleEnumMapper;
+            this.enumMapper = enumMapper;
         }
 
         /// <inheritdoc />
         public override StructuralSurfaceAction MapToAdm(ExcelStructuralSurfaceAction excelObject)
         {
-            var loadCase = referenceDictionary.GetReferenceObject<StructuralLoadCase>(reference: excelObject.LoadCase);
+            var loadCase = referenceDictionary.GetReferenceObject<StructuralLoadCase>(nameOfObject: excelObject.LoadCase);
 
-            // ForceAction decides which single reference is resolved: a free load uses the member,
-            // a region load the member region, a distribution load the distribution. The other two
-            // references in the row are ignored.
-            var analysisObject = Guard.IsNotNull(excelObject.ForceAction, nameof(excelObject.ForceAction)).Value switch
-            {
-                ExcelSurfaceForceAction.FreeLoad => new StructuralSurfaceAction(
+            // The workbook has no force action column: a row naming a member region is a region
+            // load, any other row a load on the whole member. It has no column for distributions.
+            var analysisObject = excelObject.Member2DRegionReference == null
+                ? new StructuralSurfaceAction(
                     id: excelObject.Id,
                     name: excelObject.Name,
                     value: Guard.IsNotNull(excelObject.Value, nameof(excelObject.Value)).Value,
-                    member: referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(reference: excelObject.Member2DReference),
-                    loadCase: loadCase),
-
-                ExcelSurfaceForceAction.RegionLoad => new StructuralSurfaceAction(
+                    surfaceMember: referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(nameOfObject: excelObject.Member2DReference),
+                    loadCase: loadCase)
+                : new StructuralSurfaceAction(
                     id: excelObject.Id,
                     name: excelObject.Name,
                     value: Guard.IsNotNull(excelObject.Value, nameof(excelObject.Value)).Value,
-                    memberRegion: referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(reference: excelObject.Member2DRegionReference),
-                    loadCase: loadCase),
-
-                ExcelSurfaceForceAction.DistributionLoad => new StructuralSurfaceAction(
-                    id: excelObject.Id,
-                    name: excelObject.Name,
-                    value: Guard.IsNotNull(excelObject.Value, nameof(excelObject.Value)).Value,
-                    distribution: referenceDictionary.GetReferenceObject<StructuralSurfaceActionDistribution>(reference: excelObject.Member2DDistributionReference),
-                    loadCase: loadCase),
-                _ => throw new GarveNor.Exceptions.ModelExchangerException("Unsupported ForceAction")
-            };
+                    region: referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(nameOfObject: excelObject.Member2DRegionReference),
+                    loadCase: loadCase);
 
             // Required values are checked with Guard so that a missing cell fails with the
             // property name instead of a bare nullable exception.
-            analysisObject.Direction = Guard.IsNotNull(excelObject.Direction, nameof(excelObject.Direction)).Value;
+            analysisObject.Direction = Guard.IsNotNull(enumMapper.StringToEnum<ActionDirection?>(excelObject.Direction), nameof(excelObject.Direction)).Value;
             analysisObject.Type = flexibleEnumMapper.MapToAdm<ModelExchanger.AnalysisDataModel.Enums.ActionLoadType>(excelObject.Type);
-            analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
-            analysisObject.Location = Guard.IsNotNull(excelObject.Location, nameof(excelObject.Location)).Value;
+            analysisObject.CoordinateSystem = Guard.IsNotNull(enumMapper.StringToEnum<CoordinateSystem?>(excelObject.CoordinateSystem), nameof(excelObject.CoordinateSystem)).Value;
+            analysisObject.Location = Guard.IsNotNull(enumMapper.StringToEnum<Location?>(excelObject.Location), nameof(excelObject.Location)).Value;
             // ParentId is copied as is and may be null.
             analysisObject.ParentId = excelObject.ParentId;
 
@@ -73,53 +63,29 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         /// <inheritdoc />
         public override ExcelStructuralSurfaceAction MapToExcel(StructuralSurfaceAction analysisObject)
         {
+            // The workbook has no column naming a surface action distribution.
+            if (analysisObject.Member2DDistributionReference != null)
+            {
+                throw new ExcelObjectMapperException($"The workbook has no column for the distribution of surface action {analysisObject.Name}.");
+            }
+
             var excel = new ExcelStructuralSurfaceAction
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Direction = analysisObject.Direction,
+                Direction = enumMapper.EnumToString(analysisObject.Direction),
                 Type = flexibleEnumMapper.MapToExcel(analysisObject.Type),
-                ForceAction = GetForceActionFromAdm(analysisObject),
                 Value = analysisObject.Value,
-                Member2DReference = analysisObject.Member2DReference?.Name,
+                // A region load names the member the region lies in, which the workbook requires.
+                Member2DReference = analysisObject.Member2DReference?.Name ?? analysisObject.Member2DRegionReference?.Member2D.Name,
                 Member2DRegionReference = analysisObject.Member2DRegionReference?.Name,
-                Member2DDistributionReference = analysisObject.Member2DDistributionReference?.Name,
                 LoadCase = analysisObject.LoadCase.Name,
-                CoordinateSystem = analysisObject.CoordinateSystem,
-                Location = analysisObject.Location,
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
+                Location = enumMapper.EnumToString(analysisObject.Location),
                 ParentId = analysisObject.ParentId
             };
 
             return excel;
-        }
-
-        /// <summary> Extracts ForceAction from ADM StructuralSurfaceAction</summary>
-        /// <param name="analysisObject">StructuralSurfaceAction ADM object</param>
-        /// <returns>ForceAction underlying the analysis object</returns>
-        private ExcelSurfaceForceAction? GetForceActionFromAdm(StructuralSurfaceAction analysisObject)
-        {
-            // The checks run in a fixed order, region before member before distribution, so if
-            // several references are set, the earlier check wins. For example, an object with both
-            // a region and a member exports as RegionLoad, and importing it back resolves only the
-            // region.
-            if (analysisObject.Member2DRegionReference != null)
-            {
-                return ExcelSurfaceForceAction.RegionLoad;
-            }
-
-            if (analysisObject.Member2DReference != null)
-            {
-                return ExcelSurfaceForceAction.FreeLoad;
-            }
-
-            if (analysisObject.Member2DDistributionReference != null)
-            {
-                return ExcelSurfaceForceAction.DistributionLoad;
-            }
-
-            // With none of the three references set, ForceAction is left empty, and MapToAdm
-            // rejects such a row when it is imported.
-            return null;
         }
     }
 }

@@ -4,7 +4,6 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.Excel.Conversion.Contracts.AnalysisObjectConverters.Loads;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.DataAccess.Models.Loads;
 using UnitsNet;
@@ -15,22 +14,24 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
     public sealed class StructuralSurfaceActionThermalMapper : ObjectMapperForTypeBase<StructuralSurfaceActionThermal, ExcelStructuralSurfaceActionThermal>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
 
         /// <inheritdoc />
-        public StructuralSurfaceActionThermalMapper(IReferenceDictionary referenceDictionary)
+        public StructuralSurfaceActionThermalMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         /// <inheritdoc />
         public override StructuralSurfaceActionThermal MapToAdm(ExcelStructuralSurfaceActionThermal excelObject)
         {
             // The variation is checked first because it decides whether Value2 is required.
-            TemperatureVariation variation = Guard.IsNotNull(excelObject.Variation, nameof(excelObject.Variation)).Value;
-            var loadCase = referenceDictionary.GetReferenceObject<StructuralLoadCase>(reference: excelObject.LoadCase);
+            TemperatureVariation variation = Guard.IsNotNull(enumMapper.StringToEnum<TemperatureVariation?>(excelObject.Variation), nameof(excelObject.Variation)).Value;
+            var loadCase = referenceDictionary.GetReferenceObject<StructuralLoadCase>(nameOfObject: excelObject.LoadCase);
             // The member is always resolved, even when a region is given; the region is an extra
             // reference, not a replacement.
-            var member2D = referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(reference: excelObject.Member2D);
+            var member2D = referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(nameOfObject: excelObject.Member2D);
             // Value1 is required for both variations.
             var value = Guard.IsNotNull(excelObject.Value1, nameof(excelObject.Value1)).Value;
 
@@ -42,40 +43,38 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
                     ? new StructuralSurfaceActionThermal(
                         id: excelObject.Id,
                         name: excelObject.Name,
-                        member: member2D,
+                        member2d: member2D,
                         loadCase: loadCase,
-                        value1: value)
+                        value: value)
                     : new StructuralSurfaceActionThermal(
                         id: excelObject.Id,
                         name: excelObject.Name,
-                        member: member2D,
-                        memberRegion: referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(reference: excelObject.Member2DRegion),
+                        member2d: member2D,
+                        member2dRegion: referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(nameOfObject: excelObject.Member2DRegion),
                         loadCase: loadCase,
-                        value1: value),
+                        value: value),
 
                 TemperatureVariation.Linear => excelObject.Member2DRegion is null
                     ? new StructuralSurfaceActionThermal(
                         id: excelObject.Id,
                         name: excelObject.Name,
-                        member: member2D,
+                        member2d: member2D,
                         loadCase: loadCase,
-                        value1: value,
+                        value: value,
                         value2: Guard.IsNotNull(excelObject.Value2, nameof(excelObject.Value2)).Value)
                     : new StructuralSurfaceActionThermal(
                         id: excelObject.Id,
                         name: excelObject.Name,
-                        member: member2D,
-                        memberRegion: referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(reference: excelObject.Member2DRegion),
+                        member2d: member2D,
+                        member2dRegion: referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(nameOfObject: excelObject.Member2DRegion),
                         loadCase: loadCase,
-                        value1: value,
+                        value: value,
                         value2: Guard.IsNotNull(excelObject.Value2, nameof(excelObject.Value2)).Value),
 
                 _ => throw new ModelExchangerException("Unsupported TemperatureVariation.")
             };
 
-            // ParentId is not a constructor argument, so it is set after construction.
-            structuralSurfaceActionThermal.ParentId = excelObject.ParentId;
-
+            // The workbook has no ParentId column for thermal surface loads.
             return structuralSurfaceActionThermal;
         }
 
@@ -84,13 +83,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
         {
             Id = analysisObject.Id,
             Name = analysisObject.Name,
-            Variation = analysisObject.Variation,
+            Variation = enumMapper.EnumToString(analysisObject.Variation),
             Value1 = analysisObject.Value1,
             Value2 = analysisObject.Value2,
             Member2D = analysisObject.Member2D.Name,
             Member2DRegion = analysisObject.Member2DRegion?.Name,
-            LoadCase = analysisObject.LoadCase.Name,
-            ParentId = analysisObject.ParentId
+            LoadCase = analysisObject.LoadCase.Name
         };
     }
 }

@@ -9,6 +9,7 @@ using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 using UnitsNet;
 using System.Linq;
+using ModelExchanger.AnalysisDataModel.Enums;
 
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 {
@@ -111,8 +112,6 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
                                     excelStructuralSurfaceActionCoordinatesFree.CoordinatesY,
                                     excelStructuralSurfaceActionCoordinatesFree.CoordinatesZ,
                                     excelStructuralSurfaceActionCoordinatesFree.EdgeShapes);
-                case ExcelStructuralSurfaceActionDistribution excelStructuralSurfaceActionDistribution:
-                    return new Data(excelStructuralSurfaceActionDistribution.Nodes, excelStructuralSurfaceActionDistribution.Edges);
                 // Only the row types listed above carry curve data; any other row type is
                 // rejected.
                 default:
@@ -126,17 +125,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
         /// </summary>
         private class Data
         {
-            public Data(string[] nodes, ExcelCurveShape[] shapes)
+            public Data(string nodes, string shapes)
             {
                 this.HasNodeNames = true;
-                this.Nodes = nodes;
-                this.Shapes = shapes; 
+                this.Nodes = nodes.Split(';').Select(node => node.Trim()).ToArray();
+                this.Shapes = ParseShapes(shapes); 
             }
 
-            public Data(Length?[] coordinatesX, Length?[] coordinatesY, Length?[] coordinatesZ, ExcelCurveShape[] shapes)
+            public Data(Length?[] coordinatesX, Length?[] coordinatesY, Length?[] coordinatesZ, string shapes)
             {
                 this.HasNodeNames = false;
-                this.Shapes = shapes;
+                this.Shapes = ParseShapes(shapes);
                 this.CoordinatesX = coordinatesX;
                 this.CoordinatesY = coordinatesY;
                 this.CoordinatesZ = coordinatesZ;
@@ -154,6 +153,19 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 
             public Length?[] CoordinatesZ { get; set; }
 
+            /// <summary>
+            /// Reads the segments cell, shapes separated by ';' with an optional node count after
+            /// '-', e.g. "Line;Arc3P;Spline-5".
+            /// </summary>
+            private static ExcelCurveShape[] ParseShapes(string shapes)
+            {
+                return shapes.Split(';')
+                    .Select(segment => segment.Split('-'))
+                    .Select(parts => parts.Length > 1
+                        ? new ExcelCurveShape(System.Enum.Parse<CurveGeometricalShape>(parts[0].Trim(), true), int.Parse(parts[1]))
+                        : new ExcelCurveShape(System.Enum.Parse<CurveGeometricalShape>(parts[0].Trim(), true)))
+                    .ToArray();
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using ModelExchanger.AnalysisDataModel.Enums;
+
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
 {
     public sealed class MapperContext : IMapperContext
@@ -7,5 +9,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
         /// one.
         /// </summary>
         public bool AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased { get; set; }
+
+        /// <inheritdoc />
+        public SystemOfUnits SystemOfUnits { get; set; }
     }
 }

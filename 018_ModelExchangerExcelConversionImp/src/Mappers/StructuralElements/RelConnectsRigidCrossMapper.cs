@@ -3,7 +3,6 @@ using GarveNor.Mappers;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Subtypes;
-using ModelExchanger.Excel.Conversion.Contracts.Mappers;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using UnitsNet;
 
@@ -16,9 +15,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     public sealed class RelConnectsRigidCrossMapper : ObjectMapperForTypeBase<RelConnectsRigidCross, ExcelRelConnectsRigidCross>
     {
         private readonly IReferenceDictionary referenceDictionary;
-        public RelConnectsRigidCrossMapper(IReferenceDictionary referenceDictionary)
+        private readonly IEnumMapper enumMapper;
+        public RelConnectsRigidCrossMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         /// <summary>
@@ -34,17 +35,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             return new RelConnectsRigidCross(excelObject.Id, excelObject.Name, 
                 referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members[0]), referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members[1]))
             {
-                TranslationX = new Constraint<ForcePerLength?, Force?>(Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value,
+                TranslationX = new Constraint<ForcePerLength?, Force?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationXType), nameof(excelObject.TranslationXType)).Value,
                 excelObject.TranslationXStiffness, excelObject.TranslationXResistance),
-                TranslationY = new Constraint<ForcePerLength?, Force?>(Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value,
+                TranslationY = new Constraint<ForcePerLength?, Force?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationYType), nameof(excelObject.TranslationYType)).Value,
                 excelObject.TranslationYStiffness, excelObject.TranslationYResistance),
-                TranslationZ = new Constraint<ForcePerLength?, Force?>(Guard.IsNotNull(excelObject.TranslationZType, nameof(excelObject.TranslationZType)).Value,
+                TranslationZ = new Constraint<ForcePerLength?, Force?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationZType), nameof(excelObject.TranslationZType)).Value,
                 excelObject.TranslationZStiffness, excelObject.TranslationZResistance),
-                RotationX = new Constraint<RotationalStiffness?, Torque?>(Guard.IsNotNull(excelObject.RotationXType, nameof(excelObject.RotationXType)).Value,
+                RotationX = new Constraint<RotationalStiffness?, Torque?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationXType), nameof(excelObject.RotationXType)).Value,
                 excelObject.RotationXStiffness, excelObject.RotationXResistance),
-                RotationY = new Constraint<RotationalStiffness?, Torque?>(Guard.IsNotNull(excelObject.RotationYType, nameof(excelObject.RotationYType)).Value,
+                RotationY = new Constraint<RotationalStiffness?, Torque?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationYType), nameof(excelObject.RotationYType)).Value,
                 excelObject.RotationYStiffness, excelObject.RotationYResistance),
-                RotationZ = new Constraint<RotationalStiffness?, Torque?>(Guard.IsNotNull(excelObject.RotationZType, nameof(excelObject.RotationZType)).Value,
+                RotationZ = new Constraint<RotationalStiffness?, Torque?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationZType), nameof(excelObject.RotationZType)).Value,
                 excelObject.RotationZStiffness, excelObject.RotationZResistance),
                 ParentId = excelObject.ParentId
             };
@@ -63,23 +64,23 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Members = new[] { analysisObject.Member1DMaster.Name, analysisObject.Member1DSlave.Name },
-                Type = analysisObject.Type,
-                TranslationXType = analysisObject.TranslationX.Type,
+                Type = enumMapper.EnumToString(analysisObject.Type),
+                TranslationXType = enumMapper.EnumToString(analysisObject.TranslationX.Type),
                 TranslationXStiffness = analysisObject.TranslationX.Stiffness,
                 TranslationXResistance = analysisObject.TranslationX.Resistance,
-                TranslationYType = analysisObject.TranslationY.Type,
+                TranslationYType = enumMapper.EnumToString(analysisObject.TranslationY.Type),
                 TranslationYStiffness = analysisObject.TranslationY.Stiffness,
                 TranslationYResistance = analysisObject.TranslationY.Resistance,
-                TranslationZType = analysisObject.TranslationZ.Type,
+                TranslationZType = enumMapper.EnumToString(analysisObject.TranslationZ.Type),
                 TranslationZStiffness = analysisObject.TranslationZ.Stiffness,
                 TranslationZResistance = analysisObject.TranslationZ.Resistance,
-                RotationXType = analysisObject.RotationX.Type,
+                RotationXType = enumMapper.EnumToString(analysisObject.RotationX.Type),
                 RotationXStiffness = analysisObject.RotationX.Stiffness,
                 RotationXResistance = analysisObject.RotationX.Resistance,
-                RotationYType = analysisObject.RotationY.Type,
+                RotationYType = enumMapper.EnumToString(analysisObject.RotationY.Type),
                 RotationYStiffness = analysisObject.RotationY.Stiffness,
                 RotationYResistance = analysisObject.RotationY.Resistance,
-                RotationZType = analysisObject.RotationZ.Type,
+                RotationZType = enumMapper.EnumToString(analysisObject.RotationZ.Type),
                 RotationZStiffness = analysisObject.RotationZ.Stiffness,
                 RotationZResistance = analysisObject.RotationZ.Resistance,
                 ParentId = analysisObject.ParentId

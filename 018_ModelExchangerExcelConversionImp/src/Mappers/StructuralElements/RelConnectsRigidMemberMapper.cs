@@ -21,10 +21,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         ObjectMapperForTypeBase<RelConnectsRigidMember, ExcelRelConnectsRigidMember>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
         
-        public RelConnectsRigidMemberMapper(IReferenceDictionary referenceDictionary)
+        public RelConnectsRigidMemberMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
         
         public override RelConnectsRigidMember MapToAdm(ExcelRelConnectsRigidMember excelObject)
@@ -39,57 +41,57 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 case ConnectionBetween.Node_Edge:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
                         referenceDictionary.GetReferenceObject<StructuralPointConnection>(excelObject.Node),
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        Guard.IsNotNull(excelObject.Edges[0], "excelObject.Edges[0]").Value-1);
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        Guard.IsNotNull(SplitEdges(excelObject.Edges)[0], "SplitEdges(excelObject.Edges)[0]").Value-1);
                     break;
                 case ConnectionBetween.Node_InternalEdge:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
                         referenceDictionary.GetReferenceObject<StructuralPointConnection>(excelObject.Node),
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdges[0]));
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(Split(excelObject.InternalEdges)[0]));
                     break;
                 case ConnectionBetween.Node_Beam:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
                         referenceDictionary.GetReferenceObject<StructuralPointConnection>(excelObject.Node),
-                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members1D[0]));
+                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(Split(excelObject.Members1D)[0]));
                     break;
                 case ConnectionBetween.Beam_Edge:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
-                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members1D[0]),
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        Guard.IsNotNull(excelObject.Edges[0], "excelObject.Edges[0]").Value-1);
+                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(Split(excelObject.Members1D)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        Guard.IsNotNull(SplitEdges(excelObject.Edges)[0], "SplitEdges(excelObject.Edges)[0]").Value-1);
                     break;
                 case ConnectionBetween.Beam_InternalEdge:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
-                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members1D[0]),
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdges[0]));
+                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(Split(excelObject.Members1D)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(Split(excelObject.InternalEdges)[0]));
                     break;
                 case ConnectionBetween.TwoEdges:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        Guard.IsNotNull(excelObject.Edges[0], "excelObject.Edges[0]").Value-1,
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[1]),
-                        Guard.IsNotNull(excelObject.Edges[1], "excelObject.Edges[1]").Value-1);
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        Guard.IsNotNull(SplitEdges(excelObject.Edges)[0], "SplitEdges(excelObject.Edges)[0]").Value-1,
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[1]),
+                        Guard.IsNotNull(SplitEdges(excelObject.Edges)[1], "SplitEdges(excelObject.Edges)[1]").Value-1);
                     break;
                 case ConnectionBetween.TwoInternalEdges:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdges[0]),
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[1]),
-                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdges[1]));
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(Split(excelObject.InternalEdges)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[1]),
+                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(Split(excelObject.InternalEdges)[1]));
                     break;
                 case ConnectionBetween.Edge_InternalEdge:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[0]),
-                        Guard.IsNotNull(excelObject.Edges[0], "excelObject.Edges[0]").Value-1,
-                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Members2D[1]),
-                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdges[0]));
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[0]),
+                        Guard.IsNotNull(SplitEdges(excelObject.Edges)[0], "SplitEdges(excelObject.Edges)[0]").Value-1,
+                        referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(Split(excelObject.Members2D)[1]),
+                        referenceDictionary.GetReferenceObject<StructuralCurveEdge>(Split(excelObject.InternalEdges)[0]));
                     break;
                 case ConnectionBetween.TwoBeams:
                     obj = new RelConnectsRigidMember(excelObject.Id, excelObject.Name,
-                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members1D[0]),
-                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Members1D[1]));
+                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(Split(excelObject.Members1D)[0]),
+                        referenceDictionary.GetReferenceObject<StructuralCurveMember>(Split(excelObject.Members1D)[1]));
                     break;
                 default:
                     throw new ModelExchangerException("Unsupported Connection for RelConnectsRigidMember.");
@@ -98,22 +100,22 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             // A missing constraint type fails the guard for every pairing. Stiffness and
             // resistance may stay null.
             obj.TranslationX = new Constraint<UnitsNet.Pressure?, UnitsNet.ForcePerLength?>(
-                Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value,
+                Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationXType), nameof(excelObject.TranslationXType)).Value,
                 excelObject.TranslationXStiffness, excelObject.TranslationXResistance);
             obj.TranslationY = new Constraint<UnitsNet.Pressure?, UnitsNet.ForcePerLength?>(
-                Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value,
+                Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationYType), nameof(excelObject.TranslationYType)).Value,
                 excelObject.TranslationYStiffness, excelObject.TranslationYResistance);
             obj.TranslationZ = new Constraint<UnitsNet.Pressure?, UnitsNet.ForcePerLength?>(
-                Guard.IsNotNull(excelObject.TranslationZType, nameof(excelObject.TranslationZType)).Value,
+                Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationZType), nameof(excelObject.TranslationZType)).Value,
                 excelObject.TranslationZStiffness, excelObject.TranslationZResistance);
             obj.RotationX = new Constraint<UnitsNet.RotationalStiffnessPerLength?, UnitsNet.TorquePerLength?>(
-                Guard.IsNotNull(excelObject.RotationXType, nameof(excelObject.RotationXType)).Value,
+                Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationXType), nameof(excelObject.RotationXType)).Value,
                 excelObject.RotationXStiffness, excelObject.RotationXResistance);
             obj.RotationY = new Constraint<UnitsNet.RotationalStiffnessPerLength?, UnitsNet.TorquePerLength?>(
-                Guard.IsNotNull(excelObject.RotationYType, nameof(excelObject.RotationYType)).Value,
+                Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationYType), nameof(excelObject.RotationYType)).Value,
                 excelObject.RotationYStiffness, excelObject.RotationYResistance);
             obj.RotationZ = new Constraint<UnitsNet.RotationalStiffnessPerLength?, UnitsNet.TorquePerLength?>(
-                Guard.IsNotNull(excelObject.RotationZType, nameof(excelObject.RotationZType)).Value,
+                Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationZType), nameof(excelObject.RotationZType)).Value,
                 excelObject.RotationZStiffness, excelObject.RotationZResistance);
 
             return obj;
@@ -143,7 +145,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 return DetermineNodeBasedConnection(excelObject);
             }
 
-            if (excelObject.Members1D != null)
+            if (Split(excelObject.Members1D) != null)
             {
                 return DetermineMember1DBasedConnection(excelObject);
             }
@@ -156,24 +158,24 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         {
             // Exactly two slab members must be given, and neither may be null. Count() returns
             // null when the array is missing, so a missing array also fails this check.
-            if (excelObject.Members2D?.Count() != 2 || !NullCheckObjects(excelObject.Members2D?[0], excelObject.Members2D?[1]))
+            if (Split(excelObject.Members2D)?.Count() != 2 || !NullCheckObjects(Split(excelObject.Members2D)?[0], Split(excelObject.Members2D)?[1]))
             {
                 throw new ModelExchangerException("Invalid Connection for RelConnectsRigidMember: Should be 2 Members in Member2DBasedConnection.");
             }
 
             // Two edges are tried before two internal edges. A row that fills both pairs is read
             // as TwoEdges.
-            if (excelObject.Edges?.Count() == 2)
+            if (SplitEdges(excelObject.Edges)?.Count() == 2)
             {
-                if (NullCheckObjects(excelObject.Edges?[0], excelObject.Edges?[1]))
+                if (NullCheckObjects(SplitEdges(excelObject.Edges)?[0], SplitEdges(excelObject.Edges)?[1]))
                 {
                     return ConnectionBetween.TwoEdges;
                 }
             }
 
-            if (excelObject.InternalEdges?.Count() == 2)
+            if (Split(excelObject.InternalEdges)?.Count() == 2)
             {
-                if (NullCheckObjects(excelObject.InternalEdges?[0], excelObject.InternalEdges?[1]))
+                if (NullCheckObjects(Split(excelObject.InternalEdges)?[0], Split(excelObject.InternalEdges)?[1]))
                 {
                     return ConnectionBetween.TwoInternalEdges;
                 }
@@ -181,7 +183,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
 
             // Needs at least one entry in Edges and one in InternalEdges. If either array is
             // present but empty, indexing it throws before the exception below can be reached.
-            if (NullCheckObjects(excelObject.Edges?[0], excelObject.InternalEdges?[0]))
+            if (NullCheckObjects(SplitEdges(excelObject.Edges)?[0], Split(excelObject.InternalEdges)?[0]))
             {
                 return ConnectionBetween.Edge_InternalEdge;
             }
@@ -194,21 +196,21 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             // Beam to edge is tried before beam to internal edge, so a row that has both is read
             // as Beam_Edge. If Members2D, Edges or InternalEdges is an empty array rather than
             // null, the index throws.
-            if (NullCheckObjects(excelObject.Members1D?[0], excelObject.Members2D?[0], excelObject.Edges?[0]))
+            if (NullCheckObjects(Split(excelObject.Members1D)?[0], Split(excelObject.Members2D)?[0], SplitEdges(excelObject.Edges)?[0]))
             {
                 return ConnectionBetween.Beam_Edge;
             }
 
-            if (NullCheckObjects(excelObject.Members1D?[0], excelObject.Members2D?[0], excelObject.InternalEdges?[0]))
+            if (NullCheckObjects(Split(excelObject.Members1D)?[0], Split(excelObject.Members2D)?[0], Split(excelObject.InternalEdges)?[0]))
             {
                 return ConnectionBetween.Beam_InternalEdge;
             }
 
             // TwoBeams is reached only when neither slab check matched, so a beam row that also
             // names a slab edge is never read as two beams.
-            if (excelObject.Members1D?.Count() == 2)
+            if (Split(excelObject.Members1D)?.Count() == 2)
             {
-                if (NullCheckObjects(excelObject.Members1D?[0], excelObject.Members1D?[1]))
+                if (NullCheckObjects(Split(excelObject.Members1D)?[0], Split(excelObject.Members1D)?[1]))
                 {
                     return ConnectionBetween.TwoBeams;
                 }
@@ -221,22 +223,36 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         {
             // The same precedence applies to a node row: edge first, then internal edge, then
             // beam. An empty array in any of these cells throws on the index.
-            if (NullCheckObjects(excelObject.Members2D?[0], excelObject.Edges?[0]))
+            if (NullCheckObjects(Split(excelObject.Members2D)?[0], SplitEdges(excelObject.Edges)?[0]))
             {
                 return ConnectionBetween.Node_Edge;
             }
 
-            if (NullCheckObjects(excelObject.Members2D?[0], excelObject.InternalEdges?[0]))
+            if (NullCheckObjects(Split(excelObject.Members2D)?[0], Split(excelObject.InternalEdges)?[0]))
             {
                 return ConnectionBetween.Node_InternalEdge;
             }
 
-            if (NullCheckObjects(excelObject.Members1D?[0]))
+            if (NullCheckObjects(Split(excelObject.Members1D)?[0]))
             {
                 return ConnectionBetween.Node_Beam;
             }
 
             throw new ModelExchangerException("Invalid Connection for RelConnectsRigidMember.");
+        }
+
+        /// <summary>
+        /// The workbook lists several references in one cell, separated by ';'; an empty cell
+        /// gives null, as no reference of that kind.
+        /// </summary>
+        private static string[] Split(string references)
+        {
+            return string.IsNullOrWhiteSpace(references) ? null : references.Split(';').Select(reference => reference.Trim()).ToArray();
+        }
+
+        private static int?[] SplitEdges(string edges)
+        {
+            return Split(edges)?.Select(edge => (int?)int.Parse(edge)).ToArray();
         }
 
         ///<summary>Utility method that checks if any of the supplied objects are null.
@@ -271,27 +287,27 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Node = analysisObject.Node?.Name,
-                Members2D = member2Ds.Count != 0 ? member2Ds.ToArray() : null,
-                Edges = edges.Count != 0 ? edges.ToArray() : null,
-                InternalEdges = internalEdges.Count != 0 ? internalEdges.ToArray() : null,
-                Members1D = member1Ds.Count != 0 ? member1Ds.ToArray() : null,
-                Type = analysisObject.Type,
-                TranslationXType = analysisObject.TranslationX.Type,
+                Members2D = member2Ds.Count != 0 ? string.Join(";", member2Ds) : null,
+                Edges = edges.Count != 0 ? string.Join(";", edges) : null,
+                InternalEdges = internalEdges.Count != 0 ? string.Join(";", internalEdges) : null,
+                Members1D = member1Ds.Count != 0 ? string.Join(";", member1Ds) : null,
+                Type = enumMapper.EnumToString(analysisObject.Type),
+                TranslationXType = enumMapper.EnumToString(analysisObject.TranslationX.Type),
                 TranslationXStiffness = analysisObject.TranslationX.Stiffness,
                 TranslationXResistance = analysisObject.TranslationX.Resistance,
-                TranslationYType = analysisObject.TranslationY.Type,
+                TranslationYType = enumMapper.EnumToString(analysisObject.TranslationY.Type),
                 TranslationYStiffness = analysisObject.TranslationY.Stiffness,
                 TranslationYResistance = analysisObject.TranslationY.Resistance,
-                TranslationZType = analysisObject.TranslationZ.Type,
+                TranslationZType = enumMapper.EnumToString(analysisObject.TranslationZ.Type),
                 TranslationZStiffness = analysisObject.TranslationZ.Stiffness,
                 TranslationZResistance = analysisObject.TranslationZ.Resistance,
-                RotationXType = analysisObject.RotationX.Type,
+                RotationXType = enumMapper.EnumToString(analysisObject.RotationX.Type),
                 RotationXStiffness = analysisObject.RotationX.Stiffness,
                 RotationXResistance = analysisObject.RotationX.Resistance,
-                RotationYType = analysisObject.RotationY.Type,
+                RotationYType = enumMapper.EnumToString(analysisObject.RotationY.Type),
                 RotationYStiffness = analysisObject.RotationY.Stiffness,
                 RotationYResistance = analysisObject.RotationY.Resistance,
-                RotationZType = analysisObject.RotationZ.Type,
+                RotationZType = enumMapper.EnumToString(analysisObject.RotationZ.Type),
                 RotationZStiffness = analysisObject.RotationZ.Stiffness,
                 RotationZResistance = analysisObject.RotationZ.Resistance
             };

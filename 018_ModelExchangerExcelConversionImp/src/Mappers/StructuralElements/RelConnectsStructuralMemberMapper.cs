@@ -14,10 +14,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         ObjectMapperForTypeBase<RelConnectsStructuralMember, ExcelRelConnectsStructuralMember>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
         
-        public RelConnectsStructuralMemberMapper(IReferenceDictionary referenceDictionary)
+        public RelConnectsStructuralMemberMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         public override RelConnectsStructuralMember MapToAdm(ExcelRelConnectsStructuralMember excelObject)
@@ -27,24 +29,24 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             return new RelConnectsStructuralMember(excelObject.Id, excelObject.Name,
                 referenceDictionary.GetReferenceObject<StructuralCurveMember>(excelObject.Member))
             {
-                Position = Guard.IsNotNull(excelObject.Position, nameof(excelObject.Position)).Value,
+                Position = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.Position?>(excelObject.Position), nameof(excelObject.Position)).Value,
                 TranslationX = new Constraint<UnitsNet.ForcePerLength?>(
-                    Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value,
+                    Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationXType), nameof(excelObject.TranslationXType)).Value,
                     excelObject.TranslationXStiffness),
                 TranslationY = new Constraint<UnitsNet.ForcePerLength?>(
-                    Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value,
+                    Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationYType), nameof(excelObject.TranslationYType)).Value,
                     excelObject.TranslationYStiffness),
                 TranslationZ = new Constraint<UnitsNet.ForcePerLength?>(
-                    Guard.IsNotNull(excelObject.TranslationZType, nameof(excelObject.TranslationZType)).Value,
+                    Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationZType), nameof(excelObject.TranslationZType)).Value,
                     excelObject.TranslationZStiffness),
                 RotationX = new Constraint<UnitsNet.RotationalStiffness?>(
-                    Guard.IsNotNull(excelObject.RotationXType, nameof(excelObject.RotationXType)).Value,
+                    Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationXType), nameof(excelObject.RotationXType)).Value,
                     excelObject.RotationXStiffness),
                 RotationY = new Constraint<UnitsNet.RotationalStiffness?>(
-                    Guard.IsNotNull(excelObject.RotationYType, nameof(excelObject.RotationYType)).Value,
+                    Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationYType), nameof(excelObject.RotationYType)).Value,
                     excelObject.RotationYStiffness),
                 RotationZ = new Constraint<UnitsNet.RotationalStiffness?>(
-                    Guard.IsNotNull(excelObject.RotationZType, nameof(excelObject.RotationZType)).Value,
+                    Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationZType), nameof(excelObject.RotationZType)).Value,
                     excelObject.RotationZStiffness),
                 ParentId = excelObject.ParentId
             };
@@ -57,18 +59,18 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Member = analysisObject.Member.Name,
-                Position = analysisObject.Position,
-                TranslationXType = analysisObject.TranslationX.Type,
+                Position = enumMapper.EnumToString(analysisObject.Position),
+                TranslationXType = enumMapper.EnumToString(analysisObject.TranslationX.Type),
                 TranslationXStiffness = analysisObject.TranslationX.Stiffness,
-                TranslationYType = analysisObject.TranslationY.Type,
+                TranslationYType = enumMapper.EnumToString(analysisObject.TranslationY.Type),
                 TranslationYStiffness = analysisObject.TranslationY.Stiffness,
-                TranslationZType = analysisObject.TranslationZ.Type,
+                TranslationZType = enumMapper.EnumToString(analysisObject.TranslationZ.Type),
                 TranslationZStiffness = analysisObject.TranslationZ.Stiffness,
-                RotationXType = analysisObject.RotationX.Type,
+                RotationXType = enumMapper.EnumToString(analysisObject.RotationX.Type),
                 RotationXStiffness = analysisObject.RotationX.Stiffness,
-                RotationYType = analysisObject.RotationY.Type,
+                RotationYType = enumMapper.EnumToString(analysisObject.RotationY.Type),
                 RotationYStiffness = analysisObject.RotationY.Stiffness,
-                RotationZType = analysisObject.RotationZ.Type,
+                RotationZType = enumMapper.EnumToString(analysisObject.RotationZ.Type),
                 RotationZStiffness = analysisObject.RotationZ.Stiffness,
                 ParentId = analysisObject.ParentId
             };

@@ -20,13 +20,15 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IMapperContext mapperContext;
+        private readonly IEnumMapper enumMapper;
 
         public RelConnectsSurfaceEdgeMapper(
             IReferenceDictionary referenceDictionary,
-            IMapperContext mapperContext)
+            IMapperContext mapperContext, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.mapperContext = mapperContext;
+            this.enumMapper = enumMapper;
         }
 
         public override RelConnectsSurfaceEdge MapToAdm(ExcelRelConnectsSurfaceEdge excelObject)
@@ -36,21 +38,21 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 excelObject.Name,
                 referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Member2D),
                 Guard.IsNotNull(excelObject.Edge, nameof(excelObject.Edge)).Value - GetIndexBase());
-            analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
-            analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
-            analysisObject.TranslationZ = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationZType, nameof(excelObject.TranslationZType)).Value, excelObject.TranslationZStiffness);
-            analysisObject.RotationX = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationXType, nameof(excelObject.RotationXType)).Value, excelObject.RotationXStiffness);
-            analysisObject.RotationY = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationYType, nameof(excelObject.RotationYType)).Value, excelObject.RotationYStiffness);
-            analysisObject.RotationZ = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationZType, nameof(excelObject.RotationZType)).Value, excelObject.RotationZStiffness);
-            analysisObject.CoordinateDefinition = Guard.IsNotNull(excelObject.CoordinateDefinition, nameof(excelObject.CoordinateDefinition)).Value;
-            analysisObject.Origin = Guard.IsNotNull(excelObject.Origin, nameof(excelObject.Origin)).Value;
+            analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationXType), nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
+            analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationYType), nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
+            analysisObject.TranslationZ = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationZType), nameof(excelObject.TranslationZType)).Value, excelObject.TranslationZStiffness);
+            analysisObject.RotationX = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationXType), nameof(excelObject.RotationXType)).Value, excelObject.RotationXStiffness);
+            analysisObject.RotationY = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationYType), nameof(excelObject.RotationYType)).Value, excelObject.RotationYStiffness);
+            analysisObject.RotationZ = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationZType), nameof(excelObject.RotationZType)).Value, excelObject.RotationZStiffness);
+            analysisObject.CoordinateDefinition = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition?>(excelObject.CoordinateDefinition), nameof(excelObject.CoordinateDefinition)).Value;
+            analysisObject.Origin = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.Origin?>(excelObject.Origin), nameof(excelObject.Origin)).Value;
             // The sheet's StartPoint and EndPoint cells hold either a length or a ratio, depending
             // on the coordinate definition. Only the matching absolute or relative property is
             // filled, and the other one is set to null.
-            analysisObject.StartPointAbsolute = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.Absolute ? (Length?)excelObject.StartPoint : null;
-            analysisObject.StartPointRelative = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.Relative1D ? (double?)excelObject.StartPoint : null;
-            analysisObject.EndPointAbsolute = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.Absolute ? (Length?)excelObject.EndPoint : null;
-            analysisObject.EndPointRelative = excelObject.CoordinateDefinition == ExcelCoordinateDefinition.Relative1D ? (double?)excelObject.EndPoint : null;
+            analysisObject.StartPointAbsolute = analysisObject.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Absolute ? (Length?)excelObject.StartPoint : null;
+            analysisObject.StartPointRelative = analysisObject.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative ? (double?)excelObject.StartPoint : null;
+            analysisObject.EndPointAbsolute = analysisObject.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Absolute ? (Length?)excelObject.EndPoint : null;
+            analysisObject.EndPointRelative = analysisObject.CoordinateDefinition == ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition.Relative ? (double?)excelObject.EndPoint : null;
             analysisObject.ParentId = excelObject.ParentId;
             return analysisObject;
         }
@@ -67,20 +69,20 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 Name = analysisObject.Name,
                 Member2D = analysisObject.Member2D.Name,
                 Edge = analysisObject.Edge,
-                TranslationXType = analysisObject.TranslationX.Type,
+                TranslationXType = enumMapper.EnumToString(analysisObject.TranslationX.Type),
                 TranslationXStiffness = analysisObject.TranslationX.Stiffness,
-                TranslationYType = analysisObject.TranslationY.Type,
+                TranslationYType = enumMapper.EnumToString(analysisObject.TranslationY.Type),
                 TranslationYStiffness = analysisObject.TranslationY.Stiffness,
-                TranslationZType = analysisObject.TranslationZ.Type,
+                TranslationZType = enumMapper.EnumToString(analysisObject.TranslationZ.Type),
                 TranslationZStiffness = analysisObject.TranslationZ.Stiffness,
-                RotationXType = analysisObject.RotationX.Type,
+                RotationXType = enumMapper.EnumToString(analysisObject.RotationX.Type),
                 RotationXStiffness = analysisObject.RotationX.Stiffness,
-                RotationYType = analysisObject.RotationY.Type,
+                RotationYType = enumMapper.EnumToString(analysisObject.RotationY.Type),
                 RotationYStiffness = analysisObject.RotationY.Stiffness,
-                RotationZType = analysisObject.RotationZ.Type,
+                RotationZType = enumMapper.EnumToString(analysisObject.RotationZ.Type),
                 RotationZStiffness = analysisObject.RotationZ.Stiffness,
-                CoordinateDefinition = analysisObject.CoordinateDefinition,
-                Origin = analysisObject.Origin,
+                CoordinateDefinition = enumMapper.EnumToString(analysisObject.CoordinateDefinition),
+                Origin = enumMapper.EnumToString(analysisObject.Origin),
                 StartPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)analysisObject.StartPointAbsolute : analysisObject.StartPointRelative,
                 EndPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)analysisObject.EndPointAbsolute : analysisObject.EndPointRelative,
                 ParentId = analysisObject.ParentId

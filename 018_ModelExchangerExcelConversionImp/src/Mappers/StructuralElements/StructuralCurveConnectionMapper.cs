@@ -18,10 +18,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     public sealed class StructuralCurveConnectionMapper : ObjectMapperForTypeBase<StructuralCurveConnection, ExcelStructuralCurveConnection>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralCurveConnectionMapper(IReferenceDictionary referenceDictionary)
+        public StructuralCurveConnectionMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralCurveConnection MapToAdm(ExcelStructuralCurveConnection excelObject)
@@ -48,12 +50,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// </summary>
         private void AssignStructuralCurveConnectionConstraints(StructuralCurveConnection analysisObject, ExcelStructuralCurveConnection excelObject)
         {
-            analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
-            analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
-            analysisObject.TranslationZ = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationZType, nameof(excelObject.TranslationZType)).Value, excelObject.TranslationZStiffness);
-            analysisObject.RotationX = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationXType, nameof(excelObject.RotationXType)).Value, excelObject.RotationXStiffness);
-            analysisObject.RotationY = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationYType, nameof(excelObject.RotationYType)).Value, excelObject.RotationYStiffness);
-            analysisObject.RotationZ = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationZType, nameof(excelObject.RotationZType)).Value, excelObject.RotationZStiffness);
+            analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationXType), nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
+            analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationYType), nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
+            analysisObject.TranslationZ = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationZType), nameof(excelObject.TranslationZType)).Value, excelObject.TranslationZStiffness);
+            analysisObject.RotationX = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationXType), nameof(excelObject.RotationXType)).Value, excelObject.RotationXStiffness);
+            analysisObject.RotationY = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationYType), nameof(excelObject.RotationYType)).Value, excelObject.RotationYStiffness);
+            analysisObject.RotationZ = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationZType), nameof(excelObject.RotationZType)).Value, excelObject.RotationZStiffness);
         }
 
         /// <summary>
@@ -62,9 +64,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// </summary>
         private void AssignStructuralCurveConnectionCoordinates(StructuralCurveConnection analysisObject, ExcelStructuralCurveConnection excelObject)
         {
-            analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
-            analysisObject.CoordinateDefinition = Guard.IsNotNull(excelObject.CoordinateDefinition, nameof(excelObject.CoordinateDefinition)).Value;
-            analysisObject.Origin = Guard.IsNotNull(excelObject.Origin, nameof(excelObject.Origin)).Value;
+            analysisObject.CoordinateSystem = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem?>(excelObject.CoordinateSystem), nameof(excelObject.CoordinateSystem)).Value;
+            analysisObject.CoordinateDefinition = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition?>(excelObject.CoordinateDefinition), nameof(excelObject.CoordinateDefinition)).Value;
+            analysisObject.Origin = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.Origin?>(excelObject.Origin), nameof(excelObject.Origin)).Value;
 
             // The definition is read back from the model object assigned just above. This line
             // therefore depends on the CoordinateDefinition assignment coming first.
@@ -80,24 +82,24 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             {
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
-                Type = analysisObject.Type,
+                Type = enumMapper.EnumToString(analysisObject.Type),
                 Member = analysisObject.Member?.Name,
                 MemberRib = analysisObject.MemberRib?.Name,
-                TranslationXType = analysisObject.TranslationX.Type,
+                TranslationXType = enumMapper.EnumToString(analysisObject.TranslationX.Type),
                 TranslationXStiffness = analysisObject.TranslationX.Stiffness,
-                TranslationYType = analysisObject.TranslationY.Type,
+                TranslationYType = enumMapper.EnumToString(analysisObject.TranslationY.Type),
                 TranslationYStiffness = analysisObject.TranslationY.Stiffness,
-                TranslationZType = analysisObject.TranslationZ.Type,
+                TranslationZType = enumMapper.EnumToString(analysisObject.TranslationZ.Type),
                 TranslationZStiffness = analysisObject.TranslationZ.Stiffness,
-                RotationXType = analysisObject.RotationX.Type,
+                RotationXType = enumMapper.EnumToString(analysisObject.RotationX.Type),
                 RotationXStiffness = analysisObject.RotationX.Stiffness,
-                RotationYType = analysisObject.RotationY.Type,
+                RotationYType = enumMapper.EnumToString(analysisObject.RotationY.Type),
                 RotationYStiffness = analysisObject.RotationY.Stiffness,
-                RotationZType = analysisObject.RotationZ.Type,
+                RotationZType = enumMapper.EnumToString(analysisObject.RotationZ.Type),
                 RotationZStiffness = analysisObject.RotationZ.Stiffness,
-                CoordinateSystem = analysisObject.CoordinateSystem,
-                CoordinateDefinition = analysisObject.CoordinateDefinition,
-                Origin = analysisObject.Origin,
+                CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem),
+                CoordinateDefinition = enumMapper.EnumToString(analysisObject.CoordinateDefinition),
+                Origin = enumMapper.EnumToString(analysisObject.Origin),
                 StartPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)analysisObject.StartPointAbsolute : analysisObject.StartPointRelative,
                 EndPoint = analysisObject.CoordinateDefinition == CoordinateDefinition.Absolute ? (object)analysisObject.EndPointAbsolute : analysisObject.EndPointRelative,
                 ParentId = analysisObject.ParentId

@@ -11,8 +11,8 @@ using System.Linq;
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralElements
 {
     /// <summary>
-    /// Only the export direction is implemented here. The reference dictionary and curve extractor
-    /// are held but are not used by MapToExcel.
+    /// Maps an internal edge of a 2D member; on import the member and the nodes are looked up by
+    /// name and the segments rebuilt from them.
     /// </summary>
     public sealed class StructuralCurveEdgeMapper : ObjectMapperForTypeBase<StructuralCurveEdge, ExcelStructuralCurveEdge>
     {
@@ -25,6 +25,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             this.curveExtractor = curveExtractor;
         }
 
+        public override StructuralCurveEdge MapToAdm(ExcelStructuralCurveEdge excelObject)
+        {
+            var nodes = Helpers.ExcelNodesHelper.GetNodesToCore(excelObject.Nodes, referenceDictionary.GetReferenceObject<StructuralPointConnection>);
+            return new StructuralCurveEdge(excelObject.Id, excelObject.Name,
+                referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Member2D),
+                curveExtractor.ExtractCurvesFromExcel(excelObject, nodes))
+            {
+                ParentId = excelObject.ParentId
+            };
+        }
+
         public override ExcelStructuralCurveEdge MapToExcel(StructuralCurveEdge analysisObject)
         {
             var excelObject = new ExcelStructuralCurveEdge
@@ -32,8 +43,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Member2D = analysisObject.Member2D.Name,
-                Nodes = analysisObject.Segments.GetNodesNamesListFromCurves(),
-                Segments = analysisObject.Segments.ExtractSegments().ToArray(),
+                Nodes = analysisObject.Segments.GetNodesListFromCurves(),
+                Segments = analysisObject.Segments.GetShapesListFromCurves(),
                 ParentId = analysisObject.ParentId
             };
             return excelObject;

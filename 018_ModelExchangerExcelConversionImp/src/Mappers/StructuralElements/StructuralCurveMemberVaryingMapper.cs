@@ -17,10 +17,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     public sealed class StructuralCurveMemberVaryingMapper : ObjectMapperForTypeBase<StructuralCurveMemberVarying, ExcelStructuralCurveMemberVarying>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralCurveMemberVaryingMapper(IReferenceDictionary referenceDictionary)
+        public StructuralCurveMemberVaryingMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralCurveMemberVarying MapToAdm(ExcelStructuralCurveMemberVarying excelObject)
@@ -40,7 +42,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                 ? segment.CrossSectionBegin.Name
                 : segment.CrossSectionBegin.Name + "," + segment.CrossSectionEnd.Name).ToArray();
             excelCurveMemberVarying.Spans = analysisObject.Segments.Select(segment => (double?)segment.Span).ToArray();
-            excelCurveMemberVarying.Alignments = analysisObject.Segments.Select(segment => (ExcelCurveAlignment?)segment.Alignment).ToArray();
+            excelCurveMemberVarying.Alignments = analysisObject.Segments.Select(segment => enumMapper.EnumToString(segment.Alignment)).ToArray();
             return excelCurveMemberVarying;
         }
 
@@ -63,7 +65,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
 
                 // A missing span raises an error naming the 1-based segment number, e.g. index 2
                 // reports segment 3.
-                segments.Add(this.BuildSegment(segmentCrossSection, segmentSpan ?? throw new ModelExchangerException($"The span of segment {index + 1} is NULL"), segmentAlignment.Value));
+                segments.Add(this.BuildSegment(segmentCrossSection, segmentSpan ?? throw new ModelExchangerException($"The span of segment {index + 1} is NULL"), enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.CurveAlignment?>(segmentAlignment).Value));
             }
 
             return segments;

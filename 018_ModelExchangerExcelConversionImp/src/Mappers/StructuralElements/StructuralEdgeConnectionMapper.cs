@@ -11,10 +11,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     public sealed class StructuralEdgeConnectionMapper : ObjectMapperForTypeBase<StructuralEdgeConnection, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection>
     {
         private readonly IReferenceDictionary referenceDictionary;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralEdgeConnectionMapper(IReferenceDictionary referenceDictionary)
+        public StructuralEdgeConnectionMapper(IReferenceDictionary referenceDictionary, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralEdgeConnection MapToAdm(ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
@@ -22,41 +24,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             // Edges are numbered from 1 in the Excel sheet and from 0 in the data model.
             var edge = excelObject.Edge == null ? -1 : (int)excelObject.Edge - 1;
 
-            StructuralEdgeConnection admObject;
-            // The boundary condition selects which reference column is resolved. Only the Internal
-            // case omits the edge index, because it references a curve edge directly.
-            switch (Guard.IsNotNull(excelObject.BoundaryCondition, nameof(excelObject.BoundaryCondition)))
-            {
-                case SAF.DataAccess.Models.Enums.ExcelStructuralEdgeConnectionType.Member:
-                    admObject = new StructuralEdgeConnection(
+            // The workbook has no boundary condition, region, opening or internal edge columns, so
+            // every row is a connection on an edge of the 2D member it names.
+            StructuralEdgeConnection admObject = new StructuralEdgeConnection(
                         excelObject.Id,
                         excelObject.Name,
                         this.referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Member2D),
                         edge);
-                    break;
-                case SAF.DataAccess.Models.Enums.ExcelStructuralEdgeConnectionType.MemberRegion:
-                    admObject = new StructuralEdgeConnection(
-                        excelObject.Id,
-                        excelObject.Name,
-                        this.referenceDictionary.GetReferenceObject<StructuralSurfaceMemberRegion>(excelObject.Member2DRegion),
-                        edge);
-                    break;
-                case SAF.DataAccess.Models.Enums.ExcelStructuralEdgeConnectionType.MemberOpening:
-                    admObject = new StructuralEdgeConnection(
-                        excelObject.Id,
-                        excelObject.Name,
-                        this.referenceDictionary.GetReferenceObject<StructuralSurfaceMemberOpening>(excelObject.Member2DOpening),
-                        edge);
-                    break;
-                case SAF.DataAccess.Models.Enums.ExcelStructuralEdgeConnectionType.Internal:
-                    admObject = new StructuralEdgeConnection(
-                        excelObject.Id,
-                        excelObject.Name,
-                        this.referenceDictionary.GetReferenceObject<StructuralCurveEdge>(excelObject.InternalEdge));
-                    break;
-                default:
-                throw new ModelExchangerException("Unsupported StructuralEdgeConnectionType.");
-            }
 
             this.AssignStructuralEdgeConnectionConstraints(admObject, excelObject);
 
@@ -71,12 +45,12 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// </summary>
         private void AssignStructuralEdgeConnectionConstraints(StructuralEdgeConnection analysisObject, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
         {
-            analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationXType, nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
-            analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationYType, nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
-            analysisObject.TranslationZ = new Constraint<Pressure?>(Guard.IsNotNull(excelObject.TranslationZType, nameof(excelObject.TranslationZType)).Value, excelObject.TranslationZStiffness);
-            analysisObject.RotationX = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationXType, nameof(excelObject.RotationXType)).Value, excelObject.RotationXStiffness);
-            analysisObject.RotationY = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationYType, nameof(excelObject.RotationYType)).Value, excelObject.RotationYStiffness);
-            analysisObject.RotationZ = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(excelObject.RotationZType, nameof(excelObject.RotationZType)).Value, excelObject.RotationZStiffness);
+            analysisObject.TranslationX = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationXType), nameof(excelObject.TranslationXType)).Value, excelObject.TranslationXStiffness);
+            analysisObject.TranslationY = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationYType), nameof(excelObject.TranslationYType)).Value, excelObject.TranslationYStiffness);
+            analysisObject.TranslationZ = new Constraint<Pressure?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.TranslationZType), nameof(excelObject.TranslationZType)).Value, excelObject.TranslationZStiffness);
+            analysisObject.RotationX = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationXType), nameof(excelObject.RotationXType)).Value, excelObject.RotationXStiffness);
+            analysisObject.RotationY = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationYType), nameof(excelObject.RotationYType)).Value, excelObject.RotationYStiffness);
+            analysisObject.RotationZ = new Constraint<RotationalStiffnessPerLength?>(Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ConstraintType?>(excelObject.RotationZType), nameof(excelObject.RotationZType)).Value, excelObject.RotationZStiffness);
         }
 
         /// <summary>
@@ -85,9 +59,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         /// </summary>
         private void AssignStructuralEdgeConnectionCoordinates(StructuralEdgeConnection analysisObject, ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection excelObject)
         {
-            analysisObject.CoordinateSystem = Guard.IsNotNull(excelObject.CoordinateSystem, nameof(excelObject.CoordinateSystem)).Value;
-            analysisObject.CoordinateDefinition = Guard.IsNotNull(excelObject.CoordinateDefinition, nameof(excelObject.CoordinateDefinition)).Value;
-            analysisObject.Origin = Guard.IsNotNull(excelObject.Origin, nameof(excelObject.Origin)).Value;
+            analysisObject.CoordinateSystem = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem?>(excelObject.CoordinateSystem), nameof(excelObject.CoordinateSystem)).Value;
+            analysisObject.CoordinateDefinition = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.CoordinateDefinition?>(excelObject.CoordinateDefinition), nameof(excelObject.CoordinateDefinition)).Value;
+            analysisObject.Origin = Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.Origin?>(excelObject.Origin), nameof(excelObject.Origin)).Value;
 
             // Only the pair matching the coordinate definition is filled: Absolute reads the sheet
             // values as lengths, Relative as plain numbers; the other pair stays null.
@@ -99,34 +73,37 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
 
         public override ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection MapToExcel(StructuralEdgeConnection analysisObject)
         {
+            // The workbook names only the 2D member of an edge connection, not a region, opening
+            // or internal edge.
+            if (analysisObject.BoundaryCondition != ModelExchanger.AnalysisDataModel.Enums.StructuralEdgeConnectionType.OnEdge)
+            {
+                throw new ExcelObjectMapperException($"The workbook has no column for the {analysisObject.BoundaryCondition} reference of edge connection {analysisObject.Name}.");
+            }
+
             var excelEdgeConnection = new ModelExchanger.Excel.DataAccess.Models.StructuralElements.ExcelStructuralEdgeConnection();
 
             excelEdgeConnection.Id = analysisObject.Id;
             excelEdgeConnection.Name = analysisObject.Name;
-            excelEdgeConnection.Type = analysisObject.Type;
-            excelEdgeConnection.BoundaryCondition = analysisObject.BoundaryCondition;
+            excelEdgeConnection.Type = enumMapper.EnumToString(analysisObject.Type);
             excelEdgeConnection.Member2D = analysisObject.Member2D?.Name;
-            excelEdgeConnection.Member2DRegion = analysisObject.Member2DRegion?.Name;
-            excelEdgeConnection.Member2DOpening = analysisObject.Member2DOpening?.Name;
             // Converts the 0-based model index back to the 1-based sheet number; -1 gives an empty
             // cell.
             excelEdgeConnection.Edge = analysisObject.Edge == -1 ? (int?)null : analysisObject.Edge + 1;
-            excelEdgeConnection.InternalEdge = analysisObject.InternalEdge?.Name;
-            excelEdgeConnection.TranslationXType = analysisObject.TranslationX.Type;
+            excelEdgeConnection.TranslationXType = enumMapper.EnumToString(analysisObject.TranslationX.Type);
             excelEdgeConnection.TranslationXStiffness = analysisObject.TranslationX.Stiffness;
-            excelEdgeConnection.TranslationYType = analysisObject.TranslationY.Type;
+            excelEdgeConnection.TranslationYType = enumMapper.EnumToString(analysisObject.TranslationY.Type);
             excelEdgeConnection.TranslationYStiffness = analysisObject.TranslationY.Stiffness;
-            excelEdgeConnection.TranslationZType = analysisObject.TranslationZ.Type;
+            excelEdgeConnection.TranslationZType = enumMapper.EnumToString(analysisObject.TranslationZ.Type);
             excelEdgeConnection.TranslationZStiffness = analysisObject.TranslationZ.Stiffness;
-            excelEdgeConnection.RotationXType = analysisObject.RotationX.Type;
+            excelEdgeConnection.RotationXType = enumMapper.EnumToString(analysisObject.RotationX.Type);
             excelEdgeConnection.RotationXStiffness = analysisObject.RotationX.Stiffness;
-            excelEdgeConnection.RotationYType = analysisObject.RotationY.Type;
+            excelEdgeConnection.RotationYType = enumMapper.EnumToString(analysisObject.RotationY.Type);
             excelEdgeConnection.RotationYStiffness = analysisObject.RotationY.Stiffness;
-            excelEdgeConnection.RotationZType = analysisObject.RotationZ.Type;
+            excelEdgeConnection.RotationZType = enumMapper.EnumToString(analysisObject.RotationZ.Type);
             excelEdgeConnection.RotationZStiffness = analysisObject.RotationZ.Stiffness;
-            excelEdgeConnection.CoordinateSystem = analysisObject.CoordinateSystem;
-            excelEdgeConnection.CoordinateDefinition = analysisObject.CoordinateDefinition;
-            excelEdgeConnection.Origin = analysisObject.Origin;
+            excelEdgeConnection.CoordinateSystem = enumMapper.EnumToString(analysisObject.CoordinateSystem);
+            excelEdgeConnection.CoordinateDefinition = enumMapper.EnumToString(analysisObject.CoordinateDefinition);
+            excelEdgeConnection.Origin = enumMapper.EnumToString(analysisObject.Origin);
 
             // Any definition other than Absolute writes the relative values, mirroring how
             // MapToAdm reads them.

@@ -23,6 +23,18 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
             this.curveExtractor = curveExtractor;
         }
 
+        public override StructuralSurfaceMemberOpening MapToAdm(ExcelStructuralSurfaceMemberOpening excelObject)
+        {
+            var nodes = Helpers.ExcelNodesHelper.GetNodesToCore(excelObject.Nodes, referenceDictionary.GetReferenceObject<StructuralPointConnection>);
+            return new StructuralSurfaceMemberOpening(excelObject.Id, excelObject.Name,
+                referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Member2D),
+                curveExtractor.ExtractCurvesFromExcel(excelObject, nodes))
+            {
+                Area = excelObject.Area,
+                ParentId = excelObject.ParentId
+            };
+        }
+
         /// <summary>
         /// Member2D must be set. Nodes and EdgeShapes come from the same edges in the same order,
         /// so the outline can be rebuilt from them.
@@ -34,8 +46,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                            Id = analysisObject.Id,
                            Name = analysisObject.Name,
                            Member2D = analysisObject.Member2D.Name,
-                           Nodes = analysisObject.Edges.GetNodesNamesListFromCurves(),
-                           EdgeShapes = analysisObject.Edges.ExtractSegments().ToArray(),
+                           Nodes = analysisObject.Edges.GetNodesListFromCurves(),
+                           EdgeShapes = analysisObject.Edges.GetShapesListFromCurves(),
                            Area = analysisObject.Area,
                            ParentId = analysisObject.ParentId
                        }; 

@@ -1,6 +1,8 @@
 using System.Linq;
 using GarveNor.Mappers;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Extensions;
+using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Extensions;
@@ -16,11 +18,34 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly ICurveExtractor<StructuralPointConnection> curveExtractor;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralSurfaceMemberRegionMapper(IReferenceDictionary referenceDictionary, ICurveExtractor<StructuralPointConnection> curveExtractor)
+        public StructuralSurfaceMemberRegionMapper(IReferenceDictionary referenceDictionary, ICurveExtractor<StructuralPointConnection> curveExtractor, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.curveExtractor = curveExtractor;
+            this.enumMapper = enumMapper;
+        }
+
+        public override StructuralSurfaceMemberRegion MapToAdm(ExcelStructuralSurfaceMemberRegion excelObject)
+        {
+            var nodes = Helpers.ExcelNodesHelper.GetNodesToCore(excelObject.Nodes, referenceDictionary.GetReferenceObject<StructuralPointConnection>);
+            var region = new StructuralSurfaceMemberRegion(excelObject.Id, excelObject.Name,
+                referenceDictionary.GetReferenceObject<StructuralSurfaceMember>(excelObject.Member2D),
+                curveExtractor.ExtractCurvesFromExcel(excelObject, nodes),
+                referenceDictionary.GetReferenceObject<StructuralMaterial>(excelObject.Material))
+            {
+                Alignment = enumMapper.StringToEnum<Member2DAlignment>(excelObject.Alignment),
+                EccentricityEz = excelObject.EccentricityEz,
+                Area = excelObject.Area,
+                ParentId = excelObject.ParentId
+            };
+            if (excelObject.Thickness.HasValue)
+            {
+                region.Thickness = excelObject.Thickness.Value;
+            }
+
+            return region;
         }
 
         /// <summary>
@@ -35,10 +60,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
                            Name = analysisObject.Name,
                            Material = analysisObject.Material.Name,
                            Thickness = analysisObject.Thickness,
-                           Alignment = analysisObject.Alignment,
+                           Alignment = enumMapper.EnumToString(analysisObject.Alignment),
                            Member2D = analysisObject.Member2D.Name,
-                           Nodes = analysisObject.Edges.GetNodesNamesListFromCurves(),
-                           EdgeShapes = analysisObject.Edges.ExtractSegments().ToArray(),
+                           Nodes = analysisObject.Edges.GetNodesListFromCurves(),
+                           EdgeShapes = analysisObject.Edges.GetShapesListFromCurves(),
                            EccentricityEz = analysisObject.EccentricityEz,
                            Area = analysisObject.Area,
                            ParentId = analysisObject.ParentId

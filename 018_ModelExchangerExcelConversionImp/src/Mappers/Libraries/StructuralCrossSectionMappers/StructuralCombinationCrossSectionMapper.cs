@@ -20,11 +20,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IStructuralCrossSectionParametersMapper parametersMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralCombinationCrossSectionMapper(IReferenceDictionary referenceDictionary, IStructuralCrossSectionParametersMapper parametersMapper)
+        public StructuralCombinationCrossSectionMapper(IReferenceDictionary referenceDictionary, IStructuralCrossSectionParametersMapper parametersMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.parametersMapper = parametersMapper;
+            this.enumMapper = enumMapper;
         }
 
         public StructuralCombinationCrossSection MapToAdm(ExcelStructuralCrossSection excelObject)
@@ -63,9 +65,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
                 Material = analysisObject.Material.Name,
                 Parameters = parametersMapper.MapParameters(analysisObject.Parameters).ToArray(),
                 Profile = analysisObject.Profile,
-                DescriptionId = analysisObject.DescriptionId.ToIntDefaultNull(),
-                FormCode = analysisObject.FormCode.ToIntDefaultNull(),
-                CrossSectionType = analysisObject.CrossSectionType,
+                DescriptionId = (int)analysisObject.DescriptionId,
+                FormCode = (int)analysisObject.FormCode,
+                CrossSectionType = enumMapper.EnumToString(analysisObject.CrossSectionType),
                 CrossSectionalPropertiesA = analysisObject.CrossSectionalProperties.A,
                 CrossSectionalPropertiesIy = analysisObject.CrossSectionalProperties.Iy,
                 CrossSectionalPropertiesIz = analysisObject.CrossSectionalProperties.Iz,

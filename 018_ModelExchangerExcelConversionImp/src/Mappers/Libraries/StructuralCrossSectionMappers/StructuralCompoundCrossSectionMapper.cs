@@ -19,18 +19,20 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IStructuralCrossSectionParametersMapper parametersMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralCompoundCrossSectionMapper(IReferenceDictionary referenceDictionary, IStructuralCrossSectionParametersMapper parametersMapper)
+        public StructuralCompoundCrossSectionMapper(IReferenceDictionary referenceDictionary, IStructuralCrossSectionParametersMapper parametersMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.parametersMapper = parametersMapper;
+            this.enumMapper = enumMapper;
         }
 
         public StructuralCompoundCrossSection MapToAdm(ExcelStructuralCrossSection excelObject)
         {
             // Shape is mandatory on import: Guard throws on a null cell before its value is read.
             // The material name must already be known to the reference dictionary.
-            return new StructuralCompoundCrossSection(excelObject.Id, excelObject.Name, referenceDictionary.GetReferenceObject<StructuralMaterial>(excelObject.Material), Guard.IsNotNull(excelObject.Shape, nameof(excelObject.Shape)).Value, excelObject.Parameters, excelObject.Profile)
+            return new StructuralCompoundCrossSection(excelObject.Id, excelObject.Name, referenceDictionary.GetReferenceObject<StructuralMaterial>(excelObject.Material), Guard.IsNotNull(enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ProfileLibraryId?>(excelObject.Shape), nameof(excelObject.Shape)).Value, excelObject.Parameters, excelObject.Profile)
             {
                 // Keep this property list in step with MapToExcel so values survive export
                 // followed by import.
@@ -54,10 +56,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
                 Id = analysisObject.Id,
                 Name = analysisObject.Name,
                 Material = analysisObject.Material.Name,
-                Shape = analysisObject.Shape,
+                Shape = enumMapper.EnumToString(analysisObject.Shape),
                 Parameters = parametersMapper.MapParameters(analysisObject.Parameters).ToArray(),
                 Profile = analysisObject.Profile,
-                CrossSectionType = analysisObject.CrossSectionType,
+                CrossSectionType = enumMapper.EnumToString(analysisObject.CrossSectionType),
                 CrossSectionalPropertiesA = analysisObject.CrossSectionalProperties.A,
                 CrossSectionalPropertiesIy = analysisObject.CrossSectionalProperties.Iy,
                 CrossSectionalPropertiesIz = analysisObject.CrossSectionalProperties.Iz,

@@ -1,5 +1,7 @@
 using GarveNor.CodeContracts;
 
+using GarveNor.Mappers;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
 
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
@@ -19,19 +21,21 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
         private readonly ISubClassObjectMapperForType<StructuralManufacturedCrossSection, ExcelStructuralCrossSection> structuralManufacturedCrossSectionMapper;
         private readonly ISubClassObjectMapperForType<StructuralCombinationCrossSection, ExcelStructuralCrossSection> structuralCombinationCrossSectionMapper;
         private readonly ISubClassObjectMapperForType<StructuralGeneralCrossSection, ExcelStructuralCrossSection> structuralGeneralCrossSectionMapper;
+        private readonly IEnumMapper enumMapper;
 
         public StructuralCrossSectionMapper(
             ISubClassObjectMapperForType<StructuralParametricCrossSection, ExcelStructuralCrossSection> structuralParametricCrossSectionMapper,
             ISubClassObjectMapperForType<StructuralCompoundCrossSection, ExcelStructuralCrossSection> structuralCompoundCrossSectionMapper,
             ISubClassObjectMapperForType<StructuralManufacturedCrossSection, ExcelStructuralCrossSection> structuralManufacturedCrossSectionMapper,
             ISubClassObjectMapperForType<StructuralCombinationCrossSection, ExcelStructuralCrossSection> structuralCombinationCrossSectionMapper,
-            ISubClassObjectMapperForType<StructuralGeneralCrossSection, ExcelStructuralCrossSection> structuralGeneralCrossSectionMapper)
+            ISubClassObjectMapperForType<StructuralGeneralCrossSection, ExcelStructuralCrossSection> structuralGeneralCrossSectionMapper, IEnumMapper enumMapper)
         {
             this.structuralParametricCrossSectionMapper = structuralParametricCrossSectionMapper;
             this.structuralCompoundCrossSectionMapper = structuralCompoundCrossSectionMapper;
             this.structuralManufacturedCrossSectionMapper = structuralManufacturedCrossSectionMapper;
             this.structuralCombinationCrossSectionMapper = structuralCombinationCrossSectionMapper;
             this.structuralGeneralCrossSectionMapper = structuralGeneralCrossSectionMapper;
+            this.enumMapper = enumMapper;
         }
 
         public override StructuralCrossSection MapToAdm(ExcelStructuralCrossSection excelObject)
@@ -45,17 +49,17 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
 
             // A missing CrossSectionType is rejected by Guard. An enum value without a case
             // reaches the default branch and throws NotSupportedException.
-            switch (Guard.IsNotNull(excelObject.CrossSectionType, nameof(excelObject.CrossSectionType)).Value)
+            switch (Guard.IsNotNull(enumMapper.StringToEnum<CrossSectionType?>(excelObject.CrossSectionType), nameof(excelObject.CrossSectionType)).Value)
             {
-                case ExcelCrossSectionType.Parametric:
+                case CrossSectionType.Parametric:
                     return structuralParametricCrossSectionMapper.MapToAdm(excelObject);
-                case ExcelCrossSectionType.Compound:
+                case CrossSectionType.Compound:
                     return structuralCompoundCrossSectionMapper.MapToAdm(excelObject);
-                case ExcelCrossSectionType.Manufactured:
+                case CrossSectionType.Manufactured:
                     return structuralManufacturedCrossSectionMapper.MapToAdm(excelObject);
-                case ExcelCrossSectionType.Combination:
+                case CrossSectionType.Combination:
                     return structuralCombinationCrossSectionMapper.MapToAdm(excelObject);
-                case ExcelCrossSectionType.General:
+                case CrossSectionType.General:
                     return structuralGeneralCrossSectionMapper.MapToAdm(excelObject);
                 default:
                     throw new NotSupportedException($"Cross section type '{excelObject.CrossSectionType}' is not supported");

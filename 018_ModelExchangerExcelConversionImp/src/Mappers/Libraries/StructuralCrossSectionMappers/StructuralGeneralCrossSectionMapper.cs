@@ -1,4 +1,5 @@
 using GarveNor.Mappers;
+using ModelExchanger.Shared.Models.Libraries;
 
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converters;
@@ -8,8 +9,8 @@ using ModelExchanger.Excel.DataAccess.Models.Libraries;
 namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.StructuralCrossSectionMappers
 {
     /// <summary>
-    /// Maps general cross-sections. Only export is shown; the section geometry travels as a
-    /// Definition built by the definition converter.
+    /// Maps general cross-sections; the section geometry travels as a Definition built by the
+    /// definition converters.
     /// </summary>
     public sealed class StructuralGeneralCrossSectionMapper
         : ISubClassObjectMapperForType<StructuralGeneralCrossSection, ExcelStructuralCrossSection>
@@ -17,12 +18,37 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IAdmDefinitionConverter admDefinitionConverter;
         private readonly IExcelDefinitionConverter excelDefinitionConverter;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralGeneralCrossSectionMapper(IReferenceDictionary referenceDictionary, IAdmDefinitionConverter admDefinitionConverter, IExcelDefinitionConverter excelDefinitionConverter)
+        public StructuralGeneralCrossSectionMapper(IReferenceDictionary referenceDictionary, IAdmDefinitionConverter admDefinitionConverter, IExcelDefinitionConverter excelDefinitionConverter, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.admDefinitionConverter = admDefinitionConverter;
             this.excelDefinitionConverter = excelDefinitionConverter;
+            this.enumMapper = enumMapper;
+        }
+
+        /// <summary>
+        /// The definition's materials are looked up by name, so they must be mapped before the
+        /// section.
+        /// </summary>
+        public StructuralGeneralCrossSection MapToAdm(ExcelStructuralCrossSection excelObject)
+        {
+            return new StructuralGeneralCrossSection(excelObject.Id, excelObject.Name,
+                referenceDictionary.GetReferenceObject<StructuralMaterial>(excelObject.Material),
+                excelDefinitionConverter.ConvertToAdm(excelObject.Definition, referenceDictionary.GetReferenceObject<StructuralMaterial>))
+            {
+                CrossSectionalProperties = new CrossSectionalProperties
+                {
+                    A = excelObject.CrossSectionalPropertiesA,
+                    Iy = excelObject.CrossSectionalPropertiesIy,
+                    Iz = excelObject.CrossSectionalPropertiesIz,
+                    It = excelObject.CrossSectionalPropertiesIt,
+                    Iw = excelObject.CrossSectionalPropertiesIw,
+                    Wply = excelObject.CrossSectionalPropertiesWply,
+                    Wplz = excelObject.CrossSectionalPropertiesWplz
+                }
+            };
         }
 
         public ExcelStructuralCrossSection MapToExcel(StructuralGeneralCrossSection analysisObject)
@@ -35,7 +61,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
                 Name = analysisObject.Name,
                 Material = analysisObject.Material.Name,
                 Profile = analysisObject.Profile,
-                CrossSectionType = analysisObject.CrossSectionType,
+                CrossSectionType = enumMapper.EnumToString(analysisObject.CrossSectionType),
                 CrossSectionalPropertiesA = analysisObject.CrossSectionalProperties.A,
                 CrossSectionalPropertiesIy = analysisObject.CrossSectionalProperties.Iy,
                 CrossSectionalPropertiesIz = analysisObject.CrossSectionalProperties.Iz,

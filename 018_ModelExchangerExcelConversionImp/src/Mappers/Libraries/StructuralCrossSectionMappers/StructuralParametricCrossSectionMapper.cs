@@ -18,11 +18,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
     {
         private readonly IReferenceDictionary referenceDictionary;
         private readonly IStructuralCrossSectionParametersMapper parametersMapper;
+        private readonly IEnumMapper enumMapper;
 
-        public StructuralParametricCrossSectionMapper(IReferenceDictionary referenceDictionary, IStructuralCrossSectionParametersMapper parametersMapper)
+        public StructuralParametricCrossSectionMapper(IReferenceDictionary referenceDictionary, IStructuralCrossSectionParametersMapper parametersMapper, IEnumMapper enumMapper)
         {
             this.referenceDictionary = referenceDictionary;
             this.parametersMapper = parametersMapper;
+            this.enumMapper = enumMapper;
         }
 
         /// <summary>
@@ -34,7 +36,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
         {
             var cx = new StructuralParametricCrossSection(excelObject.Id, excelObject.Name,
                 referenceDictionary.GetReferenceObject<StructuralMaterial>(excelObject.Material),
-                excelObject.Shape.IsNotNull(nameof(excelObject.Shape)).Value,
+                enumMapper.StringToEnum<ModelExchanger.AnalysisDataModel.Enums.ProfileLibraryId?>(excelObject.Shape).IsNotNull(nameof(excelObject.Shape)).Value,
                 excelObject.Parameters)
             {
                 // Each section property is copied one to one; nothing is recomputed from the shape
@@ -66,9 +68,9 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
                 Name = analysisObject.Name,
                 Material = analysisObject.Material.Name,
                 
-                Shape = analysisObject.Shape,
+                Shape = enumMapper.EnumToString(analysisObject.Shape),
                 Parameters = parametersMapper.MapParameters(analysisObject.Parameters).ToArray(),
-                CrossSectionType = analysisObject.CrossSectionType,
+                CrossSectionType = enumMapper.EnumToString(analysisObject.CrossSectionType),
 
                 CrossSectionalPropertiesA = analysisObject.CrossSectionalProperties.A,
                 CrossSectionalPropertiesIy = analysisObject.CrossSectionalProperties.Iy,

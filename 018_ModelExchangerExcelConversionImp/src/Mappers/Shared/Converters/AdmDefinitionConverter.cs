@@ -4,13 +4,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
     using System.Collections.Generic;
     using System.Linq;
 
+    using AnalysisDataModel.Enums;
     using AnalysisDataModel.Subtypes.CrossSectionShape;
 
     using GarveNor.CodeContracts;
     using GarveNor.FluentValidation.Validators;
-
-    using ModelExchanger.Excel.Conversion.Contracts.Helpers;
-    using ModelExchanger.Excel.Conversion.Contracts.Mappers.Sections.Converters;
 
     using ModelExchanger.Excel.DataAccess.Models.Subtypes.CrossSectionShape;
 
@@ -24,11 +22,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
         /// export.
         /// </summary>
         private readonly IPolygonValidator clockWiseChecker;
+        private readonly IMapperContext mapperContext;
 
-        public AdmDefinitionConverter(IPolygonValidator clockWiseChecker)
+        public AdmDefinitionConverter(IPolygonValidator clockWiseChecker, IMapperContext mapperContext)
         {
             // Fails at construction rather than on the first conversion if no checker is supplied.
             this.clockWiseChecker = Guard.IsNotNull(clockWiseChecker, nameof(clockWiseChecker));
+            this.mapperContext = Guard.IsNotNull(mapperContext, nameof(mapperContext));
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
         {
             ExcelCompositeShapeDef dest = this.PrepareDestination(source);
             IList<string> materials = new List<string>();
-            IList<ExcelPolygonContour> contours = new List<ExcelPolygonContour>();
+            IList<string> contours = new List<string>();
 
             // Contours and materials are filled in the same loop, so entry i of each array always
             // describes the same polygon.
@@ -64,14 +64,15 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
             return dest;
         }
 
-        private void ReadDefinition(CompositeProfileDefinition source, IList<string> materials, IList<ExcelPolygonContour> contours)
+        private void ReadDefinition(CompositeProfileDefinition source, IList<string> materials, IList<string> contours)
         {
             foreach (PolygonDefinition element in source.PolygonDefinitions)
             {
-                // Each point keeps its UnitsNet coordinates as they are; no unit conversion
-                // happens here.
-                contours.Add(new ExcelPolygonContour(element.Points.Select(point =>
-                    new ExcelPoint2D(point.CoordinateX, point.CoordinateY)).ToArray()));
+                // The contour is written as "x;y|x;y|...", in millimetres for metric workbooks and
+                // in inches otherwise, as the workbook reads it back.
+                contours.Add(string.Join("|", element.Points.Select(point => this.mapperContext.SystemOfUnits == SystemOfUnits.Metric
+                    ? FormattableString.Invariant($"{point.CoordinateX.Millimeters};{point.CoordinateY.Millimeters}")
+                    : FormattableString.Invariant($"{point.CoordinateX.Inches};{point.CoordinateY.Inches}"))));
                 // The clockwise test runs on the same point order as the exported contour, so the
                 // blank material follows the written winding.
                 materials.Add(this.CheckMaterialName(element.Points, element.Material.Name));

@@ -9,8 +9,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
 
     using GarveNor.CodeContracts;
 
-    using ModelExchanger.Excel.Conversion.Contracts.Helpers;
-    using ModelExchanger.Excel.Conversion.Contracts.Mappers.Sections.Converters;
+    using ModelExchanger.Excel.DataAccess.Implementation.Helpers;
 
     using ModelExchanger.Excel.DataAccess.Models.Subtypes.CrossSectionShape;
 
@@ -19,6 +18,15 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
     /// </summary>
     public sealed class ExcelDefinitionConverter : IExcelDefinitionConverter
     {
+        private readonly IExcelCompositeShapeParser shapeParser;
+        private readonly IMapperContext mapperContext;
+
+        public ExcelDefinitionConverter(IExcelCompositeShapeParser shapeParser, IMapperContext mapperContext)
+        {
+            this.shapeParser = Guard.IsNotNull(shapeParser, nameof(shapeParser));
+            this.mapperContext = Guard.IsNotNull(mapperContext, nameof(mapperContext));
+        }
+
         /// <inheritdoc />
         public CompositeProfileDefinition ConvertToAdm(ExcelCompositeShapeDef source, Func<string, StructuralMaterial>
             materialGetterFunc)
@@ -77,10 +85,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
                 // A null first material leaves it null.
                 material = source.Materials[index] != null ? materialGetterFunc.Invoke(source.Materials[index]) : material;
 
-                // A kept row with a material but no contour throws here, and X and Y must both
-                // have values.
+                // A kept row with a material but no contour throws here; the contour text is read
+                // in the unit system of the workbook.
                 definitions.Add(new PolygonDefinition(material,
-                    source.PolygonContours[index].Points.Select(point => new Point2D(point.X.Value, point.Y.Value))
+                    this.shapeParser.ReadContour(source.PolygonContours[index], this.mapperContext.SystemOfUnits)
                         .ToArray()));
             }
         }

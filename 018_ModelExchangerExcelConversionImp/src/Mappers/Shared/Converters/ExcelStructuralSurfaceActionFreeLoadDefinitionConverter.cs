@@ -10,8 +10,6 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
 
     using GarveNor.CodeContracts;
 
-    using Contracts.Mappers.Shared.Converters;
-
     using ModelExchanger.Excel.DataAccess.Models.Subtypes;
 
     /// <summary>

@@ -7,8 +7,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
     using AnalysisDataModel.Subtypes.Load;
 
     using GarveNor.CodeContracts;
-
-    using Contracts.Mappers.Shared.Converters;
+    using GarveNor.Mappers;
 
     using ModelExchanger.Excel.DataAccess.Models.Loads;
 
@@ -19,6 +18,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
     /// </summary>
     public sealed class StructuralSurfaceActionFreeLoadDefinitionConverter : IStructuralSurfaceActionFreeLoadDefinitionConverter
     {
+        private readonly IEnumMapper enumMapper;
+
+        public StructuralSurfaceActionFreeLoadDefinitionConverter(IEnumMapper enumMapper)
+        {
+            this.enumMapper = enumMapper;
+        }
+
         /// <summary>
         /// Resolves StructuralSurfaceActionFreeLoadDefinition.
         /// </summary>
@@ -33,7 +39,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
             Guard.IsNotNull(coordinates, nameof(coordinates));
 
             // Distribution must have a value; an empty cell throws InvalidOperationException here.
-            SurfaceDistribution? distribution = source.Distribution.Value;
+            SurfaceDistribution? distribution = this.enumMapper.StringToEnum<SurfaceDistribution?>(source.Distribution).Value;
 
             return this.Process(source, (SurfaceDistribution)distribution, coordinates);
         }

@@ -4,7 +4,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
 
     using AnalysisDataModel.Enums;
 
-    using Contracts.Mappers.Shared.Converters;
+    using ModelExchanger.Excel.Conversion.Implementation.Extensions;
 
     /// <summary>
     /// Converter for Validity.
@@ -26,20 +26,16 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
                 // reordering either enum does not break the mapping.
                 switch (excelValidity.Value)
                 {
-                    case ExcelValidity.Validated:
-                        return Validity.Validated;
-                    case ExcelValidity.Estimated:
-                        return Validity.Estimated;
-                    case ExcelValidity.Calculated:
-                        return Validity.Calculated;
-                    case ExcelValidity.Developed:
-                        return Validity.Developed;
-                    case ExcelValidity.Measured:
-                        return Validity.Measured;
-                    case ExcelValidity.Specified:
-                        return Validity.Specified;
-                    case ExcelValidity.Standardized:
-                        return Validity.Standardized;
+                    case ExcelValidity.Both:
+                        return Validity.Both;
+                    case ExcelValidity.PlusZ:
+                        return Validity.PlusZ;
+                    case ExcelValidity.MinusZ:
+                        return Validity.MinusZ;
+                    case ExcelValidity.FromTo:
+                        return Validity.FromTo;
+                    case ExcelValidity.ZIsZero:
+                        return Validity.ZIsZero;
                 }
             }
 
@@ -56,20 +52,16 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared.Converte
         {
             switch (admValidity)
             {
-                case Validity.Validated:
-                    return ExcelValidity.Validated;
-                case Validity.Estimated:
-                    return ExcelValidity.Estimated;
-                case Validity.Calculated:
-                    return ExcelValidity.Calculated;
-                case Validity.Developed:
-                    return ExcelValidity.Developed;
-                case Validity.Measured:
-                    return ExcelValidity.Measured;
-                case Validity.Specified:
-                    return ExcelValidity.Specified;
-                case Validity.Standardized:
-                    return ExcelValidity.Standardized;
+                case Validity.Both:
+                    return ExcelValidity.Both;
+                case Validity.PlusZ:
+                    return ExcelValidity.PlusZ;
+                case Validity.MinusZ:
+                    return ExcelValidity.MinusZ;
+                case Validity.FromTo:
+                    return ExcelValidity.FromTo;
+                case Validity.ZIsZero:
+                    return ExcelValidity.ZIsZero;
                 default:
                     // Adding a Validity member without a case here makes export throw for that
                     // member.
