@@ -5,8 +5,11 @@ using GarveNor.IOC;
 using Json.Integration.Bootstrapper;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Example;
 using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.Excel.Conversion.Contracts;
+using ModelExchanger.Excel.Integration.Bootstrapper;
 using ModelExchanger.Json.Conversion.Contracts;
 
 namespace ModelExchanger.Examples.Convert
@@ -14,7 +17,7 @@ namespace ModelExchanger.Examples.Convert
     /// <summary>
     /// Does what the GUI's import/export screen does (ImportExportViewModel.Execute): imports a model with the
     /// chosen module, exports it with the other, and prints the object counts by type.
-    /// Usage: Convert &lt;from: house|json&gt; &lt;input&gt; &lt;to: json&gt; &lt;output&gt;
+    /// Usage: Convert &lt;from: house|json|excel&gt; &lt;input&gt; &lt;to: json|excel&gt; &lt;output&gt;
     /// </summary>
     public static class Program
     {
@@ -24,7 +27,7 @@ namespace ModelExchanger.Examples.Convert
         {
             if (args.Length != 4)
             {
-                Console.Error.WriteLine("Usage: Convert <from: house|json> <input> <to: json> <output>");
+                Console.Error.WriteLine("Usage: Convert <from: house|json|excel> <input> <to: json|excel> <output>");
                 return 2;
             }
 
@@ -59,6 +62,11 @@ namespace ModelExchanger.Examples.Convert
                     using (var scope = Orchestrator.GetBootstrapper(typeof(JsonModuleBootstrapper).Assembly).CreateAsyncScope())
                     using (var stream = File.OpenRead(input))
                         return scope.GetService<IJsonImportService>().Import(stream);
+                case "excel":
+                    // The workbooks this program writes number surface edges from 0.
+                    using (var scope = Orchestrator.GetBootstrapper(typeof(ExcelModuleBootstrapper).Assembly).CreateThreadedScope())
+                    using (var stream = File.OpenRead(input))
+                        return scope.GetService<IExcelReader>().Read(stream, new ExcelImportControl { Validity = AnalysisModelImportValidity.ThrowExceptionForInvalidModel, AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased = true }).AnalysisModel;
                 default:
                     throw new ArgumentException($"Unknown source '{from}'.");
             }
@@ -74,6 +82,14 @@ namespace ModelExchanger.Examples.Convert
                         PrepareForExport(scope, model);
                         using (var stream = File.Create(output))
                             scope.GetService<IJsonExportService>().Export(model, stream);
+                    }
+                    break;
+                case "excel":
+                    using (var scope = Orchestrator.GetBootstrapper(typeof(ExcelModuleBootstrapper).Assembly).CreateThreadedScope())
+                    {
+                        PrepareForExport(scope, model);
+                        using (var stream = File.Create(output))
+                            scope.GetService<IExcelWriter>().Write(stream, model, new Version(2, 0, 0));
                     }
                     break;
                 default:
