@@ -213,12 +213,13 @@ namespace ModelExchanger.Excel.Conversion.Implementation
             IEnumerable<IExcelModuleObject> mappedResultsObj = objectsToMap.ResultsAnalysisModel
                 .Select(this.MapOrSkip<IExcelModuleObject>).Where(mapped => mapped != null && !(mapped is ProxyBase));
 
-            // Project and model information always come first, then structural objects, then
-            // results; this order is kept in the output. Objects the workbook keeps on several
-            // sheets are split into their parts.
+            // Project and model information always come first (when the model has them), then
+            // structural objects, then results; this order is kept in the output. Objects the
+            // workbook keeps on several sheets are split into their parts.
             return new IExcelModuleObject[] { excelProjectInfo, excelModelInfo }
                 .Concat(mappedStructAnalysisObj)
                 .Concat(mappedResultsObj)
+                .Where(mapped => mapped != null)
                 .SelectMany(this.Explode)
                 .ToArray();
         }

@@ -10,8 +10,8 @@ namespace GarveNor.Mappers
     /// <summary>
     /// Writes an enum member as the translation stored under "EnumType_Member", or else as its
     /// name in sentence case ("GableColumn" becomes "Gable column"). Reading accepts, ignoring
-    /// case, that text, the plain name and the alternatives stored under "EnumType_Member_...";
-    /// anything else reads as null.
+    /// case, that text, the plain name, the alternatives stored under "EnumType_Member_..." and
+    /// the member's number; anything else reads as null.
     /// </summary>
     public abstract class AbstractEnumMapper : IEnumMapper
     {
@@ -67,7 +67,7 @@ namespace GarveNor.Mappers
         }
 
         /// <summary>
-        /// The member for the text, or null when the text is blank or matches no member.
+        /// The member for the text or number, or null when the text is blank or matches no member.
         /// </summary>
         public object StringToEnum(Type enumType, string value)
         {
@@ -78,7 +78,8 @@ namespace GarveNor.Mappers
 
             enumType = GetEnumType(enumType);
             var texts = textsByType.GetOrAdd(enumType, CollectTexts);
-            return texts.TryGetValue(Normalize(value), out var member) ? member : null;
+            return texts.TryGetValue(Normalize(value), out var member) ? member
+                : long.TryParse(value.Trim(), out var number) && Enum.IsDefined(enumType, Enum.ToObject(enumType, number)) ? Enum.ToObject(enumType, number) : null;
         }
 
         /// <summary>

@@ -123,6 +123,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Information
 
                 if (propertyWithMatchingHeader == null)
                 {
+                    // A column the writer exports for reading only (not imported) is skipped without a message.
+                    if (config.Properties.OfType<IExcelObjectPropertyConfiguration>().Any(prop => !prop.Import && new PropertyInformation(prop).IsHeaderMatch(headerValue, compatibilityVersion) != null))
+                    {
+                        continue;
+                    }
+
                     validationErrors.Add(new ValidationResult(new ExcelWorksheetIdentifier(wrapper.CurrentWorksheetName), new InvalidColumnHeaderMessage(headerValue), ValidationMessageSeverity.Error));
                     continue;
                 }

@@ -11,6 +11,7 @@ using GarveNor.Exceptions;
 using GarveNor.Extensions;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace ModelExchanger.Excel.DataAccess.Implementation.Readers
@@ -82,10 +83,11 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers
 					return !array
 						? TryReadCellValueAsType(out result, wrapper, rowIndex, colIndex, value => value.ParseDoubleAsInvariant())
 						: TryReadCellValueAsArrayOfType(out result, wrapper, rowIndex, colIndex, value => value.ParseDoubleAsInvariant());
+				// A leading sign is accepted: -1 stands for "no edge" where an internal edge is named.
 				case ExcelReaderSupportedTypes.Integer:
 					return !array
-						? TryReadCellValueAsType(out result, wrapper, rowIndex, colIndex, value => value.ParseIntAsInvariant())
-						: TryReadCellValueAsArrayOfType(out result, wrapper, rowIndex, colIndex, value => value.ParseIntAsInvariant());
+						? TryReadCellValueAsType(out result, wrapper, rowIndex, colIndex, value => int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out var number) ? number : (int?)null)
+						: TryReadCellValueAsArrayOfType(out result, wrapper, rowIndex, colIndex, value => int.TryParse(value, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out var number) ? number : (int?)null);
 				case ExcelReaderSupportedTypes.Guid:
 					return !array
 						? TryReadCellValueAsType(out result, wrapper, rowIndex, colIndex, value => value.ParseGuidAsInvariant())

@@ -1,3 +1,4 @@
+using ModelExchanger.Excel.DataAccess.Models.Attributes;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using UnitsNet;
 
@@ -21,10 +22,10 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Structur
             DependsOn(typeof(ExcelStructuralPointConnection));
 
             // No header is set here, so the header comes from the base configuration. Values refer
-            // to point connection rows.
+            // to point connection rows, one per end of the link, separated by ';'.
             Property(x => x.Nodes)
                 .HasOrder((int)Order.Nodes)
-                .HasReferenceTo(typeof(ExcelStructuralPointConnection));
+                .HasReferenceTo(typeof(ExcelStructuralPointConnection), ReferencesMode.Multiple);
             Property(x => x.HingesPosition)
                 .HasOrder((int)Order.HingesPosition)
                 .HasHeader("Hinge position");

@@ -295,12 +295,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
                     },
                     x => x.CoordinateDefinition,
-                    CoordinateDefinition.Absolute))
+                    CoordinateDefinition.Relative))
                 .SetValidator(CreateRequiredWhenValidator(
                            x => x.CoordinateDefinition,
                            "CoordinateDefinition",
-                           CoordinateDefinition.Relative))
-                .SetValidator(CreateRangeWhenValidator(0, 1, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Absolute));
+                           CoordinateDefinition.Absolute))
+                .SetValidator(CreateRangeWhenValidator(0, 1, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Relative));
 
             //End point
             RuleFor(x => x.EndPoint)
@@ -312,12 +312,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 
                     },
                     x => x.CoordinateDefinition,
-                    CoordinateDefinition.Absolute))
+                    CoordinateDefinition.Relative))
                 .SetValidator(CreateRequiredWhenValidator(
                            x => x.CoordinateDefinition,
                            "CoordinateDefinition",
-                           CoordinateDefinition.Relative))
-                .SetValidator(CreateRangeWhenValidator(0, 1, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Absolute));
+                           CoordinateDefinition.Absolute))
+                .SetValidator(CreateRangeWhenValidator(0, 1, x => x.CoordinateDefinition, "CoordinateDefinition", CoordinateDefinition.Relative));
 
 
             //Eccentricity Ey & Ez

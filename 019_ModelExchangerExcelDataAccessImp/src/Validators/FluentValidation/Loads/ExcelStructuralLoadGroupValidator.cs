@@ -15,20 +15,18 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 				.NotEmpty()
 				.SetValidator(CreateEnumIsDefinedValidator<LoadGroupType>());
 
-			// A Permanent group has its Load reset to Undefined; the three prestressed types have
-			// Load cleared to null.
+			// A Permanent group without a Load gets Undefined; Accidental and Seismic groups have
+			// Load cleared to null. Variable groups keep their Load category.
 			RuleFor(m => m.Load)
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = Load.Undefined.ToString(); },
 					m => m.LoadGroupType, LoadGroupType.Permanent, false))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
 					LoadGroupType.Accidental, true))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
-					LoadGroupType.Variable, true))
-				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Load = null; }, m => m.LoadGroupType,
 					LoadGroupType.Seismic, true));
 
-			// Permanent and PrestressedPwrig groups get Relation forced to Equals, PrestressedPwc
-			// clears it, and PrestressedPwr rejects Equals as a value.
+			// Permanent and Seismic groups without a Relation get Equals, and Accidental groups
+			// have it cleared.
 			RuleFor(m => m.Relation)
 				.SetValidator(CreateEnumIsDefinedValidator<Relation>())
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = Relation.Equals.ToString(); },
@@ -36,9 +34,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = Relation.Equals.ToString(); },
 					m => m.LoadGroupType, LoadGroupType.Permanent, false))
 				.SetValidator(CreateDefaultWhenValidator<LoadGroupType>(x => { x.Relation = null; }, m => m.LoadGroupType,
-					LoadGroupType.Accidental, true))
-				.SetValidator(CreateEnumValueAllowedNotWhenValidator(Relation.Equals,
-					m => m.LoadGroupType, nameof(ExcelStructuralLoadGroup.LoadGroupType), LoadGroupType.Variable, true));
+					LoadGroupType.Accidental, true));
 		}
 	}
 }

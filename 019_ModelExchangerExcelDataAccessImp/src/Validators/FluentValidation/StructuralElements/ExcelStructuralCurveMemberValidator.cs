@@ -21,21 +21,21 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(m => m.Nodes).NotEmpty();
             RuleFor(m => m.CrossSection).NotEmpty();
             RuleFor(m => m.Segments).NotEmpty().SetValidator(CreateEdgeShapesValidator());
-            // Falls back to Standard when the LCS type is empty or not a CurveLCSType name, which
+            // Falls back to Default when the LCS type is empty or not a CurveLCSType name, which
             // the X, Y and Z rules below then read.
             RuleFor(m => m.LCSAdjustmentLCS)
                   .SetValidator(CreateEnumIsDefinedWithDefaultValidator<CurveLCSType>((m) =>
                    {
                        m.LCSAdjustmentLCS = CurveLCSType.Default.ToString();
                    }));
-            // X, Y and Z are tied to LCSAdjustmentLCS through the Standard value passed in; each
-            // of the three rules passes the same property name and value.
+            // X, Y and Z are required for every LCS type but Default (negated condition), as in the
+            // analysis model's own rule; each of the three rules passes the same property name and value.
             RuleFor(m => m.LCSAdjustmentX)
-                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default));
+                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default, true));
             RuleFor(m => m.LCSAdjustmentY)
-                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default));
+                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default, true));
             RuleFor(m => m.LCSAdjustmentZ)
-                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default));
+                  .SetValidator(CreateRequiredWhenValidator<CurveLCSType>(x => x.LCSAdjustmentLCS, "LCSAdjustmentLCS", CurveLCSType.Default, true));
             // Type only gets a default when left empty; it is not checked against Member1DType
             // here.
             RuleFor(m => m.Type)

@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using GarveNor.Exceptions;
+using GarveNor.IOC;
+using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Contracts;
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.Excel.Conversion.Contracts;
+using ModelExchanger.Excel.Integration.Bootstrapper;
+using ModelExchanger.Tests.AnalysisDataModel;
+using OfficeOpenXml;
+using Xunit;
+
+namespace ModelExchanger.Tests.Excel
+{
+    public class ExcelConversionTests
+    {
+        private static readonly IBootstrapper Bootstrapper = new BootstrapperOrchestrator().GetBootstrapper(typeof(ExcelModuleBootstrapper).Assembly);
+
+        /// <summary>As ExcelExportViewModel.Export: model information if missing, validation, then the writer.</summary>
+        internal static byte[] Write(AnalysisModel model, Version version)
+        {
+            using (var scope = Bootstrapper.CreateThreadedScope())
+            using (var stream = new MemoryStream())
+            {
+                var service = scope.GetService<IAnalysisModelService>();
+                if (model.ModelInformation == null)
+                    service.AddItemToModel(model, new ModelInformation(Guid.NewGuid(), "Analytical model"));
+                service.ValidateModel(model);
+                model.EnforceModelValidity();
+                scope.GetService<IExcelWriter>().Write(stream, model, version);
+                return stream.ToArray();
+            }
+        }
+
+        /// <summary>As ExcelImportViewModel.Validate.</summary>
+        internal static ImportResult Read(byte[] workbook, AnalysisModelImportValidity validity, bool zeroBasedEdgeIndexes = true)
+        {
+            using (var scope = Bootstrapper.CreateThreadedScope())
+                return scope.GetService<IExcelReader>().Read(new MemoryStream(workbook), new ExcelImportControl { Validity = validity, AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased = zeroBasedEdgeIndexes });
+        }
+
+        private static AnalysisModel SmallModel()
+        {
+            using (var scope = Bootstrapper.CreateThreadedScope())
+            {
+                var model = new AnalysisModel();
+                scope.GetService<IAnalysisModelService>().AddItemsToModel(model, new SmallModel().Items);
+                return model;
+            }
+        }
+
+        private static AnalysisModel House()
+        {
+            using (var scope = Bootstrapper.CreateThreadedScope())
+                return new House().Construct(scope.GetService<IAnalysisModelService>());
+        }
+
+        [Fact]
+        public void HouseWrittenToAWorkbookAndReadBackKeepsItsObjectsNamesAndReferences()
+        {
+            AnalysisModel house = House();
+
+            AnalysisModel imported = Read(Write(house, new Version(2, 0, 0)), AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
+
+            // The workbook has no sheet or column for 34 of the House's objects (thermal curve actions,
+            // support deformations, internal-force results, loads on opening and subregion edges, ...).
+            Assert.Equal(318, imported.Count);
+            var byName = house.GroupBy(o => (o.GetType(), o.Name)).ToDictionary(g => g.Key, g => g.First());
+            foreach (IAnalysisObject copy in imported)
+            {
+                IAnalysisObject original = byName[(copy.GetType(), copy.Name)];
+                foreach (var property in copy.GetType().GetProperties().Where(p => typeof(IAnalysisObject).IsAssignableFrom(p.PropertyType) && p.GetIndexParameters().Length == 0))
+                    Assert.Equal((property.GetValue(original) as IAnalysisObject)?.Name, (property.GetValue(copy) as IAnalysisObject)?.Name);
+            }
+            var beam = imported.OfType<StructuralCurveMember>().First();
+            Assert.Equal(((StructuralCurveMember)byName[(beam.GetType(), beam.Name)]).CrossSection.Name, beam.CrossSection.Name);
+            var node = imported.OfType<StructuralPointConnection>().First();
+            Assert.Equal(((StructuralPointConnection)byName[(node.GetType(), node.Name)]).Z.Meters, node.Z.Meters, 6);
+        }
+
+        [Fact]
+        public void SurfaceEdgeIndexesAreReadZeroOrOneBased()
+        {
+            byte[] workbook = Write(House(), new Version(2, 0, 0));
+
+            var zeroBased = Read(workbook, AnalysisModelImportValidity.ThrowExceptionForInvalidModel, true).AnalysisModel.OfType<RelConnectsSurfaceEdge>().ToDictionary(r => r.Name, r => r.Edge);
+            var oneBased = Read(workbook, AnalysisModelImportValidity.AllowInvalidModel, false).AnalysisModel.OfType<RelConnectsSurfaceEdge>().ToDictionary(r => r.Name, r => r.Edge);
+
+            Assert.NotEmpty(oneBased);
+            Assert.All(oneBased, edge => Assert.Equal(zeroBased[edge.Key] - 1, edge.Value));
+        }
+
+        [Fact]
+        public void UnsupportedVersionIsRefused()
+        {
+            var exception = Assert.Throws<ArgumentException>(() => Write(SmallModel(), new Version(3, 0, 0)));
+
+            Assert.Contains("3.0.0", exception.Message);
+        }
+
+        [Fact]
+        public void BrokenReferenceThrowsOrComesBackWithValidationResults()
+        {
+            byte[] workbook;
+            using (var package = new ExcelPackage(new MemoryStream(Write(SmallModel(), new Version(2, 0, 0)))))
+            {
+                var sheet = package.Workbook.Worksheets["StructuralCrossSection"];
+                int column = Enumerable.Range(1, sheet.Dimension.End.Column).First(c => sheet.Cells[1, c].Text == "Material");
+                sheet.Cells[2, column].Value = "NoSuchMaterial";
+                workbook = package.GetAsByteArray();
+            }
+
+            var exception = Assert.Throws<ModelExchangerException>(() => Read(workbook, AnalysisModelImportValidity.ThrowExceptionForInvalidModel));
+            Assert.IsType<ValidationException>(exception.InnerException);
+
+            ImportResult result = Read(workbook, AnalysisModelImportValidity.AllowInvalidModel);
+            Assert.Contains(result.Errors, e => e.ToString().Contains("NoSuchMaterial"));
+        }
+    }
+}
