@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using GarveNor.IOC;
+using ModelExchanger.AdvanceDesign.Conversion.Contracts;
+using ModelExchanger.AdvanceDesign.Integration.Bootstrapper;
 using Json.Integration.Bootstrapper;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
@@ -17,7 +19,7 @@ namespace ModelExchanger.Examples.Convert
     /// <summary>
     /// Does what the GUI's import/export screen does (ImportExportViewModel.Execute): imports a model with the
     /// chosen module, exports it with the other, and prints the object counts by type.
-    /// Usage: Convert &lt;from: house|json|excel&gt; &lt;input&gt; &lt;to: json|excel&gt; &lt;output&gt;
+    /// Usage: Convert &lt;from: house|json|excel|advancedesign&gt; &lt;input&gt; &lt;to: json|excel&gt; &lt;output&gt;
     /// </summary>
     public static class Program
     {
@@ -27,7 +29,7 @@ namespace ModelExchanger.Examples.Convert
         {
             if (args.Length != 4)
             {
-                Console.Error.WriteLine("Usage: Convert <from: house|json|excel> <input> <to: json|excel> <output>");
+                Console.Error.WriteLine("Usage: Convert <from: house|json|excel|advancedesign> <input> <to: json|excel> <output>");
                 return 2;
             }
 
@@ -67,6 +69,10 @@ namespace ModelExchanger.Examples.Convert
                     using (var scope = Orchestrator.GetBootstrapper(typeof(ExcelModuleBootstrapper).Assembly).CreateThreadedScope())
                     using (var stream = File.OpenRead(input))
                         return scope.GetService<IExcelReader>().Read(stream, new ExcelImportControl { Validity = AnalysisModelImportValidity.ThrowExceptionForInvalidModel, AreRelConnectsSurfaceEdgeEdgeIndexesZeroBased = true }).AnalysisModel;
+                case "advancedesign":
+                    using (var scope = Orchestrator.GetBootstrapper(typeof(AdvanceDesignModuleBootstrapper).Assembly).CreateThreadedScope())
+                    using (var stream = File.OpenRead(input))
+                        return scope.GetService<IAdvanceDesignReader>().Read(stream, AnalysisModelImportValidity.AllowInvalidModel).AnalysisModel;
                 default:
                     throw new ArgumentException($"Unknown source '{from}'.");
             }
