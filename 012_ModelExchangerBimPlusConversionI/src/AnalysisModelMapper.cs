@@ -6,6 +6,7 @@ using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.BimPlus.Conversion.Implementation.Results;
 using ModelExchanger.BimPlus.DataAccess.Models;
 using ModelExchanger.BimPlus.DataAccess.Models.Results;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 namespace ModelExchanger.BimPlus.Conversion.Implementation
@@ -45,7 +46,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation
             // Sorting by reference comes first so that an object's referenced objects are mapped
             // before it within the same batch.
             var sortedInputList = referenceSorter.Sort(inputList);
-            var outputList = Map<IAnalysisObject, IBimPlusObject>(sortedInputList);
+            // A map whose PreCondition does not hold (e.g. a support that is not in a node) maps no
+            // member and leaves an object without id: such objects have no platform form.
+            var outputList = Map<IAnalysisObject, IBimPlusObject>(sortedInputList).Where(mapped => mapped.Id != Guid.Empty).ToArray();
 
             IReadOnlyList<IBimPlusObject> resultsList = new IBimPlusObject[0];
             if (!skipResults)

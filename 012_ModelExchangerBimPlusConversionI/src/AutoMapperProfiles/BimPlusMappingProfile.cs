@@ -52,8 +52,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 				.ForMember(x => x.C1Z, opt => opt.MapFrom(x => x.SubsoilC1Z))
 				.ForMember(x => x.Stiffness, opt => opt.MapFrom(x => x.SubsoilStiffness))
 
-				.ForMember(x => x.C2X, opt => opt.Ignore())
-				.ForMember(x => x.C2Y, opt => opt.Ignore());
+				.ForMember(x => x.C2X, opt => opt.MapFrom(x => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.SubsoilC2X)))
+				.ForMember(x => x.C2Y, opt => opt.MapFrom(x => UnitsNet.ForcePerLength.FromMeganewtonsPerMeter(x.SubsoilC2Y)));
 
 			CreateMap<ICoordinate, IBimPlusCoordinate>()
 				.Include<StructuralPointConnection, BimPlusStructuralPointConnection>()

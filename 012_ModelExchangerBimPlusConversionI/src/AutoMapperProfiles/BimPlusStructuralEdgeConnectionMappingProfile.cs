@@ -1,4 +1,5 @@
 using AutoMapper;
+using UnitsNet;
 using GarveNor.Extensions;
 using ModelExchanger.AnalysisDataModel.Base;
 using ModelExchanger.AnalysisDataModel.Enums;
@@ -85,9 +86,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                         var name = string.IsNullOrWhiteSpace(source.Member2DVaryingName) ? source.Member2DName : source.Member2DVaryingName;
                         return context.SafeGetReferenceObject<StructuralSurfaceMember>(name);
                     }))
-                .ForPath(m => m.TranslationX.Stiffness, opt => opt.MapFrom(x => x.TranslationXStiffness))
-                .ForPath(m => m.TranslationY.Stiffness, opt => opt.MapFrom(x => x.TranslationYStiffness))
-                .ForPath(m => m.TranslationZ.Stiffness, opt => opt.MapFrom(x => x.TranslationZStiffness))
+                .ForPath(m => m.TranslationX.Stiffness, opt => opt.MapFrom(x => x.TranslationXStiffness.HasValue ? Pressure.FromMeganewtonsPerSquareMeter(x.TranslationXStiffness.Value) : (Pressure?)null))
+                .ForPath(m => m.TranslationY.Stiffness, opt => opt.MapFrom(x => x.TranslationYStiffness.HasValue ? Pressure.FromMeganewtonsPerSquareMeter(x.TranslationYStiffness.Value) : (Pressure?)null))
+                .ForPath(m => m.TranslationZ.Stiffness, opt => opt.MapFrom(x => x.TranslationZStiffness.HasValue ? Pressure.FromMeganewtonsPerSquareMeter(x.TranslationZStiffness.Value) : (Pressure?)null))
                 .ForPath(m => m.RotationX.Stiffness, opt => opt.MapFrom(x => x.RotationXStiffness))
                 .ForPath(m => m.RotationY.Stiffness, opt => opt.MapFrom(x => x.RotationYStiffness))
                 .ForPath(m => m.RotationZ.Stiffness, opt => opt.MapFrom(x => x.RotationZStiffness))

@@ -52,8 +52,8 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(m => m.Area, opt => opt.MapFrom(source => source.Area.SquareMeters))
                 .AddDestinationItemToDictionary();
 
-            // Reverse direction: area and LCS adjustment keep their defaults, as for varying
-            // surfaces; edges come from the curves resolver.
+            // Reverse direction: the area keeps its default, as for varying surfaces; edges come
+            // from the curves resolver and the LCS adjustment from its flat fields.
             this.CreateMap<BimPlusStructuralSurfaceMember, StructuralSurfaceMember>()
                 .ForMember(surface => surface.Type, opt => opt.MapFrom(src => !string.IsNullOrWhiteSpace(src.Type) ? new FlexibleEnum<Member2DType>(src.Type)
                     : src.TypeOld == null ? new FlexibleEnum<Member2DType>()
@@ -64,7 +64,13 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(dest => dest.Material, opt => opt.MapFrom((bimPlusSurface, destination, material, context) => context.GetReferenceObject<StructuralMaterial>(bimPlusSurface.MaterialName)))
                 .ForMember(surface => surface.Edges, opt => opt.MapFrom<BimPlusStructuralMemberToCurvesResolver<StructuralPointConnection>>())
                 .ForMember(surface => surface.Color, opt => opt.MapFrom(bimPlusSurface => string.IsNullOrWhiteSpace(bimPlusSurface.ColorString) ? (uint?)null : uint.Parse(bimPlusSurface.ColorString.Substring(1), NumberStyles.HexNumber)))
-                .ForMember(surface => surface.LCSAdjustment, opt => opt.Ignore())
+                .ForMember(surface => surface.LCSAdjustment, opt => opt.MapFrom(src => new LCSAdjustment<Member2DLCSType>(src.LCSAdjustmentLCS)
+                {
+                    Rotation = Angle.FromDegrees(src.LCSAdjustmentRotation),
+                    X = src.LCSAdjustmentX.HasValue ? Length.FromMeters(src.LCSAdjustmentX.Value) : (Length?)null,
+                    Y = src.LCSAdjustmentY.HasValue ? Length.FromMeters(src.LCSAdjustmentY.Value) : (Length?)null,
+                    Z = src.LCSAdjustmentZ.HasValue ? Length.FromMeters(src.LCSAdjustmentZ.Value) : (Length?)null
+                }))
                 .ForMember(surface => surface.InternalNodes, opt => opt.MapFrom((source, destination, nodes, context) => string.IsNullOrWhiteSpace(source.InternalNodes) ? new StructuralPointConnection[0] : source.InternalNodes.Split(';').Select(name => context.GetReferenceObject<StructuralPointConnection>(name.Trim())).ToArray()))
                 .ForMember(m => m.Area, opt => opt.Ignore())
                 .AddDestinationItemToDictionary();
