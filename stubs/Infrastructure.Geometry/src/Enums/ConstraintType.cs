@@ -11,10 +11,6 @@ namespace Infrastructure.Geometry.Enums
         Free,
         Fixed,
         Elastic,
-        X,
-        Y,
-        NegativeX,
-        NegativeY,
         Constrained = Fixed,
         Partial = Elastic
     }

@@ -7,9 +7,6 @@ namespace Infrastructure.Geometry.Enums
     public enum SurfaceDistribution
     {
         None,
-        All,
-        Positive,
-        Negative,
         Trapezoidal,
         Uniform,
         DirectionX,

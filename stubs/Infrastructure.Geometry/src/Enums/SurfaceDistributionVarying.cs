@@ -7,12 +7,6 @@ namespace Infrastructure.Geometry.Enums
     public enum SurfaceDistributionVarying
     {
         Constant,
-        Parabolic02,
-        Parabolic03,
-        Parabolic04,
-        Parabolic05,
-        Parabolic06,
-        Parabolic07,
         GlobalX,
         GlobalY,
         GlobalZ,
