@@ -45,6 +45,30 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
 		public abstract Task WriteAsync(IReadOnlyList<IBimPlusObject> list, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, CancellationToken cancellationToken);
 
 		/// <summary>
+		/// The start the put writers share: announces the upload, prepares the root topology and gives the
+		/// objects the ids they already have in BIM+ (progress 5 % and 10 %).
+		/// </summary>
+		protected async Task<(BimPlusUploadMetaData MetaData, Guid TransactionId)> StartUploadAsync(IReadOnlyList<IBimPlusObject> list, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, CancellationToken cancellationToken)
+		{
+			EventService.Publish(LogEvent.Info($"Starting upload to BIM+ using strategy '{Supports}'"));
+
+			var transactionId = Guid.NewGuid();
+			EventService.Publish(ProgressEvent.Start(transactionId));
+
+			var metaData = await PrepareForUploadAsync(bimPlusApiConnectionInfo, cancellationToken).ConfigureAwait(false);
+			cancellationToken.ThrowIfCancellationRequested();
+			EventService.Publish(ProgressEvent.Progress(transactionId, 5D));
+
+			await BimPlusIdentificationService
+				.UpdateObjectsWithIdsFromBimPlusAsync(metaData.RootTopology.Id.Value, list, cancellationToken)
+				.ConfigureAwait(false);
+			cancellationToken.ThrowIfCancellationRequested();
+			EventService.Publish(ProgressEvent.Progress(transactionId, 10D));
+
+			return (metaData, transactionId);
+		}
+
+		/// <summary>
 		/// Runs in a fixed order: validate, authenticate, load project, load model, then find or
 		/// create the root topology. Each later step needs the IDs loaded by the one before.
 		/// </summary>

@@ -60,20 +60,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
       // Do nothing if no objects to upload.
       if (!list.Any()) return;
 
-      EventService.Publish(LogEvent.Info($"Starting upload to BIM+ using strategy '{Supports}'"));
-
-      var transactionId = Guid.NewGuid();
-      EventService.Publish(ProgressEvent.Start(transactionId));
-
-      var metaData = await PrepareForUploadAsync(bimPlusApiConnectionInfo, cancellationToken).ConfigureAwait(false);
-      cancellationToken.ThrowIfCancellationRequested();
-      EventService.Publish(ProgressEvent.Progress(transactionId, 5D));
-
-      await BimPlusIdentificationService
-        .UpdateObjectsWithIdsFromBimPlusAsync(metaData.RootTopology.Id.Value, list, cancellationToken)
-        .ConfigureAwait(false);
-      cancellationToken.ThrowIfCancellationRequested();
-      EventService.Publish(ProgressEvent.Progress(transactionId, 10D));
+      var (metaData, transactionId) = await StartUploadAsync(list, bimPlusApiConnectionInfo, cancellationToken).ConfigureAwait(false);
 
       // Only added or changed objects are sent, all of them directly below the root topology;
       // deleted objects are handled by the delete step below.
