@@ -69,6 +69,31 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
 		}
 
 		/// <summary>
+		/// The end the put writers share: deletes the objects marked deleted (progress 65 % to 90 %), then has
+		/// the project's geometry converted once, after the deletes, so it sees the final object set.
+		/// </summary>
+		protected async Task FinishUploadAsync(IReadOnlyList<IBimPlusObject> list, BimPlusApiConnectionInfo bimPlusApiConnectionInfo, BimPlusUploadMetaData metaData, Guid transactionId, CancellationToken cancellationToken)
+		{
+			var objectsToDelete = list.Where(x => x.State.HasFlag(BimPlusObjectState.Deleted)).ToArray();
+			if (objectsToDelete.Length > 0)
+			{
+				EventService.Publish(LogEvent.Info($"Deleting {objectsToDelete.Length} objects from BIM+"));
+				await ProcessTasksAsync(PrepareDeleteRequests(objectsToDelete), bimPlusApiConnectionInfo.ParallelProcessCountForDELETE, transactionId, 65D, 25D, cancellationToken).ConfigureAwait(false);
+				cancellationToken.ThrowIfCancellationRequested();
+				EventService.Publish(LogEvent.Info("Objects deleted from BIM+"));
+			}
+			EventService.Publish(ProgressEvent.Progress(transactionId, 90D));
+
+			if (!bimPlusApiConnectionInfo.SkipGeometry)
+			{
+				await BimPlusClient.ConvertGeometryAsync(metaData.Project.Id, cancellationToken).ConfigureAwait(false);
+				cancellationToken.ThrowIfCancellationRequested();
+			}
+
+			EventService.Publish(ProgressEvent.Stop(transactionId));
+		}
+
+		/// <summary>
 		/// Runs in a fixed order: validate, authenticate, load project, load model, then find or
 		/// create the root topology. Each later step needs the IDs loaded by the one before.
 		/// </summary>

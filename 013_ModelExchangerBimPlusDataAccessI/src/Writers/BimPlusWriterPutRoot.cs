@@ -83,29 +83,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
       EventService.Publish(ProgressEvent.Progress(transactionId, 65D));
       EventService.Publish(LogEvent.Info("Data sent to BIM+"));
 
-      var objectsToDelete = list.Where(x => x.State.HasFlag(BimPlusObjectState.Deleted)).ToArray();
-      if (objectsToDelete.Length > 0)
-      {
-        EventService.Publish(LogEvent.Info($"Deleting {objectsToDelete.Length} objects from BIM+"));
-        await ProcessTasksAsync(PrepareDeleteRequests(objectsToDelete),
-          bimPlusApiConnectionInfo.ParallelProcessCountForDELETE,
-          transactionId,
-          65D,
-          25D,
-          cancellationToken).ConfigureAwait(false);
-        cancellationToken.ThrowIfCancellationRequested();
-        EventService.Publish(LogEvent.Info("Objects deleted from BIM+"));
-      }
-      EventService.Publish(ProgressEvent.Progress(transactionId, 90D));
-
-      // Geometry conversion runs once per project after deletes, so it sees the final object set.
-      if (!bimPlusApiConnectionInfo.SkipGeometry)
-      {
-        await BimPlusClient.ConvertGeometryAsync(metaData.Project.Id, cancellationToken).ConfigureAwait(false);
-        cancellationToken.ThrowIfCancellationRequested();
-      }
-
-      EventService.Publish(ProgressEvent.Stop(transactionId));
+      await FinishUploadAsync(list, bimPlusApiConnectionInfo, metaData, transactionId, cancellationToken).ConfigureAwait(false);
     }
 
     #endregion
