@@ -1,4 +1,5 @@
 using System;
+using Newtonsoft.Json;
 
 namespace ModelExchanger.BimPlus.Client.Models
 {
@@ -17,6 +18,7 @@ namespace ModelExchanger.BimPlus.Client.Models
 
         public string Type { get; set; }
 
+        [JsonProperty("parent")]
         public Guid ParentId { get; set; }
 
         public BimPlusApiRelationAttributes Attributes { get; set; }
