@@ -9,7 +9,8 @@ namespace ModelExchanger.Tools.GUI.Events
         Excel,
         Json,
         BimPlus,
-        House
+        House,
+        AdvanceDesign
     }
 
     /// <summary>
@@ -73,6 +74,19 @@ namespace ModelExchanger.Tools.GUI.Events
         public static MessageEvent House(string message)
         {
             return new MessageEvent(MessageSource.House, message);
+        }
+
+        public static MessageEvent AdvanceDesign(string message)
+        {
+            return new MessageEvent(MessageSource.AdvanceDesign, message);
+        }
+
+        public static MessageEvent AdvanceDesign(GarveNor.Events.LogEvent e)
+        {
+            return new MessageEvent(MessageSource.AdvanceDesign, $"[{e.Severity}] {e.Message}")
+            {
+                Timestamp = e.Timestamp
+            };
         }
     }
 }

@@ -1,11 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Windows.Input;
 using GarveNor.CodeContracts;
 using GarveNor.IOC;
-using ModelExchanger.Excel.Integration.Bootstrapper;
+using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.Excel.DataAccess.Contracts;
+using ModelExchanger.Excel.DataAccess.Implementation.Bootstrappers;
+using ModelExchanger.Excel.DataAccess.Implementation.Writers;
+using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
+using ModelExchanger.Excel.DataAccess.Models.Interfaces;
+using ModelExchanger.Tools.Excel;
 using ModelExchanger.Tools.GUI.Events;
 using ModelExchanger.Tools.GUI.Extensions;
 using ModelExchanger.Tools.GUI.Services.Implementation;
@@ -36,14 +43,26 @@ namespace ModelExchanger.Tools.GUI.ViewModels
       Guard.IsNotNull(orchestrator, nameof (orchestrator));
       this.selectFileService = Guard.IsNotNull(selectFileService, nameof (selectFileService));
       this.eventService = Guard.IsNotNull(eventService, nameof (eventService));
-      // Only the bootstrapper of the assembly containing ExcelModuleBootstrapper is needed, so the
-      // orchestrator itself is not kept.
+      // Only the bootstrapper of the Excel data access is needed: its scope holds the sheet
+      // configurations, the worksheet writers and the workbook wrapper, which the Excel module's
+      // own scope reaches only inside its export. The orchestrator itself is not kept.
       this.bootstrapper =
-        orchestrator.GetBootstrapper(typeof (ExcelModuleBootstrapper).Assembly);
+        orchestrator.GetBootstrapper(typeof (SimpleInjectorBootstrapper).Assembly);
     }
 
     public override System.Threading.Tasks.Task Initialize()
     {
+      // One row per configured Excel type, in the configurator's order, named after its sheet.
+      using (IScopedServiceProvider scope = this.bootstrapper.CreateThreadedScope())
+      {
+        IExcelObjectConfigurator configurator = scope.GetService<IExcelObjectConfigurator>();
+        this.AvailableTypes = new ObservableCollection<ExcelItemType>(configurator.GetConfiguredTypes().Select<Type, IExcelObjectConfiguration>(new Func<Type, IExcelObjectConfiguration>(configurator.GetConfiguration)).Select<IExcelObjectConfiguration, ExcelItemType>((Func<IExcelObjectConfiguration, ExcelItemType>) (x => new ExcelItemType()
+        {
+          Name = x.Worksheet,
+          WorksheetType = x.WorksheetType,
+          ExcelType = x.ConfiguredType
+        })));
+      }
       return base.Initialize();
     }
 
@@ -126,6 +145,27 @@ namespace ModelExchanger.Tools.GUI.ViewModels
       {
         try
         {
+          // Each ticked type gets its sheet with only its headers, for the newest supported file
+          // version, written by the module's writer for its worksheet type with no objects. The
+          // module's export cannot do this, as it skips types without objects.
+          Version version = ExcelConstants.SupportedSafVersions.Last<Version>();
+          SystemOfUnits units = this.UseMetricUnits ? SystemOfUnits.Metric : SystemOfUnits.Imperial;
+          using (IScopedServiceProvider scope = this.bootstrapper.CreateThreadedScope())
+          {
+            using (FileStream stream = this.file.Create())
+            {
+              IExcelWrapper wrapper = scope.GetService<IExcelWrapper>();
+              IExcelWorksheetWriterRepository writers = scope.GetService<IExcelWorksheetWriterRepository>();
+              wrapper.Open((Stream) stream);
+              foreach (ExcelItemType excelItemType in ((IEnumerable<ExcelItemType>) this.AvailableTypes).Where<ExcelItemType>((Func<ExcelItemType, bool>) (x => x.Include)))
+              {
+                wrapper.CreateWorksheet(excelItemType.Name);
+                writers.Get(excelItemType.WorksheetType).Write(wrapper, excelItemType.ExcelType, (IEnumerable<IExcelModuleObject>) new IExcelModuleObject[0], units, version, version);
+              }
+              wrapper.Save();
+            }
+          }
+          this.eventService.Publish<MessageEvent>(MessageEvent.Excel("Generated " + this.file.FullName + "."));
         }
         catch (Exception ex)
         {

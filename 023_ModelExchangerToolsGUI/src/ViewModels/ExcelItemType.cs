@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using SAF.DataAccess.Models.Infrastructure;
+using ModelExchanger.Excel.DataAccess.Models.Infrastructure;
 
 namespace ModelExchanger.Tools.GUI.ViewModels
 {

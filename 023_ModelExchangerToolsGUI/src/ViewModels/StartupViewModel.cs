@@ -188,6 +188,8 @@ namespace ModelExchanger.Tools.GUI.ViewModels
           return "BIM+";
         case MessageSource.House:
           return "HOUSE";
+        case MessageSource.AdvanceDesign:
+          return "ADVANCE DESIGN";
         default:
           // A new MessageSource value needs a case here, otherwise logging it throws on the
           // dispatcher instead of adding an entry.

@@ -71,6 +71,14 @@ namespace BimPlusServer
                 Answer(store.Geometries(id, Revision(request), Guid.TryParse(Query(request, "elementTypeId"), out var elementType) ? elementType : (Guid?)null)));
             team.MapGet("/objects/{id:guid}/attributes/{attributeId:guid}", (Guid id, Guid attributeId, HttpRequest request) =>
                 Answer(store.AttributeValues(id, attributeId, Flag(request, "children"), Revision(request))));
+
+            team.MapGet("/freeattributes", () => Answer(store.FreeAttributes()));
+            team.MapPost("/freeattributes", async (HttpRequest request) =>
+            {
+                var body = await Body(request);
+                return Answer(store.SaveFreeAttribute(ObjectTree.IdOf(body, "id") ?? Guid.NewGuid(), body, false), StatusCodes.Status409Conflict);
+            });
+            team.MapPut("/freeattributes/{id:guid}", async (Guid id, HttpRequest request) => Answer(store.SaveFreeAttribute(id, await Body(request), true)));
         }
 
         private static IResult Answer(JToken answer, int statusWhenNone = StatusCodes.Status404NotFound)

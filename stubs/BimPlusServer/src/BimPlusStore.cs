@@ -22,6 +22,7 @@ namespace BimPlusServer
         private readonly List<JObject> projects = new List<JObject>();
         private readonly List<StoredDivision> divisions = new List<StoredDivision>();
         private readonly ObjectTree live = new ObjectTree();
+        private readonly Dictionary<Guid, JObject> freeAttributes = new Dictionary<Guid, JObject>();
 
         public BimPlusStore(string user, string password, string teamSlug)
         {
@@ -360,6 +361,37 @@ namespace BimPlusServer
                 }
 
                 return live.RemoveSubtree(id);
+            }
+        }
+
+        #endregion
+
+        #region Free attributes
+
+        public JArray FreeAttributes()
+        {
+            lock (gate)
+            {
+                return new JArray(freeAttributes.Values.Select(x => x.DeepClone()));
+            }
+        }
+
+        /// <summary>
+        /// Stores the team's free attribute under its id: a new one (null when the id is taken), or with
+        /// replace the one of that id (null when there is none).
+        /// </summary>
+        public JObject SaveFreeAttribute(Guid id, JObject request, bool replace)
+        {
+            lock (gate)
+            {
+                if (freeAttributes.ContainsKey(id) != replace)
+                {
+                    return null;
+                }
+
+                request["id"] = id.ToString();
+                freeAttributes[id] = request;
+                return (JObject)request.DeepClone();
             }
         }
 

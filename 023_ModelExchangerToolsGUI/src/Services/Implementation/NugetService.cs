@@ -52,7 +52,7 @@ namespace ModelExchanger.Tools.GUI.Services.Implementation
                 var source = new PackageSource(feed)
                 {
                     Credentials = new PackageSourceCredential("manual", this.applicationSettings.NugetUsername,
-                        this.applicationSettings.NugetPassword, true)
+                        this.applicationSettings.NugetPassword, true, null)
                 };
                 var providers = new List<Lazy<INuGetResourceProvider>>();
                 providers.AddRange(Repository.Provider.GetCoreV3());
@@ -85,7 +85,7 @@ namespace ModelExchanger.Tools.GUI.Services.Implementation
                 var source = new PackageSource(feed)
                 {
                     Credentials = new PackageSourceCredential("manual", this.applicationSettings.NugetUsername,
-                        this.applicationSettings.NugetPassword, true)
+                        this.applicationSettings.NugetPassword, true, null)
                 };
                 var providers = new List<Lazy<INuGetResourceProvider>>();
                 providers.AddRange(Repository.Provider.GetCoreV3());
@@ -137,7 +137,7 @@ namespace ModelExchanger.Tools.GUI.Services.Implementation
                 var source = new PackageSource(feed)
                 { 
                     Credentials = new PackageSourceCredential("manual", this.applicationSettings.NugetUsername,
-                        this.applicationSettings.NugetPassword, true)
+                        this.applicationSettings.NugetPassword, true, null)
                 };
                 var providers = new List<Lazy<INuGetResourceProvider>>();
                 providers.AddRange(Repository.Provider.GetCoreV3());

@@ -18,8 +18,6 @@ using ModelExchanger.Tools.GUI.Events;
 using ModelExchanger.Tools.GUI.Extensions;
 using ModelExchanger.Tools.GUI.Services.Interfaces;
 using MvvmCross.Commands;
-using MvvmCross.Presenters;
-using MvvmCross.Presenters.Hints;
 using MvvmCross.ViewModels;
 
 namespace ModelExchanger.Tools.GUI.ViewModels.Base

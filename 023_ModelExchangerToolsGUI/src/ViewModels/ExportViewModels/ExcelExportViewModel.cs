@@ -40,7 +40,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ExportViewModels
         /// Default version text passed to the writer as a System.Version. An empty value passes
         /// null instead.
         /// </summary>
-        private string safVersion = "2.2.0";
+        private string safVersion = "2.0.0";
 
         public ExcelExportViewModel(IBootstrapperOrchestrator bootstrapperOrchestrator, ISelectFileService selectFileService, IEventService eventService, ILog logger)
             : base(selectFileService, bootstrapperOrchestrator, eventService, logger)

@@ -9,7 +9,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using GarveNor.IOC;
-using ModelExchanger.Tools.GUI.Converter;
+using ModelExchanger.Tools.GUI.Converters;
 
 namespace ModelExchanger.Tools.GUI.ViewModels.ImportViewModels
 {

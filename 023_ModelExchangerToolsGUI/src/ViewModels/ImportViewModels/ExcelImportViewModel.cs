@@ -14,7 +14,7 @@ using ModelExchanger.Tools.GUI.Services.Interfaces;
 using ModelExchanger.Tools.GUI.ViewModels.Base;
 using System.Linq;
 using GarveNor.IOC;
-using ModelExchanger.Tools.GUI.Converter;
+using ModelExchanger.Tools.GUI.Converters;
 using GarveNor.Exceptions;
 using ModelExchanger.AnalysisDataModel.Enums;
 

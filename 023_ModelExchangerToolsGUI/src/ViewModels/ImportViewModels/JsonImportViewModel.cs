@@ -1,4 +1,3 @@
-using GarveNor.Constants;
 using log4net;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.Json.Conversion.Contracts;
@@ -14,7 +13,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using GarveNor.IOC;
-using ModelExchanger.Tools.GUI.Converter;
+using ModelExchanger.Tools.GUI.Converters;
 
 namespace ModelExchanger.Tools.GUI.ViewModels.ImportViewModels
 {
