@@ -1,6 +1,7 @@
 namespace ModelExchanger.BimPlus.DataAccess.Contracts
 {
     using System;
+    using System.Collections.Generic;
     using Client.Models;
 
     /// <summary>
@@ -9,5 +10,10 @@ namespace ModelExchanger.BimPlus.DataAccess.Contracts
     public interface IIdToFreeAttributeMapper
     {
         BimPlusApiFreeAttribute GetFreeAttributeBy(Guid attributeId);
+
+        /// <summary>
+        /// Every free attribute the mapper holds.
+        /// </summary>
+        IReadOnlyCollection<BimPlusApiFreeAttribute> GetFreeAttributes();
     }
 }

@@ -17,6 +17,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
             return attribute;
         }
 
+        public IReadOnlyCollection<BimPlusApiFreeAttribute> GetFreeAttributes() => dictionary.Values;
+
     }
 
 

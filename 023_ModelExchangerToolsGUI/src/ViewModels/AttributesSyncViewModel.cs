@@ -1,13 +1,11 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using GarveNor.IOC;
 using log4net;
 using ModelExchanger.BimPlus.DataAccess.Contracts;
-using ModelExchanger.BimPlus.DataAccess.Models.Constants;
 using ModelExchanger.Tools.GUI.Events;
 using ModelExchanger.Tools.GUI.Extensions;
 using ModelExchanger.Tools.GUI.Services.Interfaces;
@@ -50,8 +48,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels
         public ICommand SyncCommand => new MvxAsyncCommand(this.SyncCommand_Execute);
 
         /// <summary>
-        /// The attribute ids are the Guid constants of MapperConstants and NonBimPlusMapperConstants,
-        /// the same ones the mapper is built from; their names are taken from the mapper.
+        /// The wanted attributes, ids and names, are those the BIM+ data access's mapper holds.
         /// </summary>
         private async Task SyncCommand_Execute(CancellationToken token)
         {
@@ -64,14 +61,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels
             this.EventService.Publish(new IsBusyChangedEvent(true, "Synchronizing free attributes..."));
             try
             {
-                var mapper = this.Scope.GetService<IIdToFreeAttributeMapper>();
-                var wanted = typeof(MapperConstants).GetProperties(BindingFlags.Public | BindingFlags.Static)
-                    .Concat(typeof(NonBimPlusMapperConstants).GetProperties(BindingFlags.Public | BindingFlags.Static))
-                    .Where(p => p.PropertyType == typeof(Guid))
-                    .Select(p => (Guid)p.GetValue(null))
-                    .Distinct()
-                    .Select(mapper.GetFreeAttributeBy)
-                    .ToList();
+                var wanted = this.Scope.GetService<IIdToFreeAttributeMapper>().GetFreeAttributes();
                 var existing = (await this.BimPlusClient.GetFreeAttributesAsync(token)).ToDictionary(a => a.Id);
 
                 int created = 0, renamed = 0;

@@ -1,16 +1,13 @@
 // Stand-in for MvvmCross's MvxWpfView (package not served here): a user control whose DataContext is its view model.
-using System;
 using System.Windows.Controls;
 
 namespace MvvmCross.Platforms.Wpf.Views
 {
-    public class MvxWpfView : UserControl, IDisposable
+    public class MvxWpfView : UserControl
     {
-        public void Dispose()
-        {
-            this.Dispose(true);
-        }
-
+        /// <summary>
+        /// Where a view lets go of what it holds; nothing here disposes a view.
+        /// </summary>
         protected virtual void Dispose(bool disposing)
         {
         }
