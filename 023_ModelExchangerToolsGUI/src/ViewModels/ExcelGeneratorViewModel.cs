@@ -150,22 +150,41 @@ namespace ModelExchanger.Tools.GUI.ViewModels
           // module's export cannot do this, as it skips types without objects.
           Version version = ExcelConstants.SupportedSafVersions.Last<Version>();
           SystemOfUnits units = this.UseMetricUnits ? SystemOfUnits.Metric : SystemOfUnits.Imperial;
+          List<ExcelItemType> written = new List<ExcelItemType>();
+          List<string> leftOut = new List<string>();
           using (IScopedServiceProvider scope = this.bootstrapper.CreateThreadedScope())
           {
             using (FileStream stream = this.file.Create())
             {
               IExcelWrapper wrapper = scope.GetService<IExcelWrapper>();
               IExcelWorksheetWriterRepository writers = scope.GetService<IExcelWorksheetWriterRepository>();
-              wrapper.Open((Stream) stream);
+              Action<ExcelItemType> write = (Action<ExcelItemType>) (x =>
+              {
+                wrapper.CreateWorksheet(x.Name);
+                writers.Get(x.WorksheetType).Write(wrapper, x.ExcelType, (IEnumerable<IExcelModuleObject>) new IExcelModuleObject[0], units, version, version);
+              });
+              // The ticked sheets are first tried in a workbook in memory: a sheet that its writer
+              // refuses without objects is left out of the file and named, with the module's
+              // reason, in the message.
+              wrapper.Open((Stream) new MemoryStream());
               foreach (ExcelItemType excelItemType in ((IEnumerable<ExcelItemType>) this.AvailableTypes).Where<ExcelItemType>((Func<ExcelItemType, bool>) (x => x.Include)))
               {
-                wrapper.CreateWorksheet(excelItemType.Name);
-                writers.Get(excelItemType.WorksheetType).Write(wrapper, excelItemType.ExcelType, (IEnumerable<IExcelModuleObject>) new IExcelModuleObject[0], units, version, version);
+                try
+                {
+                  write(excelItemType);
+                  written.Add(excelItemType);
+                }
+                catch (Exception ex)
+                {
+                  leftOut.Add(excelItemType.Name + " (" + ex.GetMessages() + ")");
+                }
               }
+              wrapper.Open((Stream) stream);
+              written.ForEach(write);
               wrapper.Save();
             }
           }
-          this.eventService.Publish<MessageEvent>(MessageEvent.Excel("Generated " + this.file.FullName + "."));
+          this.eventService.Publish<MessageEvent>(MessageEvent.Excel("Generated " + this.file.FullName + "." + (leftOut.Count == 0 ? "" : " Left out: " + string.Join("; ", (IEnumerable<string>) leftOut) + ".")));
         }
         catch (Exception ex)
         {
