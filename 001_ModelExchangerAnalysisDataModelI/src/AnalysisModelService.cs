@@ -164,10 +164,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation
 					{
 						model.SetObjectValidationStateAsInvalid(keyValuePair.Key);
 						allValid = false;
+						continue;
 					}
 				}
 
-				// This runs for every entry, even after an error has set the state to invalid. The
+				// This runs for every entry without an error; entries with an error stay invalid. The
 				// return value still reports failure through the flag set above.
 				model.SetObjectValidationStateAsValid(keyValuePair.Key);
 			}
