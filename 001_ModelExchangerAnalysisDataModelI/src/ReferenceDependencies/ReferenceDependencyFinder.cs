@@ -109,7 +109,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.ReferenceDependencies
         {
             // Indexer properties need arguments for GetValue, so they are skipped.
             var isConstructor = propertyInfo.GetIndexParameters().Any();
-            if (!isConstructor && propertyInfo.PropertyType.IsClass && !this.IsUnitsNetUnit(propertyInfo.PropertyType))
+            if (!isConstructor && (propertyInfo.PropertyType.IsClass || propertyInfo.PropertyType.IsInterface) && !this.IsUnitsNetUnit(propertyInfo.PropertyType))
             {
                 var value = propertyInfo.GetValue(obj);
                 VerifyReference(propertyInfo, obj, value, dependencyList);
