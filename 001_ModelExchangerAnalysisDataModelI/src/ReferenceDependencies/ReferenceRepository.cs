@@ -94,18 +94,18 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.ReferenceDependencies
       Guard.IsNotEmpty(fromId, "fromId");
       Guard.IsNotEmpty(toId, "toId");
       // The reverse entry is removed only when fromId has its own set. The entry found is the
-      // first one matching the other id, whatever its IsTarget flag.
+      // one matching the other id with the IsTarget flag of this direction.
       if (model.ReferencesById.ContainsKey(fromId))
       {
         // Searches a copied array, so the set can be changed after the search.
-        ReferenceMetadata referenceMetadata = model.ReferencesById[fromId].ToArray().FirstOrDefault((ReferenceMetadata x) => x.ObjectId == toId);
+        ReferenceMetadata referenceMetadata = model.ReferencesById[fromId].ToArray().FirstOrDefault((ReferenceMetadata x) => x.ObjectId == toId && x.IsTarget);
         if (referenceMetadata != null)
         {
           model.ReferencesById[fromId].Remove(referenceMetadata);
         }
         if (model.ReferencesById.ContainsKey(toId))
         {
-          referenceMetadata = model.ReferencesById[toId].ToArray().FirstOrDefault((ReferenceMetadata x) => x.ObjectId == fromId);
+          referenceMetadata = model.ReferencesById[toId].ToArray().FirstOrDefault((ReferenceMetadata x) => x.ObjectId == fromId && !x.IsTarget);
           if (referenceMetadata != null)
           {
             model.ReferencesById[toId].Remove(referenceMetadata);
