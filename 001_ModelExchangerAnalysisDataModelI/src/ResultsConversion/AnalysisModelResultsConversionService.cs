@@ -78,9 +78,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.ResultsConversion
 		{
 			foreach (var rib in ribs)
 			{
-				// The explicit cast in foreach means a rib result that is not InternalForces1D
-				// throws InvalidCastException instead of being skipped as on beams.
-				foreach (InternalForces1D result in rib.Results)
+				// As on beams, only InternalForces1D results are converted, while any other result
+				// kind is dropped when the list is reset below.
+				foreach (var result in rib.Results.OfType<InternalForces1D>())
 				{
 					switch (result.LoadGroup)
 					{
