@@ -165,6 +165,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                         .Null();
                 });
 
+            // A second beam is only allowed together with a first beam.
+            RuleFor(instance => instance.Member1DFirst)
+                .NotNull()
+                .When(instance => instance.Member1DSecond != null);
+
             // Two-surface form: each surface side needs exactly one edge, either an outer edge or
             // an internal edge, and the two surfaces must differ.
             When(instance => instance.Member2DFirst != null && instance.Member2DSecond != null,
