@@ -129,6 +129,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                                 // Only 3 or 4 edges skip this branch. For any other count, the
                                 // planarity test decides between converting to Plate and reporting
                                 // an error. The return then skips the arc and circle check below.
+                                if (list == null)
+                                {
+                                    return;
+                                }
+
                                 if ((list.Count != 3) && (list.Count != 4))
                                 {
                                     var instanceToValidate = context.InstanceToValidate;
@@ -285,7 +290,12 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
         private bool IsPlanarSurface(IReadOnlyList<Curve<StructuralPointConnection>> edges)
         {
             // Node positions are taken relative to the start node of the first edge, so the plane
-            // is tested through that node. First requires at least one edge.
+            // is tested through that node. A list without edges counts as not planar.
+            if (edges.Count == 0)
+            {
+                return false;
+            }
+
             Vector firstNode = (Vector)edges.First().NodeStart.ToGeometryPoint();
             // Distinct drops nodes shared by adjacent edges, so each corner is tested once.
             Vector[] allNodeVectors = edges
@@ -324,10 +334,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
         private Vector DeterminePerpendicularToPlaneVector(Vector[] vectors)
         {
             Vector perpendicularVector = new Vector(0d, 0d, 0d);
-            // Vectors are paired as (0,1), (2,3) and so on, stopping at the first non-zero
-            // product. A pair starting at i is used only when i + 2 < Length. With 4 vectors only
-            // pair (0,1) is tried; with 5 vectors, pairs (0,1) and (2,3) are tried.
-            for (int i = 0; (perpendicularVector.X == Length.Zero && perpendicularVector.Y == Length.Zero && perpendicularVector.Z == Length.Zero) && (i + 2 < vectors.Length); i += 2)
+            // Vector 0 is the zero reference node, so vectors are paired as (1,2), (3,4) and so on,
+            // stopping at the first non-zero product. A pair starting at i is used only when
+            // i + 1 < Length. With 4 vectors only pair (1,2) is tried; with 5 vectors, pairs (1,2)
+            // and (3,4) are tried.
+            for (int i = 1; (perpendicularVector.X == Length.Zero && perpendicularVector.Y == Length.Zero && perpendicularVector.Z == Length.Zero) && (i + 1 < vectors.Length); i += 2)
             {
                 var twoVectors = vectors.Skip(i).Take(2).ToArray();
                 // The product of the two relative vectors is used as the plane normal.
