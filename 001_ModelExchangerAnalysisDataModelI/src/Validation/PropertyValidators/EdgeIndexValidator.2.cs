@@ -52,7 +52,8 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
         {
             switch (instance)
             {
-                case IHasEdgeIndexOfStructuralSurfaceMember hasEdgeIndex:
+                case IHasEdgeIndexOfStructuralSurfaceMember hasEdgeIndex
+                when hasEdgeIndex.Member2D != null:
                     return new EdgeIndexValidatorMetaData(hasEdgeIndex.Edge, hasEdgeIndex.Member2D.Edges.Count, hasEdgeIndex.Member2D.Name);
 
                 // Only curve actions placed on an edge are checked, and only when a reference is
@@ -67,11 +68,11 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
                 // One rigid link holds two edge numbers, each tied to its own surface, so the
                 // property name picks which pair is checked; an unset edge yields no check.
                 case RelConnectsRigidMember rigidMember:
-                    if (propertyName == nameof(RelConnectsRigidMember.EdgeFirst) && rigidMember.EdgeFirst != null)
+                    if (propertyName == nameof(RelConnectsRigidMember.EdgeFirst) && rigidMember.EdgeFirst != null && rigidMember.Member2DFirst != null)
                     {
                         return new EdgeIndexValidatorMetaData(rigidMember.EdgeFirst.Value, rigidMember.Member2DFirst.Edges.Count, rigidMember.Member2DFirst.Name);
                     }
-                    if (propertyName == nameof(RelConnectsRigidMember.EdgeSecond) && rigidMember.EdgeSecond != null)
+                    if (propertyName == nameof(RelConnectsRigidMember.EdgeSecond) && rigidMember.EdgeSecond != null && rigidMember.Member2DSecond != null)
                     {
                         return new EdgeIndexValidatorMetaData(rigidMember.EdgeSecond.Value, rigidMember.Member2DSecond.Edges.Count, rigidMember.Member2DSecond.Name);
                     }
