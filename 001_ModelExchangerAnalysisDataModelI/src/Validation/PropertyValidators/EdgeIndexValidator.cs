@@ -65,12 +65,12 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.PropertyVal
 
             if (instance is Loads.StructuralCurveAction<StructuralReferences.Curves.CurveStructuralReferenceOnOpeningEdge> curveActionOnOpening)
             {
-                return new EdgeIndexValidatorMetaData(curveActionOnOpening.StructuralReference.Edge, curveActionOnOpening.StructuralReference.Opening.Edges.Count, curveActionOnOpening.StructuralReference.Opening.Name);
+                return curveActionOnOpening.StructuralReference?.Opening == null ? null : new EdgeIndexValidatorMetaData(curveActionOnOpening.StructuralReference.Edge, curveActionOnOpening.StructuralReference.Opening.Edges.Count, curveActionOnOpening.StructuralReference.Opening.Name);
             }
 
             if (instance is Loads.StructuralCurveAction<StructuralReferences.Curves.CurveStructuralReferenceOnSubregionEdge> curveActionOnRegion)
             {
-                return new EdgeIndexValidatorMetaData(curveActionOnRegion.StructuralReference.Edge, curveActionOnRegion.StructuralReference.Subregion.Edges.Count, curveActionOnRegion.StructuralReference.Subregion.Name);
+                return curveActionOnRegion.StructuralReference?.Subregion == null ? null : new EdgeIndexValidatorMetaData(curveActionOnRegion.StructuralReference.Edge, curveActionOnRegion.StructuralReference.Subregion.Edges.Count, curveActionOnRegion.StructuralReference.Subregion.Name);
             }
 
             if (instance is StructuralElements.RelConnectsRigidMember relConnectsMember)
