@@ -77,9 +77,9 @@ namespace GarveNor.Events
       if (handlers.Count == 0)
         return;
 
-      // A handler that subscribes or unsubscribes while this loop runs changes the dictionary and
-      // makes the enumeration throw.
-      foreach (var handler in handlers)
+      // Handlers are called from a copy, so one that subscribes or unsubscribes while this loop runs
+      // does not change the set being called for this publish.
+      foreach (var handler in new List<KeyValuePair<Guid, object>>(handlers))
       {
         var action = (Action<TEvent>) handler.Value;
         action(e);
