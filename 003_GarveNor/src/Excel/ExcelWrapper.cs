@@ -166,7 +166,13 @@ namespace GarveNor.Excel
 
         public void ConvertCurrentSheetToTable()
         {
-            this.ConvertRangeToTable(1, 1, this.worksheet.Dimension.Rows, this.worksheet.Dimension.Columns);
+            var dimension = this.worksheet.Dimension;
+            if (dimension == null)
+            {
+                return;
+            }
+
+            this.ConvertRangeToTable(dimension.Start.Row, dimension.Start.Column, dimension.End.Row, dimension.End.Column);
         }
 
         public void ConvertRangeToTable(int startRowIndex, int startColumnIndex, int endRowIndex, int endColumnIndex)
