@@ -105,7 +105,7 @@ namespace GarveNor.Extensions
           // multi-argument indexer ends the walk.
           if (methodCallExpression.Arguments.Count == 1)
           {
-            if (methodCallExpression.Arguments[0] is ConstantExpression constant)
+            if (methodCallExpression.Arguments[0] is ConstantExpression constant && constant.Value is int)
             {
               if (methodCallExpression.Object is MemberExpression member)
               {
