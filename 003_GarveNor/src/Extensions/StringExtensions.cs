@@ -289,13 +289,13 @@ namespace GarveNor.Extensions
       var options = ((TEnum[]) Enum.GetValues(typeof(TEnum))).ToDictionary(keySelector: x => x, elementSelector: y => AddSpacesBetweenCases(y.ToString(), true).Split(' ').ToArray());
 
       var valid = false;
-      var count = -1;
+      var count = 0;
       result = default(TEnum);
 
       foreach (var option in options)
       {
-        // The comparison is ordinal and case-sensitive. On a tie the earlier enum value wins, so
-        // any non-empty input matches something, possibly with zero words.
+        // The comparison is ordinal and case-sensitive. On a tie the earlier enum value wins, and
+        // an option must match at least one word to be chosen.
         var current = option.Value.Count(src.Contains);
         if (current <= count) continue;
 
