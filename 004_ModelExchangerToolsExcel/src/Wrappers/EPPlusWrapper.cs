@@ -191,10 +191,17 @@ namespace ModelExchanger.Tools.Excel.Wrappers
                 var multiDimensionalValueArray = range.Value as object[,];
 
                 // A merged range keeps its value in one cell only, usually the top-left, so the
-                // first non-null cell in row-major order is returned for any cell of the merge.
-                // The cast throws if that value is not a T, rather than converting as
-                // worksheet.GetValue<T> does.
-                return (T)FindNonNullValueInMultiDimensionalArray(multiDimensionalValueArray);
+                // first non-null cell in row-major order is returned for any cell of the merge,
+                // converted by worksheet.GetValue<T> as for unmerged cells.
+                for (int r = 0; r < multiDimensionalValueArray.GetLength(0); r++)
+                {
+                    for (int c = 0; c < multiDimensionalValueArray.GetLength(1); c++)
+                    {
+                        if (multiDimensionalValueArray[r, c] != null)
+                            return worksheet.GetValue<T>(range.Start.Row + r, range.Start.Column + c);
+                    }
+                }
+                return worksheet.GetValue<T>(row, column);
             }
 
             return worksheet.GetValue<T>(row, column);
