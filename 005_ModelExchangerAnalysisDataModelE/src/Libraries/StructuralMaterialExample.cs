@@ -48,7 +48,7 @@ namespace ModelExchanger.AnalysisDataModel.Example.Libraries
                     // names.
                     UnitMass           = Density.FromKilogramsPerCubicMeter(2500),
                     EModulus           = Pressure.FromMegapascals(30000),
-                    GModulus           = Pressure.FromMegapascals(125000),
+                    GModulus           = Pressure.FromMegapascals(12500),
                     PoissonCoefficient = 0.2,
                     ThermalExpansion   = CoefficientOfThermalExpansion.Zero
                 },
