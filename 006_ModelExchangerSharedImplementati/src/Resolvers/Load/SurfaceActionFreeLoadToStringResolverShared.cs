@@ -134,11 +134,11 @@ namespace ModelExchanger.Shared.Implementation.Resolvers.Load
                     .FirstOrDefault();
 
             string loadValue = this.GetLoadValue(value);
-            // A location that matches no node is written as a bare value with no separator, which
+            // A location that matches no node is written as a bare value followed by "; ", which
             // the parser reads as an item without a node.
             return sameLocation.HasValue
                 ? $"{this.NodePreposition}{sameLocation.Value.Key}:{loadValue}; "
-                : loadValue;
+                : $"{loadValue}; ";
         }
 
         private bool AreSame(ICoordinate first, ICoordinate second)
