@@ -113,6 +113,7 @@ namespace ModelExchanger.AnalysisDataModel.Libraries
         /// <param name="other">Analysis combination cross section to test for equality.</param>
         public bool Equals(StructuralCombinationCrossSection other)
         {
+            if (other is null) return false;
             return Equals(other, true);
         }
 
