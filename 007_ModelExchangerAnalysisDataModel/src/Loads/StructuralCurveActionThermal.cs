@@ -383,8 +383,8 @@ namespace ModelExchanger.AnalysisDataModel.Loads
             get => m_EnteredStartPointAbsolute;
             set
             {
-                // Absolute start and end default to null; they are compared in equality while the
-                // relative points are not.
+                // Absolute start and end default to null; they are compared in equality as are the
+                // relative points.
                 m_EnteredStartPointAbsolute = value;
                 OnPropertyChanged(nameof(StartPointAbsolute));
             }
@@ -429,7 +429,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
                 return true;
 
             // Quantities are compared through UnitsNetEquals rather than plain equality.
-            // StartPointRelative and EndPointRelative are not part of this comparison.
+            // StartPointRelative and EndPointRelative are part of this comparison.
             return
                 base.Equals(other)
                 && Equals(LoadCase, other.LoadCase)
@@ -446,6 +446,8 @@ namespace ModelExchanger.AnalysisDataModel.Loads
                 && Equals(CoordinateDefinition, other.CoordinateDefinition)
                 && StartPointAbsolute.UnitsNetEquals(other.StartPointAbsolute)
                 && EndPointAbsolute.UnitsNetEquals(other.EndPointAbsolute)
+                && Equals(StartPointRelative, other.StartPointRelative)
+                && Equals(EndPointRelative, other.EndPointRelative)
                 && Equals(Origin, other.Origin);
         }
 
