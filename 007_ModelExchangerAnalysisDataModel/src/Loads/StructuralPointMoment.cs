@@ -36,9 +36,9 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         public StructuralPointMoment(Guid id, string name, PointForceAction forceAction, Torque value, StructuralLoadCase structuralLoadCase, TPointStructuralReference structuralReference)
             : base(id, name, value, structuralLoadCase, forceAction)
         {
-            // The base constructor has already checked this same load case, so this check repeats
-            // that rule.
-            Guard.IsNotNull(structuralLoadCase, nameof(structuralLoadCase));
+            // The base constructor has already checked the load case; the structural reference
+            // is checked here.
+            Guard.IsNotNull(structuralReference, nameof(structuralReference));
 
             this.StructuralReference = structuralReference;
             // A point moment always starts about Mz; set Direction afterwards to change the axis.
