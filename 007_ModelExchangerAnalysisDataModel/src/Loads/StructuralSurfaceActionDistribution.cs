@@ -159,6 +159,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
             // The reference shortcut is skipped when called from Equals(object), which has already
             // checked the reference itself.
             if (checkReference && CheckObjectReference(other)) return true;
+            if (other is null) return false;
 
             // Edge lists must match element by element before the rest is compared; a mismatch
             // returns false at once without evaluating the remaining properties.
