@@ -213,6 +213,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         private bool Equals(StructuralSurfaceActionFree? other, bool checkReference)
         {
             if (checkReference && CheckObjectReference(other)) return true;
+            if (other is null) return false;
             // A differing count returns at once, which also keeps the indexed loop below within
             // the bounds of other.Curves.
             if (Curves.Count != other.Curves.Count)
