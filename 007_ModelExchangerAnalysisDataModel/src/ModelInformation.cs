@@ -303,8 +303,8 @@ namespace ModelExchanger.AnalysisDataModel
                    string.Equals(SourceApplication, other.SourceApplication) &&
                    string.Equals(SourceCompany, other.SourceCompany) &&
                    Equals(GlobalCoordinateSystem, other.GlobalCoordinateSystem) &&
-                   IgnoredObjects.SequenceEqual(other.IgnoredObjects) &&
-                   IgnoredGroups.SequenceEqual(other.IgnoredGroups) &&
+                   Equals(LocalCoordinateSystem, other.LocalCoordinateSystem) &&
+                   Equals(NationalCode, other.NationalCode) &&
                    SystemOfUnits == other.SystemOfUnits;
         }
 
