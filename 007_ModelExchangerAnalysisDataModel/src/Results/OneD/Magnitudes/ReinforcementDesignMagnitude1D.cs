@@ -111,8 +111,14 @@ namespace ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes
 		/// </summary>
 		private bool Equals(ReinforcementDesignMagnitude1D? other, bool checkReference)
 		{
+			if (other is null)
+				return false;
+
 			if ((checkReference && EquatableHelp.CheckObjectReference(this, other)))
 				return true;
+
+			if (!base.Equals(other))
+				return false;
 
 			// All seventeen areas are compared in property declaration order, each within an
 			// absolute 1e-05 in its own unit. The order only decides which mismatch ends the check
