@@ -117,6 +117,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
                 return true;
             }
 
+            if (other is null)
+            {
+                return false;
+            }
+
             if (!this.Segments.EqualIEnumerable(other.Segments))
             {
                 return false;
