@@ -423,6 +423,7 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
                 Equals(Member2DRegion, other.Member2DRegion) &&
                 Equals(InternalEdge, other.InternalEdge) && 
                 Edge == other.Edge && 
+                CoordinateSystem == other.CoordinateSystem &&
                 CoordinateDefinition == other.CoordinateDefinition && 
                 Origin == other.Origin && 
                 StartPointRelative.Equals(other.StartPointRelative) &&
