@@ -51,8 +51,9 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
         {
             unchecked
             {
-                return ((Vertices != null ? Vertices.GetHashCode() : 0) * 397) ^
-                       (Faces != null ? Faces.GetHashCode() : 0);
+                // Only the counts are hashed: vertices compare with a tolerance, so their values cannot be hashed.
+                return ((Vertices != null ? Vertices.Count : 0) * 397) ^
+                       (Faces != null ? Faces.Count : 0);
             }
         }
     }
