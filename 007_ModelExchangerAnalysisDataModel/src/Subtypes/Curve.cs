@@ -122,9 +122,9 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
         {
             unchecked
             {
-                // This hashes the list reference, not the nodes, so two curves that compare equal
-                // can still get different hash codes.
-                return ((int)GeometricalShape * 397) ^ (nodes != null ? nodes.GetHashCode() : 0);
+                // Only the shape and the node count are hashed: nodes compare with their own
+                // Equals, which may use a tolerance, so their values cannot be hashed.
+                return ((int)GeometricalShape * 397) ^ (nodes != null ? nodes.Count : 0);
             }
         }
     }
