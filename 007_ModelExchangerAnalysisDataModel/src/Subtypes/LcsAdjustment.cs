@@ -61,7 +61,7 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
             }
             // Rotation and offsets match within an absolute tolerance of 1e-05 in each value's own
             // unit.
-            return Equals(LCS, other.LCS) && 
+            return !ReferenceEquals(other, null) && Equals(LCS, other.LCS) && 
                 Rotation.Equals(other.Rotation, 1e-05, ComparisonType.Absolute) && 
                 LengthMatches(X, other.X) && 
                 LengthMatches(Y, other.Y) && 
