@@ -123,10 +123,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders
         {
             var referenceIds = GetReferenceIds(instance);
 
-            // The new object's entry lists what it points at (IsTarget true); adding the same Id
-            // twice throws.
-            model.ReferencesById.Add(instance.Id,
-                new HashSet<ReferenceMetadata>(referenceIds.Select(x => new ReferenceMetadata(x, true))));
+            // The new object's entry lists what it points at (IsTarget true), joining any
+            // back-links already recorded for its Id.
+            if (model.ReferencesById.ContainsKey(instance.Id))
+                model.ReferencesById[instance.Id].UnionWith(referenceIds.Select(x => new ReferenceMetadata(x, true)));
+            else
+                model.ReferencesById.Add(instance.Id,
+                    new HashSet<ReferenceMetadata>(referenceIds.Select(x => new ReferenceMetadata(x, true))));
 
             foreach (Guid id in referenceIds)
             {
