@@ -41,8 +41,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         {
             if (direction != ActionDirection.Vector)
             {
-                // Validity, type and direction are applied only on this branch; the vector form
-                // keeps whatever defaults the model constructor sets.
+                // Validity, type and direction are applied on both branches.
                 return new StructuralPointActionFree(Id, Name, loadCase, value.Value, x, y, z)
                 {
                     Type = type,
@@ -54,7 +53,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             }
             else
             {
-                return new StructuralPointActionFree(Id, Name, loadCase, directionX.Value, directionY.Value, directionZ.Value, x, y, z);
+                return new StructuralPointActionFree(Id, Name, loadCase, directionX.Value, directionY.Value, directionZ.Value, x, y, z)
+                {
+                    Type = type,
+                    Validity = validity,
+                    ValidityFrom = validityFrom,
+                    ValidityTo = validityTo
+                };
             }
         }
 
