@@ -41,9 +41,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
 
         protected override InternalForces1D CreateModel()
         {
-            // CreateModel overwrites the member name with Name, so a value passed to
-            // WithMemberName never reaches the model.
-            _memberName = Name;
+            // Without WithMemberName the member name is filled from Name and then kept for
+            // later builds from this builder, as in Deformation1DBuilder.
+            _memberName = _memberName ?? Name;
 
             return new InternalForces1D(
                 _memberName,
