@@ -32,8 +32,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
 
         protected override ReinforcementDesign1D CreateModel()
         {
-            // Name replaces any member name set by WithMemberName.
-            _memberName = Name;
+            // Name is used when no member name was set by WithMemberName.
+            var memberName = _memberName ?? Name;
             
             // The list is rebuilt on every CreateModel, so sections passed to WithSections are
             // always replaced by one default section.
@@ -47,7 +47,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
             // The value type is always Areas, matching the magnitude builder, which only sets Area
             // values.
             return new ReinforcementDesign1D(
-                _memberName,
+                memberName,
                 _loadTypeName,
                 LoadGroup.Characteristic,
                 ModelExchanger.AnalysisDataModel.Enums.CoordinateSystem.Local,
