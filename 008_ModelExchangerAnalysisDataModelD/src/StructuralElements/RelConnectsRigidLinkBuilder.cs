@@ -37,9 +37,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements
 
         protected override RelConnectsRigidLink CreateModel()
         {
-            // A new Guid is drawn on every build, so two links from the same builder never have
-            // equal ids.
-            return new RelConnectsRigidLink(Guid.NewGuid(), Name, nodes)
+            // The id set on the base builder is used, as in the other builders.
+            return new RelConnectsRigidLink(Id, Name, nodes)
             {
                 HingesPosition = HingesPosition.Null,
                 RotationX = rotationX,
