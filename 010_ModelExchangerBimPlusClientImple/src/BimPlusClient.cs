@@ -1656,8 +1656,9 @@ namespace ModelExchanger.BimPlus.Client.Implementation
 
         this.eventService.Publish(LogEvent.Trace($"Creating file: {fileName}"));
 
+        // UTF-8 without a byte order mark, since the upload sends the file's bytes as they are.
         using (FileStream fileStream = File.Create(fileName))
-        using (StreamWriter sw = new StreamWriter(fileStream, Encoding.UTF8))
+        using (StreamWriter sw = new StreamWriter(fileStream, new UTF8Encoding(false)))
         {
           // The file uses camel case and leaves out null values. The file is closed before the
           // upload below, so it can be read.

@@ -220,8 +220,8 @@ namespace ModelExchanger.BimPlus.Client.Implementation
         {
             Guard.IsNotNullOrWhiteSpace(url, nameof(url));
 
-            // The request is sent only when no file exists at fileName. Otherwise the file's text
-            // is sent and the request is ignored.
+            // The request is sent only when no file exists at fileName. Otherwise the file's bytes
+            // are sent and the request is ignored.
             var response = await PostFileAsync(fileName, name, request, url, timeout, cancellationToken).ConfigureAwait(false);
             if (response == null)
             {
@@ -251,8 +251,8 @@ namespace ModelExchanger.BimPlus.Client.Implementation
                 // fileName is used as given for the part's file name.
                 var isFile = File.Exists(fileName);
                 var contents = GetContentsForMultipartFormDataContent(isFile, fileName, request, url);
-                // The body is always re-encoded as UTF-8 bytes. A file or stream is read as text
-                // first, so the upload is text, not raw bytes.
+                // A file or stream is sent as its raw bytes. Any other request is sent as UTF-8
+                // encoded JSON.
                 content.Add(new ByteArrayContent(contents), name,
                             isFile ? Path.GetFileName(fileName) : fileName);
                 response = await DoRequestAsync(HttpMethod.Post, url, content, cancellationToken, timeout).ConfigureAwait(false);
@@ -262,7 +262,7 @@ namespace ModelExchanger.BimPlus.Client.Implementation
         }
 
         /// <summary>
-        /// Produces the body of the single form part: file text, stream text, or the request as
+        /// Produces the body of the single form part: file bytes, stream bytes, or the request as
         /// JSON, in that order of preference.
         /// </summary>
         private byte[] GetContentsForMultipartFormDataContent(bool isFile, string fileName, object request, string url)
@@ -272,21 +272,31 @@ namespace ModelExchanger.BimPlus.Client.Implementation
             if (isFile)
             {
                 // If it's a file, read from the file
-                payload = File.ReadAllText(fileName, Encoding.UTF8);
+                var fileBytes = File.ReadAllBytes(fileName);
+                this.eventService.Publish(
+                    LogEvent.Debug(
+                        $"Request MultipartFormDataContent payload for POST request on {url}: {fileBytes.Length} bytes from {fileName}"));
+                return fileBytes;
             }
             else
             {
-                // A Stream request is read to its end as text and the reader disposes it, so the
+                // A Stream request is read to its end as bytes and then disposed, so the
                 // caller's stream is closed afterwards.
                 var stream = request as Stream;
                 if (stream != null)
                 {
-                    // Stream to a string
-                    using (var reader = new StreamReader(stream))
+                    // Stream to bytes
+                    using (stream)
+                    using (var buffer = new MemoryStream())
                     {
                         // Reads from the stream's current position, so anything already consumed
                         // is not sent.
-                        payload = reader.ReadToEnd();
+                        stream.CopyTo(buffer);
+                        var streamBytes = buffer.ToArray();
+                        this.eventService.Publish(
+                            LogEvent.Debug(
+                                $"Request MultipartFormDataContent payload for POST request on {url}: {streamBytes.Length} bytes from stream"));
+                        return streamBytes;
                     }
                 }
                 else
@@ -306,8 +316,7 @@ namespace ModelExchanger.BimPlus.Client.Implementation
                 LogEvent.Debug(
                     $"Request MultipartFormDataContent payload for POST request on {url}: {payload}"));
 
-            // Converting a null payload here throws. That happens when no file exists and the
-            // stream has no text to read.
+            // Only the serialized JSON payload reaches this conversion.
             return Encoding.UTF8.GetBytes(payload);
         }
 
