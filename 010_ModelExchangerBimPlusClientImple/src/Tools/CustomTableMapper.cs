@@ -3,6 +3,7 @@ using ModelExchanger.BimPlus.Client.Contracts.Tools;
 using ModelExchanger.BimPlus.Client.Models.DataTable;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 
@@ -138,7 +139,7 @@ namespace ModelExchanger.BimPlus.Client.Implementation.Tools
                 // "2020-01-02T03:04:05".
                 case BimPlusDataTableType.Time:
                     DateTime time = (DateTime)value;
-                    return time.ToString(@"yyyy-MM-ddTHH:mm:ss");
+                    return time.ToString(@"yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
                 case BimPlusDataTableType.BimObject:
                     return value.ToString();
             }
