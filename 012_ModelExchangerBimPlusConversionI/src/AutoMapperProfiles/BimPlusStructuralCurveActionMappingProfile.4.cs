@@ -42,9 +42,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 			int index)
 		{
 			BimPlusEngineeringCoordinateSystem result;
-			// Only LoadDirection1 decides the result, for both direction vectors. The index
-			// argument does not change the outcome, so X and Y receive the same orientation.
-			switch ((LoadDirection)source.LoadDirection1)
+			// The index selects the load direction: 2 uses LoadDirection2, any other value uses
+			// LoadDirection1.
+			switch ((LoadDirection)(index == 2 ? source.LoadDirection2 : source.LoadDirection1))
 			{
 				case LoadDirection.LocalYz:
 					result = BimPlusEngineeringCoordinateSystem.LocalYz;
