@@ -6,6 +6,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
@@ -19,7 +20,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 		{
 			CreateMap<StructuralCurveMemberVarying, BimPlusStructuralCurveMemberVarying>()
 				.ForMember(destination => destination.CrossSections, opt => opt.MapFrom(source => string.Join(separatorBetweenSegmentData, source.Segments.Select(segment => segment.CrossSectionBegin == segment.CrossSectionEnd ? segment.CrossSectionBegin.Name : $"{segment.CrossSectionBegin.Name}{separatorBetweenCrossSectionNames}{segment.CrossSectionEnd.Name}").ToArray())))
-				.ForMember(destination => destination.Spans, opt => opt.MapFrom(source => string.Join(separatorBetweenSegmentData, source.Segments.Select(segment => segment.Span.ToString()))))
+				.ForMember(destination => destination.Spans, opt => opt.MapFrom(source => string.Join(separatorBetweenSegmentData, source.Segments.Select(segment => segment.Span.ToString(CultureInfo.InvariantCulture)))))
 				.ForMember(destination => destination.Alignments, opt => opt.MapFrom(source => string.Join(separatorBetweenSegmentData, source.Segments.Select(segment => segment.Alignment.ToString()))));
 
 			CreateMap<BimPlusStructuralCurveMemberVarying, StructuralCurveMemberVarying>()
@@ -40,9 +41,9 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
 			{
 				var typecsSegmentDefinition = crossSectionSegmentDefinitions[i];
 
-				// Both parsing here and the export's ToString use the current culture, so a round
-				// trip needs the same culture on both sides.
-				var span = double.Parse(spanSegmentDefinitions[i]);
+				// Both parsing here and the export's ToString use the invariant culture, so a round
+				// trip does not depend on the machine's culture.
+				var span = double.Parse(spanSegmentDefinitions[i], CultureInfo.InvariantCulture);
 
 				// Alignment text must match a CurveAlignment member name, as written by the
 				// export.
