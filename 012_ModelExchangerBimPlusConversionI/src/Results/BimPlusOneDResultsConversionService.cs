@@ -293,7 +293,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.Results
             switch (value.ResultType)
             {
                 case Result1DTypes.Deformation:
-                    double? magnitudeTotal = value.DisplacementX + value.DisplacementY + value.DisplacementZ;
+                    double? magnitudeTotal = Math.Sqrt(Math.Pow(value.DisplacementX ?? 0, 2) + Math.Pow(value.DisplacementY ?? 0, 2) + Math.Pow(value.DisplacementZ ?? 0, 2));
                     return new BimPlusDeformationMagnitude1D(
                         value.DisplacementX ?? 0,
                         value.DisplacementY ?? 0,
