@@ -21,10 +21,16 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
             new List<CollectionConfigurationMetadata>();
 
         /// <summary>
-        /// Default topology drops the first seven characters of the type name, so every type name
-        /// must be longer than seven characters or construction throws.
+        /// Default topology drops the first seven characters of the type name; shorter type names
+        /// are kept whole.
         /// </summary>
-        private string topology = typeof(TObject).GetTypeNameWithoutGenerics().Substring(7);
+        private string topology = DefaultTopology();
+
+        private static string DefaultTopology()
+        {
+            var name = typeof(TObject).GetTypeNameWithoutGenerics();
+            return name.Length >= 7 ? name.Substring(7) : name;
+        }
 
         public BimPlusObjectConfiguration() : base(typeof(TObject))
         {
