@@ -13,9 +13,9 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations.Loads
     {
         public BimPlusStructuralSurfaceActionConfiguration()
         {
-            // Load groups, the three kinds of 2D member and the distribution object are listed as
+            // Load groups, load cases, the three kinds of 2D member and the distribution object are listed as
             // dependencies so they are configured before this action, which refers to them.
-            this.DependsOn(typeof(BimPlusStructuralLoadGroup), typeof(BimPlusStructuralSurfaceMember), typeof(BimPlusStructuralSurfaceMemberVarying), typeof(BimPlusStructuralSurfaceMemberRegion), typeof(BimPlusStructuralSurfaceActionDistribution));
+            this.DependsOn(typeof(BimPlusStructuralLoadGroup), typeof(BimPlusStructuralLoadCase), typeof(BimPlusStructuralSurfaceMember), typeof(BimPlusStructuralSurfaceMemberVarying), typeof(BimPlusStructuralSurfaceMemberRegion), typeof(BimPlusStructuralSurfaceActionDistribution));
             ElementType(new Guid("12f07088-07c5-4330-a3d4-456712601d54"));
             Type("StructuralSurfaceAction");
             Property(surfaceAction => surfaceAction.CoordinateSystem).HasContentAttributeId(MapperConstants.CoordinateSystem);
