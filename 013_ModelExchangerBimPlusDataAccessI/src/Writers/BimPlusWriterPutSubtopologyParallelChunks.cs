@@ -189,7 +189,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Writers
                 return true;
             }
 
-            var dependsOnTypesExcludingSelf = dependsOn.Where(x => tasksPerTypeOverview.ContainsKey(x)).ToArray();
+            var dependsOnTypesExcludingSelf = dependsOn.Where(x => x != typeBeingProcessed && tasksPerTypeOverview.ContainsKey(x)).ToArray();
             return dependsOnTypesExcludingSelf.All(x => tasksPerTypeOverview[x] == tasksPerTypeProcessed[x]);
         }
 
