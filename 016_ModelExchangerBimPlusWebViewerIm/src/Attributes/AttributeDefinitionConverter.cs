@@ -27,12 +27,14 @@ namespace ModelExchanger.BimPlus.WebViewer.Implementation.Attributes
             };
             if (!string.IsNullOrWhiteSpace(detail.EnumDefinition))
             {
-                // EnumDefinition reads as "key|value;key|value"; an entry without '|' throws an
-                // index error and a repeated key throws on ToDictionary.
+                // EnumDefinition reads as "key|value;key|value"; an entry without '|' is skipped
+                // and for a repeated key the first entry is kept.
                 dict.Add("enumdefinition",
                     detail.EnumDefinition.Split(';').Select(x => x.Split('|'))
+                        .Where(x => x.Length > 1)
                         .Select(x => (x[0], x[1]))
-                        .ToDictionary(o => o.Item1, o => o.Item2));
+                        .GroupBy(o => o.Item1)
+                        .ToDictionary(g => g.Key, g => g.First().Item2));
             }
 
             dict.Add("changeable", detail.Changeable);
