@@ -147,7 +147,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Libr
 		{
 			return original.Select(parameter =>
 			{
-				return $"{parameter.Value.ToFormattedInvariantCultureString()} {Length.GetAbbreviation(parameter.Unit)}";
+				return $"{parameter.Value.ToFormattedInvariantCultureString()} {Length.GetAbbreviation(parameter.Unit, CultureInfo.InvariantCulture)}";
 			}).Select(stringyfied => UnitsNet.Length.Parse(stringyfied, CultureInfo.InvariantCulture))
 				.ToArray();
 		}
