@@ -119,7 +119,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Stru
         }
         /// <summary>
         /// Model edges are zero-based and the spreadsheet shows them one-based, so edge 0 becomes
-        /// 1. The second edge is written only when the first is set.
+        /// 1. A lone second edge is written as a one-element array.
         /// </summary>
         private static int?[] GetEdges(RelConnectsRigidMember instance)
         {
@@ -130,6 +130,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Stru
                 else
                     return new int?[1] { instance.EdgeFirst + 1 };
             }
+            else if (instance.EdgeSecond is not null)
+                return new int?[1] { instance.EdgeSecond + 1 };
             else 
                 return null;
         }
