@@ -14,9 +14,14 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Shared
     {
         public Subsoil GetSubsoilFromExcel(IExcelHasSubsoil excel)
         {
+            // A row without a subsoil name counts as having no subsoil; the name is checked before
+            // parsing, so such a row needs no stiffness values.
+            if (excel.SubsoilName == null)
+            {
+                return null;
+            }
+
             Subsoil parsed = MapExcelToSubsoil(excel);
-            // A row without a subsoil name counts as having no subsoil; the null check runs after
-            // parsing, so the required stiffness values must still be present.
             if (parsed.Name == null)
             {
                 return null;
