@@ -57,7 +57,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.TypeConverters
             for (int i = 0; i < source.Materials.Length; i++)
             {
                 // The first row is always taken; later rows are skipped only when both the
-                // material and the contour are null.
+                // material and the contour are null. A taken row without a contour adds no
+                // polygon; only its material is carried on to the rows after it.
                 if (i == 0 ||
                     source.Materials[i] != null ||
                     source.PolygonContours[i] != null)
@@ -65,6 +66,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.TypeConverters
                     // If the lookup returns null, the previous polygon's material is reused, so a
                     // blank material cell inherits from the row above.
                     material = materialGetterFunc(source.Materials[i]) ?? material;
+                    if (source.PolygonContours[i] == null)
+                    {
+                        continue;
+                    }
+
                     definitions.Add(new PolygonDefinition(material,
                         source.PolygonContours[i].Points.Select(point => new Point2D(point.X.Value, point.Y.Value))
                             .ToArray()));
