@@ -26,7 +26,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.TypeConverters
             // For a Nullable target, an unparsed value is let through as null instead of raising.
             bool targetTypeIsNullable = Nullable.GetUnderlyingType(targetType) != null;
 
-            var result = _enumMapper.StringToEnum(targetType, source);
+            var result = _enumMapper.StringToEnum(Nullable.GetUnderlyingType(targetType) ?? targetType, source);
 
             // A non-nullable target with no match raises a mapping error that names the source
             // text and the enum type.
