@@ -54,7 +54,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Compatibility.Libraries
             {5, new[] {5, 112, 114, 117, 121, 122, 123}}, // 5  Pipe
             {6, new[] {6}}, // 6  Hollow Square
             {7, new[] {7}}, // 7  Solid Square
-            {8, new[] {11}}, // 8  Rectangular Hollow
+            {8, new[] {8}}, // 8  Rectangular Hollow
             {9, new[] {9}}, // 9  Solid Rectangular
             {10, new[] {10}}, // 10 Solid Oval
             {11, new[] {11}}, // 11 Double Angle
