@@ -91,7 +91,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations.Librarie
                         value => value != null ? UnitsNet.CoefficientOfThermalExpansion.FromInverseDegreeFahrenheit((double)value) : (UnitsNet.CoefficientOfThermalExpansion?)null,
                         "[1/°F]");
                 })
-                .HasFormat("0.00");
+                .HasFormat("0.00E+00");
 
             Property(x => x.DesignProperties).HasOrder((int)Order.DesignProperties);
         }
