@@ -19,7 +19,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
          // defaults below are filled in.
          this.RuleFor(m => m.Type).NotEmpty()
             .SetValidator(this.CreateEnumIsDefinedValidator<MaterialType>());
-         this.RuleFor(m => m.Quality).NotEmpty()
+         this.RuleFor(m => m.Quality)
             .SetValidator(this.CreateRequiredWhenValidator<MaterialType>(m => m.Type, nameof(ExcelStructuralMaterial.Type), MaterialType.Other));
 
          // This rule never adds failures; it only writes default values into the row.
