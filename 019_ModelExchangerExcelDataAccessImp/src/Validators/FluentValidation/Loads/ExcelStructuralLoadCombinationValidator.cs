@@ -36,13 +36,13 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
 				}
 
 				// A blank name is an error only when its slot carries a factor or multiplier;
-				// fully blank columns are allowed as padding. Indexing LoadFactors and
-				// LoadMultipliers by position relies on them being at least as long as LoadCases.
+				// fully blank columns are allowed as padding. Slots past the end of LoadFactors or
+				// LoadMultipliers count as blank; their column counts are checked by their own rules.
 				for (var iii = 0; iii < loadcases.Length; iii++)
 				{
 					if (string.IsNullOrWhiteSpace(loadcases[iii]))
 					{
-						if (combination.LoadFactors[iii] != null || combination.LoadMultipliers[iii] != null)
+						if ((iii < combination.LoadFactors.Length && combination.LoadFactors[iii] != null) || (iii < combination.LoadMultipliers.Length && combination.LoadMultipliers[iii] != null))
 						{
 							ctx.AddFailure(new ValidationFailure(nameof(ExcelStructuralLoadCombination.LoadCases),
 								$"Load case name {iii + 1} is required."){ErrorCode = nameof(NotEmptyValidator<object, object>),FormattedMessagePlaceholderValues = new System.Collections.Generic.Dictionary<string, object>()});
