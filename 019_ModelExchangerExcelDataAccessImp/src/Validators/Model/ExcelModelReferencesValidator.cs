@@ -166,7 +166,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.Model
                 // all errors for it share the element's index.
                 if (part.Contains(property.ReferencesSeparator))
                 {
-                    var valueParts = part.Split(property.ReferencesSeparator);
+                    var valueParts = part.Split(property.ReferencesSeparator).Select(valuePart => valuePart.Trim());
                     foreach (var valuePart in valueParts)
                     {
                         ValidateReference(property, propertyValue, valuePart, true, objects, validationResults, i,
