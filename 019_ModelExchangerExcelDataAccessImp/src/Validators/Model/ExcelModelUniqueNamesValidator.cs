@@ -23,9 +23,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.Model
 
             foreach (var type in types)
             {
-                // IsInstanceOfType also matches subclasses, so when a base type and a derived type
-                // both occur, derived objects are grouped under both types and can be added twice.
-                var objectsOfType = model.Objects.Where(obj => type.IsInstanceOfType(obj)).ToArray();
+                // Only objects of exactly this runtime type are grouped here, so each object is
+                // handled under one type even when a base type and a derived type both occur.
+                var objectsOfType = model.Objects.Where(obj => obj.GetType() == type).ToArray();
 
                 if (typeof(IExcelObject).IsAssignableFrom(type))
                 {
