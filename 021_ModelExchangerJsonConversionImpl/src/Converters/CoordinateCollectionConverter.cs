@@ -53,7 +53,9 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters
             Guard.IsNotNull<JsonSerializer>(serializer, nameof (serializer));
             JsonSerializer localSerializer = serializer.CreateLocalSerializer(this);
             localSerializer.Converters.Add((JsonConverter) this.coordinateConverter);
-            // The token must be an array; a JSON null or an object makes JArray.Load throw instead
+            if (reader.TokenType == JsonToken.Null)
+                return (IEnumerable<ICoordinate>) null;
+            // Otherwise the token must be an array; an object makes JArray.Load throw instead
             // of returning null.
             JArray jarray = JArray.Load(reader);
             List<ICoordinate> coordinateList = new List<ICoordinate>();
