@@ -63,6 +63,10 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters
         {
             Guard.IsNotNull<JsonReader>(reader, nameof (reader));
             Guard.IsNotNull<JsonSerializer>(serializer, nameof (serializer));
+            if (reader.TokenType == JsonToken.Null)
+            {
+                return null;
+            }
             JObject o = JObject.Load(reader);
             // The presence of "AnalysisObjectType" in any letter case decides the target type: a
             // referenced analysis object when it is present, a plain Coordinate when it is absent.
