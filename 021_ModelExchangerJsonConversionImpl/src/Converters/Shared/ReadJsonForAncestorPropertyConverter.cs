@@ -57,7 +57,7 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Shared
 
             // Loads the whole object so the type property can be read in any position before the
             // instance is chosen.
-            var jsonObject = JObject.Load(reader);
+            var jsonObject = reader.TokenType == JsonToken.Null ? null : JObject.Load(reader);
             var instance = CreateDefaultItem();
             if (jsonObject == null)
             {
@@ -65,10 +65,11 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters.Shared
             }
 
             var propertyName = this.propertyName;
-            // Without the type property the default item is returned unpopulated, so none of the
-            // object's other values are applied.
+            // Without the type property the default item is populated with the object's other
+            // values and returned.
             if (!jsonObject.ContainsKey(propertyName))
             {
+                serializer.Populate(jsonObject.CreateReader(), instance);
                 return instance;
             }
 
