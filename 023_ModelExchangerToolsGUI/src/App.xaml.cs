@@ -54,14 +54,19 @@ namespace ModelExchanger.Tools.GUI
 				foreach (var dllName in oldDllNames)
 				{
 					// Old library names gain a prefix, e.g. Excel.Core.dll becomes
-					// ModelExchanger.Excel.Core.dll, matching the file name the resolver builds.
+					// ModelExchanger.Excel.Core.dll, matching the file name the resolver builds; when
+					// that file already exists, the old one is deleted instead.
 					var dlls = Directory.GetFiles(Environment.CurrentDirectory, dllName);
 					if (dlls.Any())
 					{
 						foreach (var dll in dlls)
 						{
 							var fi = new FileInfo(dll);
-							fi.MoveTo(fi.Directory.FullName + "\\ModelExchanger." + fi.Name);
+							var target = fi.Directory.FullName + "\\ModelExchanger." + fi.Name;
+							if (File.Exists(target))
+								fi.Delete();
+							else
+								fi.MoveTo(target);
 						}
 					}
 				}
