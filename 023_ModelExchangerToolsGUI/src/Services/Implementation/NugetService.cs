@@ -192,17 +192,18 @@ namespace ModelExchanger.Tools.GUI.Services.Implementation
 
                             if (package != null)
                             {
-                                // This recursive call drops availablePackages and
-                                // installedVersions, so deeper dependencies cannot fall back to
+                                // This recursive call passes availablePackages and
+                                // installedVersions on, so deeper dependencies can fall back to
                                 // other feeds.
-                                await InstallPackage(feed, package, folder, cancellationToken);
+                                await InstallPackage(feed, package, folder, availablePackages, installedVersions,
+                                    cancellationToken);
                             }
                             else if (installedVersions.Any(x => x.PackageId == dependantPackage.Id 
                                                                 && x.Version >= dependantPackage.VersionRange.MinVersion))
                             {
-                                // This return ends the whole method, so any remaining dependencies
-                                // are not processed.
-                                return;
+                                // This continue skips only this dependency, so any remaining
+                                // dependencies are still processed.
+                                continue;
                             }
                             else
                             {
