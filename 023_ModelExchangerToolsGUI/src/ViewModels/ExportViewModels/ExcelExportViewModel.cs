@@ -86,6 +86,12 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ExportViewModels
                 // SelectedLocalCoordinateSystem must be chosen when this option is on.
                 if (changeLocalCoordinateSystem)
                 {
+                    if (SelectedLocalCoordinateSystem == null)
+                    {
+                        EventService.Publish(MessageEvent.Excel("No local coordinate system selected."));
+                        EventService.Publish(MessageEvent.Excel("Finished Excel export."));
+                        return Task.FromResult(false);
+                    }
                     LocalCoordinateSystem lcs = SelectedLocalCoordinateSystem.Value;
                     IAnalysisModelLocalCoordinateSystemTransformationService lcsService = Scope.GetService<IAnalysisModelLocalCoordinateSystemTransformationService>();
                     lcsService.Transform(model, lcs);
