@@ -110,9 +110,9 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ImportViewModels
             }
 
             this.EventService.Publish(MessageEvent.AdvanceDesign("Finished import."));
-            // If that validation failed, importedData can still be null (or hold a stale result)
-            // and this dereference throws; callers should check CanImport first.
-            return this.importedData!.AnalysisModel;
+            // If that validation failed, importedData is null and so is the result; callers
+            // should check CanImport first.
+            return this.importedData?.AnalysisModel;
         }
 
         /// <inheritdoc />
@@ -161,6 +161,7 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ImportViewModels
                 }
                 // Only ModelExchangerException is caught; other exceptions propagate and leave
                 // IsValidated unchanged.
+                this.importedData = default;
                 this.IsValidated = false;
             }
 
