@@ -19,10 +19,15 @@ namespace ModelExchanger.Tools.GUI.Views
 
 		protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
 		{
-			// The cast throws unless the new DataContext is an AttributesSyncViewModel.
+			// The cast throws unless the new DataContext is null or an AttributesSyncViewModel.
 			if (e.Property.Name == "DataContext")
 			{
 				this.viewModel = (AttributesSyncViewModel)this.DataContext;
+				if (this.viewModel == null)
+				{
+					base.OnPropertyChanged(e);
+					return;
+				}
 				this.viewModel.OnPasswordSet += this.ViewModelOnOnPasswordSet;
 
 				// The handler is detached while seeding the box from the view model, so the
