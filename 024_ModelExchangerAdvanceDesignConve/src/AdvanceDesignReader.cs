@@ -157,7 +157,7 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation
             var depthType = depthQueue.Dequeue();
             // An object matching several queued types is added once per matching type.
             var sortByType = model.Objects
-               .Where(obj => obj.GetType().IsAssignableFrom(depthType)).ToList();
+               .Where(obj => depthType.IsAssignableFrom(obj.GetType())).ToList();
             advanceDesignObjects.AddRange(sortByType);
          }
 
