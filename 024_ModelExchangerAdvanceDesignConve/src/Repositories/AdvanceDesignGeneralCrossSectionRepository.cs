@@ -70,21 +70,21 @@ namespace ModelExchanger.AdvanceDesign.Conversion.Implementation.Repositories
         }
 
         /// <summary>
-        /// Shoelace-style sum over the edges, without the closing edge from last to first; a sum of
-        /// zero or more is taken as clockwise. For the points (0,0), (1,0), (1,1) the sum is 1, so
-        /// they count as clockwise and get reversed.
+        /// Shoelace-style sum over the edges, including the closing edge from last to first; a
+        /// positive sum is taken as clockwise. For the points (0,0), (1,0), (1,1) the sum is -1, so
+        /// they count as counter-clockwise and are kept.
         /// </summary>
         private bool IsClockWise(IReadOnlyList<Point2D> points)
         {
             double total = 0.0;
-            for (int i = 1; i < points.Count; i++)
+            for (int i = 0; i < points.Count; i++)
             {
-                Point2D prevPoint = points[i - 1];
+                Point2D prevPoint = points[(i + points.Count - 1) % points.Count];
                 Point2D currPoint = points[i];
                 total += (currPoint.CoordinateX.Value - prevPoint.CoordinateX.Value) * (currPoint.CoordinateY.Value + prevPoint.CoordinateY.Value);
             }
 
-            return total >= 0;
+            return total > 0;
         }
 
         /// <summary>
