@@ -41,9 +41,10 @@ namespace ModelExchanger.AdvanceDesign.DataAccess.Models.Subtypes
         throw new ArgumentOutOfRangeException("Coordinate count is not a multiple of 2.");
       }
 
+      var offset = Parameters.Length - CoordinatesCount;
       for (var i = 0; i + 1 < CoordinatesCount; i += 2)
       {
-        var coordinate = new Point2D(Length.FromCentimeters(Parameters[i]), Length.FromCentimeters(Parameters[i + 1]));
+        var coordinate = new Point2D(Length.FromCentimeters(Parameters[offset + i]), Length.FromCentimeters(Parameters[offset + i + 1]));
         coordinatesList.Add(coordinate);
       }
 
