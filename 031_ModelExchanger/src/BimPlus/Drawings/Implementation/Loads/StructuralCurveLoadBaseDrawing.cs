@@ -143,7 +143,7 @@ namespace ModelExchanger.BimPlus.Drawings.Implementation.Loads
             // is interpolated along the curve.
             var isLinear = !parameters.Value2.HasValue;
 
-            if (!isLinear && parameters.Value1 > 0)
+            if (isLinear && parameters.Value1 > 0)
             {
                 value *= -1;
             }
