@@ -45,6 +45,8 @@ namespace ModelExchanger.Shared.Models.Infrastructure
             if(obj.Count() != other.Count())
                 return false;
 
+            // Only nulls and counts are checked here: every caller compares the elements itself
+            // afterwards, some of them within a tolerance that an exact comparison would defeat.
             return true;
         }
 
@@ -57,7 +59,7 @@ namespace ModelExchanger.Shared.Models.Infrastructure
             if (obj.Count() != other.Count())
                 return false;
 
-            return true;
+            return obj.SetEquals(other);
         }
     }
 }
