@@ -68,14 +68,15 @@ namespace ModelExchanger.Shared.Models.Libraries
             unchecked
             {
                 // Each missing property adds a fixed constant for its position (0 to 6), so a gap
-                // in one property hashes differently from a gap in another.
-                var hashCode = (A != null ? A.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (Iy != null ? Iy.GetHashCode() : 1);
-                hashCode = (hashCode * 397) ^ (Iz != null ? Iz.GetHashCode() : 2);
-                hashCode = (hashCode * 397) ^ (It != null ? It.GetHashCode() : 3);
-                hashCode = (hashCode * 397) ^ (Iw != null ? Iw.GetHashCode() : 4);
-                hashCode = (hashCode * 397) ^ (Wply != null ? Wply.GetHashCode() : 5);
-                hashCode = (hashCode * 397) ^ (Wplz != null ? Wplz.GetHashCode() : 6);
+                // in one property hashes differently from a gap in another. A present property adds 7
+                // rather than its own hash, so values that are equal within Tolerance hash alike.
+                var hashCode = (A != null ? 7 : 0);
+                hashCode = (hashCode * 397) ^ (Iy != null ? 7 : 1);
+                hashCode = (hashCode * 397) ^ (Iz != null ? 7 : 2);
+                hashCode = (hashCode * 397) ^ (It != null ? 7 : 3);
+                hashCode = (hashCode * 397) ^ (Iw != null ? 7 : 4);
+                hashCode = (hashCode * 397) ^ (Wply != null ? 7 : 5);
+                hashCode = (hashCode * 397) ^ (Wplz != null ? 7 : 6);
                 return hashCode;
             }
         }
