@@ -37,7 +37,7 @@ namespace ModelExchanger.Shared.Models.Results
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Extreme.GetHashCode();
         }
     }
 }
