@@ -144,10 +144,15 @@ namespace GarveNor.Excel
 
         public void AutoFitColumns()
         {
-            // Uses the used range's row and column counts as end indexes from 1, which covers it
-            // only when the range starts at A1. Throws on an empty sheet because Dimension is
-            // null.
-            this.AutoFitColumns(1, 1, this.worksheet.Dimension.Rows, this.worksheet.Dimension.Columns);
+            // Fits the used range wherever it starts; an empty sheet has no Dimension and is left
+            // as it is.
+            var dimension = this.worksheet.Dimension;
+            if (dimension == null)
+            {
+                return;
+            }
+
+            this.AutoFitColumns(dimension.Start.Row, dimension.Start.Column, dimension.End.Row, dimension.End.Column);
         }
 
         public void AutoFitColumns(int startRowIndex, int startColumnIndex, int endRowIndex, int endColumnIndex)
