@@ -38,7 +38,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Subt
             // An absent thickness stays null instead of becoming a zero length.
             if (value == null)
                 return null;
-            return Length.Parse(value.Value.Value.ToFormattedInvariantCultureString() + " " + Length.GetAbbreviation(value.Value.Unit), CultureInfo.InvariantCulture);
+            return Length.Parse(value.Value.Value.ToFormattedInvariantCultureString() + " " + Length.GetAbbreviation(value.Value.Unit, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Libraries.Struc
         public IReadOnlyList<Length> MapParameters(IReadOnlyList<Length> original)
         {
             return original
-                .Select(parameter => $"{parameter.Value.ToFormattedInvariantCultureString()} {Length.GetAbbreviation(parameter.Unit)}")
+                .Select(parameter => $"{parameter.Value.ToFormattedInvariantCultureString()} {Length.GetAbbreviation(parameter.Unit, CultureInfo.InvariantCulture)}")
                 //e.g. 4.4 cm
                 .Select(stringyfied => Length.Parse(stringyfied, CultureInfo.InvariantCulture))
                 .ToList();
