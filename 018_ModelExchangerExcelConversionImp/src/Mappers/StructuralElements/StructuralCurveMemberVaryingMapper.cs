@@ -74,10 +74,10 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.StructuralEleme
         private ArbitraryDefinitionSegment BuildSegment(string crossSection, double span, ModelExchanger.AnalysisDataModel.Enums.CurveAlignment alignment)
         {
             // "A,B" gives a tapered segment from A to B; only the first two parts of the split are
-            // used.
+            // used, each trimmed, so "A, B" names the same sections.
             if (crossSection.Contains(','))
             {
-                var varyingCrossSections = crossSection.Split(',');
+                var varyingCrossSections = crossSection.Split(',').Select(part => part.Trim()).ToArray();
                 var beginCrossSection = this.referenceDictionary.GetDerivedReferenceObject<AnalysisDataModel.Libraries.StructuralCrossSection>(varyingCrossSections[0]);
                 var endCrossSection = this.referenceDictionary.GetDerivedReferenceObject<AnalysisDataModel.Libraries.StructuralCrossSection>(varyingCrossSections[1]);
                 return new ArbitraryDefinitionSegment(beginCrossSection, endCrossSection, span, alignment);
