@@ -32,13 +32,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         protected override string NamePrefix => "FL";
 
         /// <summary>
-        /// A new Guid is generated on every build rather than using the builder Id, so two builds
-        /// never share an identifier.
+        /// The id set on the base builder is used, as in the other builders.
         /// </summary>
         protected override StructuralSurfaceActionDistribution CreateModel()
         {
             return new StructuralSurfaceActionDistribution(
-                Guid.NewGuid(),
+                Id,
                 Name,
                 distributionType,
                 edges,
