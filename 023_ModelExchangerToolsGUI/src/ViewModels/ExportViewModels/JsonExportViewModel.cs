@@ -68,10 +68,16 @@ namespace ModelExchanger.Tools.GUI.ViewModels.ExportViewModels
                     }
 
                     // A transformed model is validated again before writing. An untransformed
-                    // model is exported as it is. The selection must not be null when this option
-                    // is on.
+                    // model is exported as it is. Without a selection the export stops and returns
+                    // false.
                     if (changeLocalCoordinateSystem)
                     {
+                        if (selectedLocalCoordinateSystem == null)
+                        {
+                            EventService.Publish(MessageEvent.Json("No local coordinate system selected."));
+                            EventService.Publish(MessageEvent.Json("Finished JSON export."));
+                            return Task.FromResult(false);
+                        }
                         IAnalysisModelLocalCoordinateSystemTransformationService lcsService = serviceProvider.GetService<IAnalysisModelLocalCoordinateSystemTransformationService>();
                         lcsService.Transform(model, selectedLocalCoordinateSystem.Value);
 
