@@ -60,13 +60,8 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
 
         public override int GetHashCode()
         {
-            unchecked
-            {
-                var hashCode = X.GetHashCode();
-                hashCode = (hashCode * 397) ^ Y.GetHashCode();
-                hashCode = (hashCode * 397) ^ Z.GetHashCode();
-                return hashCode;
-            }
+            // X, Y and Z are compared within a tolerance, so none of them can feed the hash.
+            return typeof(Coordinate).GetHashCode();
         }
     }
 }

@@ -99,17 +99,8 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
 
         public override int GetHashCode()
         {
-            unchecked
-            {
-                var hashCode = LCS.GetHashCode();
-                hashCode = (hashCode * 397) ^ Rotation.GetHashCode();
-                // These hashes use exact values, so two adjustments within the tolerance can still
-                // hash differently.
-                hashCode = (hashCode * 397) ^ X.GetHashCode();
-                hashCode = (hashCode * 397) ^ Y.GetHashCode();
-                hashCode = (hashCode * 397) ^ Z.GetHashCode();
-                return hashCode;
-            }
+            // Rotation and the offsets are compared within a tolerance, so only LCS feeds the hash.
+            return LCS.GetHashCode();
         }
     }
 }

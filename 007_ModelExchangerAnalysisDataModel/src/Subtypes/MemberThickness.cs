@@ -121,13 +121,9 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
             unchecked
             {
                 int hashCode = (int)Distribution;
-                // Thickness hashes use exact values, so values within the tolerance can hash
-                // differently.
-                hashCode = (hashCode * 397) ^ ThicknessFirst.GetHashCode();
+                // Thicknesses are compared within a tolerance, so they do not feed the hash.
                 hashCode = (hashCode * 397) ^ EqualityComparer<TPoint>.Default.GetHashCode(PointFirst);
-                hashCode = (hashCode * 397) ^ ThicknessSecond.GetHashCode();
                 hashCode = (hashCode * 397) ^ EqualityComparer<TPoint>.Default.GetHashCode(PointSecond);
-                hashCode = (hashCode * 397) ^ ThicknessThird.GetHashCode();
                 hashCode = (hashCode * 397) ^ EqualityComparer<TPoint>.Default.GetHashCode(PointThird);
                 return hashCode;
             }

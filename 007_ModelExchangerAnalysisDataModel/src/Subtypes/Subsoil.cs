@@ -98,16 +98,11 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
         {
             unchecked
             {
-                // Throws when Name has been set to null afterwards; the stiffness hashes use exact
-                // values.
+                // Throws when Name has been set to null afterwards; the stiffnesses are compared
+                // within a tolerance, so they do not feed the hash.
                 var hashCode = Name.GetHashCode();
                 hashCode = (hashCode * 397) ^ (Description?.GetHashCode() ?? 1);
-                hashCode = (hashCode * 397) ^ C1X.GetHashCode();
-                hashCode = (hashCode * 397) ^ C1Y.GetHashCode();
                 hashCode = (hashCode * 397) ^ (C1Z?.GetHashCode() ?? 1);
-                hashCode = (hashCode * 397) ^ Stiffness.GetHashCode();
-                hashCode = (hashCode * 397) ^ C2X.GetHashCode();
-                hashCode = (hashCode * 397) ^ C2Y.GetHashCode();
                 return hashCode;
             }
         }

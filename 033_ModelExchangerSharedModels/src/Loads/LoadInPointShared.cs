@@ -43,8 +43,8 @@ namespace ModelExchanger.Shared.Models.Loads
 
         public override int GetHashCode()
         {
-            // 397 is an odd multiplier that spreads the two field hashes before they are combined.
-            return ((EqualityComparer<TCoordinate>.Default.GetHashCode(Location) * 397) ^ Value.GetHashCode());
+            // Value is compared within a tolerance, so only the location feeds the hash.
+            return EqualityComparer<TCoordinate>.Default.GetHashCode(Location);
         }
 
         private bool Equals(LoadInPointShared<TCoordinate> other, bool checkReference)

@@ -63,13 +63,8 @@ namespace ModelExchanger.AnalysisDataModel.Results.OneD
 		/// <inheritdoc />
 		public override int GetHashCode()
 		{
-			// Overflow in the multiply wraps instead of throwing. The 397 multiplier mixes the X
-			// hash before the magnitude hash is combined with it.
-			unchecked {
-				var hashCode = X.GetHashCode();
-				hashCode = (hashCode * 397) ^ Magnitude.GetHashCode();
-				return hashCode;
-			}
+			// X is compared within a tolerance, so only the magnitude feeds the hash.
+			return Magnitude.GetHashCode();
 		}
 	}
 }
