@@ -281,6 +281,9 @@ namespace ModelExchanger.AnalysisDataModel
             if (checkReference && CheckObjectReference(other))
                 return true;
 
+            if (other == null)
+                return false;
+
             // The ignored sets are compared through EqualISet before any other member is read.
             if (!EquatableHelp.EqualISet(IgnoredObjects, other.IgnoredObjects))
                 return false;

@@ -132,6 +132,7 @@ namespace ModelExchanger.AnalysisDataModel.Libraries
             // Reference check will be done only if the method was called from another
             // "Equals" method in order to avoid second reference checking of parent method
             if (checkReference && CheckObjectReference(other)) return true;
+            if (other is null) return false;
 
             // Lists of different length are unequal, and this also keeps the index loop below
             // within bounds.

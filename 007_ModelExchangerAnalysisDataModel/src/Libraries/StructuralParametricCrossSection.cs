@@ -124,6 +124,11 @@ namespace ModelExchanger.AnalysisDataModel.Libraries
                 return true;
             }
 
+            if (other is null)
+            {
+                return false;
+            }
+
             // The collections are compared first, and a mismatch returns before the per-item
             // tolerance comparison runs.
             var innerEqual = this.Parameters.EqualIEnumerable(other.Parameters);

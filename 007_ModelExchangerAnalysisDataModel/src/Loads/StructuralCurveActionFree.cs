@@ -271,6 +271,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
         private bool Equals(StructuralCurveActionFree other, bool checkReference)
         {
             if (checkReference && CheckObjectReference(other)) return true;
+            if (other is null) return false;
             // Curves is read directly, so both objects must have non-null Curves for this
             // comparison to run.
             if (Curves.Count != other.Curves.Count) return false;

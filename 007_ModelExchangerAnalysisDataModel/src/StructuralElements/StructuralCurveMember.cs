@@ -435,6 +435,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
                 return true;
             }
 
+            if (other is null)
+            {
+                return false;
+            }
+
             if (!this.Curves.EqualIEnumerable(other.Curves))
             {
                 return false;

@@ -424,6 +424,8 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 		{
 			if (checkReference && CheckObjectReference(other))
 				return true;
+			if (other is null)
+				return false;
 			// This runs before the per-index loop, so the indexing into other.Curves only happens
 			// once the lists are known to match.
 			var b = EquatableHelp.EqualIEnumerable(this.Curves, other.Curves);

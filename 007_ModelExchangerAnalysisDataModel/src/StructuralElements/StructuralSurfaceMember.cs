@@ -268,6 +268,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 				return true;
 			}
 
+			if (other is null)
+			{
+				return false;
+			}
+
 			// Rejects differing edge lists early, before the full field-by-field comparison runs.
 			if (!EquatableHelp.EqualIEnumerable(Edges, other.Edges))
 			{

@@ -104,6 +104,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 				return true;
 			}
 
+			if (other is null)
+			{
+				return false;
+			}
+
 			// Rejects differing edge lists before the index-by-index loop below reads other.Edges
 			// by position.
 			if (!EquatableHelp.EqualIEnumerable(Edges, other.Edges))

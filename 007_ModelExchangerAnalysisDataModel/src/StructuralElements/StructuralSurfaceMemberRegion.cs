@@ -159,6 +159,11 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
 				return true;
 			}
 
+			if (other is null)
+			{
+				return false;
+			}
+
 			// Rejects differing edge lists before the loop indexes other.Edges by position.
 			if (!EquatableHelp.EqualIEnumerable(Edges, other.Edges))
 			{

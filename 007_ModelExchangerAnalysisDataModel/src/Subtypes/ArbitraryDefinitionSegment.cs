@@ -98,6 +98,8 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
         {
             if (checkReference && EquatableHelp.CheckObjectReference(this, other))
                 return true;
+            if (other is null)
+                return false;
 
             return Equals(CrossSectionBegin, other.CrossSectionBegin) &&
                    Equals(CrossSectionEnd, other.CrossSectionEnd) &&

@@ -93,6 +93,10 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
             {
                 return true;
             }
+            if (other is null)
+            {
+                return false;
+            }
             // Points are compared with their own Equals; thicknesses match within an absolute
             // 1e-05.
             return Distribution == other.Distribution &&

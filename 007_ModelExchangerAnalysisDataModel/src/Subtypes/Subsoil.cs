@@ -82,6 +82,11 @@ namespace ModelExchanger.AnalysisDataModel.Subtypes
                 return true;
             }
 
+            if (other is null)
+            {
+                return false;
+            }
+
             // Strings are compared exactly and case-sensitively; stiffness values within an
             // absolute 1e-05 in their own units.
             return string.Equals(Name, other.Name) &&

@@ -54,6 +54,9 @@ namespace ModelExchanger.AnalysisDataModel.Results.OneD
 			if ((checkReference && EquatableHelp.CheckObjectReference(this, other)))
 				return true;
 
+			if (other is null)
+				return false;
+
 			// The position must match within an absolute 1e-05. The magnitude is then compared
 			// through its own Equals, which applies its own per-component tolerance.
 			return X.Equals(other.X, 1e-05, ComparisonType.Absolute) &&
