@@ -51,6 +51,8 @@ namespace ModelExchanger.Shared.Models.Loads
         {
             if (checkReference && EquatableHelp.CheckObjectReference(other, this))
                 return true;
+            if (other == null)
+                return false;
 
             // Pressures within 0.001 of each other in this value's unit count as equal.
             return Location.Equals(other.Location) && Value.Equals(other.Value, 0.001, ComparisonType.Absolute);

@@ -40,6 +40,8 @@ namespace ModelExchanger.Shared.Models.Loads
         {
             if (checkReference && EquatableHelp.CheckObjectReference(other, this))
                 return true;
+            if (other == null)
+                return false;
 
             return Distribution == other.Distribution;
         }

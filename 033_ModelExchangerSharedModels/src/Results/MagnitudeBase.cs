@@ -28,9 +28,11 @@ namespace ModelExchanger.Shared.Models.Results
 
         private bool Equals(MagnitudeBase other, bool checkReference)
         {
-            // A reference hit returns early; a null other falls through to the Extreme comparison.
+            // A reference hit returns early; a null other is never equal.
             if (checkReference && EquatableHelp.CheckObjectReference(this, other))
                 return true;
+            if (other == null)
+                return false;
 
             return Equals(Extreme, other.Extreme);
         }
