@@ -47,6 +47,22 @@ namespace ModelExchanger.Tests.AdvanceDesign
         }
 
         [Fact]
+        public void FreeFormSectionGivesItsPointsCounterClockwise()
+        {
+            // An "F" shape: the point count, then X Y pairs in cm; the points are mirrored in X.
+            string withBrace = Frame.Replace("###LINEAR_ELT_OFFSET", "3 0 0 0 0 0 0 S235 T1 T1 0 0 0 Brace 0 0 0 0 0 1\n###LINEAR_ELT_OFFSET")
+                                    .Replace("2 0 0 0 0 0\n##PLANAR", "2 0 0 0 0 0\n3 0 0 0 0 0\n##PLANAR")
+                                    .Replace("##3DPOLYGON", "3 ELT_LIN 5 0 0 5 0 3\n##3DPOLYGON")
+                                    + "T1 F 3 0 0 -20 0 -20 30\n";
+
+            ImportResult result = Read(withBrace, AnalysisModelImportValidity.ThrowExceptionForInvalidModel);
+
+            var section = Assert.IsType<StructuralGeneralCrossSection>(result.AnalysisModel.OfType<StructuralCurveMember>().Single(b => b.Name == "Brace_3").CrossSection);
+            var polygon = Assert.Single(section.Definition.PolygonDefinitions);
+            Assert.Equal(new[] { "0 0", "0.2 0", "0.2 0.3" }, polygon.Points.Select(p => $"{p.CoordinateX.Meters + 0.0:0.###} {p.CoordinateY.Meters + 0.0:0.###}"));
+        }
+
+        [Fact]
         public void ElementNamingAMissingMaterialGivesTheValidationErrorOrThrows()
         {
             string broken = Frame.Replace("0 S235 IPE300 IPE300", "0 S355 IPE300 IPE300");

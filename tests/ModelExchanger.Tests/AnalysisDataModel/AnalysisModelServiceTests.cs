@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using GarveNor;
 using GarveNor.Exceptions;
 using GarveNor.FluentValidation;
 using GarveNor.IOC;
@@ -113,6 +114,28 @@ namespace ModelExchanger.Tests.AnalysisDataModel
 
             Assert.Equal(5d, small.Beam.Length.Meters, 9);
             Assert.Equal(12d, surface.Area.SquareMeters, 9);
+        }
+
+        [Fact]
+        public void APlanarShellWithTwoArcEdgesBecomesAPlate()
+        {
+            var small = new SmallModel();
+            var nodes = new[] { (1d, 0d), (0d, 1d), (-1d, 0d), (0d, -1d) }
+                .Select((xy, i) => new StructuralPointConnection(Guid.NewGuid(), "S" + i, Length.FromMeters(xy.Item1), Length.FromMeters(xy.Item2), Length.Zero)).ToArray();
+            var disc = new StructuralSurfaceMember(Guid.NewGuid(), "SM1",
+                                                   new[]
+                                                   {
+                                                       new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new[] { nodes[0], nodes[1], nodes[2] }),
+                                                       new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new[] { nodes[2], nodes[3], nodes[0] })
+                                                   },
+                                                   small.Material, Length.FromMeters(0.2)) { Type = new FlexibleEnum<Member2DType>(Member2DType.Shell) };
+            small.Items.AddRange(nodes);
+            small.Items.Add(disc);
+
+            AnalysisModel model = ModelOf(small);
+
+            Assert.Equal(Member2DType.Plate, disc.Type.Value);
+            Assert.True(Service.ValidateModel(model));
         }
 
         [Fact]

@@ -9,7 +9,9 @@ using GarveNor.Exceptions;
 using GarveNor.IOC;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.BimPlus.Client.Contracts;
@@ -83,6 +85,28 @@ namespace ModelExchanger.Tests.BimPlus
         }
 
         [Fact]
+        public async Task ExportOfAnUnchangedTextExportModelStopsAtTheComparison()
+        {
+            // The text export gives section sizes in centimetres, BimPlus gives them back in millimetres.
+            AnalysisModel frame;
+            using (var textScope = new BootstrapperOrchestrator().GetBootstrapper(typeof(ModelExchanger.AdvanceDesign.Integration.Bootstrapper.AdvanceDesignModuleBootstrapper).Assembly).CreateThreadedScope())
+            using (var stream = System.IO.File.OpenRead(System.IO.Path.Combine("AdvanceDesign", "frame.txt")))
+                frame = textScope.GetService<ModelExchanger.AdvanceDesign.Conversion.Contracts.IAdvanceDesignReader>().Read(stream, ModelExchanger.AnalysisDataModel.Enums.AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
+
+            using (var scope = Bootstrapper.CreateAsyncScope())
+            {
+                var info = await NewDivision(scope);
+                await scope.GetService<IBimPlusExportService>().ExportAsync(frame, info, CancellationToken.None);
+                var messages = new List<string>();
+
+                using (scope.GetService<IEventService>().Subscribe<LogEvent>(e => messages.Add(e.Message)))
+                    await scope.GetService<IBimPlusExportService>().ExportAsync(frame, info, CancellationToken.None);
+
+                Assert.Contains(messages, m => m.Contains("no changes"));
+            }
+        }
+
+        [Fact]
         public async Task HouseExportedImportedAndExportedWithARevision()
         {
             using (var scope = Bootstrapper.CreateAsyncScope())
@@ -97,6 +121,8 @@ namespace ModelExchanger.Tests.BimPlus
                 // internal-force results have no BimPlus object.
                 Assert.Equal(352 - 17, imported.Count);
                 AssertSameObjectsAndReferences(house, imported);
+                // "Detailed" names no BimPlus level of detail, so none is claimed for it.
+                Assert.Null(imported.ModelInformation.LevelOfDetail);
 
                 var node = house.OfType<StructuralPointConnection>().First();
                 node.X += Length.FromMeters(1);
@@ -128,6 +154,40 @@ namespace ModelExchanger.Tests.BimPlus
 
                 Assert.Contains(messages, m => m.Contains("no changes"));
             }
+        }
+
+        /// <summary>Exports the House, changes one imported object, exports again and imports the result.</summary>
+        private async Task<AnalysisModel> ExportChangedObject<T>(string name, Action<T> change) where T : IAnalysisObject
+        {
+            using (var scope = Bootstrapper.CreateAsyncScope())
+            {
+                var info = await NewDivision(scope);
+                await scope.GetService<IBimPlusExportService>().ExportAsync(ValidHouse(scope), info, CancellationToken.None);
+                AnalysisModel imported = await scope.GetService<IBimPlusImportService>().ImportAsync(info, CancellationToken.None);
+                change(imported.OfType<T>().Single(o => o.Name == name));
+                scope.GetService<IAnalysisModelService>().ValidateModel(imported);
+                var messages = new List<string>();
+
+                using (scope.GetService<IEventService>().Subscribe<LogEvent>(e => messages.Add(e.Message)))
+                    await scope.GetService<IBimPlusExportService>().ExportAsync(imported, info, CancellationToken.None);
+
+                Assert.DoesNotContain(messages, m => m.Contains("no changes"));
+                return await scope.GetService<IBimPlusImportService>().ImportAsync(info, CancellationToken.None);
+            }
+        }
+
+        [Fact]
+        public async Task ExportWritesAThermalLoadWhoseRelativeRangeChanged()
+        {
+            AnalysisModel back = await ExportChangedObject<StructuralCurveActionThermal>("LT1", thermal => thermal.StartPointRelative = 0.25);
+            Assert.Equal(0.25, back.OfType<StructuralCurveActionThermal>().Single(o => o.Name == "LT1").StartPointRelative);
+        }
+
+        [Fact]
+        public async Task ExportWritesAnEdgeConnectionWhoseCoordinateSystemChanged()
+        {
+            AnalysisModel back = await ExportChangedObject<StructuralEdgeConnection>("Sle3", edge => edge.CoordinateSystem = CoordinateSystem.Global);
+            Assert.Equal(CoordinateSystem.Global, back.OfType<StructuralEdgeConnection>().Single(o => o.Name == "Sle3").CoordinateSystem);
         }
 
         [Fact]

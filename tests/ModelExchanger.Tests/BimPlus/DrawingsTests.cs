@@ -2,9 +2,11 @@ using System.Linq;
 using Infrastructure.Geometry;
 using Infrastructure.Geometry.Curves;
 using Infrastructure.Geometry.Enums;
+using ModelExchanger.BimPlus.Drawings.Contracts.Loads;
 using ModelExchanger.BimPlus.Drawings.Contracts.StructuralElements;
 using ModelExchanger.BimPlus.Drawings.Implementation;
 using ModelExchanger.BimPlus.Drawings.Implementation.Basic;
+using ModelExchanger.BimPlus.Drawings.Implementation.Loads;
 using ModelExchanger.BimPlus.Drawings.Implementation.Mesh;
 using ModelExchanger.BimPlus.Drawings.Implementation.StructuralElements;
 using UnitsNet;
@@ -71,6 +73,21 @@ namespace ModelExchanger.Tests.BimPlus
             Assert.Equal(6, polyeder.FacesCount);
             Assert.Equal(0d, polyeder.Vertices.Min(v => v.X.Meters), 9);
             Assert.Equal(5d, polyeder.Vertices.Max(v => v.X.Meters), 9);
+        }
+
+        [Fact]
+        public void ConstantCurveLoadIsDrawnOnTheSameSideAsAnEqualLinearOne()
+        {
+            var global = new GlobalDrawingParameters();
+            var drawing = new StructuralCurveActionDrawing(global, new ArrowDrawing(global));
+            Polyeder Draw(double? value2) =>
+                drawing.Draw(new StructuralCurveActionDrawingParameters(new Line(new Point(0d, 0d, 0d), new Point(5d, 0d, 0d)), 0xFF0000u, 1d, Axis.Z, Origin.Begin, 10d, value2, false, false, 10d));
+
+            Polyeder constant = Draw(null);
+            Polyeder linear = Draw(10d);
+
+            Assert.Equal(linear.Vertices.Min(v => v.Z.Meters), constant.Vertices.Min(v => v.Z.Meters), 9);
+            Assert.Equal(linear.Vertices.Max(v => v.Z.Meters), constant.Vertices.Max(v => v.Z.Meters), 9);
         }
     }
 }

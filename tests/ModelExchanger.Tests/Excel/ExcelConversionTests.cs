@@ -6,13 +6,17 @@ using GarveNor.IOC;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.AnalysisDataModel.Example;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.AnalysisDataModel.Results.OneD;
+using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Excel.Conversion.Contracts;
 using ModelExchanger.Excel.Integration.Bootstrapper;
 using ModelExchanger.Tests.AnalysisDataModel;
 using OfficeOpenXml;
+using UnitsNet;
 using Xunit;
 
 namespace ModelExchanger.Tests.Excel
@@ -93,6 +97,32 @@ namespace ModelExchanger.Tests.Excel
 
             Assert.NotEmpty(oneBased);
             Assert.All(oneBased, edge => Assert.Equal(zeroBased[edge.Key] - 1, edge.Value));
+        }
+
+        [Fact]
+        public void ARibHoldingADeformationResultIsWritten()
+        {
+            var small = new SmallModel();
+            var corners = new[] { (0d, 0d), (4d, 0d), (4d, 3d), (0d, 3d) }
+                .Select((xy, i) => new StructuralPointConnection(Guid.NewGuid(), "S" + i, Length.FromMeters(xy.Item1), Length.FromMeters(xy.Item2), Length.Zero)).ToArray();
+            var edges = Enumerable.Range(0, 4).Select(i => new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new[] { corners[i], corners[(i + 1) % 4] })).ToArray();
+            var surface = new StructuralSurfaceMember(Guid.NewGuid(), "SM1", edges, small.Material, Length.FromMeters(0.2));
+            var rib = new StructuralCurveMemberRib(Guid.NewGuid(), "RB1", new[] { edges[0] }, small.CrossSection, surface)
+            {
+                WidthLeftForCheckLength = Length.FromMeters(1), WidthRightForCheckLength = Length.FromMeters(1),
+                WidthLeftForForcesLength = Length.FromMeters(1), WidthRightForForcesLength = Length.FromMeters(1),
+                Results = new Result1DBase[] { new Deformation1D("RB1", "LC1", LoadGroup.Characteristic, CoordinateSystem.Local, Angle.Zero, CurveLCSType.Default, Length.Zero, Length.Zero, Length.Zero, new Section[0]) }
+            };
+            small.Items.AddRange(corners);
+            small.Items.AddRange(new IAnalysisObject[] { surface, rib });
+            var model = new AnalysisModel();
+            using (var scope = Bootstrapper.CreateThreadedScope())
+                Assert.All(scope.GetService<IAnalysisModelService>().AddItemsToModel(model, small.Items), added => Assert.True(added.Value));
+
+            AnalysisModel imported = Read(Write(model, new Version(2, 0, 0)), AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
+
+            Assert.Empty(rib.Results);
+            Assert.Single(imported.OfType<StructuralCurveMemberRib>());
         }
 
         [Fact]

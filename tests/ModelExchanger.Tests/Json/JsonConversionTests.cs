@@ -9,6 +9,7 @@ using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Example;
 using ModelExchanger.AnalysisDataModel.Libraries;
+using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.Json.Conversion.Contracts;
 using Xunit;
@@ -80,6 +81,19 @@ namespace ModelExchanger.Tests.Json
             var exception = Assert.Throws<ModelExchangerException>(() => Import(objects.ToString()));
             Assert.IsType<ValidationException>(exception.InnerException);
             Assert.Contains(material.Name, exception.InnerException.Message);
+        }
+
+        [Fact]
+        public void FreeSurfaceLoadWithoutDistributionIsReadAsUniformWithItsValue()
+        {
+            var (house, json) = ExportHouse();
+            var objects = Newtonsoft.Json.Linq.JArray.Parse(json);
+            var load = objects.First(o => (string)o["analysisObjectType"] == nameof(StructuralSurfaceActionFree));
+            ((Newtonsoft.Json.Linq.JObject)load["loadDefinition"]).Remove("distribution");
+
+            var copy = Import(objects.ToString()).OfType<StructuralSurfaceActionFree>().Single(a => a.Id == (Guid)load["id"]);
+
+            Assert.Equal(house.OfType<StructuralSurfaceActionFree>().Single(a => a.Id == copy.Id).LoadDefinition, copy.LoadDefinition);
         }
 
         [Fact]
