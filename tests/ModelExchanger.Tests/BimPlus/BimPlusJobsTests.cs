@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,9 +11,12 @@ using GarveNor.IOC;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Enums;
+using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.AnalysisDataModel.Example;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.AnalysisDataModel.Results.OneD;
+using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.BimPlus.Client.Contracts;
 using ModelExchanger.BimPlus.Client.Models;
@@ -136,6 +140,57 @@ namespace ModelExchanger.Tests.BimPlus
                 fresh.DivisionId = info.DivisionId;
                 AnalysisModel revised = await scope.GetService<IBimPlusImportService>().ImportAsync(fresh, CancellationToken.None);
                 Assert.Equal(node.X.Meters, revised.OfType<StructuralPointConnection>().Single(n => n.Id == node.Id).X.Meters, 6);
+            }
+        }
+
+        [Fact]
+        public async Task VaryingMemberSpansComeBackWhenExportedUnderAnotherCulture()
+        {
+            using (var scope = Bootstrapper.CreateAsyncScope())
+            {
+                var info = await NewDivision(scope);
+                AnalysisModel house = ValidHouse(scope);
+                var culture = CultureInfo.CurrentCulture;
+                try
+                {
+                    // Exported where the decimal separator is a comma, imported where it is a point.
+                    CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                    await scope.GetService<IBimPlusExportService>().ExportAsync(house, info, CancellationToken.None);
+                    CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                    AnalysisModel imported = await scope.GetService<IBimPlusImportService>().ImportAsync(info, CancellationToken.None);
+
+                    var spans = house.OfType<StructuralCurveMemberVarying>().Single().Segments.Select(segment => segment.Span);
+                    Assert.Equal(spans, imported.OfType<StructuralCurveMemberVarying>().Single().Segments.Select(segment => segment.Span));
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
+            }
+        }
+
+        [Fact]
+        public async Task BeamDeformationResultsComeBackWithTheLengthOfTheDisplacementAsTotal()
+        {
+            using (var scope = Bootstrapper.CreateAsyncScope())
+            {
+                var info = await NewDivision(scope);
+                AnalysisModel house = ValidHouse(scope);
+                var beam = house.OfType<StructuralCurveMember>().First();
+                var magnitude = new DeformationMagnitude1D(Length.FromMillimeters(3), Length.FromMillimeters(-4), Length.Zero, Length.FromMillimeters(5), Angle.Zero, Angle.Zero, Angle.Zero);
+                beam.Results = new Result1DBase[]
+                {
+                    new Deformation1D(beam.Name, house.OfType<StructuralLoadCase>().First().Name, LoadGroup.Characteristic, CoordinateSystem.Local, Angle.Zero, CurveLCSType.Default,
+                                      Length.Zero, Length.Zero, Length.Zero, new[] { new Section(Length.Zero, magnitude) })
+                };
+                scope.GetService<IAnalysisModelService>().ValidateModel(house);
+
+                await scope.GetService<IBimPlusExportService>().ExportAsync(house, info, CancellationToken.None);
+                AnalysisModel imported = await scope.GetService<IBimPlusImportService>().ImportAsync(info, CancellationToken.None);
+
+                var result = Assert.Single(imported.OfType<StructuralCurveMember>().Single(member => member.Name == beam.Name).Results);
+                var section = Assert.Single(result.Sections);
+                Assert.Equal(5, ((DeformationMagnitude1D)section.Magnitude).UTotal.Millimeters, 6);
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using GarveNor.Exceptions;
@@ -8,7 +9,9 @@ using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
+using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -123,6 +126,58 @@ namespace ModelExchanger.Tests.Excel
 
             Assert.Empty(rib.Results);
             Assert.Single(imported.OfType<StructuralCurveMemberRib>());
+        }
+
+        [Fact]
+        public void CrossSectionParametersAreWrittenAndReadUnderACultureWithLocalizedUnitAbbreviations()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+            try
+            {
+                AnalysisModel imported = Read(Write(SmallModel(), new Version(2, 0, 0)), AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
+
+                Assert.Equal(new[] { 0.3, 0.5 }, imported.OfType<StructuralParametricCrossSection>().Single().Parameters.Select(p => Math.Round(p.Meters, 6)));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void TaperedSegmentWithASpaceAfterTheCommaIsRead()
+        {
+            AnalysisModel model = SmallModel();
+            var start = model.OfType<StructuralParametricCrossSection>().Single();
+            var end = new StructuralParametricCrossSection(Guid.NewGuid(), "R2", start.Material, ProfileLibraryId.Rectangle, new[] { UnitsNet.Length.FromMeters(0.3), UnitsNet.Length.FromMeters(0.8) });
+            using (var scope = Bootstrapper.CreateThreadedScope())
+                scope.GetService<IAnalysisModelService>().AddItemsToModel(model, new IAnalysisObject[] { end, new StructuralCurveMemberVarying(Guid.NewGuid(), "AD1", new[] { new ArbitraryDefinitionSegment(start, end, 1d, CurveAlignment.Centre) }) });
+            byte[] workbook;
+            using (var package = new ExcelPackage(new MemoryStream(Write(model, new Version(2, 0, 0)))))
+            {
+                var sheet = package.Workbook.Worksheets["StructuralCurveMemberVarying"];
+                int column = Enumerable.Range(1, sheet.Dimension.End.Column).First(c => sheet.Cells[1, c].Text == "Cross sections 1");
+                sheet.Cells[2, column].Value = "R1, R2";
+                workbook = package.GetAsByteArray();
+            }
+
+            var segment = Read(workbook, AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel.OfType<StructuralCurveMemberVarying>().Single().Segments.Single();
+
+            Assert.Equal(("R1", "R2"), (segment.CrossSectionBegin.Name, segment.CrossSectionEnd.Name));
+        }
+
+        [Fact]
+        public void FormCodeSurvivesAWorkbookOfVersion105()
+        {
+            AnalysisModel model = SmallModel();
+            var section = new StructuralManufacturedCrossSection(Guid.NewGuid(), "M1", model.OfType<StructuralMaterial>().Single(), "Omega", FormCode.ColdFormedOmegaSection, DescriptionId.EuropeanIBeam);
+            using (var scope = Bootstrapper.CreateThreadedScope())
+                scope.GetService<IAnalysisModelService>().AddItemToModel(model, section);
+
+            AnalysisModel imported = Read(Write(model, new Version(1, 0, 5)), AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
+
+            Assert.Equal(FormCode.ColdFormedOmegaSection, imported.OfType<StructuralManufacturedCrossSection>().Single().FormCode);
         }
 
         [Fact]

@@ -93,6 +93,17 @@ namespace ModelExchanger.Tests.Excel
         }
 
         [Fact]
+        public void BlankQualityOfASteelMaterialGetsItsDefault()
+        {
+            byte[] workbook = Edit(Export(new Version(2, 0, 0)), package => Cell(package, "StructuralMaterial", "Quality").Value = null);
+
+            ExcelModel model = Import(workbook);
+
+            Assert.Empty(model.ValidationErrors);
+            Assert.Equal("S235", model.Objects.OfType<ExcelStructuralMaterial>().Single().Quality);
+        }
+
+        [Fact]
         public void OlderTargetVersionLeavesOutTheColumnsItDidNotHave()
         {
             string Headers(byte[] workbook)
