@@ -15,12 +15,12 @@ namespace ModelExchanger.AnalysisDataModel.Example.StructuralElements
         {
             // Requires curve members "B40" and "B41", so this runs after the example that adds
             // them; a duplicate name or a missing key throws.
-            var structuralServancellaryCurve = model
+            var allCurveMembersByName = model
                 .OfType<StructuralCurveMember>()
                 .ToDictionary(x => x.Name, x => x);
 
             // One rigid cross joining the two curve members, in the order "B40" then "B41".
-            return [new RelConnectsRigidCross(Guid.NewGuid(), "RC1", structuralServancellaryCurve["B40"], structuralServancellaryCurve["B41"])];
+            return [new RelConnectsRigidCross(Guid.NewGuid(), "RC1", allCurveMembersByName["B40"], allCurveMembersByName["B41"])];
         }
     }
 }

@@ -260,10 +260,10 @@ namespace ModelExchanger.AnalysisDataModel.StructuralElements
             // Runs CheckObjectReference once, then tells the private overload to skip it.
             if (CheckObjectReference(obj))
                 return true;
-            var objAsStructuralCVurveMember = obj as StructuralCurveConnection;
+            var objAsStructuralCurveConnection = obj as StructuralCurveConnection;
 
-            return (objAsStructuralCVurveMember != null) &&
-                   Equals(objAsStructuralCVurveMember, false);
+            return (objAsStructuralCurveConnection != null) &&
+                   Equals(objAsStructuralCurveConnection, false);
         }
 
         /// <summary>
