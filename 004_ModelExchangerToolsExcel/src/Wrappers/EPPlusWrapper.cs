@@ -207,20 +207,6 @@ namespace ModelExchanger.Tools.Excel.Wrappers
             return worksheet.GetValue<T>(row, column);
         }
 
-        private object FindNonNullValueInMultiDimensionalArray(object[,] array)
-        {
-            for (int row = 0; row < array.GetLength(0); row++)
-            {
-                for (int col = 0; col < array.GetLength(1); col++)
-                {
-                    var value = array[row, col];
-                    if (value != null)
-                        return value;
-                }
-            }
-            return null;
-        }
-
         /// <inheritdoc />
         public void SetValue<TValue>(int row, int column, TValue value, string format = null)
         {
