@@ -39,9 +39,13 @@ namespace ModelExchanger.Json.Conversion.Implementation.Converters
 
         public override bool CanConvert(Type objectType)
         {
-            // Only closed generic types match; a non-generic subclass of a FlexibleEnum is not
-            // handled by this converter.
-            return objectType.IsGenericType && typeof(FlexibleEnum<>).IsAssignableFrom(objectType.GetGenericTypeDefinition());
+            // Matches any type that is, or derives from, a closed FlexibleEnum generic type.
+            for (var type = objectType; type != null; type = type.BaseType)
+            {
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(FlexibleEnum<>))
+                    return true;
+            }
+            return false;
         }
     }
 }
