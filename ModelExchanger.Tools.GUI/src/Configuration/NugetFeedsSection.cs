@@ -88,7 +88,7 @@ namespace ModelExchanger.Tools.GUI.Configuration
             }
         }
         
-        [ConfigurationProperty("feeds", IsRequired = true, IsDefaultCollection = true)]
+        [ConfigurationProperty("feeds", IsRequired = true, IsDefaultCollection = false)]
         [ConfigurationCollection(
             typeof(NugetFeed),
             AddItemName = "add",
