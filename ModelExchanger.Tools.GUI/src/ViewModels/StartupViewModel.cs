@@ -100,8 +100,11 @@ namespace ModelExchanger.Tools.GUI.ViewModels
     {
       // Shutdown only asks the application to stop and returns, so the new process is still
       // started from the executing assembly's path.
-      Application.Current.Shutdown();
-      Process.Start(Assembly.GetExecutingAssembly().Location);
+      Task.Run((Func<Task>) (() => this.dispatcher.ExecuteOnMainThreadAsync((Action) (() =>
+      {
+        Application.Current.Shutdown();
+        Process.Start(Assembly.GetExecutingAssembly().Location);
+      }), true)));
     }
 
     public ICommand QuitCommand { get; }
