@@ -95,7 +95,7 @@ namespace ModelExchanger.Tests.BimPlus
             AnalysisModel frame;
             using (var textScope = new BootstrapperOrchestrator().GetBootstrapper(typeof(ModelExchanger.AdvanceDesign.Integration.Bootstrapper.AdvanceDesignModuleBootstrapper).Assembly).CreateThreadedScope())
             using (var stream = System.IO.File.OpenRead(System.IO.Path.Combine("AdvanceDesign", "frame.txt")))
-                frame = textScope.GetService<ModelExchanger.AdvanceDesign.Conversion.Contracts.IAdvanceDesignReader>().Read(stream, ModelExchanger.AnalysisDataModel.Enums.AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
+                frame = textScope.GetService<ModelExchanger.AdvanceDesign.Conversion.Contracts.IAdvanceDesignReader>().Read(stream, AnalysisModelImportValidity.ThrowExceptionForInvalidModel).AnalysisModel;
 
             using (var scope = Bootstrapper.CreateAsyncScope())
             {

@@ -11,7 +11,6 @@ using ModelExchanger.AnalysisDataModel.Enums.Results;
 using ModelExchanger.AnalysisDataModel.Example;
 using ModelExchanger.AnalysisDataModel.Libraries;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
-using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.Results.OneD;
 using ModelExchanger.AnalysisDataModel.Subtypes;
@@ -150,7 +149,7 @@ namespace ModelExchanger.Tests.Excel
         {
             AnalysisModel model = SmallModel();
             var start = model.OfType<StructuralParametricCrossSection>().Single();
-            var end = new StructuralParametricCrossSection(Guid.NewGuid(), "R2", start.Material, ProfileLibraryId.Rectangle, new[] { UnitsNet.Length.FromMeters(0.3), UnitsNet.Length.FromMeters(0.8) });
+            var end = new StructuralParametricCrossSection(Guid.NewGuid(), "R2", start.Material, ProfileLibraryId.Rectangle, new[] { Length.FromMeters(0.3), Length.FromMeters(0.8) });
             using (var scope = Bootstrapper.CreateThreadedScope())
                 scope.GetService<IAnalysisModelService>().AddItemsToModel(model, new IAnalysisObject[] { end, new StructuralCurveMemberVarying(Guid.NewGuid(), "AD1", new[] { new ArbitraryDefinitionSegment(start, end, 1d, CurveAlignment.Centre) }) });
             byte[] workbook;
