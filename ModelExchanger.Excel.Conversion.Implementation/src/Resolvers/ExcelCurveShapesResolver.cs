@@ -25,11 +25,11 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Resolvers
 			var result = new List<ExcelCurveShape> ( );
 			foreach ( Curve<TCoordinate> curve in sourceMember )
 			{
-				// A polycurve is written as its node count because its shape alone does not say
+				// A spline is written with its node count because its shape alone does not say
 				// how many nodes it spans. Every other shape is mapped by its kind.
-				result.Add ( curve.GeometricalShape != CurveGeometricalShape.Polyline 
+				result.Add ( curve.GeometricalShape != CurveGeometricalShape.Spline 
 					             ? new ExcelCurveShape ( context.Mapper.Map<ExcelCurveGeometricalShape> ( curve.GeometricalShape ) ) 
-					             : new ExcelCurveShape ( curve.Nodes.Count ) );
+					             : new ExcelCurveShape ( context.Mapper.Map<ExcelCurveGeometricalShape> ( curve.GeometricalShape ) , curve.Nodes.Count ) );
 			}
 
 			return result.ToArray ( );
