@@ -205,5 +205,27 @@ namespace ModelExchanger.Tests.Excel
             ImportResult result = Read(workbook, AnalysisModelImportValidity.AllowInvalidModel);
             Assert.Contains(result.Errors, e => e.ToString().Contains("NoSuchMaterial"));
         }
+
+        [Fact]
+        public void LoadVectorWithTwoPartsComesBackAsValidationResults()
+        {
+            byte[] workbook;
+            using (var package = new ExcelPackage(new MemoryStream(Write(House(), new Version(2, 0, 0)))))
+            {
+                foreach (var sheet in new[] { package.Workbook.Worksheets["StructuralPointActionFree"], package.Workbook.Worksheets["StructuralCurveActionFree"] })
+                {
+                    int Column(string header) => Enumerable.Range(1, sheet.Dimension.End.Column).First(c => sheet.Cells[1, c].Text.StartsWith(header));
+                    sheet.Cells[2, Column("Direction")].Value = "Vector";
+                    sheet.Cells[2, Column("Value")].Value = null;
+                    sheet.Cells[2, Column("Vector")].Value = "(1;0)";
+                }
+                workbook = package.GetAsByteArray();
+            }
+
+            ImportResult result = Read(workbook, AnalysisModelImportValidity.AllowInvalidModel);
+
+            Assert.Contains(result.Errors, e => e.ToString().Contains("StructuralPointActionFree") && e.ToString().Contains("specify all 3 parts"));
+            Assert.Contains(result.Errors, e => e.ToString().Contains("StructuralCurveActionFree") && e.ToString().Contains("specify all 3 parts"));
+        }
     }
 }

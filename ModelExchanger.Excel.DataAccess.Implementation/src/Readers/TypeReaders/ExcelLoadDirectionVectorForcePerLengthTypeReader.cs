@@ -65,7 +65,7 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
                 return converted;
             }
 
-            // The vector is only meaningful for local coordinates. For any other direction it is
+            // The vector is only meaningful for the Vector direction. For any other direction it is
             // ignored, and the instance's Direction must already be set before this runs.
             if (enumMapper.StringToEnum<ActionDirection>(((IExcelHasLoadDirectionVector<ForcePerLength>)instance).Direction) != ActionDirection.Vector)
             {
@@ -73,10 +73,14 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
             }
 
             // The expected form is "(x;y;z)". Parts that fail to parse become 0, and fewer than
-            // three parts make the indexing below throw.
+            // three parts give an empty vector, which the row validator reports.
             var vals = rawString.Trim(new[] { '(', ')' })
                 .Split(';')
                 .Select(x => x.ParseDoubleAsInvariant() ?? default(double)).ToArray();
+            if (vals.Length < 3)
+            {
+                return converted;
+            }
 
             // SI input is read in kN/m and any other unit system in kip/ft. For example,
             // "(1;0;-2.5)" in SI gives 1, 0 and -2.5 kN/m.

@@ -50,8 +50,12 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Readers.TypeReaders
             }
 
             // Parentheses are trimmed and parts split on ';'; an unparsable part becomes zero.
-            // Fewer than three parts throws on indexing below.
+            // Fewer than three parts give an empty vector, which the row validator reports.
             var values = direction.Trim('(', ')').Split(';').Select(x => x.ParseDoubleAsInvariant() ?? default).ToArray();
+            if (values.Length < 3)
+            {
+                return result;
+            }
            
             // Metric reads kilonewtons, any other system kilopounds-force; "(2;0;-1)" metric gives
             // X = 2 kN, Z = -1 kN.
