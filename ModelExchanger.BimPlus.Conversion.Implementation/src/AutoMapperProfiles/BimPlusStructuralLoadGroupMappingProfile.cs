@@ -18,7 +18,7 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(x => x.Load, opt => opt.MapFrom(x => x.Load != null ? (Load?)x.Load.Value : null))
                 .ForMember(x => x.LoadOther, opt => opt.MapFrom(x => x.Load.ValueOther))
                 .ReverseMap()
-                .ForMember(x => x.Load, opt => opt.MapFrom(x => x.Load != null ? (FlexibleEnum<Load>?)x.Load : null))
+                .ForMember(x => x.Load, opt => opt.MapFrom(x => !string.IsNullOrWhiteSpace(x.LoadOther) ? new FlexibleEnum<Load>(x.LoadOther) : x.Load != null ? (FlexibleEnum<Load>?)x.Load : null))
                 // The reverse of LoadOther would build a Load (the first member) for a group without one.
                 .ForPath(x => x.Load.ValueOther, opt => opt.Ignore());
         }

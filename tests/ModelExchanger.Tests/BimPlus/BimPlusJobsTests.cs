@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BimPlusServer;
+using GarveNor;
 using GarveNor.Events;
 using GarveNor.Exceptions;
 using GarveNor.IOC;
@@ -243,6 +244,13 @@ namespace ModelExchanger.Tests.BimPlus
         {
             AnalysisModel back = await ExportChangedObject<StructuralEdgeConnection>("Sle3", edge => edge.CoordinateSystem = CoordinateSystem.Global);
             Assert.Equal(CoordinateSystem.Global, back.OfType<StructuralEdgeConnection>().Single(o => o.Name == "Sle3").CoordinateSystem);
+        }
+
+        [Fact]
+        public async Task ExportKeepsALoadGroupsLoadKindOutsideTheKnownSet()
+        {
+            AnalysisModel back = await ExportChangedObject<StructuralLoadGroup>("LG2", group => group.Load = new FlexibleEnum<Load>("Crane"));
+            Assert.Equal("Crane", back.OfType<StructuralLoadGroup>().Single(o => o.Name == "LG2").Load.ValueOther);
         }
 
         [Fact]
