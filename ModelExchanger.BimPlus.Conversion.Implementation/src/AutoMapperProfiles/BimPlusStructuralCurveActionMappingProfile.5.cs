@@ -27,9 +27,14 @@ namespace ModelExchanger.BimPlus.Conversion.Implementation.AutoMapperProfiles
                 .ForMember(x => x.EccentricityFrom2, x => x.MapFrom(src => MapDirectionVector(src.DirectionVector2, 1)))
                 .ForMember(x => x.EccentricityFrom3, x => x.MapFrom(src => MapDirectionVector(src.DirectionVector2, 2)))
                 .ReverseMap()
+                .ForMember(x => x.DirectionVector1, x => x.MapFrom(src => MapDirectionVector(src, 1)))
+                .ForMember(x => x.DirectionVector2, x => x.MapFrom(src => MapDirectionVector(src, 2)))
                 .ForMember(x => x.EccentricityEx, x => x.MapFrom(source => source.EccentricityEx.Millimeters))
                 .ForMember(x => x.EccentricityEy, x => x.MapFrom(source => source.EccentricityEy.Millimeters))
-                .ForMember(x => x.EccentricityEz, x => x.MapFrom(source => source.EccentricityEz.Millimeters));
+                .ForMember(x => x.EccentricityEz, x => x.MapFrom(source => source.EccentricityEz.Millimeters))
+                .ForMember(x => x.OpeningBuildingGeometryName, x => x.MapFrom(src => src.StructuralReference.Opening.GeometricReferenceName))
+                .ForMember(x => x.OpeningEdgeNumber, x => x.MapFrom(src => src.StructuralReference.Edge + 1))
+                .ForMember(x => x.OpeningName, x => x.MapFrom(src => src.StructuralReference.Opening.Name));
 
             // Subregion edge load
             CreateMap<BimPlusStructuralCurveAction, StructuralCurveAction<CurveStructuralReferenceOnSubregionEdge>>(MemberList.Source)
