@@ -4,7 +4,10 @@ using Json.Integration.Bootstrapper;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Integration;
+using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
@@ -50,6 +53,16 @@ namespace ModelExchanger.Tests.AnalysisDataModel
                 Assert.True(service.ValidateModel(model));
                 Assert.Equal(88, model.Count);
             }
+        }
+
+        [Theory]
+        [InlineData(BoundaryNodeCondition.Hinged)]
+        [InlineData(BoundaryNodeCondition.Sliding)]
+        public void SupportBuiltWithABoundaryConditionPresetHasThatCondition(BoundaryNodeCondition condition)
+        {
+            Assert.Equal(condition, StructuralPointSupportBuilder.Setup().WithBoundaryCondition(condition).Build().DetermineBoundaryNodeCondition());
+            if (condition != BoundaryNodeCondition.Sliding)
+                Assert.Equal(condition, RelConnectsRigidCrossBuilder.Setup().WithBoundaryCondition(condition).Build().DetermineBoundaryNodeCondition());
         }
 
         [Fact]

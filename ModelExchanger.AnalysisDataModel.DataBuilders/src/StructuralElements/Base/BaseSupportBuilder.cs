@@ -63,20 +63,20 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     break;
                 case BoundaryNodeCondition.Hinged:
-                    _translationX = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _translationY = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _translationZ = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    break;
-                case BoundaryNodeCondition.Sliding:
                     _translationX = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
                     _translationY = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
-                    _translationZ = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _translationZ = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    break;
+                case BoundaryNodeCondition.Sliding:
+                    _translationX = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
+                    _translationY = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
+                    _translationZ = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     break;
             }
 

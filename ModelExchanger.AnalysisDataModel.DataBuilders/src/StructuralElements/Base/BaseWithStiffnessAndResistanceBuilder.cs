@@ -80,15 +80,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
                     this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
                     break;
-                // Pinned fixes translation X and Y and all rotations while leaving translation Z
-                // free.
+                // Hinged fixes all three translations and leaves all three rotations free.
                 case BoundaryNodeCondition.Hinged:
                     this.translationX = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
                     this.translationY = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.translationZ = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
-                    this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
-                    this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
+                    this.translationZ = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
+                    this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Free, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Free, default(TRotationStiffness), default(TRotationResistance));
+                    this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Free, default(TRotationStiffness), default(TRotationResistance));
                     break;
             }
 
