@@ -56,6 +56,7 @@ namespace ModelExchanger.Tests.AnalysisDataModel
         }
 
         [Theory]
+        [InlineData(BoundaryNodeCondition.Fixed)]
         [InlineData(BoundaryNodeCondition.Hinged)]
         [InlineData(BoundaryNodeCondition.Sliding)]
         public void SupportBuiltWithABoundaryConditionPresetHasThatCondition(BoundaryNodeCondition condition)

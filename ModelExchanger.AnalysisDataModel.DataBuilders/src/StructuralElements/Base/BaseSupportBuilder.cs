@@ -62,6 +62,14 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     break;
+                case BoundaryNodeCondition.Fixed:
+                    _translationX = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _translationY = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _translationZ = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    break;
                 case BoundaryNodeCondition.Hinged:
                     _translationX = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
                     _translationY = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));

@@ -70,12 +70,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Free, default(TRotationStiffness), default(TRotationResistance));
                     this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Free, default(TRotationStiffness), default(TRotationResistance));
                     break;
-                // Fixed here frees all three translations and fixes all three rotations; stiffness
-                // and resistance stay at their defaults.
+                // Fixed fixes all three translations and all three rotations; stiffness and
+                // resistance stay at their defaults.
                 case BoundaryNodeCondition.Fixed:
-                    this.translationX = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.translationY = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
-                    this.translationZ = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Free, default(TTranslationStiffness), default(TTranslationResistance));
+                    this.translationX = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
+                    this.translationY = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
+                    this.translationZ = new Constraint<TTranslationStiffness, TTranslationResistance>(ConstraintType.Rigid, default(TTranslationStiffness), default(TTranslationResistance));
                     this.rotationX = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
                     this.rotationY = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
                     this.rotationZ = new Constraint<TRotationStiffness, TRotationResistance>(ConstraintType.Rigid, default(TRotationStiffness), default(TRotationResistance));
