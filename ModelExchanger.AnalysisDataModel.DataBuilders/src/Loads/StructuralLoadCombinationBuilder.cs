@@ -15,7 +15,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         : BuilderBase<StructuralLoadCombination, StructuralLoadCombinationBuilder>
     {
         private List<StructuralLoadCombinationData> data = new List<StructuralLoadCombinationData>();
-        private LoadCaseCombinationCategory category = LoadCaseCombinationCategory.ServiceabilityLimitState;
+        private LoadCaseCombinationCategory category = LoadCaseCombinationCategory.AccordingNationalStandard;
 
         private LoadCaseCombinationStandard? standard
             = LoadCaseCombinationStandard.EnUlsSetB;
@@ -67,12 +67,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         }
 
         /// <summary>
-        /// This also resets the category to serviceability, so call it after WithCategory if the
-        /// category should be kept.
+        /// This also sets the category to according national standard, the one category that
+        /// takes a national standard.
         /// </summary>
         public StructuralLoadCombinationBuilder WithNationalStandard(LoadCaseCombinationStandard? value)
         {
-            category = LoadCaseCombinationCategory.ServiceabilityLimitState;
+            category = LoadCaseCombinationCategory.AccordingNationalStandard;
             standard = value;
             return this;
         }

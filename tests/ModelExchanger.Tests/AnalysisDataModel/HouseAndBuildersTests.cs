@@ -4,6 +4,7 @@ using Json.Integration.Bootstrapper;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Integration;
+using ModelExchanger.AnalysisDataModel.DataBuilders.Loads;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Example;
@@ -64,6 +65,14 @@ namespace ModelExchanger.Tests.AnalysisDataModel
             Assert.Equal(condition, StructuralPointSupportBuilder.Setup().WithBoundaryCondition(condition).Build().DetermineBoundaryNodeCondition());
             if (condition != BoundaryNodeCondition.Sliding)
                 Assert.Equal(condition, RelConnectsRigidCrossBuilder.Setup().WithBoundaryCondition(condition).Build().DetermineBoundaryNodeCondition());
+        }
+
+        [Fact]
+        public void LoadCombinationWithANationalStandardIsOfTheNationalStandardCategory()
+        {
+            Assert.Equal(LoadCaseCombinationCategory.AccordingNationalStandard, StructuralLoadCombinationBuilder.Create().Category);
+            Assert.Equal(LoadCaseCombinationCategory.AccordingNationalStandard, StructuralLoadCombinationBuilder.Setup()
+                .WithCategory(LoadCaseCombinationCategory.UltimateLimitState).WithNationalStandard(LoadCaseCombinationStandard.EnUlsSetC).Build().Category);
         }
 
         [Fact]
