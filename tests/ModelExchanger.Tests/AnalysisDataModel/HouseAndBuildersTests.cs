@@ -4,7 +4,11 @@ using Json.Integration.Bootstrapper;
 using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Integration;
+using ModelExchanger.AnalysisDataModel.DataBuilders.Loads;
+using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
+using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Example;
+using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
@@ -50,6 +54,25 @@ namespace ModelExchanger.Tests.AnalysisDataModel
                 Assert.True(service.ValidateModel(model));
                 Assert.Equal(88, model.Count);
             }
+        }
+
+        [Theory]
+        [InlineData(BoundaryNodeCondition.Fixed)]
+        [InlineData(BoundaryNodeCondition.Hinged)]
+        [InlineData(BoundaryNodeCondition.Sliding)]
+        public void SupportBuiltWithABoundaryConditionPresetHasThatCondition(BoundaryNodeCondition condition)
+        {
+            Assert.Equal(condition, StructuralPointSupportBuilder.Setup().WithBoundaryCondition(condition).Build().DetermineBoundaryNodeCondition());
+            if (condition != BoundaryNodeCondition.Sliding)
+                Assert.Equal(condition, RelConnectsRigidCrossBuilder.Setup().WithBoundaryCondition(condition).Build().DetermineBoundaryNodeCondition());
+        }
+
+        [Fact]
+        public void LoadCombinationWithANationalStandardIsOfTheNationalStandardCategory()
+        {
+            Assert.Equal(LoadCaseCombinationCategory.AccordingNationalStandard, StructuralLoadCombinationBuilder.Create().Category);
+            Assert.Equal(LoadCaseCombinationCategory.AccordingNationalStandard, StructuralLoadCombinationBuilder.Setup()
+                .WithCategory(LoadCaseCombinationCategory.UltimateLimitState).WithNationalStandard(LoadCaseCombinationStandard.EnUlsSetC).Build().Category);
         }
 
         [Fact]

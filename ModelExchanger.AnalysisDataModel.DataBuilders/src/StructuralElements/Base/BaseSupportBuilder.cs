@@ -62,21 +62,29 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements.Base
                     _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     break;
-                case BoundaryNodeCondition.Hinged:
-                    _translationX = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _translationY = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _translationZ = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
+                case BoundaryNodeCondition.Fixed:
+                    _translationX = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _translationY = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _translationZ = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
                     _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
                     _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
                     _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
                     break;
-                case BoundaryNodeCondition.Sliding:
+                case BoundaryNodeCondition.Hinged:
                     _translationX = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
                     _translationY = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
-                    _translationZ = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
-                    _rotationX = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    _rotationY = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
-                    _rotationZ = new Constraint<TRotation>(ConstraintType.Rigid, default(TRotation));
+                    _translationZ = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    break;
+                case BoundaryNodeCondition.Sliding:
+                    _translationX = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
+                    _translationY = new Constraint<TTranslation>(ConstraintType.Free, default(TTranslation));
+                    _translationZ = new Constraint<TTranslation>(ConstraintType.Rigid, default(TTranslation));
+                    _rotationX = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationY = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
+                    _rotationZ = new Constraint<TRotation>(ConstraintType.Free, default(TRotation));
                     break;
             }
 
