@@ -45,11 +45,13 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
 
             // Exact state equality is used here, unlike the flag test above, so a Replaced object
             // without Brep (or with extra flags) gets no entry. Replacements are matched by name
-            // prefix: a replaced "Beam1" picks up created "Beam1_a" and "Beam1_b", and also
-            // "Beam10". ToDictionary throws if two replaced objects share an Id.
+            // prefix, each piece to the longest replaced name it starts with: a replaced "Beam1"
+            // picks up created "Beam1_a" and "Beam1_b", and also "Beam10_a" unless "Beam10" was
+            // replaced as well. ToDictionary throws if two replaced objects share an Id.
             var newMappings = list.Where(obj => obj.State == (BimPlusObjectState.Deleted | BimPlusObjectState.HasBeenReplaced))
                 .ToDictionary(key => key.Id,
-                    value => list.Where(obj => obj.State == (BimPlusObjectState.New | BimPlusObjectState.HasReplaced) && obj.Name.StartsWith(value.Name))
+                    value => list.Where(obj => obj.State == (BimPlusObjectState.New | BimPlusObjectState.HasReplaced) && obj.Name.StartsWith(value.Name)
+                                               && !list.Any(other => other.State == (BimPlusObjectState.Deleted | BimPlusObjectState.HasBeenReplaced) && other.Name.Length > value.Name.Length && obj.Name.StartsWith(other.Name)))
                         .Select(y => y.Id)
                         .ToList()
                 );
