@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Runtime.InteropServices;
 using Infrastructure.Geometry;
 using Infrastructure.Geometry.Curves;
 using Infrastructure.Geometry.Enums;
@@ -14,6 +16,9 @@ using Xunit;
 
 namespace ModelExchanger.Tests.BimPlus
 {
+    // Alone, so that no other test's native allocations fall into the measure of the mesher's.
+    [CollectionDefinition(nameof(DrawingsTests), DisableParallelization = true)]
+    [Collection(nameof(DrawingsTests))]
     public class DrawingsTests
     {
         private static double TrianglesArea(Polyeder polyeder)
@@ -47,6 +52,30 @@ namespace ModelExchanger.Tests.BimPlus
 
             Assert.True(plate.FacesCount >= 2);
             Assert.Equal(6d, TrianglesArea(plate), 6);
+        }
+
+        private struct MallInfo2
+        {
+            public nuint Arena, Ordblks, Smblks, Hblks, Hblkhd, Usmblks, Fsmblks, Uordblks, Fordblks, Keepcost;
+        }
+
+        [DllImport("libc")]
+        private static extern MallInfo2 mallinfo2();
+
+        [Fact]
+        public void ShellMeshesLeaveNoNativeMemoryBehind()
+        {
+            var points = Enumerable.Range(0, 500).Select(i => new Point(Math.Cos(i * Math.PI / 250d), Math.Sin(i * Math.PI / 250d), 0d)).ToArray();
+            var loop = points.Select((p, i) => (Curve)new Line(p, points[(i + 1) % points.Length])).ToArray();
+            var generator = new ShellMeshGenerator();
+            generator.GenerateMesh(loop, new Polyeder(0xFF0000u));
+
+            var before = mallinfo2();
+            for (int i = 0; i < 1000; i++)
+                generator.GenerateMesh(loop, new Polyeder(0xFF0000u));
+            var after = mallinfo2();
+
+            Assert.True(after.Uordblks + after.Hblkhd < before.Uordblks + before.Hblkhd + 10_000_000u);
         }
 
         [Fact]

@@ -24,6 +24,8 @@ namespace ModelExchanger.BimPlus.Drawings.Implementation.Mesh
             // from the surface member drawing.
             AddVerticesToPolyeder(mesh, polyeder);
             AddFacesToPolyeder(mesh, polyeder);
+            NativeMethods.DeleteObject(mesh);
+            NativeMethods.DeleteObject(shell);
         }
 
         private UIntPtr CreateShell(IReadOnlyList<Curve> curves)
