@@ -70,7 +70,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Change
         }
 
         /// <summary>
-        /// Ids present in both models go into Model, using the current model's object. All other
+        /// Ids present in both models go into Model, using the new model's object. All other
         /// ids go on in AdmIdsForProccesed, in their original order.
         /// </summary>
         public AnalysisModelChangePreparatorData GetObjectsWithSameIdInBothModels(IList<Guid> admIdsForProccesed, AnalysisModelWithAdmInfo modelActual, AnalysisModelWithAdmInfo modelNew)
@@ -85,7 +85,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Change
             {
                 if (modelActual.ContainsAdmId(admId) && modelNew.ContainsAdmId(admId))
                 {
-                    _modelService.AddItemToModel(toReturn.Model, modelActual.GetItemForAdmId(admId));
+                    _modelService.AddItemToModel(toReturn.Model, modelNew.GetItemForAdmId(admId));
                 }
                 else
                 {

@@ -37,7 +37,7 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Change
             // Moving delete earlier would also remove objects that are being updated.
             var admIdsForProccesed = _changePreparator.PrepareAnalyticalDataModelIds(modelActualWithAdmInfo, modelNewWithAdmInfo);
             var data = _changePreparator.GetObjectsWithSameIdInBothModels(admIdsForProccesed, modelActualWithAdmInfo, modelNewWithAdmInfo);
-            // Update holds the current model's objects, not the new ones.
+            // Update holds the new model's objects, not the current ones.
             toReturn.Update = data.Model;
             admIdsForProccesed = data.AdmIdsForProccesed;
 

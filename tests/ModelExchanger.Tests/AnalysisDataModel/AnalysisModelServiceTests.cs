@@ -170,5 +170,20 @@ namespace ModelExchanger.Tests.AnalysisDataModel
             Assert.Contains(small.Beam.Id, comparison.Deleted.Keys);
             Assert.Equal(new[] { small.End.Id }, comparison.Updated.Keys);
         }
+
+        [Fact]
+        public void ChangeUpdatesWithTheNewModelsObjects()
+        {
+            var small = new SmallModel();
+            AnalysisModel actual = ModelOf(small);
+            var second = new AnalysisModel();
+            var moved = new StructuralPointConnection(small.End.Id, small.End.Name, Length.FromMeters(6), Length.Zero, Length.Zero);
+            Service.AddItemsToModel(second, new IAnalysisObject[] { small.Start, moved });
+
+            var change = scope.GetService<IAnalysisModelChangeService>().PrepareAnalysisModelForChange(actual, second);
+
+            Assert.Contains(moved, change.Update);
+            Assert.DoesNotContain(small.End, change.Update);
+        }
     }
 }
