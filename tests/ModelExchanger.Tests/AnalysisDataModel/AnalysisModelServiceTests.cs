@@ -139,6 +139,29 @@ namespace ModelExchanger.Tests.AnalysisDataModel
         }
 
         [Fact]
+        public void AShellWithArcEdgesApartIsValid()
+        {
+            var small = new SmallModel();
+            var nodes = new[] { (0d, 0d), (2d, -1d), (4d, 0d), (4d, 3d), (2d, 4d), (0d, 3d) }
+                .Select((xy, i) => new StructuralPointConnection(Guid.NewGuid(), "S" + i, Length.FromMeters(xy.Item1), Length.FromMeters(xy.Item2), Length.Zero)).ToArray();
+            var shell = new StructuralSurfaceMember(Guid.NewGuid(), "SM1",
+                                                    new[]
+                                                    {
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new[] { nodes[0], nodes[1], nodes[2] }),
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new[] { nodes[2], nodes[3] }),
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new[] { nodes[3], nodes[4], nodes[5] }),
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new[] { nodes[5], nodes[0] })
+                                                    },
+                                                    small.Material, Length.FromMeters(0.2)) { Type = new FlexibleEnum<Member2DType>(Member2DType.Shell) };
+            small.Items.AddRange(nodes);
+            small.Items.Add(shell);
+
+            AnalysisModel model = ModelOf(small);
+
+            Assert.True(Service.ValidateModel(model));
+        }
+
+        [Fact]
         public void LocalCoordinateSystemTransformationRotatesAMembersEccentricities()
         {
             var small = new SmallModel();

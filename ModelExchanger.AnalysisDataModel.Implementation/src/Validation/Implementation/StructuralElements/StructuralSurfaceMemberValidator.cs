@@ -163,9 +163,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                                     return;
                                 }
 
-                                // This holds the shape of the last Arc or Circle edge seen. Line
-                                // edges never reset it, so any second Arc or Circle edge in the
-                                // list triggers the failure, even with lines between them.
+                                // This holds the shape of the edge before the current one, so only
+                                // an Arc or Circle edge directly after another one triggers the
+                                // failure.
                                 CurveGeometricalShape? geomShape = null;
                                 foreach (var curve in list)
                                 {
@@ -188,9 +188,9 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.Validation.Implementat
                                                 return;
                                             }
                                         }
-
-                                        geomShape = curve.GeometricalShape;
                                     }
+
+                                    geomShape = curve.GeometricalShape;
                                 }
                             });
                 });
