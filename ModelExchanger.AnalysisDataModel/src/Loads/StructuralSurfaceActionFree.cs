@@ -8,6 +8,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Interfaces;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.AnalysisDataModel.Subtypes.Load;
+using ModelExchanger.Shared.Models.Extensions.UnitsNet;
 using ModelExchanger.Shared.Models.Loads;
 using UnitsNet;
 using SurfaceDistribution = ModelExchanger.Shared.Models.Enums.SurfaceDistribution;
@@ -236,7 +237,7 @@ namespace ModelExchanger.AnalysisDataModel.Loads
                 Direction == other.Direction &&
                 Equals(Type, other.Type) &&
                 Equals(LoadDefinition, other.LoadDefinition) &&
-                EqualsValidity(other, false) &&
+                EqualsValidity(other, true) &&
                 Equals(LocalZDirection, other.LocalZDirection) &&
                 CoordinateSystem == other.CoordinateSystem &&
                 Location == other.Location;
@@ -252,8 +253,8 @@ namespace ModelExchanger.AnalysisDataModel.Loads
             {
                 return
                     Validity == other.Validity &&
-                    ValidityFrom.Equals(other.ValidityFrom) &&
-                    ValidityTo.Equals(other.ValidityTo);
+                    UnitsNetExtensions.UnitsNetEquals(ValidityFrom, other.ValidityFrom) &&
+                    UnitsNetExtensions.UnitsNetEquals(ValidityTo, other.ValidityTo);
             }
             else return true;
         }

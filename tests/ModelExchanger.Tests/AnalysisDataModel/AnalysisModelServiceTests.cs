@@ -14,6 +14,7 @@ using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
 using ModelExchanger.AnalysisDataModel.Subtypes;
+using ModelExchanger.AnalysisDataModel.Subtypes.Load;
 using UnitsNet;
 using Xunit;
 
@@ -192,6 +193,26 @@ namespace ModelExchanger.Tests.AnalysisDataModel
             Assert.Contains(added.Id, comparison.New.Keys);
             Assert.Contains(small.Beam.Id, comparison.Deleted.Keys);
             Assert.Equal(new[] { small.End.Id }, comparison.Updated.Keys);
+        }
+
+        [Fact]
+        public void ComparisonFindsAFreeSurfaceLoadWithAChangedValidity()
+        {
+            var small = new SmallModel();
+            var loadCase = small.Items.OfType<StructuralLoadCase>().Single();
+            var corners = new[] { (0d, 0d), (4d, 0d), (4d, 3d) }
+                .Select((xy, i) => new Coordinate("C" + i, Length.FromMeters(xy.Item1), Length.FromMeters(xy.Item2), Length.Zero)).ToArray();
+            var curves = Enumerable.Range(0, 3).Select(i => new Curve<Coordinate>(CurveGeometricalShape.Line, new[] { corners[i], corners[(i + 1) % 3] })).ToArray();
+            var load = new StructuralSurfaceActionFree(Guid.NewGuid(), "SFF1", loadCase, curves, new StructuralSurfaceActionFreeLoadUniform(Pressure.FromKilonewtonsPerSquareMeter(-1)));
+            var changed = new StructuralSurfaceActionFree(load.Id, "SFF1", loadCase, curves, new StructuralSurfaceActionFreeLoadUniform(Pressure.FromKilonewtonsPerSquareMeter(-1))) { Validity = Validity.Both };
+            AnalysisModel first = ModelOf(small);
+            Service.AddItemToModel(first, load);
+            AnalysisModel second = ModelOf(small);
+            Service.AddItemToModel(second, changed);
+
+            var comparison = scope.GetService<IAnalysisModelComparisonService>().Compare(first, second);
+
+            Assert.Equal(new[] { load.Id }, comparison.Updated.Keys);
         }
 
         [Fact]
