@@ -120,14 +120,18 @@ namespace ModelExchanger.AnalysisDataModel.Implementation.ReferenceDependencies
       Guard.IsNotEmpty(objectId, "objectId");
       if (model.ReferencesById.ContainsKey(objectId))
       {
-        // Only outgoing links are undone here, on both sides. Mirror entries in objects that point
-        // to this one stay in place, and only this object's own key is removed.
+        // Only outgoing links are undone here, on both sides. Links from objects that point to
+        // this one stay in place on both sides, so this object's own key is removed only when
+        // nothing points to it.
         ReferenceMetadata[] array = model.ReferencesById[objectId].Where((ReferenceMetadata x) => x.IsTarget).ToArray();
         foreach (ReferenceMetadata referenceMetadata in array)
         {
           RemoveReference(model, objectId, referenceMetadata.ObjectId);
         }
-        model.ReferencesById.Remove(objectId);
+        if (model.ReferencesById[objectId].Count == 0)
+        {
+          model.ReferencesById.Remove(objectId);
+        }
       }
     }
   }

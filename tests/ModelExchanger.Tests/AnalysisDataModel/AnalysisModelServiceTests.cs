@@ -83,6 +83,17 @@ namespace ModelExchanger.Tests.AnalysisDataModel
         }
 
         [Fact]
+        public void AnUpdatedObjectKeepsTheReferencesToIt()
+        {
+            var small = new SmallModel();
+            AnalysisModel model = ModelOf(small);
+
+            Assert.True(Service.Update(model, small.Beam));
+
+            Assert.Throws<ModelExchangerException>(() => Service.RemoveItemFromModel(model, small.Beam));
+        }
+
+        [Fact]
         public void AbsolutePositionsAreRequiredWhenTheCoordinateDefinitionIsAbsolute()
         {
             var small = new SmallModel();
