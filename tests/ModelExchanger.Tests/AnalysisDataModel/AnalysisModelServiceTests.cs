@@ -14,6 +14,7 @@ using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.AnalysisDataModel.StructuralReferences.Curves;
 using ModelExchanger.AnalysisDataModel.Subtypes;
+using ModelExchanger.AnalysisDataModel.Subtypes.Load;
 using UnitsNet;
 using Xunit;
 
@@ -82,6 +83,17 @@ namespace ModelExchanger.Tests.AnalysisDataModel
         }
 
         [Fact]
+        public void AnUpdatedObjectKeepsTheReferencesToIt()
+        {
+            var small = new SmallModel();
+            AnalysisModel model = ModelOf(small);
+
+            Assert.True(Service.Update(model, small.Beam));
+
+            Assert.Throws<ModelExchangerException>(() => Service.RemoveItemFromModel(model, small.Beam));
+        }
+
+        [Fact]
         public void AbsolutePositionsAreRequiredWhenTheCoordinateDefinitionIsAbsolute()
         {
             var small = new SmallModel();
@@ -139,6 +151,29 @@ namespace ModelExchanger.Tests.AnalysisDataModel
         }
 
         [Fact]
+        public void AShellWithArcEdgesApartIsValid()
+        {
+            var small = new SmallModel();
+            var nodes = new[] { (0d, 0d), (2d, -1d), (4d, 0d), (4d, 3d), (2d, 4d), (0d, 3d) }
+                .Select((xy, i) => new StructuralPointConnection(Guid.NewGuid(), "S" + i, Length.FromMeters(xy.Item1), Length.FromMeters(xy.Item2), Length.Zero)).ToArray();
+            var shell = new StructuralSurfaceMember(Guid.NewGuid(), "SM1",
+                                                    new[]
+                                                    {
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new[] { nodes[0], nodes[1], nodes[2] }),
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new[] { nodes[2], nodes[3] }),
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Arc3P, new[] { nodes[3], nodes[4], nodes[5] }),
+                                                        new Curve<StructuralPointConnection>(CurveGeometricalShape.Line, new[] { nodes[5], nodes[0] })
+                                                    },
+                                                    small.Material, Length.FromMeters(0.2)) { Type = new FlexibleEnum<Member2DType>(Member2DType.Shell) };
+            small.Items.AddRange(nodes);
+            small.Items.Add(shell);
+
+            AnalysisModel model = ModelOf(small);
+
+            Assert.True(Service.ValidateModel(model));
+        }
+
+        [Fact]
         public void LocalCoordinateSystemTransformationRotatesAMembersEccentricities()
         {
             var small = new SmallModel();
@@ -169,6 +204,41 @@ namespace ModelExchanger.Tests.AnalysisDataModel
             Assert.Contains(added.Id, comparison.New.Keys);
             Assert.Contains(small.Beam.Id, comparison.Deleted.Keys);
             Assert.Equal(new[] { small.End.Id }, comparison.Updated.Keys);
+        }
+
+        [Fact]
+        public void ComparisonFindsAFreeSurfaceLoadWithAChangedValidity()
+        {
+            var small = new SmallModel();
+            var loadCase = small.Items.OfType<StructuralLoadCase>().Single();
+            var corners = new[] { (0d, 0d), (4d, 0d), (4d, 3d) }
+                .Select((xy, i) => new Coordinate("C" + i, Length.FromMeters(xy.Item1), Length.FromMeters(xy.Item2), Length.Zero)).ToArray();
+            var curves = Enumerable.Range(0, 3).Select(i => new Curve<Coordinate>(CurveGeometricalShape.Line, new[] { corners[i], corners[(i + 1) % 3] })).ToArray();
+            var load = new StructuralSurfaceActionFree(Guid.NewGuid(), "SFF1", loadCase, curves, new StructuralSurfaceActionFreeLoadUniform(Pressure.FromKilonewtonsPerSquareMeter(-1)));
+            var changed = new StructuralSurfaceActionFree(load.Id, "SFF1", loadCase, curves, new StructuralSurfaceActionFreeLoadUniform(Pressure.FromKilonewtonsPerSquareMeter(-1))) { Validity = Validity.Both };
+            AnalysisModel first = ModelOf(small);
+            Service.AddItemToModel(first, load);
+            AnalysisModel second = ModelOf(small);
+            Service.AddItemToModel(second, changed);
+
+            var comparison = scope.GetService<IAnalysisModelComparisonService>().Compare(first, second);
+
+            Assert.Equal(new[] { load.Id }, comparison.Updated.Keys);
+        }
+
+        [Fact]
+        public void ChangeUpdatesWithTheNewModelsObjects()
+        {
+            var small = new SmallModel();
+            AnalysisModel actual = ModelOf(small);
+            var second = new AnalysisModel();
+            var moved = new StructuralPointConnection(small.End.Id, small.End.Name, Length.FromMeters(6), Length.Zero, Length.Zero);
+            Service.AddItemsToModel(second, new IAnalysisObject[] { small.Start, moved });
+
+            var change = scope.GetService<IAnalysisModelChangeService>().PrepareAnalysisModelForChange(actual, second);
+
+            Assert.Contains(moved, change.Update);
+            Assert.DoesNotContain(small.End, change.Update);
         }
     }
 }
