@@ -20,7 +20,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
 
         /// <summary>
         /// Until WithValue or WithDirectionVector is called, this keeps the enum's default value,
-        /// which CreateModel compares with Constant.
+        /// Uniform.
         /// </summary>
         private CurveDistribution _distribution;
 
@@ -67,10 +67,10 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             }
             else
             {
-                // A non-constant distribution needs _value2. With the default distribution, or
-                // after WithDirectionVector is replaced by a non-vector direction, _value2 may be
-                // null and .Value throws.
-                target = _distribution == CurveDistribution.Uniform ?
+                // The second value is passed only when one was given; after WithDirectionVector is
+                // replaced by a non-vector direction, _value2 is null while the distribution may
+                // still be trapezoidal.
+                target = _value2 == null ?
                     new StructuralCurveActionFree(Id, Name, _loadCase, _curves, _value1) :
                     new StructuralCurveActionFree(Id, Name, _loadCase, _curves, _value1, _value2.Value);
             }

@@ -90,12 +90,13 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         }
 
         /// <summary>
-        /// Clears the vector components so the single-value form cannot carry a stale vector. The
-        /// direction is not reset, so a direction of Vectorial still selects the vector branch.
+        /// Clears the vector components so the single-value form cannot carry a stale vector. A
+        /// direction of Vector goes back to the default Y.
         /// </summary>
         public StructuralPointActionFreeBuilder WithValue(Force value)
         {
             this.value = value;
+            direction = direction == ActionDirection.Vector ? ActionDirection.Y : direction;
             directionX = null;
             directionY = null;
             directionZ = null;
@@ -124,8 +125,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
         }
 
         /// <summary>
-        /// Switches the direction to Vectorial and drops the single value, so a later WithDirection
-        /// call with another direction would dereference a null value at build time.
+        /// Switches the direction to Vector and sets the single value to zero, so a later
+        /// WithDirection call with another direction builds a zero load.
         /// </summary>
         public StructuralPointActionFreeBuilder WithDirectionVector(Force x, Force y, Force z)
         {
@@ -133,7 +134,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads
             directionY = y;
             directionZ = z;
             direction = ActionDirection.Vector;
-            value = null;
+            value = Force.Zero;
             return this;
         }
 

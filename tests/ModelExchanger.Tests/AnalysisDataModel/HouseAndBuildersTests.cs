@@ -13,6 +13,7 @@ using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Shared.Implementation.Parsers;
+using UnitsNet;
 using Xunit;
 
 namespace ModelExchanger.Tests.AnalysisDataModel
@@ -73,6 +74,30 @@ namespace ModelExchanger.Tests.AnalysisDataModel
             Assert.Equal(LoadCaseCombinationCategory.AccordingNationalStandard, StructuralLoadCombinationBuilder.Create().Category);
             Assert.Equal(LoadCaseCombinationCategory.AccordingNationalStandard, StructuralLoadCombinationBuilder.Setup()
                 .WithCategory(LoadCaseCombinationCategory.UltimateLimitState).WithNationalStandard(LoadCaseCombinationStandard.EnUlsSetC).Build().Category);
+        }
+
+        [Fact]
+        public void FreeLoadSwitchedFromAVectorBackToAnAxisBuilds()
+        {
+            var q = ForcePerLength.FromKilonewtonsPerMeter(-1);
+            Assert.Equal(ActionDirection.Z, StructuralCurveActionFreeBuilder.Setup()
+                .WithDirectionVector(ForcePerLength.Zero, ForcePerLength.Zero, q, ForcePerLength.Zero, ForcePerLength.Zero, q)
+                .WithDirection(ActionDirection.Z).Build().Direction);
+            Assert.Equal(ActionDirection.Z, StructuralPointActionFreeBuilder.Setup()
+                .WithDirectionVector(Force.Zero, Force.Zero, Force.FromKilonewtons(-1)).WithDirection(ActionDirection.Z).Build().Direction);
+        }
+
+        [Fact]
+        public void PointLoadSwitchedFromAVectorToAValueKeepsTheValueAlongAnAxis()
+        {
+            var free = StructuralPointActionFreeBuilder.Setup()
+                .WithDirectionVector(Force.Zero, Force.Zero, Force.FromKilonewtons(-1)).WithValue(Force.FromKilonewtons(-2)).Build();
+            var onEdge = StructuralPointActionOnEdgeBuilder.Setup()
+                .WithDirectionVector(Force.Zero, Force.Zero, Force.FromKilonewtons(-1)).WithValue(Force.FromKilonewtons(-2)).Build();
+
+            Assert.Equal(ActionDirection.Y, free.Direction);
+            Assert.Equal(-2, free.Value.Value.Kilonewtons, 9);
+            Assert.Equal(ActionDirection.X, onEdge.Direction);
         }
 
         [Fact]

@@ -69,11 +69,12 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Loads.Base
 
         /// <summary>
         /// Setting a scalar value clears the vector components so that the two forms are not mixed.
-        /// The direction is not reset, so if it was Vectorial it stays Vectorial.
+        /// A direction of Vector goes back to the default X.
         /// </summary>
         public TBuilder WithValue(Force value)
         {
             this.Value = value;
+            Direction = Direction == ActionDirection.Vector ? ActionDirection.X : Direction;
             directionX = null;
             directionY = null;
             directionZ = null;
