@@ -156,8 +156,8 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
         /// <param name="model"></param>
         private static void CreateLoadCases(IAnalysisModelService service, AnalysisModel model)
         {
-            // Both load cases fetch "LG1" by name, so CreateLoadGroups has to run first. Each case
-            // is only as valid as the group it points to.
+            // LC1 fetches "LG1" and LC2 fetches "LG2" by name, so CreateLoadGroups has to run
+            // first. Each case is only as valid as the group it points to.
             service.AddItemToModel(model, BuilderBase<StructuralLoadCase, StructuralLoadCaseBuilder>
                 .Setup()
                 .WithName("LC1")
@@ -173,7 +173,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Integration
                 .WithName("LC2")
                 .WithDescription()
                 .WithActionType(ActionType.Variable)
-                .WithLoadGroup(model.GetLoadGroup("LG1"))
+                .WithLoadGroup(model.GetLoadGroup("LG2"))
                 .WithType(LoadCaseType.Standard)
                 .WithDuration()
                 .Build());

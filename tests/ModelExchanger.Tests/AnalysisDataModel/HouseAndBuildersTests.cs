@@ -5,14 +5,18 @@ using ModelExchanger.AnalysisDataModel;
 using ModelExchanger.AnalysisDataModel.Contracts;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Integration;
 using ModelExchanger.AnalysisDataModel.DataBuilders.Loads;
+using ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD;
 using ModelExchanger.AnalysisDataModel.DataBuilders.StructuralElements;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Example;
 using ModelExchanger.AnalysisDataModel.Extensions;
 using ModelExchanger.AnalysisDataModel.Loads;
 using ModelExchanger.AnalysisDataModel.Models;
+using ModelExchanger.AnalysisDataModel.Results.OneD;
+using ModelExchanger.AnalysisDataModel.Results.OneD.Magnitudes;
 using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.Shared.Implementation.Parsers;
+using UnitsNet;
 using Xunit;
 
 namespace ModelExchanger.Tests.AnalysisDataModel
@@ -54,6 +58,14 @@ namespace ModelExchanger.Tests.AnalysisDataModel
                 Assert.True(service.ValidateModel(model));
                 Assert.Equal(88, model.Count);
             }
+        }
+
+        [Fact]
+        public void ReinforcementDesignBuiltWithSectionsKeepsThem()
+        {
+            var sections = new[] { new Section(Length.Zero, new ReinforcementDesignMagnitude1D()), new Section(Length.FromMeters(1), new ReinforcementDesignMagnitude1D()) };
+
+            Assert.Same(sections, ReinforcementDesign1DBuilder.Setup().WithSections(sections).Build().Sections);
         }
 
         [Theory]

@@ -18,7 +18,7 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
             
         private string _memberName;
         
-        private IReadOnlyList<Section> _sections = new List<Section>();
+        private IReadOnlyList<Section> _sections;
         
         private string _loadTypeName = "Snow Load";
 
@@ -35,9 +35,9 @@ namespace ModelExchanger.AnalysisDataModel.DataBuilders.Results.OneD
             // Name is used when no member name was set by WithMemberName.
             var memberName = _memberName ?? Name;
             
-            // The list is rebuilt on every CreateModel, so sections passed to WithSections are
-            // always replaced by one default section.
-            _sections = new List<Section>()
+            // Without WithSections, one default section is built and kept for later builds from
+            // this builder.
+            _sections = _sections ?? new List<Section>()
             {
                 BuilderBase<Section, SectionBuilder<ReinforcementDesignMagnitude1D>>.Setup()
                     .WithMagnitude(_reinforcementDesignMagnitude)
