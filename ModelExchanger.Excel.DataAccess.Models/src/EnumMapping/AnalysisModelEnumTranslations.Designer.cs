@@ -1225,7 +1225,7 @@ namespace ModelExchanger.Excel.DataAccess.Models.EnumMapping {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WIDE_FLANGE_COLUMN.
+        ///   Looks up a localized string similar to WIDE_FLAT_BAR.
         /// </summary>
         public static string DescriptionId_WideFlatBar {
             get {
@@ -1648,7 +1648,7 @@ namespace ModelExchanger.Excel.DataAccess.Models.EnumMapping {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_2.
+        ///   Looks up a localized string similar to EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_1.
         /// </summary>
         public static string LoadCaseCombinationStandard_EnAccidental1 {
             get {
@@ -1657,7 +1657,7 @@ namespace ModelExchanger.Excel.DataAccess.Models.EnumMapping {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_1.
+        ///   Looks up a localized string similar to EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_2.
         /// </summary>
         public static string LoadCaseCombinationStandard_EnAccidental2 {
             get {

@@ -7,6 +7,7 @@ using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Contracts;
 using ModelExchanger.Excel.DataAccess.Implementation.Bootstrappers;
 using ModelExchanger.Excel.DataAccess.Models;
+using ModelExchanger.Excel.DataAccess.Models.EnumMapping;
 using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
@@ -117,6 +118,20 @@ namespace ModelExchanger.Tests.Excel
 
             Assert.Contains("Arbitrary definition", Headers(Export(new Version(2, 0, 0))));
             Assert.DoesNotContain("Arbitrary definition", Headers(Export(new Version(1, 0, 0))));
+        }
+
+        [Fact]
+        public void WideFlatBarDescriptionIdIsReadBackAsItself()
+        {
+            var mapper = new ExcelEnumMapper();
+
+            Assert.Equal(DescriptionId.WideFlatBar, mapper.StringToEnum<DescriptionId?>(mapper.EnumToString(DescriptionId.WideFlatBar)));
+        }
+
+        [Fact]
+        public void AccidentalCombinationSetOneIsWrittenAsSetOne()
+        {
+            Assert.Equal("EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_1", new ExcelEnumMapper().EnumToString(LoadCaseCombinationStandard.EnAccidental1));
         }
     }
 }

@@ -48,9 +48,10 @@ namespace GarveNor.FluentValidation.Validators
             }
             else
             {
-                // Writes null back through reflection to normalise whitespace to null; this throws
-                // if PropertyName does not match a public property of the instance.
-                var property = context.InstanceToValidate.GetType().GetProperty(context.PropertyPath);
+                // Writes null back through reflection to normalise whitespace to null; the property
+                // is found by the last part of PropertyPath, as a child or collection rule puts the
+                // parent path and index before it ("Members[0].Color").
+                var property = context.InstanceToValidate.GetType().GetProperty(context.PropertyPath.Substring(context.PropertyPath.LastIndexOf('.') + 1));
 
                 property.SetValue(context.InstanceToValidate, null);
             }
