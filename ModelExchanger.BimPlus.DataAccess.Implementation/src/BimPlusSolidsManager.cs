@@ -8,6 +8,7 @@ using GarveNor.Events;
 using ModelExchanger.BimPlus.Client.Contracts;
 using ModelExchanger.BimPlus.Client.Models;
 using ModelExchanger.BimPlus.DataAccess.Models;
+using Newtonsoft.Json.Linq;
 
 namespace ModelExchanger.BimPlus.DataAccess.Implementation
 {
@@ -131,8 +132,8 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation
             var topologyId = new Guid((string)firstObj.Attributes.Content[topologyLinksAttribute]);
             var link = await client.GetObjectAsync(topologyId, cancellationToken, connectionInfo.RevisionNumber).ConfigureAwait(false);
 
-            // The cast throws if the attribute holds anything other than a list of MappingEntry.
-            var content = (List<MappingEntry>)link.Attributes.Content[mappingTableAttribute];
+            // The client reads the attribute as a JSON array; it is converted to the entries here.
+            var content = ((JToken)link.Attributes.Content[mappingTableAttribute]).ToObject<List<MappingEntry>>();
             return (topologyId, content);
         }
 
