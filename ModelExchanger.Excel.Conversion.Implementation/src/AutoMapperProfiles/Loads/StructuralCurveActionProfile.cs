@@ -66,7 +66,7 @@ namespace ModelExchanger.Excel.Conversion.Implementation.AutoMapperProfiles.Load
 				;
 			this.CreateMappingFromAdmToExcelFor<CurveStructuralReferenceOnEdge>()
 				.ForMember(dest => dest.Member2D, opt => opt.MapFrom(source => source.StructuralReference.Member2D.Name))
-				.ForMember(dest => dest.Edge, opt => opt.MapFrom(source => source.StructuralReference.Edge == -1 ? null : source.StructuralReference.Edge + 1))
+				.ForMember(dest => dest.Edge, opt => opt.MapFrom(source => source.StructuralReference.Edge == -1 ? (int?)null : source.StructuralReference.Edge + 1))
 				.ForMember(dest => dest.InternalEdge, opt => opt.MapFrom(source => source.StructuralReference.InternalEdge))
 				.ForMember(dest => dest.ForceAction, opt => opt.MapFrom(src => src.StructuralReference.InternalEdge != null ? ExcelCurveForceAction.InternalEdge : ExcelCurveForceAction.Edge));
 

@@ -105,8 +105,8 @@ namespace ModelExchanger.Excel.Conversion.Implementation.Mappers.Loads
 
 
         /// <summary>
-        /// Rotation about Z writes no force value, so the sheet cell is left empty for that
-        /// direction.
+        /// A Vector direction writes no force value, as the direction vector carries the load, so
+        /// the sheet cell is left empty for that direction.
         /// </summary>
         public override ExcelStructuralPointAction MapToExcel(StructuralPointLoadBase<UnitsNet.Force, ActionDirection> analysisObject)
         {
