@@ -322,9 +322,9 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
         }
 
         /// <summary>
-        /// On import the order mirrors export. Compatibility steps run on the raw cell value, then
-        /// plain numbers are wrapped into the unit type. Values that are already quantities, and
-        /// null values, are passed through unchanged.
+        /// On import the order mirrors export. Plain numbers are wrapped into the unit type first,
+        /// so compatibility steps see the model's own quantity type, as they do on export. Values
+        /// that are already quantities, and null values, are not wrapped.
         /// </summary>
         public void SetPropertyValue(object instance, object value, SystemOfUnits unit, Version sourceVersion, Version targetVersion)
         {
@@ -334,15 +334,15 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Configurations
 
             var currentValue = value;
 
+            if (isUnit && currentValue != null && !(currentValue is IQuantity))
+            {
+                currentValue = unitConfiguration.CreateUnitFromValue((TObject)instance, currentValue, unit);
+            }
+
             var compatibilities = GetCompatibilities(sourceVersion, targetVersion);
             if (compatibilities.Any())
             {
                 currentValue = ApplyCompatibilities(compatibilities, instance, currentValue, unit, true, sourceVersion);
-            }
-
-            if (isUnit && currentValue != null && !(currentValue is IQuantity))
-            {
-                currentValue = unitConfiguration.CreateUnitFromValue((TObject)instance, currentValue, unit);
             }
 
             base.SetPropertyValue(instance, currentValue);

@@ -6,9 +6,12 @@ using GarveNor.FluentValidation;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Excel.DataAccess.Contracts;
 using ModelExchanger.Excel.DataAccess.Implementation.Bootstrappers;
+using ModelExchanger.Excel.DataAccess.Implementation.Compatibility;
+using ModelExchanger.Excel.DataAccess.Implementation.Configurations.StructuralElements;
 using ModelExchanger.Excel.DataAccess.Models;
 using ModelExchanger.Excel.DataAccess.Models.Interfaces;
 using ModelExchanger.Excel.DataAccess.Models.Libraries;
+using ModelExchanger.Excel.DataAccess.Models.Loads;
 using ModelExchanger.Excel.DataAccess.Models.StructuralElements;
 using OfficeOpenXml;
 using UnitsNet;
@@ -29,13 +32,13 @@ namespace ModelExchanger.Tests.Excel
             new ExcelStructuralCurveMember { Name = "B1", CrossSection = "CS1", Type = "Beam", Nodes = "N1;N2", Segments = "Line", GeometricalShape = "Line", Length = Length.FromMeters(Math.Sqrt(34)), LCSAdjustmentLCS = "VectorZ", LCSAdjustmentX = Length.Zero, LCSAdjustmentY = Length.Zero, LCSAdjustmentZ = Length.FromMeters(1), SystemLine = "Centre", AnalysisEccentricityYBegin = Length.FromMillimeters(50) }
         };
 
-        private static byte[] Export(Version version)
+        private static byte[] Export(Version version, params IExcelModuleObject[] more)
         {
             using (var scope = (IDisposable)Bootstrapper.CreateScope())
             using (var stream = new MemoryStream())
             {
                 var service = (IExcelExportService)((IServiceProvider)scope).GetService(typeof(IExcelExportService));
-                Assert.True(service.Export(stream, new ExcelModel(Objects(), new List<ValidationResult>(), SystemOfUnits.Metric), version).IsSuccess);
+                Assert.True(service.Export(stream, new ExcelModel(Objects().Concat(more).ToList(), new List<ValidationResult>(), SystemOfUnits.Metric), version).IsSuccess);
                 return stream.ToArray();
             }
         }
@@ -101,6 +104,39 @@ namespace ModelExchanger.Tests.Excel
 
             Assert.Empty(model.ValidationErrors);
             Assert.Equal("S235", model.Objects.OfType<ExcelStructuralMaterial>().Single().Quality);
+        }
+
+        [Fact]
+        public void BlankCoordinateDefinitionOfAPointLoadStillRangeChecksItsPosition()
+        {
+            var load = new ExcelStructuralPointAction { Name = "F1", LoadCase = "LC1", ForceAction = "OnBeam", ReferenceMember = "B1", Direction = "Z", Value = Force.FromKilonewtons(-10), CoordinateDefinition = "Relative", PositionX = 0.5 };
+            byte[] workbook = Edit(Export(new Version(2, 0, 0), load), package =>
+            {
+                Cell(package, "StructuralPointAction", "Coordinate definition").Value = null;
+                Cell(package, "StructuralPointAction", "Position x").Value = 2d;
+            });
+
+            string results = ValidationResult.Format(Import(workbook).ValidationErrors);
+
+            Assert.Contains("must be between 0 and 1", results);
+        }
+
+        private sealed class EccentricityStep(string propertyName) : BaseExcelObjectPropertyCompatibility<ExcelStructuralCurveMember, Length>
+        {
+            public override string PropertyName => propertyName;
+
+            public override Version CompatibleWith => new Version(2, 0, 0);
+        }
+
+        [Fact]
+        public void ImportCompatibilityStepReceivesTheQuantityAsOnExport()
+        {
+            var configuration = new ExcelStructuralCurveMemberConfiguration(new ExcelObjectPropertyCompatibilityResolver(new[] { new EccentricityStep("EccentricityEy"), new EccentricityStep("EccentricityEz") }));
+            var member = new ExcelStructuralCurveMember();
+
+            configuration.Property(x => x.EccentricityEy).SetPropertyValue(member, 15d, SystemOfUnits.Metric, new Version(1, 0, 5), new Version(2, 0, 0));
+
+            Assert.Equal(15d, member.EccentricityEy.Millimeters, 9);
         }
 
         [Fact]

@@ -26,13 +26,13 @@ namespace ModelExchanger.Excel.DataAccess.Implementation.Validators.FluentValida
             RuleFor(x => x.CoordinateSystem).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateSystem>(x => x.CoordinateSystem = CoordinateSystem.Global.ToString()));
             RuleFor(x => x.Type).SetValidator(CreateDefaultValidator(x => x.Type = ActionLoadType.Standard.ToString()));
             RuleFor(x => x.ForceAction).NotEmpty().SetValidator(CreateEnumIsDefinedValidator<PointForceAction>());
+            RuleFor(x => x.CoordinateDefinition).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateDefinition>(x => x.CoordinateDefinition = CoordinateDefinition.Relative.ToString()));
             // Both validators are attached, so an absolute on-beam row needs a value and a
             // relative row is range checked.
             RuleFor(x => x.PositionX).SetValidator(requiredWhenOnBeamAndAbsolute).SetValidator(relativeBetween0And1Validator);
             RuleFor(x => x.ReferenceNode).SetValidator(CreateRequiredWhenValidator<PointForceAction>(x => x.ForceAction, "ForceAction", PointForceAction.OnNode));
             RuleFor(x => x.ReferenceMember).SetValidator(CreateRequiredWhenValidator<PointForceAction>(x => x.ForceAction, "ForceAction", PointForceAction.OnBeam));
             RuleFor(x => x.Origin).SetValidator(CreateEnumIsDefinedWithDefaultValidator<Origin>(x => x.Origin = Origin.FromStart.ToString()));
-            RuleFor(x => x.CoordinateDefinition).SetValidator(CreateEnumIsDefinedWithDefaultValidator<CoordinateDefinition>(x => x.CoordinateDefinition = CoordinateDefinition.Relative.ToString()));
             // Repeat gets a default of 1 only for on-beam loads, which keeps the DeltaX rules
             // below from firing for a single load.
             RuleFor(x => x.Repeat).SetValidator(CreateDefaultWhenValidator<PointForceAction>(x => x.Repeat = 1, x => x.ForceAction, PointForceAction.OnBeam));
