@@ -19,10 +19,10 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
             Property(Expression.Lambda<Func<T, string>>(Expression.Property(objectParameter, typeof(IBimPlusObject).GetMethod("get_Name")), objectParameter))
                 .HasContentAttributeId(MapperConstants.Name);
             objectParameter = Expression.Parameter(typeof(T), "x");
-            // A fresh parameter is used for the second lambda; the default Guid is created once
-            // per configuration instance, not per object.
+            // A fresh parameter is used for the second lambda; each object read without an id gets
+            // a Guid of its own.
             Property(Expression.Lambda<Func<T, Guid>>(Expression.Property(objectParameter, typeof(IBimPlusObject).GetMethod("get_Id")), objectParameter))
-                .HasContentAttributeId(MapperConstants.AdmId).HasDefaultValue(Guid.NewGuid());
+                .HasContentAttributeId(MapperConstants.AdmId).HasDefaultValue(Guid.NewGuid);
         }
     }
 }

@@ -29,6 +29,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
         private Func<BimPlusApiObject, object> mappingWithBimPlusApiObjectFunc;
         private List<ExpressionExtensions.ExpressionPartInfo> bimPlusApiObjectPropertyExpressionParts;
         private object defaultValue;
+        private Func<TValue> defaultValueFactory;
 
         public BimPlusObjectPropertyConfiguration(Expression<Func<TObject, TValue>> propertyToConfigure, TConfiguration configuration) : base(
             propertyToConfigure, configuration)
@@ -187,7 +188,7 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
             }
         }
 
-        public object DefaultValue => defaultValue;
+        public object DefaultValue => defaultValueFactory != null ? defaultValueFactory() : defaultValue;
 
         /// <summary>
         /// Stored boxed so callers can use it without knowing TValue.
@@ -195,6 +196,15 @@ namespace ModelExchanger.BimPlus.DataAccess.Implementation.Configurations
         public BimPlusObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasDefaultValue(TValue value)
         {
             defaultValue = value;
+            return this;
+        }
+
+        /// <summary>
+        /// The default is made anew each time it is read, so every object that needs it gets its own.
+        /// </summary>
+        public BimPlusObjectPropertyConfiguration<TObject, TValue, TConfiguration> HasDefaultValue(Func<TValue> value)
+        {
+            defaultValueFactory = value;
             return this;
         }
 

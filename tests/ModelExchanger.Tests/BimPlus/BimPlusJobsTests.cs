@@ -22,6 +22,7 @@ using ModelExchanger.AnalysisDataModel.StructuralElements;
 using ModelExchanger.BimPlus.Client.Contracts;
 using ModelExchanger.BimPlus.Client.Models;
 using ModelExchanger.BimPlus.Conversion.Contracts;
+using ModelExchanger.BimPlus.DataAccess.Implementation;
 using ModelExchanger.BimPlus.Integration.Bootstrapper;
 using UnitsNet;
 using Xunit;
@@ -251,6 +252,17 @@ namespace ModelExchanger.Tests.BimPlus
         {
             AnalysisModel back = await ExportChangedObject<StructuralLoadGroup>("LG2", group => group.Load = new FlexibleEnum<Load>("Crane"));
             Assert.Equal("Crane", back.OfType<StructuralLoadGroup>().Single(o => o.Name == "LG2").Load.ValueOther);
+        }
+
+        [Fact]
+        public void SupportsReadWithoutAnIdGetIdsOfTheirOwn()
+        {
+            using (var scope = Bootstrapper.CreateAsyncScope())
+            {
+                var converter = scope.GetService<IBimPlusObjectConverter>();
+                Guid Read() => converter.ConvertFromBimPlusApiObject(new BimPlusApiObject { Id = Guid.NewGuid(), ElementType = new Guid("8E77B645-B4C9-42E0-8F36-2BC53931D483"), Name = "S", Attributes = new BimPlusApiObjectAttributes() }).Id;
+                Assert.NotEqual(Read(), Read());
+            }
         }
 
         [Fact]

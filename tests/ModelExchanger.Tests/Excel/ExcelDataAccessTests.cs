@@ -157,17 +157,12 @@ namespace ModelExchanger.Tests.Excel
         }
 
         [Fact]
-        public void WideFlatBarDescriptionIdIsReadBackAsItself()
+        public void EnumTextsAreReadBackAsTheirOwnMembers()
         {
             var mapper = new ExcelEnumMapper();
 
             Assert.Equal(DescriptionId.WideFlatBar, mapper.StringToEnum<DescriptionId?>(mapper.EnumToString(DescriptionId.WideFlatBar)));
-        }
-
-        [Fact]
-        public void AccidentalCombinationSetOneIsWrittenAsSetOne()
-        {
-            Assert.Equal("EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_1", new ExcelEnumMapper().EnumToString(LoadCaseCombinationStandard.EnAccidental1));
+            Assert.Equal("EN_ULTIMATE_LIMIT_STATE_ACCIDENTAL_SET_1", mapper.EnumToString(LoadCaseCombinationStandard.EnAccidental1));
         }
     }
 }
